@@ -1,0 +1,23 @@
+namespace Assets.Entities {
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ProducibleItem_Proto")]
+  public class ProducibleItem_Proto : ProtoBuf.IExtensible {
+    private int _Type;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"Type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int Type {
+      get { return _Type; }
+      set { _Type = value; }
+    }
+
+    private int _StartTime;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"StartTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int StartTime {
+      get { return _StartTime; }
+      set { _StartTime = value; }
+    }
+
+    private ProtoBuf.IExtension extensionObject;
+    ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AchievementPopUpView : MonoBehaviour
+{
+    public UILabel NameAchievement;
+    public GameObject[] LevelStars;
+    public GameObject[] InactiveLevelStars;
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Assets.Arch.Interop
+{
+    [AttributeUsage(AttributeTargets.Struct)]
+    public class AdminAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Assets.Entities {
+    public class AltarDialogItem : DialogItem {
+        public AltarItem AltarItem;
+
+        public AltarDialogItem() : base(true, Background.GeneralBlack) {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Assets.Entities
+{
+    using Assets.Arch.Mvc;
+
+    public class BlockingWithLoaderView : MonoBehaviour
+    {
+		public UIWidget PivotWidget;
+    }
+}

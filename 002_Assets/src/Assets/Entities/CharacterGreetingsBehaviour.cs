@@ -1,0 +1,25 @@
+using System;
+
+using Assets.Arch.Interop;
+using Assets.Common;
+
+namespace Assets.Entities
+{
+	public class CharacterGreetingsBehaviour : ICharacterBehaviour
+	{
+		private CharacterItem _characterItem;
+		
+		public void Execute (Object data)
+		{
+			_characterItem = (CharacterItem) data;
+			_characterItem.PlayAnimation(CharacterEmotion.Love, () => 
+			{
+				_characterItem.ChangeCharacterBehaviour(CharacterBehaviour.DefaultBehaviour);
+			});
+		}
+
+		public void Break ()
+		{
+		}
+	}
+}

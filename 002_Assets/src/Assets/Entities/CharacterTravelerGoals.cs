@@ -1,0 +1,11 @@
+namespace Assets.Entities {
+    public enum CharacterTravelerGoals {
+        AchievementRoom,
+        Library,
+        CommunityRoom,
+        LightTemple,
+        CraftRoom,
+        Fire
+    }
+
+}

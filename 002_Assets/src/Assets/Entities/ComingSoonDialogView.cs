@@ -1,0 +1,9 @@
+namespace Assets.Entities
+{
+    public class ComingSoonDialogView : DialogView
+    {
+        public UITexture Background;
+        public UILocalize Description;       
+        public UILabel SubDescription;
+    }
+}

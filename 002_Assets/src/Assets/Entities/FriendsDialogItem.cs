@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Assets.Entities
+{
+    /// <summary>
+    /// Заглушка
+    /// </summary>
+    public class FriendsDialogItem : DialogItem
+    {
+        public FriendsDialogItem() : base(true, DialogItem.Background.GeneralBlack)
+        {
+
+        }
+    }
+}

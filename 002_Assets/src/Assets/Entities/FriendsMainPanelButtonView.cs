@@ -1,0 +1,12 @@
+using UnityEngine;
+
+
+namespace Assets.Entities {
+
+	public class FriendsMainPanelButtonView : MonoBehaviour {
+
+		public GameObject NotificationObject;
+
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+namespace Assets.Entities
+{
+    public class LightTemplePuzzleController : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using Assets.Common;
+using Assets.HUD.Popups;
+
+namespace Assets.Entities
+{
+    public class OrderTreeDialogItem : DialogItem
+    {
+        #region Properties
+
+        public OrderTreeItem OrderTreeItem { get; private set; }
+
+        #endregion
+
+        public OrderTreeDialogItem(OrderTreeItem treeItem) : 
+            base(true, DialogItem.Background.GeneralBlack)
+        {
+            OrderTreeItem = treeItem;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Entities
+{
+    public class PlayerSettings
+    {
+        public PlayerSettings()
+        {
+        }
+    }
+}

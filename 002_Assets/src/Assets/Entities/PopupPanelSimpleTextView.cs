@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Assets.Entities {
+    public class PopupPanelSimpleTextView : MonoBehaviour {
+        public UILocalize TitleLocalization;
+        public UILabel DescriptionLabel;
+    }
+}

@@ -1,0 +1,13 @@
+namespace Assets.Entities
+{
+	public class SpecialOfferDialogItem : DialogItem
+	{
+		public BuyCurrencyOffer Offer;
+
+		public SpecialOfferDialogItem(BuyCurrencyOffer offer)
+		: base(true, Background.GeneralBlack)
+		{
+			Offer = offer;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Assets.Entities
+{
+    public class ToolbarView : MonoBehaviour
+    {
+    }
+}

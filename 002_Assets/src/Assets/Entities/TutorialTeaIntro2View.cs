@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+using UnityEngine;
+
+
+using Scenes.BalloonPuzzle;
+
+namespace Assets.Entities
+{
+	public class TutorialTeaIntro2View : MonoBehaviour
+	{
+		[HideInInspector] public List< GameObject > AllObjectsToShow;
+		public List< Stage > ObjectsToShowOnStages;
+
+		void Awake()
+		{
+			AllObjectsToShow = gameObject.GetChildren();
+		}
+
+		[System.Serializable]
+		public class Stage
+		{
+			public List< GameObject > List;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using Assets.Entities.Effects;
+using DG.Tweening;
+using UnityEngine;
+
+namespace Assets.Entities
+{
+    public abstract class UserInterfaceView : MonoBehaviour
+    {
+
+    }
+}

@@ -1,0 +1,15 @@
+namespace Assets.Entities
+{
+  public class WheelOfFortuneDialogItem : DialogItem
+  {
+    public WheelOfFortuneItem WheelOfFotuneItem {
+      get;
+      private set;
+    }
+
+    public WheelOfFortuneDialogItem (WheelOfFortuneItem item) : base(true, DialogItem.Background.GeneralBlack)
+    {
+      this.WheelOfFotuneItem = item;
+    }
+  }
+}

@@ -1,0 +1,5 @@
+public enum ContainerType {
+    Other,
+    SelectedCharacterDropContainer,
+    GeneralDropContainer
+}

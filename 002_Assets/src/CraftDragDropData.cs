@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CraftDragDropData : MonoBehaviour
+{
+    #region Data connected with player character
+
+    [HideInInspector]
+    public int CraftTypeId;
+
+    #endregion
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DecorationView : MonoBehaviour
+{
+	public SpriteRenderer MainView;
+	public SpriteRenderer SecondView;
+
+}

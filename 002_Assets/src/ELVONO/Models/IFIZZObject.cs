@@ -1,0 +1,10 @@
+/*
+ * Base model contract: a read-only string object id.
+ */
+namespace ELVONO.Models
+{
+    public interface IFIZZObject
+    {
+        string ObjectId { get; }
+    }
+}

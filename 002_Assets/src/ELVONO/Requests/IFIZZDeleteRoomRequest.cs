@@ -1,0 +1,14 @@
+/*
+ * Delete-room request identifying the room by id.
+ */
+using ELVONO.Models;
+using ELVONO.ELVONOEnum;
+
+namespace ELVONO.Requests
+{
+    public interface IFIZZDeleteRoomRequest : IFIZZRequest
+    {
+        string RoomId { get; }
+    }
+
+}

@@ -1,0 +1,22 @@
+public enum EaseType
+{
+	Linear,
+	QuadIn,
+	QuadOut,
+	QuadInOut,
+	CubeIn,
+	CubeOut,
+	CubeInOut,
+	BackIn,
+	BackOut,
+	BackInOut,
+	ExpoIn,
+	ExpoOut,
+	ExpoInOut,
+	SineIn,
+	SineOut,
+	SineInOut,
+	ElasticIn,
+	ElasticOut,
+	ElasticInOut,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using Assets.Entities;
+
+public class GrowingBedPlantingDialogStorage : MonoBehaviour {
+
+    public UIGrid PlantingGrid;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class HandleTouchView : MonoBehaviour
+{
+    public UISprite TouchEffect;
+    public UISprite Hand;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LoaderAnimatedView : MonoBehaviour
+{
+	public UITexture BackgroundTexture;
+	public UITexture FarmScreenshotTexture;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LoaderMainView : MonoBehaviour
+{
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

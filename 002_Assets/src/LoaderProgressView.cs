@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LoaderProgressView : MonoBehaviour
+{
+    public UILabel ProgressText;
+    public UIWidget AnimatedLoaderPivot;
+}

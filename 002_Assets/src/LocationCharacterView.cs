@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LocationCharacterView : MonoBehaviour
+{
+    public UISprite CharacterHead;
+    public UISprite AvaliabilityIcon;
+    
+    public UISprite WearedCraftIcon;
+}

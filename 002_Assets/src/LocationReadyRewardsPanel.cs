@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LocationReadyRewardsPanel : MonoBehaviour
+{
+    public UIGrid Rewards;
+    public UIButton ClaimingButton;
+}

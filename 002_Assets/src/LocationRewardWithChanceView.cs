@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LocationRewardWithChanceView : MonoBehaviour
+{
+    public UISprite Icon;
+    public UISprite Chance;
+}

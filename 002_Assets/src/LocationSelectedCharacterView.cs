@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LocationSelectedCharacterView : MonoBehaviour
+{
+    public Transform CharacterPivotPoint;
+    public UIButton UnselectButton;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MainPanelFlyObjectsTo : MonoBehaviour
+{
+	public Transform ObjectToFlyInto;
+}

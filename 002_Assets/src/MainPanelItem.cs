@@ -1,0 +1,10 @@
+using Assets.Arch.Mvc;
+using UnityEngine;
+
+public class MainPanelItem : Item
+{
+    public MainPanelController GetController()
+    {
+        return new MainPanelController(this);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MainPanelResourceKeeperLabel : MonoBehaviour
+{
+	public UILabel LabelToShowCount;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MainPanelStaticPanelView : MonoBehaviour
+{
+	public Transform FlyObjectInto;
+	public UIButton BuyThisResource;
+	public UILabel CountLabel;
+}

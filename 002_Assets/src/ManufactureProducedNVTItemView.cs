@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ManufactureProducedNVTItemView : MonoBehaviour
+{
+    public Animator CellAnimator;
+    public UISprite ProduceItemIcon;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class NVTOldTimerView : MonoBehaviour
+{
+    public UIButton ClockButton;
+    public UISlider TimeProgress;
+}

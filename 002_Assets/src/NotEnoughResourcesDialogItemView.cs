@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class NotEnoughResourcesDialogItemView : MonoBehaviour
+{
+	public UISprite View;
+	public UILabel Count;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class OrderRequirementView : MonoBehaviour
+{
+	public UISprite Icon;
+
+	public UILabel Amount;
+}

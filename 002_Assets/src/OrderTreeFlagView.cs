@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class OrderTreeFlagView : MonoBehaviour
+{
+	public GameObject AvailableToCompleteFlag;
+
+	public GameObject UnavailableToCompleteFlag;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class OrderTreeView : MonoBehaviour
+{
+	public OrderTreeFlagView[] Flags;
+
+	public ParticleSystem BumpEffect;
+}

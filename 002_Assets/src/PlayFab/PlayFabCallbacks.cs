@@ -1,0 +1,9 @@
+namespace PlayFab
+{
+    /**
+     * <summary>
+     * PlayFab error callback, returned by PlayFabSettings
+     * </summary>
+     */
+    public delegate void ErrorCallback(PlayFabError error);
+}

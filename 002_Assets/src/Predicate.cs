@@ -1,0 +1,2 @@
+/// <summary> Checks predicate validation </summary>
+public delegate bool Predicate();

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RequirementDropView : MonoBehaviour
+{
+    public UISprite Icon;
+    public UILabel Count;
+}

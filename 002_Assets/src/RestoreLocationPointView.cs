@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RestoreLocationPointView : MonoBehaviour
+{
+    public UISprite Icon;
+    public UILabel Count;
+}

@@ -1,0 +1,7 @@
+using Assets.Entities;
+using UnityEngine;
+
+public class RoadsideShopCellDropContainer : UIDragDropContainer
+{
+    public RoadsideShopCellItem CellItem;
+}

@@ -1,0 +1,13 @@
+public enum SoundDuckingSetting
+{
+	DoNotDuck,
+	OnlyDuckSFX,
+	OnlyDuckMusic,
+	DuckAll
+}
+
+public enum SoundPocketType
+{
+	Additive,
+	Subtractive
+}

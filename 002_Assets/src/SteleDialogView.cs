@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SteleDialogView : MonoBehaviour
+{
+    public UIButton CloseButton;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using Assets.Entities;
+
+public class SteleView : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TeaChipDragDropContainer : UIDragDropContainer
+{
+    [HideInInspector]
+    public Assets.Entities.TeaChipType TeaChipType;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TeaChipDragDropItemData : MonoBehaviour
+{
+    [HideInInspector]
+    public Assets.Entities.TeaChipItem TeaChip;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TooltipGridItemView : MonoBehaviour
+{
+	public UILabel Amount;
+	public UISprite Icon;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class WheelOfFortuneNotAvaliablePanelView : PopupPanelInformationView
+{
+    [Header("Wheel Of Fortune")]
+    public UILabel TimerLabel;
+}
