@@ -29,5 +29,9 @@ namespace Assets.Entities
         ACHIEVEMENT_COMPLETE_LEVEL = 2,
         [ProtoEnum(Name = @"ACHIEVEMENT_COLLECT_REWARD", Value = 3)]
         ACHIEVEMENT_COLLECT_REWARD = 3,
+        [ProtoEnum(Name = @"ACHIEVEMENT_WATCH_IN_WORK", Value = 4)]
+        ACHIEVEMENT_WATCH_IN_WORK = 4,
+        [ProtoEnum(Name = @"ACHIEVEMENT_LIST", Value = 5)]
+        ACHIEVEMENT_LIST = 5,
     }
 }

@@ -63,5 +63,7 @@ namespace Assets.Entities
         AIR_TEMPLE_COMMUNITY_LIST_MESSAGES = 20,
         [ProtoEnum(Name = @"AIR_TEMPLE_COMMUNITY_NOTIFY_NEW_COMMUNITY", Value = 21)]
         AIR_TEMPLE_COMMUNITY_NOTIFY_NEW_COMMUNITY = 21,
+        [ProtoEnum(Name = @"AIR_TEMPLE_LIST", Value = 22)]
+        AIR_TEMPLE_LIST = 22,
     }
 }

@@ -47,6 +47,8 @@ namespace Assets.Entities
         ALTAR_MINIGAME_BUY_ENERGY = 8,
         [ProtoEnum(Name = @"ALTAR_MINIGAME_WATCH_ADVERTISIMENT", Value = 9)]
         ALTAR_MINIGAME_WATCH_ADVERTISIMENT = 9,
+        [ProtoEnum(Name = @"ALTAR_LIST", Value = 10)]
+        ALTAR_LIST = 10,
     }
 
     [ProtoContract(Name = @"AltarMinigamePointerOrientation")]

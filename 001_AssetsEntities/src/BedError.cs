@@ -52,5 +52,13 @@ namespace Assets.Entities
         MILK_TREE_ACT_LIKE_BED = 3,
         [ProtoEnum(Name = @"EGG_TREE_ACT_LIKE_BED", Value = 4)]
         EGG_TREE_ACT_LIKE_BED = 4,
+        [ProtoEnum(Name = @"FLORESCENCE_BED", Value = 5)]
+        FLORESCENCE_BED = 5,
+        [ProtoEnum(Name = @"FLORA_BED", Value = 6)]
+        FLORA_BED = 6,
+        [ProtoEnum(Name = @"PLANTER_BED", Value = 7)]
+        PLANTER_BED = 7,
+        [ProtoEnum(Name = @"NURSERY_BED", Value = 8)]
+        NURSERY_BED = 8,
     }
 }

@@ -18,7 +18,9 @@ namespace Assets.Entities
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"TARSI_HOUSE_BOOST_OPEN_CHEST", Value=6)]
     TARSI_HOUSE_BOOST_OPEN_CHEST = 6,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"TARSI_HOUSE_FINISH_OPEN_CHEST", Value=7)]
-    TARSI_HOUSE_FINISH_OPEN_CHEST = 7
+    TARSI_HOUSE_FINISH_OPEN_CHEST = 7,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"TARSI_HOUSE_LIST", Value=8)]
+    TARSI_HOUSE_LIST = 8
   }
 
   [global::ProtoBuf.ProtoContractAttribute(Name=@"TeaHouseError")]
@@ -62,7 +64,9 @@ namespace Assets.Entities
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"TEA_HOUSE_COLLECT_PRODUCE", Value=7)]
     TEA_HOUSE_COLLECT_PRODUCE = 7,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"TEA_HOUSE_BUY_CELL", Value=8)]
-    TEA_HOUSE_BUY_CELL = 8
+    TEA_HOUSE_BUY_CELL = 8,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"TEA_HOUSE_LIST", Value=9)]
+    TEA_HOUSE_LIST = 9
   }
   
   [global::ProtoBuf.ProtoContractAttribute(Name=@"TeaSubtype")]
@@ -107,7 +111,9 @@ namespace Assets.Entities
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"TOTEM_ACCELERATE", Value=2)]
     TOTEM_ACCELERATE = 2,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"TOTEM_COLLECT", Value=3)]
-    TOTEM_COLLECT = 3
+    TOTEM_COLLECT = 3,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"TOTEM_LIST", Value=4)]
+    TOTEM_LIST = 4
   }
   
   [global::ProtoBuf.ProtoContractAttribute(Name=@"TutorialStageName")]
@@ -184,7 +190,11 @@ namespace Assets.Entities
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"Tutorial_ThereIsTheMarket", Value=35)]
     Tutorial_ThereIsTheMarket = 35,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"Tutorial_TutorialComplete", Value=36)]
-    Tutorial_TutorialComplete = 36
+    Tutorial_TutorialComplete = 36,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"Tutorial_MoreContent", Value=37)]
+    Tutorial_MoreContent = 37,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"Tutorial_ShowLapkinNestOneMore", Value=38)]
+    Tutorial_ShowLapkinNestOneMore = 38
   }
   
   [global::ProtoBuf.ProtoContractAttribute(Name=@"UserError")]
@@ -211,7 +221,9 @@ namespace Assets.Entities
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"USER_CAN_NOT_GET_LINKED_ACCOUNTS_DATA", Value=10)]
     USER_CAN_NOT_GET_LINKED_ACCOUNTS_DATA = 10,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"USER_INCORECT_AUTHENTIFICATION", Value=11)]
-    USER_INCORECT_AUTHENTIFICATION = 11
+    USER_INCORECT_AUTHENTIFICATION = 11,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"USER_VALIDATE_ERROR", Value=12)]
+    USER_VALIDATE_ERROR = 12
   }
 
   [global::ProtoBuf.ProtoContractAttribute(Name=@"UserFunction")]
@@ -242,7 +254,9 @@ namespace Assets.Entities
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"USER_GET_BOT_DYNAMIC_DATA", Value=12)]
     USER_GET_BOT_DYNAMIC_DATA = 12,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"USER_GET_ADMIN_DATA", Value=13)]
-    USER_GET_ADMIN_DATA = 13
+    USER_GET_ADMIN_DATA = 13,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"USER_SELECT_MAIN_DYNAMIC_DATA", Value=14)]
+    USER_SELECT_MAIN_DYNAMIC_DATA = 14
   }
 
   [global::ProtoBuf.ProtoContractAttribute(Name=@"UserIdType")]
@@ -255,7 +269,9 @@ namespace Assets.Entities
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"USER_FACEBOOK_ID", Value=3)]
     USER_FACEBOOK_ID = 3,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"USER_KONGREGATE_ID", Value=4)]
-    USER_KONGREGATE_ID = 4
+    USER_KONGREGATE_ID = 4,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"USER_NICKNAME", Value=5)]
+    USER_NICKNAME = 5
   }
   
   [global::ProtoBuf.ProtoContractAttribute(Name=@"WheelOfFortuneCellSubtype")]
@@ -296,7 +312,9 @@ namespace Assets.Entities
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"WHEEL_OF_FORTUNE_BOOST_ARRIVAL", Value=4)]
     WHEEL_OF_FORTUNE_BOOST_ARRIVAL = 4,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"WHEEL_OF_FORTUNE_WATCH_ADS_ARRIVAL", Value=5)]
-    WHEEL_OF_FORTUNE_WATCH_ADS_ARRIVAL = 5
+    WHEEL_OF_FORTUNE_WATCH_ADS_ARRIVAL = 5,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"WHEEL_OF_FORTUNE_LIST", Value=6)]
+    WHEEL_OF_FORTUNE_LIST = 6
   }
   
   [global::ProtoBuf.ProtoContractAttribute(Name=@"ZoneError")]
@@ -320,6 +338,8 @@ namespace Assets.Entities
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"ZONE_BUY_LEVEL_PERMISSION", Value=2)]
     ZONE_BUY_LEVEL_PERMISSION = 2,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"ZONE_OPEN", Value=3)]
-    ZONE_OPEN = 3
+    ZONE_OPEN = 3,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"ZONE_LIST", Value=4)]
+    ZONE_LIST = 4
   }
 }

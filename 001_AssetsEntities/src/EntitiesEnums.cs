@@ -180,7 +180,19 @@ namespace Assets.Entities
         TARSI_CHEST = 7,
         
         [global::ProtoBuf.ProtoEnum(Name=@"CUSTOMIZE_SET_ELEMENT", Value=8)]
-        CUSTOMIZE_SET_ELEMENT = 8
+        CUSTOMIZE_SET_ELEMENT = 8,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CROPS", Value=9)]
+        CROPS = 9,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"EXPERIENCE", Value=10)]
+        EXPERIENCE = 10,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"POINT", Value=11)]
+        POINT = 11,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"RECRYSTALLS", Value=12)]
+        RECRYSTALLS = 12
     }
   
     [global::ProtoBuf.ProtoContract(Name=@"ResourceStorageError")]
@@ -223,7 +235,13 @@ namespace Assets.Entities
         RESOURCE_STORAGE_MOVE = 4,
         
         [global::ProtoBuf.ProtoEnum(Name=@"RESOURCE_STORAGE_BUY_RESOURCE", Value=5)]
-        RESOURCE_STORAGE_BUY_RESOURCE = 5
+        RESOURCE_STORAGE_BUY_RESOURCE = 5,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"RESOURCE_STORAGE_NEW", Value=6)]
+        RESOURCE_STORAGE_NEW = 6,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"RESOURCE_STORAGE_LIST", Value=7)]
+        RESOURCE_STORAGE_LIST = 7
     }
   
     [global::ProtoBuf.ProtoContract(Name=@"ResourceStorageSubtype")]
@@ -293,7 +311,172 @@ namespace Assets.Entities
         KITCHEN_DISH = 17,
         
         [global::ProtoBuf.ProtoEnum(Name=@"MERCHANT_SCORE", Value=18)]
-        MERCHANT_SCORE = 18
+        MERCHANT_SCORE = 18,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"PLAYER_EXPERIENCE_RESOURCE", Value=19)]
+        PLAYER_EXPERIENCE_RESOURCE = 19,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"TOCARD_EXPERIENCE_RESOURCE", Value=20)]
+        TOCARD_EXPERIENCE_RESOURCE = 20,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"BONUS_XP_RESOURCE", Value=21)]
+        BONUS_XP_RESOURCE = 21,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"WHEAT_RESOURCE", Value=22)]
+        WHEAT_RESOURCE = 22,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CORN_RESOURCE", Value=23)]
+        CORN_RESOURCE = 23,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"YEAST_RESOURCE", Value=24)]
+        YEAST_RESOURCE = 24,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"HOPS_RESOURCE", Value=25)]
+        HOPS_RESOURCE = 25,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CALCIUM_RESOURCE", Value=26)]
+        CALCIUM_RESOURCE = 26,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"WHEAT_SACK_RESOURCE", Value=27)]
+        WHEAT_SACK_RESOURCE = 27,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CORN_SACK_RESOURCE", Value=28)]
+        CORN_SACK_RESOURCE = 28,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ELEMENT_CORN_RESOURCE", Value=29)]
+        ELEMENT_CORN_RESOURCE = 29,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ELEMENT_WHEAT_RESOURCE", Value=30)]
+        ELEMENT_WHEAT_RESOURCE = 30,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ELEMENT_SUGAR_RESOURCE", Value=31)]
+        ELEMENT_SUGAR_RESOURCE = 31,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ELEMENT_WHEAT_FLOUR_RESOURCE", Value=32)]
+        ELEMENT_WHEAT_FLOUR_RESOURCE = 32,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ELEMENT_CORN_FLOUR_RESOURCE", Value=33)]
+        ELEMENT_CORN_FLOUR_RESOURCE = 33,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ELEMENT_HOPS_RESOURCE", Value=34)]
+        ELEMENT_HOPS_RESOURCE = 34,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ELEMENT_OF_PLANT_RESOURCE", Value=35)]
+        ELEMENT_OF_PLANT_RESOURCE = 35,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"WATER_SOURCE_RESOURCE", Value=36)]
+        WATER_SOURCE_RESOURCE = 36,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"SCORE_RESOURCE", Value=37)]
+        SCORE_RESOURCE = 37,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"HEAVY_GENESIS_RESOURCE", Value=38)]
+        HEAVY_GENESIS_RESOURCE = 38,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"LIGHT_GENESIS_RESOURCE", Value=39)]
+        LIGHT_GENESIS_RESOURCE = 39,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"VIGOUR_RESOURCE", Value=40)]
+        VIGOUR_RESOURCE = 40,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ENERGY_RESOURCE", Value=41)]
+        ENERGY_RESOURCE = 41,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"RESOURCE_PREFABS_RESOURCE", Value=42)]
+        RESOURCE_PREFABS_RESOURCE = 42,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"COOKING_DISH_UNDEFINED_RESOURCE", Value=43)]
+        COOKING_DISH_UNDEFINED_RESOURCE = 43,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"SPECIAL_ITEM_RESOURCE", Value=44)]
+        SPECIAL_ITEM_RESOURCE = 44,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CHESTS_RESOURCE", Value=45)]
+        CHESTS_RESOURCE = 45,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CHEST_WOOD_RESOURCE", Value=46)]
+        CHEST_WOOD_RESOURCE = 46,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CHEST_MINERAL_RESOURCE", Value=47)]
+        CHEST_MINERAL_RESOURCE = 47,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CHEST_MINERAL_HALL_RESOURCE", Value=48)]
+        CHEST_MINERAL_HALL_RESOURCE = 48,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CHEST_WOOD_HALL_RESOURCE", Value=49)]
+        CHEST_WOOD_HALL_RESOURCE = 49,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CHEST_STONE_RESOURCE", Value=50)]
+        CHEST_STONE_RESOURCE = 50,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"MAIN_RESOURCE", Value=51)]
+        MAIN_RESOURCE = 51,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"TEA_TYPE_RESOURCE", Value=52)]
+        TEA_TYPE_RESOURCE = 52,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"SEED_RESOURCE", Value=53)]
+        SEED_RESOURCE = 53,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"FUEL_RESOURCE", Value=54)]
+        FUEL_RESOURCE = 54,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"COPPER_RESOURCE", Value=55)]
+        COPPER_RESOURCE = 55,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ZINC_RESOURCE", Value=56)]
+        ZINC_RESOURCE = 56,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ALUMINIUM_RESOURCE", Value=57)]
+        ALUMINIUM_RESOURCE = 57,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"COBALT_RESOURCE", Value=58)]
+        COBALT_RESOURCE = 58,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"MAGNESIUM_RESOURCE", Value=59)]
+        MAGNESIUM_RESOURCE = 59,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"VALENCIUM_RESOURCE", Value=60)]
+        VALENCIUM_RESOURCE = 60,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"KEYS_RESOURCE", Value=61)]
+        KEYS_RESOURCE = 61,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"INGOT_RESOURCE", Value=62)]
+        INGOT_RESOURCE = 62,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"PETSTEPS_RESOURCE", Value=63)]
+        PETSTEPS_RESOURCE = 63,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"SAND_RESOURCE", Value=64)]
+        SAND_RESOURCE = 64,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"CHIPS_RESOURCE", Value=65)]
+        CHIPS_RESOURCE = 65,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"GOLEM_RESOURCE", Value=66)]
+        GOLEM_RESOURCE = 66,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"DUST_RESOURCE", Value=67)]
+        DUST_RESOURCE = 67,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"HEART_PART_RESOURCE", Value=68)]
+        HEART_PART_RESOURCE = 68,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"WOOD_SIMPLE_RESOURCE", Value=69)]
+        WOOD_SIMPLE_RESOURCE = 69,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"METAL_SIMPLE_RESOURCE", Value=70)]
+        METAL_SIMPLE_RESOURCE = 70,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"FABRIC_SIMPLE_RESOURCE", Value=71)]
+        FABRIC_SIMPLE_RESOURCE = 71,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"STONE_SIMPLE_RESOURCE", Value=72)]
+        STONE_SIMPLE_RESOURCE = 72,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"EMPTY_RESOURCE", Value=73)]
+        EMPTY_RESOURCE = 73
     }
   
     [global::ProtoBuf.ProtoContract(Name=@"RoadSideShopError")]
@@ -348,7 +531,10 @@ namespace Assets.Entities
         ROADSIDE_SHOP_HAS_BEEN_BOUGHT = 9,
         
         [global::ProtoBuf.ProtoEnum(Name=@"ROADSIDE_SHOP_BUY_ITEM_OF_BOT", Value=10)]
-        ROADSIDE_SHOP_BUY_ITEM_OF_BOT = 10
+        ROADSIDE_SHOP_BUY_ITEM_OF_BOT = 10,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ROADSIDE_SHOP_LIST", Value=11)]
+        ROADSIDE_SHOP_LIST = 11
     }
   
     [global::ProtoBuf.ProtoContract(Name=@"RoadsideShopCellState")]
@@ -362,7 +548,10 @@ namespace Assets.Entities
         FULL = 2,
         
         [global::ProtoBuf.ProtoEnum(Name=@"SOLD", Value=3)]
-        SOLD = 3
+        SOLD = 3,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"RESERVED", Value=4)]
+        RESERVED = 4
     }
   
     [global::ProtoBuf.ProtoContract(Name=@"ShopElementSubtype")]
@@ -379,7 +568,13 @@ namespace Assets.Entities
         MANUFACTURE_SHOP_ELEMENT = 3,
         
         [global::ProtoBuf.ProtoEnum(Name=@"DECORATION_SHOP_ELEMENT", Value=4)]
-        DECORATION_SHOP_ELEMENT = 4
+        DECORATION_SHOP_ELEMENT = 4,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"ENVIRONMENT_SHOP_ELEMENT", Value=5)]
+        ENVIRONMENT_SHOP_ELEMENT = 5,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"YARD_SCENARY_SHOP_ELEMENT", Value=6)]
+        YARD_SCENARY_SHOP_ELEMENT = 6
     }
   
     [global::ProtoBuf.ProtoContract(Name=@"StallError")]
@@ -515,7 +710,16 @@ namespace Assets.Entities
         SYSTEM_PURCHASE_TRANSACTION_NOT_FOUND = 4,
         
         [global::ProtoBuf.ProtoEnum(Name=@"SYSTEM_REGISTER_IOS_GLOBAL_PUSH_NOTIFICATION_FAILED", Value=5)]
-        SYSTEM_REGISTER_IOS_GLOBAL_PUSH_NOTIFICATION_FAILED = 5
+        SYSTEM_REGISTER_IOS_GLOBAL_PUSH_NOTIFICATION_FAILED = 5,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"SYSTEM_INCORRECT_FUNCTION", Value=6)]
+        SYSTEM_INCORRECT_FUNCTION = 6,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"SYSTEM_IAP_SPECIAL_OFFER_NOT_FOUND", Value=7)]
+        SYSTEM_IAP_SPECIAL_OFFER_NOT_FOUND = 7,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"SYSTEM_UI_UNKNOWN_ERROR", Value=8)]
+        SYSTEM_UI_UNKNOWN_ERROR = 8
     }
   
     [global::ProtoBuf.ProtoContract(Name=@"SystemInternalFunction")]
@@ -532,7 +736,10 @@ namespace Assets.Entities
         SYSTEM_CLOSE_PURCHASE = 3,
         
         [global::ProtoBuf.ProtoEnum(Name=@"SYSTEM_REGISTER_IOS_GLOBAL_PUSH_NOTIFICATION", Value=4)]
-        SYSTEM_REGISTER_IOS_GLOBAL_PUSH_NOTIFICATION = 4
+        SYSTEM_REGISTER_IOS_GLOBAL_PUSH_NOTIFICATION = 4,
+        
+        [global::ProtoBuf.ProtoEnum(Name=@"SYSTEM_ALERT", Value=5)]
+        SYSTEM_ALERT = 5
     }
   
     [global::ProtoBuf.ProtoContract(Name=@"SystemInternalPlatform")]

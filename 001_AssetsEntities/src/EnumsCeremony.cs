@@ -64,7 +64,10 @@ namespace Assets.Entities
         CEREMONY_ACCELERATE_CONSUMPTION = 13,
 
         [ProtoEnum(Name = "CEREMONY_MOVE", Value = 14)]
-        CEREMONY_MOVE = 14
+        CEREMONY_MOVE = 14,
+
+        [ProtoEnum(Name = "CEREMONY_LIST", Value = 15)]
+        CEREMONY_LIST = 15
     }
 
     [ProtoContract(Name = "CeremonyTableState")]
@@ -80,6 +83,9 @@ namespace Assets.Entities
         WAITING_TO_COLLECT_REWARD = 3,
 
         [ProtoEnum(Name = "SERVING", Value = 4)]
-        SERVING = 4
+        SERVING = 4,
+
+        [ProtoEnum(Name = "FREE", Value = 5)]
+        FREE = 5
     }
 }

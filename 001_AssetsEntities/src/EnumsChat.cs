@@ -21,7 +21,10 @@ namespace Assets.Entities
         CHAT_ADD_USER_TO_ROOM_ERROR = 5,
 
         [ProtoEnum(Name = "CHAT_REMOVE_USER_FROM_ROOM_ERROR", Value = 6)]
-        CHAT_REMOVE_USER_FROM_ROOM_ERROR = 6
+        CHAT_REMOVE_USER_FROM_ROOM_ERROR = 6,
+
+        [ProtoEnum(Name = "CHAT_NOT_PAID_FOR_VOICE_CHANNEL", Value = 7)]
+        CHAT_NOT_PAID_FOR_VOICE_CHANNEL = 7
     }
 
     [ProtoContract(Name = "ChatFunction")]
@@ -31,6 +34,9 @@ namespace Assets.Entities
         CHAT_NONE = 1,
 
         [ProtoEnum(Name = "CHAT_AUTHORISE", Value = 2)]
-        CHAT_AUTHORISE = 2
+        CHAT_AUTHORISE = 2,
+
+        [ProtoEnum(Name = "CHAT_GET_CHAT_INFO", Value = 3)]
+        CHAT_GET_CHAT_INFO = 3
     }
 }

@@ -28,7 +28,10 @@ namespace Assets.Entities
         CHEST_OPEN = 2,
 
         [ProtoEnum(Name = "CHEST_GENERATE_DAILY_CHESTS", Value = 3)]
-        CHEST_GENERATE_DAILY_CHESTS = 3
+        CHEST_GENERATE_DAILY_CHESTS = 3,
+
+        [ProtoEnum(Name = "CHEST_LIST", Value = 4)]
+        CHEST_LIST = 4
     }
 
     [ProtoContract(Name = "ChestSubtype")]

@@ -97,7 +97,25 @@ namespace Assets.Entities
         COMMUNITY_CHANGE_TYPE = 26,
 
         [ProtoEnum(Name = "COMMUNITY_CHANGE_ICON", Value = 27)]
-        COMMUNITY_CHANGE_ICON = 27
+        COMMUNITY_CHANGE_ICON = 27,
+
+        [ProtoEnum(Name = "ACCEPT_JOIN_COMMUNITY_FOR_PLAYER", Value = 28)]
+        ACCEPT_JOIN_COMMUNITY_FOR_PLAYER = 28,
+
+        [ProtoEnum(Name = "ADMIN_NOTIFICATION_OF_USER_MOVING_IN_APPROVAL_STAGE", Value = 29)]
+        ADMIN_NOTIFICATION_OF_USER_MOVING_IN_APPROVAL_STAGE = 29,
+
+        [ProtoEnum(Name = "REQUEST_CANCELED", Value = 30)]
+        REQUEST_CANCELED = 30,
+
+        [ProtoEnum(Name = "PVP_FIGHT_LOST", Value = 31)]
+        PVP_FIGHT_LOST = 31,
+
+        [ProtoEnum(Name = "PVP_FIGHT_WON", Value = 32)]
+        PVP_FIGHT_WON = 32,
+
+        [ProtoEnum(Name = "PVP_FIGHT_DEFENDED", Value = 33)]
+        PVP_FIGHT_DEFENDED = 33
     }
 
     [ProtoContract(Name = "CommunityRole")]

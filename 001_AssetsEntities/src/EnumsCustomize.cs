@@ -37,6 +37,9 @@ namespace Assets.Entities
         CUSTOMIZE_OUTFIT_VIEW = 5,
 
         [ProtoEnum(Name = "CUSTOMIZE_COLLECT_REWARD_FOR_FULL_SET", Value = 6)]
-        CUSTOMIZE_COLLECT_REWARD_FOR_FULL_SET = 6
+        CUSTOMIZE_COLLECT_REWARD_FOR_FULL_SET = 6,
+
+        [ProtoEnum(Name = "CUSTOMIZE_LIST", Value = 7)]
+        CUSTOMIZE_LIST = 7
     }
 }

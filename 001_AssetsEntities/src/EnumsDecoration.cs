@@ -15,7 +15,10 @@ namespace Assets.Entities
         DECOR_BEHAVIOUR_JOIN_AJACENT = 3,
 
         [ProtoEnum(Name = "DECOR_BEHAVIOUR_WALKABLE_TILE", Value = 4)]
-        DECOR_BEHAVIOUR_WALKABLE_TILE = 4
+        DECOR_BEHAVIOUR_WALKABLE_TILE = 4,
+
+        [ProtoEnum(Name = "DECOR_BEHAVIOUR_FLAG", Value = 5)]
+        DECOR_BEHAVIOUR_FLAG = 5
     }
 
     [ProtoContract(Name = "DecorationError")]
@@ -62,7 +65,10 @@ namespace Assets.Entities
         DECORATION_MOVE = 3,
 
         [ProtoEnum(Name = "DECORATION_HIDE", Value = 4)]
-        DECORATION_HIDE = 4
+        DECORATION_HIDE = 4,
+
+        [ProtoEnum(Name = "DECORATION_LIST", Value = 5)]
+        DECORATION_LIST = 5
     }
 
     [ProtoContract(Name = "DecorationShopFilterType")]

@@ -28,7 +28,10 @@ namespace Assets.Entities
 		LOCATION_ACCELERATE_RESEARCH = 6,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"LOCATION_COMPLETE_RESEARCH", Value=7)]
-		LOCATION_COMPLETE_RESEARCH = 7
+		LOCATION_COMPLETE_RESEARCH = 7,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"LOCATION_LIST", Value=8)]
+		LOCATION_LIST = 8
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"MailboxError")]
@@ -187,7 +190,10 @@ namespace Assets.Entities
 		MARKET_BOOST_UPDATE = 3,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"MARKET_WATCH_ADS_UPDATE", Value=4)]
-		MARKET_WATCH_ADS_UPDATE = 4
+		MARKET_WATCH_ADS_UPDATE = 4,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"MARKET_NEW", Value=5)]
+		MARKET_NEW = 5
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"OrderError")]
@@ -239,7 +245,10 @@ namespace Assets.Entities
 		ORDER_ACCELERATE = 4,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"ORDER_ACCELERATE_AFTER_ADS", Value=5)]
-		ORDER_ACCELERATE_AFTER_ADS = 5
+		ORDER_ACCELERATE_AFTER_ADS = 5,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"ORDER_LIST", Value=6)]
+		ORDER_LIST = 6
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"OrderSubtype")]
@@ -410,7 +419,10 @@ namespace Assets.Entities
 		PLANTATION_ACCELERATE_PRODUCE = 6,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"PLANTATION_COLLECT", Value=7)]
-		PLANTATION_COLLECT = 7
+		PLANTATION_COLLECT = 7,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"PLANTATION_LIST", Value=8)]
+		PLANTATION_LIST = 8
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"PlayerDataError")]
@@ -459,7 +471,10 @@ namespace Assets.Entities
 		PLAYER_DATA_RESTORE_PLANT_CALL_HELP_ATTEMPTS = 6,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_DATA_FIRST_VISIT_BUY_CURRENCY", Value=7)]
-		PLAYER_DATA_FIRST_VISIT_BUY_CURRENCY = 7
+		PLAYER_DATA_FIRST_VISIT_BUY_CURRENCY = 7,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"PLAYER_DATA_USE_PROMO_CODE", Value=8)]
+		PLAYER_DATA_USE_PROMO_CODE = 8
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"PlayerLikesDataError")]
@@ -490,7 +505,10 @@ namespace Assets.Entities
 		LIKE_GET_TARGET_PLAYERS_LIKE_COUNT = 4,
 		
 		[global::ProtoBuf.ProtoEnum(Name=@"LIKE_GET_IF_I_LIKED_TARGET_PLAYER", Value=5)]
-		LIKE_GET_IF_I_LIKED_TARGET_PLAYER = 5
+		LIKE_GET_IF_I_LIKED_TARGET_PLAYER = 5,
+		
+		[global::ProtoBuf.ProtoEnum(Name=@"LIKE_LIST", Value=6)]
+		LIKE_LIST = 6
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"QuestError")]

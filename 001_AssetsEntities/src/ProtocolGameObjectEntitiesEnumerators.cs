@@ -40,6 +40,8 @@ namespace Assets.Entities
         FRIEND_FAILED_GET_COMMUNITY_MEMBERS = 10,        
         [ProtoEnum(Name = "FRIEND_FAILED_GET_RECENT_HELPERS", Value = 11)]
         FRIEND_FAILED_GET_RECENT_HELPERS = 11,        
+        [ProtoEnum(Name = "FRIEND_INCORRECT_FUNCTION", Value = 12)]
+        FRIEND_INCORRECT_FUNCTION = 12,        
 	}
 
     [ProtoContract(Name = "FriendFriendshipStatusType")]
@@ -51,6 +53,8 @@ namespace Assets.Entities
         FRIEND_INVITED = 2,        
         [ProtoEnum(Name = "FRIEND_FRIEND", Value = 3)]
         FRIEND_FRIEND = 3,        
+        [ProtoEnum(Name = "FRIEND_REQUEST_ARRIVED_BY_ACTIVE_USER", Value = 4)]
+        FRIEND_REQUEST_ARRIVED_BY_ACTIVE_USER = 4,        
 	}
     [ProtoContract(Name = "FriendFunction")]
     public enum FriendFunction
@@ -139,6 +143,9 @@ namespace Assets.Entities
 
         [ProtoEnum(Name = "GARBAGE_GENERATE_AFTER_TIME", Value = 5)]
         GARBAGE_GENERATE_AFTER_TIME = 5,
+
+        [ProtoEnum(Name = "GARBAGE_LIST", Value = 6)]
+        GARBAGE_LIST = 6,
     }
 
     [ProtoContract(Name = "GarbageSubtype")]
@@ -155,6 +162,9 @@ namespace Assets.Entities
 
         [ProtoEnum(Name = "ROCKS_GARBAGE", Value = 4)]
         ROCKS_GARBAGE = 4,
+
+        [ProtoEnum(Name = "BURNING_GARBAGE", Value = 5)]
+        BURNING_GARBAGE = 5,
     }
 
     [ProtoContract(Name = "KinoroomError")]
@@ -181,6 +191,9 @@ namespace Assets.Entities
 
         [ProtoEnum(Name = "KINOROOM_WATCH_ADVERTISING", Value = 2)]
         KINOROOM_WATCH_ADVERTISING = 2,
+
+        [ProtoEnum(Name = "KINOROOM_LIST", Value = 3)]
+        KINOROOM_LIST = 3,
     }
 
     [ProtoContract(Name = "KitchenBonusQuest")]
@@ -283,6 +296,9 @@ namespace Assets.Entities
 
         [ProtoEnum(Name = "KITCHEN_EXPERIMENTAL_DISH_CLAIM", Value = 20)]
         KITCHEN_EXPERIMENTAL_DISH_CLAIM = 20,
+
+        [ProtoEnum(Name = "KITCHEN_LIST", Value = 21)]
+        KITCHEN_LIST = 21,
     }
 
     [ProtoContract(Name = "LaboratoryError")]
@@ -321,6 +337,9 @@ namespace Assets.Entities
 
         [ProtoEnum(Name = "LABORATORY_CRAFT_TAKE_OFF", Value = 5)]
         LABORATORY_CRAFT_TAKE_OFF = 5,
+
+        [ProtoEnum(Name = "LABORATORY_LIST", Value = 6)]
+        LABORATORY_LIST = 6,
     }
 
     [ProtoContract(Name = "LeaderboardError")]
@@ -347,6 +366,9 @@ namespace Assets.Entities
 
         [ProtoEnum(Name = "LEADERBOARD_MOVE", Value = 3)]
         LEADERBOARD_MOVE = 3,
+
+        [ProtoEnum(Name = "LEADERBOARD_LIST", Value = 4)]
+        LEADERBOARD_LIST = 4,
     }
 
 
@@ -398,6 +420,30 @@ namespace Assets.Entities
         
         [ProtoEnum(Name = "System", Value = 4)]
         System = 4,
+        
+        [ProtoEnum(Name = "FriendGift", Value = 5)]
+        FriendGift = 5,
+        
+        [ProtoEnum(Name = "LandRequest", Value = 6)]
+        LandRequest = 6,
+        
+        [ProtoEnum(Name = "Info", Value = 7)]
+        Info = 7,
+        
+        [ProtoEnum(Name = "Message", Value = 8)]
+        Message = 8,
+        
+        [ProtoEnum(Name = "Basic", Value = 9)]
+        Basic = 9,
+        
+        [ProtoEnum(Name = "GiftWithReward", Value = 10)]
+        GiftWithReward = 10,
+        
+        [ProtoEnum(Name = "GiftPrivate", Value = 11)]
+        GiftPrivate = 11,
+        
+        [ProtoEnum(Name = "Achievements", Value = 12)]
+        Achievements = 12,
     }
 
     [ProtoContract(Name = "LibraryError")]
@@ -445,6 +491,9 @@ namespace Assets.Entities
 
         [ProtoEnum(Name = "LIBRARY_ASSEMBLE_TEA", Value = 6)]
         LIBRARY_ASSEMBLE_TEA = 6,
+
+        [ProtoEnum(Name = "LIBRARY_LIST", Value = 7)]
+        LIBRARY_LIST = 7,
     }
 
     [ProtoContract(Name = "LightTempleError")]
@@ -480,6 +529,9 @@ namespace Assets.Entities
 
         [ProtoEnum(Name = "LIGHT_TEMPLE_COMPLETED_PUZZLE", Value = 4)]
         LIGHT_TEMPLE_COMPLETED_PUZZLE = 4,
+
+        [ProtoEnum(Name = "LIGHT_TEMPLE_LIST", Value = 5)]
+        LIGHT_TEMPLE_LIST = 5,
     }
 
     [ProtoContract(Name = "LocationError")]

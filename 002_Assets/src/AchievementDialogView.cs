@@ -134,17 +134,17 @@ public class InfiniteAchievementScrollView : InfiniteScrollView
 
                 Vector3 posClaimIcon = Vector3.zero;;
 
-                if (rew.Type == RequirementType.Resource)
+                if (rew.Type == RequirementType.RESOURCE)
                 {
-                    if (rew.ResourceType.GenesisType == ResourceSubtypes.Crystal)
+                    if (rew.ResourceType.GenesisType == ResourceSubtypes.CRYSTAL_RESOURCE)
                     {
                         posClaimIcon = achievmentDialogItemScript.CrystalIcon.gameObject.transform.position;
                     }
-                    else if (rew.ResourceType.GenesisType == ResourceSubtypes.Exp)
+                    else if (rew.ResourceType.GenesisType == ResourceSubtypes.EXPERIENCE_RESOURCE)
                     {
                         posClaimIcon = achievmentDialogItemScript.ExpIcon.gameObject.transform.position;
                     }
-                    else if (rew.ResourceType.GenesisType == ResourceSubtypes.Score)
+                    else if (rew.ResourceType.GenesisType == ResourceSubtypes.SCORE_RESOURCE)
                     {
                         posClaimIcon = achievmentDialogItemScript.ScoreIcon.gameObject.transform.position;
                     }
@@ -153,7 +153,7 @@ public class InfiniteAchievementScrollView : InfiniteScrollView
 
                 //Анимации выпадающих иконок наград
 
-                if (rew.ResourceType.GenesisType == ResourceSubtypes.Score)
+                if (rew.ResourceType.GenesisType == ResourceSubtypes.SCORE_RESOURCE)
                 {
                     RequirementDropController dropController =
                         Toolbox.Instance.RequirementsManager.CreateDroppingController(posClaimIcon);
@@ -422,7 +422,7 @@ public class InfiniteAchievementScrollView : InfiniteScrollView
             {
                 amountExpReward = rew.Count;
             }
-            else if (rew.ResourceType.GenesisType == ResourceSubtypes.Score)
+            else if (rew.ResourceType.GenesisType == ResourceSubtypes.SCORE_RESOURCE)
             {
                 amountScoreReward = rew.Count;
             }
@@ -464,7 +464,7 @@ public class InfiniteAchievementScrollView : InfiniteScrollView
             {
                 amountExpReward = rew.Count;
             }
-            else if (rew.ResourceType.GenesisType == ResourceSubtypes.Score)
+            else if (rew.ResourceType.GenesisType == ResourceSubtypes.SCORE_RESOURCE)
             {
                 amountScoreReward = rew.Count;
             }

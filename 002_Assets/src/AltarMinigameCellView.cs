@@ -146,28 +146,28 @@ public class AltarMinigameCellView : MonoBehaviour
                     var angle = 0f;
                     switch (_data.Pointer.Orientation)
                     {
-                        case AltarMinigamePointerOrientation.Top:
+                        case AltarMinigamePointerOrientation.AltarMinigame_Top:
                             angle = 0;
                             break;
-                        case AltarMinigamePointerOrientation.TopRight:
+                        case AltarMinigamePointerOrientation.AltarMinigame_TopRight:
                             angle = 45;
                             break;
-                        case AltarMinigamePointerOrientation.Right:
+                        case AltarMinigamePointerOrientation.AltarMinigame_Right:
                             angle = 90;
                             break;
-                        case AltarMinigamePointerOrientation.BottomRight:
+                        case AltarMinigamePointerOrientation.AltarMinigame_RightBottom:
                             angle = 135;
                             break;
-                        case AltarMinigamePointerOrientation.Bottom:
+                        case AltarMinigamePointerOrientation.AltarMinigame_Bottom:
                             angle = 180;
                             break;
-                        case AltarMinigamePointerOrientation.BottomLeft:
+                        case AltarMinigamePointerOrientation.AltarMinigame_BottomLeft:
                             angle = 225;
                             break;
-                        case AltarMinigamePointerOrientation.Left:
+                        case AltarMinigamePointerOrientation.AltarMinigame_Left:
                             angle = 270;
                             break;
-                        case AltarMinigamePointerOrientation.TopLeft:
+                        case AltarMinigamePointerOrientation.AltarMinigame_LeftTop:
                             angle = 315;
                             break;
                         default:

@@ -68,7 +68,7 @@ public class AltarNVT : NotVanishingToolbarController
             && Toolbox.Instance.DynamicData.ZoneItems.IsOnOpenedZone(GridUtils.CalculatePositionWithShape(altar.Type.Shape, altar.Position)))
         {
             name = "NVTLocationRestore";
-            if (altar.State == StructureState.Upgrade)
+            if (altar.State == StructureState.UPGRADED)
             {
                 name = "NVTAltar";
             }

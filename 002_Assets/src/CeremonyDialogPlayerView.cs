@@ -55,7 +55,7 @@ public class CeremonyDialogPlayerView : MonoBehaviour
 
     private int _prevTableItemHash = -1;
     private CeremonyTableItem _prevTableItem;
-    private CeremonyTableState _prevTableState = CeremonyTableState.SHOULD_OPEN;
+    private CeremonyTableState _prevTableState = CeremonyTableState.CLOSED;
 
     private ICeremonyShowHideAnimation _currentAnimState;
 
@@ -98,7 +98,7 @@ public class CeremonyDialogPlayerView : MonoBehaviour
     {
         switch (table.State)
         {
-            case CeremonyTableState.SHOULD_OPEN:
+            case CeremonyTableState.CLOSED:
                 _consumeState.gameObject.SetActive(false);
                 _collectState.gameObject.SetActive(false);
                 _buyState.gameObject.SetActive(true);
@@ -116,7 +116,7 @@ public class CeremonyDialogPlayerView : MonoBehaviour
 
                 break;
 
-            case CeremonyTableState.GET_ORDER:
+            case CeremonyTableState.SERVING:
                 _consumeState.gameObject.SetActive(false);
                 _collectState.gameObject.SetActive(false);
                 _buyState.gameObject.SetActive(false);
@@ -134,7 +134,7 @@ public class CeremonyDialogPlayerView : MonoBehaviour
 
                 break;
 
-            case CeremonyTableState.PROCESSING:
+            case CeremonyTableState.CONSUMING:
                 _consumeState.gameObject.SetActive(true);
                 _collectState.gameObject.SetActive(false);
                 _buyState.gameObject.SetActive(false);
@@ -152,7 +152,7 @@ public class CeremonyDialogPlayerView : MonoBehaviour
 
                 break;
 
-            case CeremonyTableState.SHOULD_COLLECT:
+            case CeremonyTableState.WAITING_TO_COLLECT_REWARD:
                 _consumeState.gameObject.SetActive(false);
                 _collectState.gameObject.SetActive(true);
                 _buyState.gameObject.SetActive(false);
@@ -222,7 +222,7 @@ public class CeremonyDialogPlayerView : MonoBehaviour
                 _serveOrderState.gameObject.SetActive(false);
                 _waitState.SetActive(false);
                 _tableNotAvailableState.gameObject.SetActive(true);
-                _prevTableState = CeremonyTableState.SHOULD_OPEN;
+                _prevTableState = CeremonyTableState.CLOSED;
 
                 _currentAnimState = _tableNotAvailableState;
 
@@ -244,7 +244,7 @@ public class CeremonyDialogPlayerView : MonoBehaviour
                 _serveOrderState.gameObject.SetActive(false);
                 _waitState.SetActive(false);
                 _tableNotAvailableState.gameObject.SetActive(false);
-                _prevTableState = CeremonyTableState.SHOULD_OPEN;
+                _prevTableState = CeremonyTableState.CLOSED;
 
                 _currentAnimState = _buyState;
 

@@ -31,7 +31,7 @@ public class CeremonyTableTooltipView : MonoBehaviour
 
 		switch (table.State)
 		{
-			case CeremonyTableState.WaitingForCanServeTea:
+			case CeremonyTableState.SERVING:
 				waitingForCanServeTea = true;
 
 				_teapotSprite.sprite = GetSpriteForTea(table.MainTeaSubtype);
@@ -41,14 +41,14 @@ public class CeremonyTableTooltipView : MonoBehaviour
 				_greenBg.SetActive(canServe);
 			break;
 			
-			case CeremonyTableState.OnTable:
+			case CeremonyTableState.CONSUMING:
 				onTable = true;
 				doesTableHasTea = true;
 
 				_teapotOnTable.sprite = GetSpriteForTea(table.MainTeaSubtype);
 			break;
 			
-			case CeremonyTableState.GotPresent:
+			case CeremonyTableState.WAITING_TO_COLLECT_REWARD:
 				gotPresent = true;
 			break;
 		}
@@ -67,27 +67,27 @@ public class CeremonyTableTooltipView : MonoBehaviour
 		
 		switch (subtype)
 		{
-			case TeaSubtype.Black:
+			case TeaSubtype.BLACK_TEA:
 				sprite = _teapotBlack;
 			break;
 			
-			case TeaSubtype.Green:
+			case TeaSubtype.GREEN_TEA:
 				sprite = _teapotGreen;
 			break;
 			
-			case TeaSubtype.Oolung:
+			case TeaSubtype.OOLONG_TEA:
 				sprite = _teapotOolung;
 			break;
 			
-			case TeaSubtype.Red:
+			case TeaSubtype.RED_TEA:
 				sprite = _teapotRed;
 			break;
 				
-			case TeaSubtype.White:
+			case TeaSubtype.WHITE_TEA:
 				sprite = _teapotWhite;
 			break;
 			
-			case TeaSubtype.Yellow:
+			case TeaSubtype.YELLOW_TEA:
 				sprite = _teapotYellow;
 			break;
 		}

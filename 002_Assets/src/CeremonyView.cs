@@ -82,7 +82,7 @@ public class CeremonyView : MonoBehaviour
 		}
 		
 		int currentOpenedSlots = 0;
-		if (item.State == Assets.Common.StructureState.Opened)
+		if (item.State == Assets.Common.StructureState.COMPLETE)
 		{
 			currentOpenedSlots = item.Tables.Count;
 		}

@@ -17,7 +17,7 @@ public class CharacterMovingController : MonoBehaviour
         _character = character;
         _pathArray = path.ToArray();
         _mySequence = DOTween.Sequence();
-        float walkingDuration = character.CharacterType.GetTimeAfterBehaviour(CharacterBehaviour.WALKING);
+        float walkingDuration = character.CharacterType.GetTimeAfterBehaviour(CharacterBehaviour.Walking);
         _mySequence.Append(gameObject.transform.DOPath(_pathArray, walkingDuration * path.Count, PathType.Linear).SetEase(Ease.Linear)
                  .OnWaypointChange(ChangeRotation));
 

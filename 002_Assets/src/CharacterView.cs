@@ -46,7 +46,7 @@ public class CharacterView : MonoBehaviour
     {
         switch (setElement.ElementType)
         {
-            case ElementType.Augmentation:
+            case ElementType.BODY:
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.CORPUS_TOP, setElement);
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.CORPUS_BOTTOM, setElement);
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.CORPUS_DECOR, setElement);
@@ -59,13 +59,13 @@ public class CharacterView : MonoBehaviour
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.ARM_R_1, setElement);
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.ARM_R_2, setElement);
                 break;
-            case ElementType.HeadDecoration:
+            case ElementType.HEAD:
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.HAT_1, setElement);
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.HAT_2, setElement);
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.FACE_ADD_1, setElement);
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.FACE_ADD_2, setElement);
                 break;
-            case ElementType.Bottom:
+            case ElementType.LEGS:
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.SHORTS, setElement);
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.LEGS_ADD, setElement);
                 SetCustomizeSprite(CustomizeSetType.OutfitPart.LEGS_MIDDLE, setElement);

@@ -145,7 +145,7 @@ public class CommunityDialogCreateEditView : MonoBehaviour
 					}
 					var res_type = resource_type.GenesisType;
 
-					if (res_type == ResourceSubtypes.Diamond)
+					if (res_type == ResourceSubtypes.CRYSTAL_RESOURCE)
 					{
 						_crystalCountLabel.text = set.Count.ToString();
 						break;
@@ -169,13 +169,13 @@ public class CommunityDialogCreateEditView : MonoBehaviour
 			_selectedClosureState = community.ClosureDegree;
 			switch (community.ClosureDegree)
 			{
-				case ClosureDegree.open:
+				case ClosureDegree.OPEN:
 					HandleOnOpenTypeSelectionClicked();
 					break;
-				case ClosureDegree.byRequest:
+				case ClosureDegree.CLOSE:
 					HandleOnRequestTypeSelectionClicked();
 					break;
-				case ClosureDegree.closed:
+				case ClosureDegree.PRIVATE:
 					HandleOnClosedTypeSelectionClicked();
 					break;
 			}
@@ -219,7 +219,7 @@ public class CommunityDialogCreateEditView : MonoBehaviour
 		_byRequestType.SetSelected(false);
 		_closedType.SetSelected(false);
 
-		_selectedClosureState = ClosureDegree.open;
+		_selectedClosureState = ClosureDegree.OPEN;
 	}
 
 	private void HandleOnRequestTypeSelectionClicked()
@@ -228,7 +228,7 @@ public class CommunityDialogCreateEditView : MonoBehaviour
 		_byRequestType.SetSelected(true);
 		_closedType.SetSelected(false);
 
-		_selectedClosureState = ClosureDegree.byRequest;
+		_selectedClosureState = ClosureDegree.CLOSE;
 	}
 
 	private void HandleOnClosedTypeSelectionClicked()
@@ -237,7 +237,7 @@ public class CommunityDialogCreateEditView : MonoBehaviour
 		_byRequestType.SetSelected(false);
 		_closedType.SetSelected(true);
 
-		_selectedClosureState = ClosureDegree.closed;
+		_selectedClosureState = ClosureDegree.PRIVATE;
 	}
 
 	private CommunityItem CreateCommunityFromDialogInputs()

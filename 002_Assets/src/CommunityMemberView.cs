@@ -150,7 +150,7 @@ public class CommunityMemberView : MonoBehaviour
         // has a crew, holds EntireControl, and shares the crew with this member. For example, an
         // EntireControl player looking at another crew's list gets no dots.
         bool enableTriDots = !isMe && (MonoSingleton<Toolbox>.Instance.PlayerObserverData.PlayerData.CurrentCommunity != null)
-            && MonoSingleton<Toolbox>.Instance.PlayerObserverData.PlayerData.CommunityRole == CommunityRole.EntireControl && memberAndIInTheSameCommunity;
+            && MonoSingleton<Toolbox>.Instance.PlayerObserverData.PlayerData.CommunityRole == CommunityRole.HEADMASTER && memberAndIInTheSameCommunity;
 
         // Shown one-based: index 0 displays "1".
         _numberInQueue.text = (memberIndex + 1).ToString();
@@ -226,15 +226,15 @@ public class CommunityMemberView : MonoBehaviour
     private void SetRank(CommunityRole role) {
         var key = "Air_Temple_Community_Member_Rank_Headmaster_Label";
 
-        if (role == CommunityRole.EntireControl) 
+        if (role == CommunityRole.HEADMASTER) 
         {
             key = "Air_Temple_Community_Member_Rank_Headmaster_Label";
         }
-        else if (role == CommunityRole.MaximumControl) 
+        else if (role == CommunityRole.MASTER) 
         {
             key = "Air_Temple_Community_Member_Rank_Master_Label";
         }
-        else if (role == CommunityRole.LowerLevelControl) 
+        else if (role == CommunityRole.APPRENTICE) 
         {
             key = "Air_Temple_Community_Member_Rank_Regular_Label";
         }

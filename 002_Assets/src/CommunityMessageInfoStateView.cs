@@ -66,7 +66,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
 
         switch (message.MessageType)
         {
-            case CommunityMessageType.PlayerLeavedTheirCrew:
+            case CommunityMessageType.PLAYER_HAS_LEAVED_US:
                 {
                     var lozKey = _playerLeavedKey;
                     string messageText = Localization.Get(lozKey);
@@ -80,7 +80,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.RemovedPlayerFromCrew:
+            case CommunityMessageType.PLAYER_HAS_BEEN_EXPELLED:
                 {
                     var lozKey = _playerHasBeenExpelledKey;
                     string messageText = Localization.Get(lozKey);
@@ -101,7 +101,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.PlayerJoinedOurCrew:
+            case CommunityMessageType.PLAYER_HAS_BEEN_JOINED:
                 {
                     var lozKey = _playerJoinedOurCrewKey;
                     string messageText = Localization.Get(lozKey);
@@ -111,7 +111,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                         // shown instead.
                         if (message.Player == null)
                         {
-                            SystemInformationController.Error(Message.MessageModule.Message, "message.Player is NULL");
+                            SystemInformationController.Error(Message.MessageModule.AIR_TEMPLE, "message.Player is NULL");
                         }
                         else
                             messageText = string.Format(messageText, message.Player.Name);
@@ -120,7 +120,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.WeJoinedTheirCrew:
+            case CommunityMessageType.WE_HAS_BEEN_JOINED:
                 {
                     var lozKey = _weJoinedCrewKey;
                     string messageText = Localization.Get(lozKey);
@@ -141,7 +141,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.WeLeftTheirCrew:
+            case CommunityMessageType.WE_HAS_BEEN_LEAVED:
                 {
                     var lozKey = _weLeftCrewKey;
                     string messageText = Localization.Get(lozKey);
@@ -162,7 +162,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.WeWereExpelledFromCrew:
+            case CommunityMessageType.WE_HAVE_BEEN_EXPELLED:
                 {
                     var lozKey = _weWereExpelledCrewKey;
                     string messageText = Localization.Get(lozKey);
@@ -176,7 +176,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.WeDeclinedInvitationToJoinTheirCrew:
+            case CommunityMessageType.WE_REFUSE_INVITE:
                 {
                     var lozKey = _weDeclinedInvitationToJoinTheirCrewKey;
                     string messageText = Localization.Get(lozKey);
@@ -190,7 +190,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.YouAppliedToJoinTheirCrew:
+            case CommunityMessageType.WE_JOIN_REQUEST:
                 {
                     var lozKey = _youAppliedToJoinTheirCrewKey;
                     string messageText = Localization.Get(lozKey);
@@ -203,7 +203,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.YourRequestToJoinTheirCrewDenied:
+            case CommunityMessageType.JOIN_REQUEST_REFUSED:
                 {
                     var lozKey = _yourRequestToJoinTheirCrewDeniedKey;
                     string messageText = Localization.Get(lozKey);
@@ -216,7 +216,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.CommunityChangedDescription:
+            case CommunityMessageType.COMMUNITY_CHANGE_DESCRIPTION:
             {
                     var lozKey = _communityChangedDescriptionKey;
                     // Shown as the bare template; no crew data is placed into this text.
@@ -225,7 +225,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.CommunityChangedIcon:
+            case CommunityMessageType.COMMUNITY_CHANGE_ICON:
                 {
                     var lozKey = _communityChangedIconKey;
                     // Shown as the bare template; the new emblem appears only through the header
@@ -235,7 +235,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.CommunityChangedMinLevel:
+            case CommunityMessageType.COMMUNITY_CHANGE_MIN_LEVEL:
                 {
                     var lozKey = _communityChangedMinLevelKey;
                     // Shown as the bare template; no level value is placed into the text.
@@ -244,7 +244,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.CommunityChangedTitle:
+            case CommunityMessageType.COMMUNITY_CHANGE_TITLE:
                 {
                     var lozKey = _communityChangedTitleKey;
                     string messageText = Localization.Get(lozKey);
@@ -258,7 +258,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.CommunityChangedType:
+            case CommunityMessageType.COMMUNITY_CHANGE_TYPE:
                 {
                     var lozKey = _communityChangedTypeKey;
                     // Shown as the bare template with no arguments.
@@ -267,7 +267,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.YouNowMaster:
+            case CommunityMessageType.WE_MASTER:
                 {
                     var lozKey = _communityYouNowMasterKey;
                     string messageText = Localization.Get(lozKey);
@@ -280,7 +280,7 @@ public class CommunityMessageInfoStateView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.NewMaster:
+            case CommunityMessageType.NEW_MASTER:
                 {
                     var lozKey = _communityNewMasterKey;
                     string messageText = Localization.Get(lozKey);

@@ -65,7 +65,7 @@ public class CommunityMessageRequestStateView : MonoBehaviour
 
         // An invitation the local crew sent is shown for information only, with the player's
         // avatar and no buttons.
-        if (message.MessageType == CommunityMessageType.WeInvitePlayerToJoinOurCrew)
+        if (message.MessageType == CommunityMessageType.WE_INVITED_PLAYER)
         {
             _icon.gameObject.SetActive(false);
             _accept.gameObject.SetActive(false);
@@ -80,7 +80,7 @@ public class CommunityMessageRequestStateView : MonoBehaviour
             _mainTitle.text = messageText;
             SetAvatarController(message.Player);
         }
-        else if (message.MessageType == CommunityMessageType.PlayerDeclidenYourInvitation)
+        else if (message.MessageType == CommunityMessageType.PLAYER_REFUSE_INVITE)
         {
             _icon.gameObject.SetActive(false);
             _accept.gameObject.SetActive(false);
@@ -95,7 +95,7 @@ public class CommunityMessageRequestStateView : MonoBehaviour
             _mainTitle.text = messageText;
             SetAvatarController(message.Player);
         }
-        else if (message.MessageType == CommunityMessageType.PlayerWantsToJoinOurCrew)
+        else if (message.MessageType == CommunityMessageType.PLAYER_JOIN_REQUEST)
         {
             _icon.gameObject.SetActive(false);
             _accept.gameObject.SetActive(true);
@@ -110,7 +110,7 @@ public class CommunityMessageRequestStateView : MonoBehaviour
             _mainTitle.text = messageText;
             SetAvatarController(message.Player);
         }
-        else if (message.MessageType == CommunityMessageType.YouWereInvitedToJoinTheirCrew)
+        else if (message.MessageType == CommunityMessageType.WE_HAVE_BEEN_INVITED)
         {
             // An invitation to another crew shows that crew's icon instead of an avatar, and any
             // avatar from an earlier message is destroyed.

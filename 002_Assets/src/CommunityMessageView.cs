@@ -34,34 +34,34 @@ public class CommunityMessageView : MonoBehaviour
         // Some types in this list, such as RequestCanceled and the three PvP results, have no case
         // in CommunityMessageInfoStateView.SetView, so for them only the header and date are
         // updated.
-        bool isInfo = message.MessageType == CommunityMessageType.PlayerLeavedTheirCrew
-                                    || message.MessageType == CommunityMessageType.RemovedPlayerFromCrew
-                                    || message.MessageType == CommunityMessageType.WeWereExpelledFromCrew
-                                    || message.MessageType == CommunityMessageType.PlayerJoinedOurCrew
-                                    || message.MessageType == CommunityMessageType.WeLeftTheirCrew
-                                    || message.MessageType == CommunityMessageType.WeJoinedTheirCrew
-                                    || message.MessageType == CommunityMessageType.WeDeclinedInvitationToJoinTheirCrew
-                                    || message.MessageType == CommunityMessageType.YouAppliedToJoinTheirCrew
-                                    || message.MessageType == CommunityMessageType.CommunityChangedDescription
-                                    || message.MessageType == CommunityMessageType.CommunityChangedIcon
-                                    || message.MessageType == CommunityMessageType.CommunityChangedMinLevel
-                                    || message.MessageType == CommunityMessageType.CommunityChangedTitle
-                                    || message.MessageType == CommunityMessageType.CommunityChangedType
-                                    ||message.MessageType == CommunityMessageType.RequestCanceled
-                                    || message.MessageType == CommunityMessageType.PvpFightLost
-                                    || message.MessageType == CommunityMessageType.PvpFightWon
-                                    ||message.MessageType == CommunityMessageType.PvpFightDefended
-                                    ||message.MessageType == CommunityMessageType.NewMaster
-                                    || message.MessageType == CommunityMessageType.YouNowMaster || 
-                                    message.MessageType == CommunityMessageType.YourRequestToJoinTheirCrewDenied;
+        bool isInfo = message.MessageType == CommunityMessageType.PLAYER_HAS_LEAVED_US
+                                    || message.MessageType == CommunityMessageType.PLAYER_HAS_BEEN_EXPELLED
+                                    || message.MessageType == CommunityMessageType.WE_HAVE_BEEN_EXPELLED
+                                    || message.MessageType == CommunityMessageType.PLAYER_HAS_BEEN_JOINED
+                                    || message.MessageType == CommunityMessageType.WE_HAS_BEEN_LEAVED
+                                    || message.MessageType == CommunityMessageType.WE_HAS_BEEN_JOINED
+                                    || message.MessageType == CommunityMessageType.WE_REFUSE_INVITE
+                                    || message.MessageType == CommunityMessageType.WE_JOIN_REQUEST
+                                    || message.MessageType == CommunityMessageType.COMMUNITY_CHANGE_DESCRIPTION
+                                    || message.MessageType == CommunityMessageType.COMMUNITY_CHANGE_ICON
+                                    || message.MessageType == CommunityMessageType.COMMUNITY_CHANGE_MIN_LEVEL
+                                    || message.MessageType == CommunityMessageType.COMMUNITY_CHANGE_TITLE
+                                    || message.MessageType == CommunityMessageType.COMMUNITY_CHANGE_TYPE
+                                    ||message.MessageType == CommunityMessageType.REQUEST_CANCELED
+                                    || message.MessageType == CommunityMessageType.PVP_FIGHT_LOST
+                                    || message.MessageType == CommunityMessageType.PVP_FIGHT_WON
+                                    ||message.MessageType == CommunityMessageType.PVP_FIGHT_DEFENDED
+                                    ||message.MessageType == CommunityMessageType.NEW_MASTER
+                                    || message.MessageType == CommunityMessageType.WE_MASTER || 
+                                    message.MessageType == CommunityMessageType.JOIN_REQUEST_REFUSED;
         
         // The two type lists share no member, so isRequest is true only for the four invitation
         // and request types.
         bool isRequest = !isInfo && 
-                     (message.MessageType == CommunityMessageType.WeInvitePlayerToJoinOurCrew
-                             || message.MessageType == CommunityMessageType.PlayerWantsToJoinOurCrew 
-                             || message.MessageType == CommunityMessageType.YouWereInvitedToJoinTheirCrew
-                             || message.MessageType == CommunityMessageType.PlayerDeclidenYourInvitation);
+                     (message.MessageType == CommunityMessageType.WE_INVITED_PLAYER
+                             || message.MessageType == CommunityMessageType.PLAYER_JOIN_REQUEST 
+                             || message.MessageType == CommunityMessageType.WE_HAVE_BEEN_INVITED
+                             || message.MessageType == CommunityMessageType.PLAYER_REFUSE_INVITE);
         
 
         // Each sub-view is activated only for its own kind, so the two are never shown together.

@@ -35,7 +35,7 @@ public class CustomizeBuyWidgetView : MonoBehaviour
     {
         this._currentSetElementId = setElementId;
         Requirement purchasePrice = MonoSingleton<Toolbox>.Instance.AdminData.CustomizeManagerType.FindSetElementById(this._currentSetElementId).PurchasePrice;
-        if (purchasePrice.ResourceType.GenesisType == ResourceSubtypes.Crystals)
+        if (purchasePrice.ResourceType.GenesisType == ResourceSubtypes.CRYSTAL_RESOURCE)
         {
             this._buyButton.gameObject.SetActive(false);
             this._buyButtonForCrystals.Cost = purchasePrice.Count;

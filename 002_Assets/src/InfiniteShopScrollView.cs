@@ -59,24 +59,24 @@ public class InfiniteShopScrollView : InfiniteScrollView
 				{
 					0, new List<ShopElementSubtype>
 					{
-						ShopElementSubtype.Decoration
-						, ShopElementSubtype.YardScenary
+						ShopElementSubtype.DECORATION_SHOP_ELEMENT
+						, ShopElementSubtype.YARD_SCENARY_SHOP_ELEMENT
 					}
 				}
 				, {
 					1, new List<ShopElementSubtype>
 					{
-						ShopElementSubtype.Manufacture
+						ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT
 					}
 				}
 				, {
 					2, new List<ShopElementSubtype>
 					{
-						ShopElementSubtype.Environment
+						ShopElementSubtype.ENVIRONMENT_SHOP_ELEMENT
 					}
 				}
 			};
-			_manufactureTabNumber = _tabsAndContentData.First(elem => elem.Value.Contains(ShopElementSubtype.Manufacture)).Key; 
+			_manufactureTabNumber = _tabsAndContentData.First(elem => elem.Value.Contains(ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT)).Key; 
 			_firstInit = true;
 		}
 
@@ -130,7 +130,7 @@ public class InfiniteShopScrollView : InfiniteScrollView
 					int maxAmount = forUseType.AmountOfAwaliableOnThisLevel;
 					int currentlyAmountOfObjects = itemToInterpretIndex.ItemCountThatPlayerHas;
 
-					bool isStaticComplexType = itemToInterpretIndex.ShopType.Subtype == ShopElementSubtype.Environment;
+					bool isStaticComplexType = itemToInterpretIndex.ShopType.Subtype == ShopElementSubtype.ENVIRONMENT_SHOP_ELEMENT;
 					currentWidgetParts.Cost.text = elementOecupation.Count.ToString();
 					currentWidgetParts.CostIcon.SetSprite(elementOecupation.ResourceType.PrefabForUIName);
 					if (isStaticComplexType)

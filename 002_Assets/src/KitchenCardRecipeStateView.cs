@@ -104,14 +104,14 @@ public class KitchenCardRecipeStateView : MonoBehaviour
 		this._cookingTime.text = TimeUtils.FormatTime(recipe.KitchenRecipeType.TimeForMaking, 2, true, " ");
 		for (int j = 0; j < recipe.KitchenRecipeType.Reward.Count; j++)
 		{
-			if (recipe.KitchenRecipeType.Reward[j].ResourceType.GenesisType == ResourceSubtypes.Dish)
+			if (recipe.KitchenRecipeType.Reward[j].ResourceType.GenesisType == ResourceSubtypes.KITCHEN_DISH)
 			{
 				this._dishIcon.SetSprite(recipe.KitchenRecipeType.Reward[j].GetPrefabForUIName());
 			}
 		}
 		for (int k = 0; k < recipe.KitchenRecipeType.Reward.Count; k++)
 		{
-			if (recipe.KitchenRecipeType.Reward[k].ResourceType.GenesisType == ResourceSubtypes.Dish)
+			if (recipe.KitchenRecipeType.Reward[k].ResourceType.GenesisType == ResourceSubtypes.KITCHEN_DISH)
 			{
 				this._energyRewardAmount.text = recipe.KitchenRecipeType.Reward[k].ResourceType.BasicWorth.ToString();
 			}

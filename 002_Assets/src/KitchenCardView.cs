@@ -67,7 +67,7 @@ public class KitchenCardView : MonoBehaviour
         _title.text = Localization.Get(recipe.KitchenRecipeType.Name);
         switch (recipe.State)
         {
-            case Assets.Common.StructureState.LOCK:
+            case Assets.Common.StructureState.LOCKED:
                 _unknownStateView.gameObject.SetActive(false);
                 _recipeStateView.gameObject.SetActive(true);
                 _prepareStateView.gameObject.SetActive(false);
@@ -75,7 +75,7 @@ public class KitchenCardView : MonoBehaviour
                 _recipeStateView.SetView(recipe);
                 break;
        
-            case Assets.Common.StructureState.IN_PROGRESS:
+            case Assets.Common.StructureState.PRODUCING:
                 _unknownStateView.gameObject.SetActive(false);
                 _recipeStateView.gameObject.SetActive(false);
                 _prepareStateView.gameObject.SetActive(true);
@@ -83,7 +83,7 @@ public class KitchenCardView : MonoBehaviour
                 _prepareStateView.SetView(recipe);
                 HandleOnReceiptTimerDispatch(recipe, _prepareStateView);
                 break;
-            case Assets.Common.StructureState.FINISHED:
+            case Assets.Common.StructureState.PRODUCED:
                 _unknownStateView.gameObject.SetActive(false);
                 _recipeStateView.gameObject.SetActive(false);
                 _prepareStateView.gameObject.SetActive(false);
@@ -112,13 +112,13 @@ public class KitchenCardView : MonoBehaviour
             MonoSingleton<TimerDispatcher>.Instance.RemoveListener(_progressBarTimer);
         }
 
-        if (recipe.State == Assets.Common.StructureState.IN_PROGRESS)
+        if (recipe.State == Assets.Common.StructureState.PRODUCING)
         {
             int timeToFinish = recipe.TimeToFinish;
             if (timeToFinish <= 0)
             {
                 timeToFinish = 0;
-                recipe.SetState(Assets.Common.StructureState.FINISHED);
+                recipe.SetState(Assets.Common.StructureState.PRODUCED);
                 SetView(recipe);
             }
             else

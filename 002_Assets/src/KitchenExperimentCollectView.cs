@@ -46,8 +46,8 @@ public class KitchenExperimentCollectView : MonoBehaviour
         {
             foreach (var requirement in rewards)
             {
-                if (requirement.ResourceType.GenesisType == ResourceSubtypes.ResourcePrefabs || 
-                    requirement.ResourceType.GenesisType == ResourceSubtypes.CookingDishUndefined)
+                if (requirement.ResourceType.GenesisType == ResourceSubtypes.RESOURCE_PREFABS_RESOURCE || 
+                    requirement.ResourceType.GenesisType == ResourceSubtypes.COOKING_DISH_UNDEFINED_RESOURCE)
                 {
                     dishRequirement = requirement;
                     break;
@@ -57,7 +57,7 @@ public class KitchenExperimentCollectView : MonoBehaviour
         else
         {
             SystemInformationController.Error(
-                MessageModule.MODULE_KITCHEN,
+                MessageModule.KITCHEN,
                 "rewards are Empty");
         }
 
@@ -68,7 +68,7 @@ public class KitchenExperimentCollectView : MonoBehaviour
         else
         {
             SystemInformationController.Error(
-                MessageModule.MODULE_KITCHEN,
+                MessageModule.KITCHEN,
                 "dishRequirement is NULL");
         }
 

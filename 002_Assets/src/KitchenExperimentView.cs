@@ -223,7 +223,7 @@ public class KitchenExperimentView : MonoBehaviour
       }
       else
       {
-        SystemInformationController.Error(MessageModule.Kitchen, "Cannot find UITexture for panda");
+        SystemInformationController.Error(MessageModule.KITCHEN, "Cannot find UITexture for panda");
       }
     }
   }

@@ -100,11 +100,11 @@ public class KitchenFriendCardView : MonoBehaviour
 
       for (int i = 0; i < recipe.RewardForHelp.Count; i++)
       {
-        if (recipe.RewardForHelp[i].ResourceType.GenesisType == ResourceSubtypes.ExperiencedPointType)
+        if (recipe.RewardForHelp[i].ResourceType.GenesisType == ResourceSubtypes.EXPERIENCE_RESOURCE)
         {
           _experienceAmount.text = recipe.RewardForHelp[i].Count.ToString("N0");
         }
-        else if (recipe.RewardForHelp[i].ResourceType.GenesisType == ResourceSubtypes.GoldType)
+        else if (recipe.RewardForHelp[i].ResourceType.GenesisType == ResourceSubtypes.MONEY_RESOURCE)
         {
           _goldAmount.text = recipe.RewardForHelp[i].Count.ToString("N0");
         }

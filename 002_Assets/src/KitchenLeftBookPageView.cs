@@ -45,7 +45,7 @@ public class KitchenLeftBookPageView : MonoBehaviour
     _seasonTitle.SetKey(MonoSingleton<Toolbox>.Instance.DynamicData.KitchenItem.CurrentStageItem.KitchenStageType.Name);
     if (recipies == null)
     {
-      SystemInformationController.Error(MessageModule.Kitchen, "No recipes set");
+      SystemInformationController.Error(MessageModule.KITCHEN, "No recipes set");
       return;
     }
 
@@ -60,9 +60,9 @@ public class KitchenLeftBookPageView : MonoBehaviour
         return result;
       });
 
-    var easyRecipes = recipies.Where((r) => r.Difficulty == OrderSubtype.EasyLevelDifficultyOrderType).ToList();
-    var mediumRecipes = recipies.Where((r) => r.Difficulty == OrderSubtype.MediumLevelDifficultyOrderType).ToList();
-    var hardRecipes = recipies.Where((r) => r.Difficulty == OrderSubtype.HardLevelDifficultyOrderType).ToList();
+    var easyRecipes = recipies.Where((r) => r.Difficulty == OrderSubtype.ORDER_EASY).ToList();
+    var mediumRecipes = recipies.Where((r) => r.Difficulty == OrderSubtype.ORDER_MIDDLE).ToList();
+    var hardRecipes = recipies.Where((r) => r.Difficulty == OrderSubtype.ORDER_HARD).ToList();
 
 
     foreach (var holder in _holders)
@@ -112,17 +112,17 @@ public class KitchenLeftBookPageView : MonoBehaviour
       if (i == 0)
       {
         n = 0;
-        titleType = (int)OrderSubtype.EasyLevelDifficultyOrderType;
+        titleType = (int)OrderSubtype.ORDER_EASY;
       }
       else if (i == easyPageCount)
       {
         n = 0;
-        titleType = (int)OrderSubtype.MediumLevelDifficultyOrderType;
+        titleType = (int)OrderSubtype.ORDER_MIDDLE;
       }
       else if (i == mediumPageCount)
       {
         n = 0;
-        titleType = (int)OrderSubtype.HardLevelDifficultyOrderType;
+        titleType = (int)OrderSubtype.ORDER_HARD;
       }
       List<KitchenRecipeType> recs = null;
       if (i < easyPageCount)

@@ -28,13 +28,13 @@ public class KitchenStarsView : MonoBehaviour
         int count = 0;
         switch (difficulty)
         {
-            case OrderSubtype.EASY:
+            case OrderSubtype.ORDER_EASY:
                 count = 1;
                 break;
-            case OrderSubtype.NORMAL:
+            case OrderSubtype.ORDER_MIDDLE:
                 count = 2;
                 break;
-            case OrderSubtype.HARD:
+            case OrderSubtype.ORDER_HARD:
                 count = 3;
                 break;
         }

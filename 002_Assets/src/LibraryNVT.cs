@@ -87,13 +87,13 @@ public class LibraryNVT : NotVanishingToolbarController
             }
             else
             {
-                if (libraryItem.State == StructureState.Restoring && libraryItem.TimeToFinishRestore <= 0)
+                if (libraryItem.State == StructureState.RESTORING && libraryItem.TimeToFinishRestore <= 0)
                 {
                     spriteName = "NVTAllCorrect";
                 }
                 else
                 {
-                    if (libraryItem.State == StructureState.NotRestored)
+                    if (libraryItem.State == StructureState.DESTROYED)
                     {
                         spriteName = "NVTLocationRestore";
                     }

@@ -18,7 +18,7 @@ public class LightTemplePuzzleSpecialRewardIconView : LightTemplePuzzleRewardIco
 
 	public static string GetBGSpriteName(Requirement reward)
 	{
-		if (reward.Type == RequirementType.customizable)
+		if (reward.Type == RequirementType.CUSTOMIZE_SET_ELEMENT)
 		{
 			if (reward.Element == 1000)
 				return _coinSpriteBG;

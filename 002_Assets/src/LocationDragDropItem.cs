@@ -42,7 +42,7 @@ public class LocationDragDropItem : CommonUIDragDrop
                 _locationDataBase.CharacterController = _locationDataBase.CharacterData.CreateDialogController(null, true, CharacterRenderToTexture.PivotType.Legs);
                 _locationDataBase.CharacterController.Instantiate();
                 _locationDataBase.CharacterController.SetScale(new Vector3(2f, 2f, 2f));
-                _locationDataBase.CharacterController.PlayAnimation(CharacterType.AnimationEmotions[Assets.Common.CharacterEmotion.Hungry]);
+                _locationDataBase.CharacterController.PlayAnimation(CharacterType.AnimationEmotions[Assets.Common.CharacterEmotion.Sad]);
                 LocationDragData locationData = _locationDataBase.CharacterController.GameObject.AddComponent<LocationDragData>();
                 locationData.CharacterData = _locationDataBase.CharacterData;
                 locationData.CharacterController = _locationDataBase.CharacterController;

@@ -321,7 +321,7 @@ public class LocationInProgressDialogController : DialogController
                 _characterController = character.CreateDialogController(this, false,
                     CharacterRenderToTexture.PivotType.Legs);
                 _characterController.Instantiate();
-                _characterController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Happy1]);
+                _characterController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Happy]);
                 _bubleView.CharacterIcon.gameObject.SetActive(true);
                 _bubleView.CharacterIcon.mainTexture = _characterController.AsTexture();
             }

@@ -116,7 +116,7 @@ public class LocationInProgressOrReadyNVT: NotVanishingToolbarController
 		            _currentShowingCharacter = locationPointItem.SendedCharactersForResearching[_currentCharacterIndexToShow].CreateDialogController(this, false, 
 		                CharacterRenderToTexture.PivotType.Legs);
 		            _currentShowingCharacter.Instantiate();
-		            _currentShowingCharacter.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Happy1]);
+		            _currentShowingCharacter.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Happy]);
 		            _bubleView.CharacterIcon.gameObject.SetActive(true);
 		            _bubleView.CharacterIcon.mainTexture = _currentShowingCharacter.AsTexture();
 		            _currentCharacterIndexToShow = (_currentCharacterIndexToShow + 1) < locationPointItem.SendedCharactersForResearching.Count ? ++_currentCharacterIndexToShow : 0;

@@ -65,11 +65,11 @@ public class LocationPointFreeOrBlockedNVT : NotVanishingToolbarController
 
 		if (pointItem.LocationPointType.IsOpened() && MonoSingleton<Toolbox>.Instance.DynamicData.ZoneItems.IsOnOpenedZone(GridUtils.CalculatePositionWithShape(locationItem.LocationType.Shape, locationItem.Position)))
 		{
-			if (pointItem.State == StructureState.Free)
+			if (pointItem.State == StructureState.COMPLETE)
 				sprite = "NVTLocationCanBeResearched";
-			else if (pointItem.State == StructureState.AvaliableToRestore && pointItem.RestoreTimeLeft <= 0)
+			else if (pointItem.State == StructureState.DESTROYED && pointItem.RestoreTimeLeft <= 0)
 				sprite = "NVTAllCorrect";
-			else if (pointItem.State == StructureState.Blocked && pointToRestore == pointItem)
+			else if (pointItem.State == StructureState.BLOCKED && pointToRestore == pointItem)
 				sprite = "NVTLocationRestore";
 		}
 

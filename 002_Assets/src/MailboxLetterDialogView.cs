@@ -64,7 +64,7 @@ public class MailboxLetterDialogView : MonoBehaviour
                     Requirement chosenReward = null;
                     foreach (var reward in letter.Reward)
                     {
-                        if (reward.ResourceType?.GenesisType == ResourceSubtypes.SpecialItem)
+                        if (reward.ResourceType?.GenesisType == ResourceSubtypes.SPECIAL_ITEM_RESOURCE)
                         {
                             chosenReward = reward;
                             break;
@@ -126,13 +126,13 @@ public class MailboxLetterDialogView : MonoBehaviour
         Color color;
         switch (letter.Coloration)
         {
-            case LetterColoration.Good:
+            case LetterColoration.Positive:
                 color = _posotiveColor;
                 break;
             case LetterColoration.Neutral:
                 color = _neutralColor;
                 break;
-            case LetterColoration.Bad:
+            case LetterColoration.Negative:
                 color = _negativeColor;
                 break;
             default:

@@ -158,109 +158,109 @@ public class MainPanelController : Controller
     {
         CollectingResourcesPanels = new Dictionary<ResourceSubtypes, GameObject>();
         if (View.MoneyPanel != null)
-            CollectingResourcesPanels.Add(ResourceSubtypes.GameCoin, View.MoneyPanel.FlyObjectInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.MONEY_RESOURCE, View.MoneyPanel.FlyObjectInto.gameObject);
         if (View.CrystalsPanel != null)
-            CollectingResourcesPanels.Add(ResourceSubtypes.Crystal, View.CrystalsPanel.FlyObjectInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.CRYSTAL_RESOURCE, View.CrystalsPanel.FlyObjectInto.gameObject);
         if (ElementsPanel != null)
-            CollectingResourcesPanels.Add(ResourceSubtypes.ElementCorn,
+            CollectingResourcesPanels.Add(ResourceSubtypes.ELEMENT_CORN_RESOURCE,
                 ElementsPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
         if (ElementsPanel != null)
-            CollectingResourcesPanels.Add(ResourceSubtypes.ElementWheat,
+            CollectingResourcesPanels.Add(ResourceSubtypes.ELEMENT_WHEAT_RESOURCE,
                 ElementsPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
         if (ElementsPanel != null)
-            CollectingResourcesPanels.Add(ResourceSubtypes.ElementSugar,
+            CollectingResourcesPanels.Add(ResourceSubtypes.ELEMENT_SUGAR_RESOURCE,
                 ElementsPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
         if (ElementsPanel != null)
-            CollectingResourcesPanels.Add(ResourceSubtypes.ElementWheatFlour,
+            CollectingResourcesPanels.Add(ResourceSubtypes.ELEMENT_WHEAT_FLOUR_RESOURCE,
                 ElementsPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
         if (ElementsPanel != null)
-            CollectingResourcesPanels.Add(ResourceSubtypes.ElementCornFlour,
+            CollectingResourcesPanels.Add(ResourceSubtypes.ELEMENT_CORN_FLOUR_RESOURCE,
                 ElementsPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
         if (ElementsPanel != null)
-            CollectingResourcesPanels.Add(ResourceSubtypes.ElementHops,
+            CollectingResourcesPanels.Add(ResourceSubtypes.ELEMENT_HOPS_RESOURCE,
                 ElementsPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
 
 
         if (!Toolbox.Instance.isFriendModeActive)
         {
             if (SiloPanel != null)
-                CollectingResourcesPanels.Add(ResourceSubtypes.Wheat, SiloPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+                CollectingResourcesPanels.Add(ResourceSubtypes.WHEAT_RESOURCE, SiloPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
             if (SiloPanel != null)
-            CollectingResourcesPanels.Add(ResourceSubtypes.Corn, SiloPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.CORN_RESOURCE, SiloPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
             if (BarnPanel != null)
-                CollectingResourcesPanels.Add(ResourceSubtypes.Yeast, BarnPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+                CollectingResourcesPanels.Add(ResourceSubtypes.YEAST_RESOURCE, BarnPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
             if (BarnPanel != null)
-                CollectingResourcesPanels.Add(ResourceSubtypes.Calcium, BarnPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+                CollectingResourcesPanels.Add(ResourceSubtypes.CALCIUM_RESOURCE, BarnPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
             if (BarnPanel != null)
-                CollectingResourcesPanels.Add(ResourceSubtypes.Hops, BarnPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+                CollectingResourcesPanels.Add(ResourceSubtypes.HOPS_RESOURCE, BarnPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
             if (ExpiriencePanel != null)
-                CollectingResourcesPanels.Add(ResourceSubtypes.Experience,
+                CollectingResourcesPanels.Add(ResourceSubtypes.EXPERIENCE_RESOURCE,
                     ExpiriencePanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
 
             if (ExpiriencePanel != null)
-                CollectingResourcesPanels.Add(ResourceSubtypes.PlayerExperience,
+                CollectingResourcesPanels.Add(ResourceSubtypes.PLAYER_EXPERIENCE_RESOURCE,
                     ExpiriencePanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
             if (SiloPanel != null)
-                CollectingResourcesPanels.Add(ResourceSubtypes.WheatSack,
+                CollectingResourcesPanels.Add(ResourceSubtypes.WHEAT_SACK_RESOURCE,
                     SiloPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
             if (BarnPanel != null)
-                CollectingResourcesPanels.Add(ResourceSubtypes.CornSack,
+                CollectingResourcesPanels.Add(ResourceSubtypes.CORN_SACK_RESOURCE,
                     BarnPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
 
             if (ExpiriencePanel != null)
-                CollectingResourcesPanels.Add(ResourceSubtypes.TocardExperience,
+                CollectingResourcesPanels.Add(ResourceSubtypes.TOCARD_EXPERIENCE_RESOURCE,
                     ExpiriencePanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
         }
         else
         {
-            CollectingResourcesPanels.Add(ResourceSubtypes.Corn, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
-            CollectingResourcesPanels.Add(ResourceSubtypes.Wheat, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
-            CollectingResourcesPanels.Add(ResourceSubtypes.Yeast, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
-            CollectingResourcesPanels.Add(ResourceSubtypes.WheatSack, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
-            CollectingResourcesPanels.Add(ResourceSubtypes.CornSack, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
-            CollectingResourcesPanels.Add(ResourceSubtypes.Hops, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
-            CollectingResourcesPanels.Add(ResourceSubtypes.Experience, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
-            CollectingResourcesPanels.Add(ResourceSubtypes.PlayerExperience, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
-            CollectingResourcesPanels.Add(ResourceSubtypes.Calcium, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.CORN_RESOURCE, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.WHEAT_RESOURCE, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.YEAST_RESOURCE, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.WHEAT_SACK_RESOURCE, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.CORN_SACK_RESOURCE, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.HOPS_RESOURCE, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.EXPERIENCE_RESOURCE, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.PLAYER_EXPERIENCE_RESOURCE, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
+            CollectingResourcesPanels.Add(ResourceSubtypes.CALCIUM_RESOURCE, VisitingFriendPanel.FlyObjectsToScript.ObjectToFlyInto.gameObject);
         }
 
         PanelsForUpdatesData = new Dictionary<ResourceSubtypes, OverlayPanelsController>();
         if (ElementsPanel != null)
-            PanelsForUpdatesData.Add(ResourceSubtypes.ElementCorn, ElementsPanel);
+            PanelsForUpdatesData.Add(ResourceSubtypes.ELEMENT_CORN_RESOURCE, ElementsPanel);
         if (ElementsPanel != null)
-            PanelsForUpdatesData.Add(ResourceSubtypes.ElementSugar, ElementsPanel);
+            PanelsForUpdatesData.Add(ResourceSubtypes.ELEMENT_SUGAR_RESOURCE, ElementsPanel);
         if (ElementsPanel != null)
-            PanelsForUpdatesData.Add(ResourceSubtypes.ElementWheat, ElementsPanel);
+            PanelsForUpdatesData.Add(ResourceSubtypes.ELEMENT_WHEAT_RESOURCE, ElementsPanel);
         if (ElementsPanel != null)
-            PanelsForUpdatesData.Add(ResourceSubtypes.ElementWheatFlour, ElementsPanel);
+            PanelsForUpdatesData.Add(ResourceSubtypes.ELEMENT_WHEAT_FLOUR_RESOURCE, ElementsPanel);
         if (ElementsPanel != null)
-            PanelsForUpdatesData.Add(ResourceSubtypes.ElementCornFlour, ElementsPanel);
+            PanelsForUpdatesData.Add(ResourceSubtypes.ELEMENT_CORN_FLOUR_RESOURCE, ElementsPanel);
         if (ElementsPanel != null)
-            PanelsForUpdatesData.Add(ResourceSubtypes.ElementHops, ElementsPanel);
+            PanelsForUpdatesData.Add(ResourceSubtypes.ELEMENT_HOPS_RESOURCE, ElementsPanel);
 
         if (!Toolbox.Instance.isFriendModeActive)
         {
             if (SiloPanel != null)
-                PanelsForUpdatesData.Add(ResourceSubtypes.Wheat, SiloPanel);
+                PanelsForUpdatesData.Add(ResourceSubtypes.WHEAT_RESOURCE, SiloPanel);
             if (SiloPanel != null)
-            PanelsForUpdatesData.Add(ResourceSubtypes.Corn, SiloPanel);
+            PanelsForUpdatesData.Add(ResourceSubtypes.CORN_RESOURCE, SiloPanel);
             if (BarnPanel != null)
-                PanelsForUpdatesData.Add(ResourceSubtypes.Yeast, BarnPanel);
+                PanelsForUpdatesData.Add(ResourceSubtypes.YEAST_RESOURCE, BarnPanel);
             if (BarnPanel != null)
-                PanelsForUpdatesData.Add(ResourceSubtypes.Hops, BarnPanel);
+                PanelsForUpdatesData.Add(ResourceSubtypes.HOPS_RESOURCE, BarnPanel);
             if (ExpiriencePanel != null)
-                PanelsForUpdatesData.Add(ResourceSubtypes.Experience, ExpiriencePanel);
+                PanelsForUpdatesData.Add(ResourceSubtypes.EXPERIENCE_RESOURCE, ExpiriencePanel);
         }
         else
         {
-            if (VisitingFriendPanel != null) PanelsForUpdatesData.Add(ResourceSubtypes.Experience, VisitingFriendPanel);
+            if (VisitingFriendPanel != null) PanelsForUpdatesData.Add(ResourceSubtypes.EXPERIENCE_RESOURCE, VisitingFriendPanel);
         }
     }
 
     private void FillResourceLabels()
     {
-        UpdateComplexResourcePanel(ResourceSubtypes.GameCoin);
-        UpdateComplexResourcePanel(ResourceSubtypes.Crystal);
+        UpdateComplexResourcePanel(ResourceSubtypes.MONEY_RESOURCE);
+        UpdateComplexResourcePanel(ResourceSubtypes.CRYSTAL_RESOURCE);
     }
 
     #region links events methods
@@ -505,10 +505,10 @@ public class MainPanelController : Controller
     {
         switch (ResourceSubtypes)
         {
-            case ResourceSubtypes.Crystal:
+            case ResourceSubtypes.CRYSTAL_RESOURCE:
                 UpdatePanelThatHasNotController(Toolbox.Instance.OverlayMainPanel.View.CrystalsPanel.CountLabel, Toolbox.Instance.AdminData.ResourceTypes.CrystallsType);
                 break;
-            case ResourceSubtypes.GameCoin:
+            case ResourceSubtypes.MONEY_RESOURCE:
                 UpdatePanelThatHasNotController(Toolbox.Instance.OverlayMainPanel.View.MoneyPanel.CountLabel, Toolbox.Instance.AdminData.ResourceTypes.CoinsType);
                 break;
             default:
@@ -553,33 +553,33 @@ public class MainPanelController : Controller
     #region methods for animation
     public void AnimateAddResource(ResourceType resourceType)
     {
-        if (resourceType.GenesisType == ResourceSubtypes.GameCoin)
+        if (resourceType.GenesisType == ResourceSubtypes.MONEY_RESOURCE)
         {
             AnimateAddMoney();
         }
 
-        else if (resourceType.GenesisType == ResourceSubtypes.Crystal)
+        else if (resourceType.GenesisType == ResourceSubtypes.CRYSTAL_RESOURCE)
         {
             AnimateAddCrystal();
         }
 
-        else if (resourceType.GenesisType == ResourceSubtypes.Experience || resourceType.GenesisType == ResourceSubtypes.PlayerExperience)
+        else if (resourceType.GenesisType == ResourceSubtypes.EXPERIENCE_RESOURCE || resourceType.GenesisType == ResourceSubtypes.PLAYER_EXPERIENCE_RESOURCE)
         {
             AnimateAddExperience();
         }
 
-        else if (resourceType.GenesisType == ResourceSubtypes.ElementCorn || resourceType.GenesisType == ResourceSubtypes.ElementHops 
-            || resourceType.GenesisType == ResourceSubtypes.ElementSugar || resourceType.GenesisType == ResourceSubtypes.ElementWheat || resourceType.GenesisType == ResourceSubtypes.ElementCornFlour || resourceType.GenesisType == ResourceSubtypes.ElementWheatFlour)
+        else if (resourceType.GenesisType == ResourceSubtypes.ELEMENT_CORN_RESOURCE || resourceType.GenesisType == ResourceSubtypes.ELEMENT_HOPS_RESOURCE 
+            || resourceType.GenesisType == ResourceSubtypes.ELEMENT_SUGAR_RESOURCE || resourceType.GenesisType == ResourceSubtypes.ELEMENT_WHEAT_RESOURCE || resourceType.GenesisType == ResourceSubtypes.ELEMENT_CORN_FLOUR_RESOURCE || resourceType.GenesisType == ResourceSubtypes.ELEMENT_WHEAT_FLOUR_RESOURCE)
         {
             AnimateAddElement();
         }
 
-        else if (resourceType.GenesisType == ResourceSubtypes.Hops || resourceType.GenesisType == ResourceSubtypes.Yeast || resourceType.GenesisType == ResourceSubtypes.Calcium || resourceType.GenesisType == ResourceSubtypes.CornSack)
+        else if (resourceType.GenesisType == ResourceSubtypes.HOPS_RESOURCE || resourceType.GenesisType == ResourceSubtypes.YEAST_RESOURCE || resourceType.GenesisType == ResourceSubtypes.CALCIUM_RESOURCE || resourceType.GenesisType == ResourceSubtypes.CORN_SACK_RESOURCE)
         {
             AnimateAddToBarn();
         }
 
-        else if (resourceType.GenesisType == ResourceSubtypes.Wheat || resourceType.GenesisType == ResourceSubtypes.Corn || resourceType.GenesisType == ResourceSubtypes.WheatSack)
+        else if (resourceType.GenesisType == ResourceSubtypes.WHEAT_RESOURCE || resourceType.GenesisType == ResourceSubtypes.CORN_RESOURCE || resourceType.GenesisType == ResourceSubtypes.WHEAT_SACK_RESOURCE)
         {
             AnimateAddToSilo();
         }

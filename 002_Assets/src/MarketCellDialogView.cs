@@ -47,11 +47,11 @@ public class MarketCellDialogView : MonoBehaviour {
         _friendController.Instantiate();
         _friendController.SetPartsVisibility(new FriendAvatarController.PartsVisibility(small: false, friends: true));
         var ribbonColor = Color.white;
-        if (marketCellItem != null && marketCellItem.Lot != null && marketCellItem.Lot.State == RoadsideShopCellState.Reserved)
+        if (marketCellItem != null && marketCellItem.Lot != null && marketCellItem.Lot.State == RoadsideShopCellState.RESERVED)
         {
             ribbonColor = _fullRibbonCollor;
         }
-        else if (marketCellItem != null && marketCellItem.Lot != null && marketCellItem.Lot.State == RoadsideShopCellState.SoldOut)
+        else if (marketCellItem != null && marketCellItem.Lot != null && marketCellItem.Lot.State == RoadsideShopCellState.SOLD)
         {
             ribbonColor = _soldRibbonCollor;
         }

@@ -157,15 +157,15 @@ public class NotEnoughResourcesDialogController : DialogController
                     {
                         TotemItem totem = totems.ElementAt(jj).Value;
 
-                        if (totem.Type.ElementToProduce.Type == RequirementType.ResourcesItem &&
+                        if (totem.Type.ElementToProduce.Type == RequirementType.RESOURCE &&
                             totem.Type.ElementToProduce.ResourceType.GenesisType == requirement.ResourceType.GenesisType)
                         {
-                            if (requirement.ResourceType.GenesisType == ResourceSubtypes.Chests ||
-                                requirement.ResourceType.GenesisType == ResourceSubtypes.ChestWood ||
-                                requirement.ResourceType.GenesisType == ResourceSubtypes.ChestMineral ||
-                                requirement.ResourceType.GenesisType == ResourceSubtypes.ChestMineralHall ||
-                                requirement.ResourceType.GenesisType == ResourceSubtypes.ChestWoodHall ||
-                                requirement.ResourceType.GenesisType == ResourceSubtypes.ChestStone)
+                            if (requirement.ResourceType.GenesisType == ResourceSubtypes.CHESTS_RESOURCE ||
+                                requirement.ResourceType.GenesisType == ResourceSubtypes.CHEST_WOOD_RESOURCE ||
+                                requirement.ResourceType.GenesisType == ResourceSubtypes.CHEST_MINERAL_RESOURCE ||
+                                requirement.ResourceType.GenesisType == ResourceSubtypes.CHEST_MINERAL_HALL_RESOURCE ||
+                                requirement.ResourceType.GenesisType == ResourceSubtypes.CHEST_WOOD_HALL_RESOURCE ||
+                                requirement.ResourceType.GenesisType == ResourceSubtypes.CHEST_STONE_RESOURCE)
                             {
                                 Controller controller = Assets.Arch.Mvc.Item.FindExistingController(totem, typeof(TotemController));
                                 if (controller != null)

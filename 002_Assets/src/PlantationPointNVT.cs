@@ -72,7 +72,7 @@ public class PlantationPointNVT : NotVanishingToolbarController
             _nvtSprite.spriteName = spriteName;
             _nvtButton.normalSprite = spriteName;
         }
-        else if (currentItem.CurrentState == StructureState.BROKEN)
+        else if (currentItem.CurrentState == StructureState.DESTROYED)
         {
             spriteName = "NVTPlantationRestore";
             _nvtSprite.spriteName = spriteName;

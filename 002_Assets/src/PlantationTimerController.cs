@@ -77,7 +77,7 @@ public class PlantationTimerController : NotVanishingToolbarController
             {
                 _timerWidgets.TimeProgress.value = 1 - (float)currentItem.TimeToFinishRestoring / (float)currentItem.PlantationType.RecoveryTime;
             }
-            else if (currentItem.CurrentState == StructureState.WORKING && currentItem.TimeToFinishGrowing > 0)
+            else if (currentItem.CurrentState == StructureState.PRODUCING && currentItem.TimeToFinishGrowing > 0)
             {
                 _timerWidgets.TimeProgress.value = 1 - (float)currentItem.TimeToFinishGrowing / (float)currentItem.PlantationType.ProducingGatherable.ProducingTime;
             }

@@ -73,7 +73,7 @@ public class QuestTaskDialogView : MonoBehaviour
         if (hasAmount)
             _itemAmountLabel.text = itemAmountString;
 
-        bool shouldBeGiveResourcesButtonActive = _task.TargetType == QuestTaskTarget.EXPERT && Toolbox.Instance.RequirementsManager.Has(_task.Toll);
+        bool shouldBeGiveResourcesButtonActive = _task.TargetType == QuestTaskTarget.PayResource && Toolbox.Instance.RequirementsManager.Has(_task.Toll);
         _giveResourcesButton.gameObject.SetActive(shouldBeGiveResourcesButtonActive);
         BlockGoToButton(Toolbox.Instance.TutorialManager.IsTutorialStageNow);
     }
@@ -97,7 +97,7 @@ public class QuestTaskDialogView : MonoBehaviour
     {
         _giveResourcesButton.gameObject.SetActive(false);
 
-        if (_task != null && _task.TargetType == QuestTaskTarget.EXPERT)
+        if (_task != null && _task.TargetType == QuestTaskTarget.PayResource)
             if (OnPayResourceClicked != null)
                 OnPayResourceClicked(_task);
     }

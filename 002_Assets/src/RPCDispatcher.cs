@@ -280,22 +280,22 @@ public class RPCDispatcher
                                     NoneMessage_Proto message = (NoneMessage_Proto)_serializer.Deserialize(new MemoryStream(data.Data), null, typeof(NoneMessage_Proto));
                                     switch ((NoneError)message.Error)
                                     {
-                                        case NoneError.INTERNAL:
+                                        case NoneError.NONE_INTERNAL_ERROR:
                                             {
                                                 SystemInformationController.NewVersion();
                                                 break;
                                             }
-                                        case NoneError.SERVER_MAINTENANCE:
+                                        case NoneError.NONE_SERVER_TECHNICAL_WORK:
                                             {
                                                 SystemInformationController.ServerMaintenance();
                                                 break;
                                             }
-                                        case NoneError.UNKNOWN:
+                                        case NoneError.NONE_UNKNOWN:
                                             {
                                                 SystemInformationController.Error(data.Module, (NoneError)message.Error);
                                                 break;
                                             }
-                                        case NoneError.NEW_VERSION:
+                                        case NoneError.NONE_WRONG_VERSION:
                                             {
                                                 SystemInformationController.NewVersion();
                                                 break;
@@ -315,11 +315,11 @@ public class RPCDispatcher
                                     (string deviceId, string playfabId, string sessionTicket) =>
                                     {
                                         UserMessage_Proto login = new UserMessage_Proto();
-                                        login.Function = UserFunction.LOGIN;
+                                        login.Function = UserFunction.USER_LOG_IN;
                                         login.ClientVersion = Toolbox.Instance.VersionClientBuild;
 
                                         UserId_Proto userId = new UserId_Proto();
-                                        userId.Type = UserIdType.DEVICE;
+                                        userId.Type = UserIdType.USER_PLAYFAB_DEVICE_ID;
                                         userId.Value = playfabId;
                                         login.UserId = userId;
 
@@ -351,17 +351,17 @@ public class RPCDispatcher
                                 SystemInformationController.PurchaseFailed(message.Purchase != null ? message.Purchase.ProductIdentifier : null, message.Purchase != null ? message.Purchase.Receipt : null);
                                 break;
                             }
-                        case MessageResult.CORRECT:
+                        case MessageResult.OK:
                             {
                                 switch (message.Function)
                                 {
-                                    case SystemInternalFunction.CLOSE_PURCHASE:
+                                    case SystemInternalFunction.SYSTEM_CLOSE_PURCHASE:
                                         {
                                             Toolbox.Instance.PaymentManager.ClosePurchaseServerAnswer();
                                             break;
                                         }
 
-                                    case SystemInternalFunction.COMPLETE_PURCHASE:
+                                    case SystemInternalFunction.SYSTEM_COMPLETE_PURCHASE:
                                         {
                                             Toolbox.Instance.PaymentManager.CompletePurchaseServerAnswer(message.IsSuccess, message.Purchase);
                                             break;
@@ -375,7 +375,7 @@ public class RPCDispatcher
 
                                     default:
                                         {
-                                            SystemInformationController.Error(data.Module, SystemInternalError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                            SystemInformationController.Error(data.Module, SystemInternalError.SYSTEM_INCORRECT_FUNCTION, "Func: " + message.Function);
                                             break;
                                         }
                                 }
@@ -384,7 +384,7 @@ public class RPCDispatcher
                     }
                     break;
                 }
-                case MessageModule.BUY_CURRENCY_OFFER:
+                case MessageModule.CURRENCY_OFFER:
                     {
                         BuyCurrencyOfferMessage_Proto message = (BuyCurrencyOfferMessage_Proto)_serializer.Deserialize(new MemoryStream(data.Data), null, typeof(BuyCurrencyOfferMessage_Proto));
                         switch (data.Result)
@@ -394,18 +394,18 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     switch (message.Function)
                                     {
-                                        case BuyCurrencyOfferFunction.CLEAR:
+                                        case BuyCurrencyOfferFunction.CURRENCY_OFFER_TURN_OFF:
                                         {
                                             Toolbox.Instance.PlayerObserverData.BuyCurrencyOffers.RemoveOfferServerAnswer(message.Id);
                                             break;
                                         }
                                         default:
                                         {
-                                            SystemInformationController.Error(data.Module, BuyCurrencyOfferError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                            SystemInformationController.Error(data.Module, BuyCurrencyOfferError.CURRENCY_OFFER_INCORRECT_FUNCTION, "Func: " + message.Function);
                                             break;
                                         }
                                     }
@@ -422,7 +422,7 @@ public class RPCDispatcher
                         {
                             case MessageResult.ERROR:
                                 {
-                                    if (message.Error == UserError.NEW_VERSION)
+                                    if (message.Error == UserError.USER_VERSION_NOT_FOUND)
                                     {
                                         SystemInformationController.NewVersion();
                                     }
@@ -432,71 +432,71 @@ public class RPCDispatcher
                                     }
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     switch (message.Function)
                                     {
-                                        case UserFunction.LOGIN:
+                                        case UserFunction.USER_LOG_IN:
                                             {
                                                 TimeUtils.SetServerDeltaTime(data.Time);
 
                                                 Toolbox.Instance.IsAutorisedOnServer = true;
                                                 break;
                                             }
-                                        case UserFunction.ADMIN_DATA:
+                                        case UserFunction.USER_GET_ADMIN_DATA:
                                             {
                                                 Toolbox.Instance.StartCoroutine(AdminData.GetDataServerAnswer(message.AdminDataInformation));
                                                 break;
                                             }
-                                        case UserFunction.FETCH_USER:
+                                        case UserFunction.USER_GET_DYNAMIC_DATA:
                                             {
                                                 Toolbox.Instance.DynamicData = new DynamicData(message.DynamicData);
                                                 break;
                                             }
-                                        case UserFunction.SELECT_MAIN_DYNAMIC_DATA:
+                                        case UserFunction.USER_SELECT_MAIN_DYNAMIC_DATA:
                                             {
                                                 Toolbox.Instance.DynamicData = new DynamicData(message.DynamicData);
                                                 break;
                                             }
-                                        case UserFunction.CHANGE_YOUR_IDENTITY:
+                                        case UserFunction.USER_AUTORISE_IN_SOCIAL:
                                             {
                                                 Toolbox.Instance.UserDataManager.AuthoriseInSocialServerAnswer(message.UserId, message.IsAuthorising);
                                                 break;
                                             }
-                                        case UserFunction.REFERAL:
+                                        case UserFunction.USER_GET_SPECIAL_USER_ID:
                                             {
                                                 Toolbox.Instance.UserDataManager.GetUserIdOfSpecialTypeServerAnswer(message.SpecialIdData, message.QueryId);
                                                 break;
                                             }
-                                        case UserFunction.GET_LINKED_ACCOUNTS:
+                                        case UserFunction.USER_GET_LINKED_ACCOUNTS_DATA:
                                             {
                                                 Toolbox.Instance.UserDataManager.GetLinkedAccountsServerAnswer(message.UserId, message.LinkedAccountData);
                                                 break;
                                             }
-                                        case UserFunction.SELECT_CHOISED_LINKED_ACCOUNT:
+                                        case UserFunction.USER_SELECT_ONE_OF_LINKED_ACCOUNTS:
                                             {
                                                 Toolbox.Instance.UserDataManager.SelectOneOfLinkedAccountsServerAnswer(message.UserId);
                                                 break;
                                             }
-                                        case UserFunction.GET_FRIENDS_LIST_CURRENT_SOCIAL:
+                                        case UserFunction.USER_GET_USERS_DATA:
                                             {
                                                 Toolbox.Instance.UserDataManager.GetUsersDataServerAnswer(message.ListOfFriendableData, message.QueryId);
                                                 break;
                                             }
 
-                                        case UserFunction.REFRESH_FRIENDS_LIST_IN_CURRENT_SOCIAL:
+                                        case UserFunction.USER_REFRESH_FRIENDS_FROM_SOCIAL:
                                             {
                                                 Toolbox.Instance.UserDataManager.RefreshFriendsUsingSocialServerAnswer(message.ListOfFriendableData);
                                                 break;
                                             }
-                                        case UserFunction.FORCE_CLOSE_SESSION:
+                                        case UserFunction.USER_ACCOUNT_FORCE_CLOSING_SESSION:
                                             {
                                                 Toolbox.Instance.UserDataManager.ForceCloseSessionBecauseOfSameIdConnectedServerAnswer();
                                                 break;
                                             }
                                         default:
                                             {
-                                                SystemInformationController.Error(data.Module, UserError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                                SystemInformationController.Error(data.Module, UserError.USER_INCORRECT_FUNCTION, "Func: " + message.Function);
                                                 break;
                                             }
                                     }
@@ -516,40 +516,40 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     switch (message.Function)
                                     {
-                                        case PlayerDataFunction.INCREASE_TUTORIAL_PROGRESS:
+                                        case PlayerDataFunction.PLAYER_DATA_TUTORIAL_STAGE_UP:
                                             {
                                                 Toolbox.Instance.TutorialManager.IncreaseStageServerAnswer((TutorialStageName)message.TutorialStageName);
                                                 break;
                                             }
 
-                                            case PlayerDataFunction.LEVEL_UP:
+                                            case PlayerDataFunction.PLAYER_DATA_LEVEL_UP:
                                             {
                                                 Toolbox.Instance.OverlayMainPanel.ExpiriencePanel.ServerAnswerLevelUp(message.NewOrders, message.NewOrdersCells);
                                                 break;
                                             }
 
-                                            case PlayerDataFunction.CHANGE_NICKNAME:
+                                            case PlayerDataFunction.PLAYER_DATA_SET_USERNAME:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.PlayerData.ChangeNicknameServerAnswer(message.Username);
                                                 break;
                                             }
 
-                                        case PlayerDataFunction.CALL_HELP_ATTEMPTS_RESTORE:
+                                        case PlayerDataFunction.PLAYER_DATA_RESTORE_PLANT_CALL_HELP_ATTEMPTS:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.PlayerData.RestorePlantCallHelpAttemptsCountServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                            case PlayerDataFunction.USE_PROMO_CODE:
+                                            case PlayerDataFunction.PLAYER_DATA_USE_PROMO_CODE:
                                             {
                                                 break;
                                             }
 
-                                        case PlayerDataFunction.SET_AVATAR:
+                                        case PlayerDataFunction.PLAYER_DATA_SET_AVATAR:
                                         {
                                             Toolbox.Instance.PlayerObserverData.PlayerData.SetAvatarServerAnswer(message.AvatarName);
                                             break;
@@ -557,7 +557,7 @@ public class RPCDispatcher
 
                                         default:
                                             {
-                                                SystemInformationController.Error(data.Module, PlayerDataError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                                SystemInformationController.Error(data.Module, PlayerDataError.PLAYER_DATA_INCORRECT_FUNCTION, "Func: " + message.Function);
                                                 break;
                                             }
                                     }
@@ -577,41 +577,41 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     switch (message.Function)
                                     {
-                                        case CustomizeFunction.SAVE_OUTFIT:
+                                        case CustomizeFunction.CUSTOMIZE_OUTFIT_SAVE:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.CustomizeManagerItem.SaveOutfitServerAnswer(message.CharacterId, message.SetElementItemIds);
                                                 break;
                                             }
 
-                                        case CustomizeFunction.BUY_SET_ELEMENT:
+                                        case CustomizeFunction.CUSTOMIZE_BUY:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.CustomizeManagerItem.BuySetElementServerAnswer(new SetElementItem(message.SetElementItems[0]));
                                                 break;
                                             }
 
-                                        case CustomizeFunction.UNLOCK_SET_ELEMENT:
+                                        case CustomizeFunction.CUSTOMIZE_UNLOCK:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.CustomizeManagerItem.UnlockSetElementServerAnswer(new SetElementItem(message.SetElementItems[0]));
                                                 break;
                                             }
 
-                                        case CustomizeFunction.VIEWED_NEW_SET_ELEMENT:
+                                        case CustomizeFunction.CUSTOMIZE_OUTFIT_VIEW:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.CustomizeManagerItem.ViewNewSetElementServerAnswer(message.SetElementItemIds);
                                                 break;
                                             }
 
-                                        case CustomizeFunction.COLLECT_REWARD:
+                                        case CustomizeFunction.CUSTOMIZE_COLLECT_REWARD_FOR_FULL_SET:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.CustomizeManagerItem.CollectRewardServerAnswer(new CustomizeSetItem(message.SetItem));
                                                 break;
                                             }
 
-                                        case CustomizeFunction.LIST:
+                                        case CustomizeFunction.CUSTOMIZE_LIST:
                                             {
                                                 // do nothing
                                                 break;
@@ -638,26 +638,26 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     switch (message.Function)
                                     {
-                                        case MailboxFunction.RESET_NEW_LETTERS_COUNT:
+                                        case MailboxFunction.MAILBOX_RESET_VIEW_COUNT:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.MailboxItem.ResetNewLettersCountServerAnswer();
                                                 break;
                                             }
-                                        case MailboxFunction.LETTER_ARRIVED:
+                                        case MailboxFunction.MAILBOX_ON_LETTER_ARRIVED:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.MailboxItem.LetterArrivedServerAnswer(new MailboxLetter(message.Letters[0]));
                                                 break;
                                             }
-                                        case MailboxFunction.INTERACT_LETTER:
+                                        case MailboxFunction.MAILBOX_INTERACT:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.MailboxItem.InteractLetterServerAnswer(message.Id);
                                                 break;
                                             }
-                                        case MailboxFunction.FETCH_LETTERS:
+                                        case MailboxFunction.MAILBOX_FETCH_LETTERS:
                                             {
                                                 List<MailboxLetter> letters = new List<MailboxLetter>(message.Letters.Count);
                                                 for (int i = 0; i < message.Letters.Count; i++)
@@ -667,14 +667,14 @@ public class RPCDispatcher
                                                 Toolbox.Instance.PlayerObserverData.MailboxItem.FetchLettersServerAnswer(letters);
                                                 break;
                                             }
-                                        case MailboxFunction.MOVE:
+                                        case MailboxFunction.MAILBOX_MOVE:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.MailboxItem.FinishMovingServerAnswer();
                                                 break;
                                             }
                                         default:
                                             {
-                                                SystemInformationController.Error(data.Module, MailboxError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                                SystemInformationController.Error(data.Module, MailboxError.MAILBOX_INCORRECT_FUNCTION, "Func: " + message.Function);
                                                 break;
                                             }
                                     }
@@ -690,7 +690,7 @@ public class RPCDispatcher
                         {
                             case MessageResult.ERROR:
                                 {
-                                    if (message.Function == ManufactureFunction.NEW || message.Function == ManufactureFunction.MOVE)
+                                    if (message.Function == ManufactureFunction.MANUFACTURE_BUY || message.Function == ManufactureFunction.MANUFACTURE_MOVE)
                                     {
                                         SystemInformationController.Information(data.Module, message.Error, "Func: " + message.Function);
                                     }
@@ -700,71 +700,71 @@ public class RPCDispatcher
                                     }
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     int manufactureId = message.Id;
-                                    if (message.Function == ManufactureFunction.NEW)
+                                    if (message.Function == ManufactureFunction.MANUFACTURE_BUY)
                                     {
                                         manufactureId = message.TempId;
                                     }
 
                                     if (!Toolbox.Instance.DynamicData.ManufactureItems.Rows.ContainsKey(manufactureId))
                                     {
-                                        SystemInformationController.Debug("Error in " + data.Module + " " + ManufactureError.NOT_FOUND + " ID = " + manufactureId + ": Manufacture not found", false);
+                                        SystemInformationController.Debug("Error in " + data.Module + " " + ManufactureError.MANUFACTURE_INCORRECT_ID + " ID = " + manufactureId + ": Manufacture not found", false);
                                     }
                                     ManufactureItem manufacture = Toolbox.Instance.DynamicData.ManufactureItems.Rows[manufactureId];
 
                                     switch (message.Function)
                                     {
-                                        case ManufactureFunction.BOOST:
+                                        case ManufactureFunction.MANUFACTURE_ACCELERATE_BUILD:
                                             {
                                                 manufacture.BoostBuildingServerAnswer(data.Time);
                                                 break;
                                             }
                                         
-                                        case ManufactureFunction.BUY_BOOST:
+                                        case ManufactureFunction.MANUFACTURE_ACCELERATE_PRODUCE:
                                         {
                                             manufacture.BoostProductionServerAnswer(data.Time);
                                             break;
                                         }
 
-                                        case ManufactureFunction.NEW:
+                                        case ManufactureFunction.MANUFACTURE_BUY:
                                             {
                                                 manufacture.BuyNewItemServerAnswer(message.Id, data.Time);
                                                 break;
                                             }
 
-                                        case ManufactureFunction.BUY_ADDITIONAL_PRODUCING_CELL:
+                                        case ManufactureFunction.MANUFACTURE_BUY_CELL:
                                             {
                                                 manufacture.BuyAdditionalProducingCellServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case ManufactureFunction.BUY_ADDITIONAL_READY_CELL:
+                                        case ManufactureFunction.MANUFACTURE_BUY_READY_CELL:
                                             {
                                                 manufacture.BuyingAdditionalReadyCellServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case ManufactureFunction.COLLECT:
+                                        case ManufactureFunction.MANUFACTURE_COLLECT_PRODUCE:
                                             {
                                                 manufacture.CollectManufactureServerAnswer(message.IndexToCollect, data.Time);
                                                 break;
                                             }
 
-                                        case ManufactureFunction.FINISH_BUILD:
+                                        case ManufactureFunction.MANUFACTURE_FINISH_BUILD:
                                             {
                                                 manufacture.FinishBuildingServerAnswer();
                                                 break;
                                             }
                                             
-                                        case ManufactureFunction.MOVE:
+                                        case ManufactureFunction.MANUFACTURE_MOVE:
                                         {
                                             manufacture.FinishMovingServerAnswer();
                                             break;
                                         }
                                             
-                                        case ManufactureFunction.START_PRODUCE:
+                                        case ManufactureFunction.MANUFACTURE_START_PRODUCE:
                                         {
                                             
                                                 manufacture.StartProduceServerAnswer(message.Producible, data.Time);
@@ -782,7 +782,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, ManufactureError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, ManufactureError.MANUFACTURE_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -798,17 +798,17 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     MarketItem marketItem = Toolbox.Instance.DynamicData.MarketItem;
                                     switch (message.Function)
                                     {
-                                        case MarketFunction.NEW:
+                                        case MarketFunction.MARKET_NEW:
                                             {
                                                 // do nothing
                                                 break;
                                             }
-                                        case MarketFunction.LIST:
+                                        case MarketFunction.MARKET_LIST:
                                             {
                                                 List<MarketCellItem> marketCellItems = new List<MarketCellItem>();
                                                 if (message.MarketCellItems != null)
@@ -823,13 +823,13 @@ public class RPCDispatcher
                                                 break;
                                             }
 
-                                        case MarketFunction.BOOST:
+                                        case MarketFunction.MARKET_BOOST_UPDATE:
                                             {
                                                 marketItem.BoostUpdateServerAnswer(data.Time);
                                                 break;
                                             }
                                         
-                                        case MarketFunction.BOOST_WATCH_ADS:
+                                        case MarketFunction.MARKET_WATCH_ADS_UPDATE:
                                         {
                                             marketItem.BoostUpdateWatchAdsServerAnswer(data.Time);
                                             break;
@@ -840,7 +840,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, MarketError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, MarketError.MARKET_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -853,7 +853,7 @@ public class RPCDispatcher
                         {
                             case MessageResult.ERROR:
                                 {
-                                    if (message.Function == ResourceStorageFunction.FINISH_MOVING)
+                                    if (message.Function == ResourceStorageFunction.RESOURCE_STORAGE_MOVE)
                                     {
                                         SystemInformationController.Information(data.Module, message.Error, "Func: " + message.Function);
                                     }
@@ -863,14 +863,14 @@ public class RPCDispatcher
                                     }
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     ResourceStorageItem resourceStorage = null;
-                                    if (message.Function != ResourceStorageFunction.LIST)
+                                    if (message.Function != ResourceStorageFunction.RESOURCE_STORAGE_LIST)
                                     {
                                         if (!Toolbox.Instance.PlayerObserverData.ResourceStorageItems.Rows.ContainsKey(message.Id))
                                         {
-                                            SystemInformationController.Debug("Error in " + data.Module + " " + ResourceStorageError.NOT_FOUND + " ID = " + message.Id + ": ResourceStorage not found", false);
+                                            SystemInformationController.Debug("Error in " + data.Module + " " + ResourceStorageError.RESOURCE_STORAGE_INCORRECT_ID + " ID = " + message.Id + ": ResourceStorage not found", false);
                                         }
                                         else
                                         {
@@ -880,31 +880,31 @@ public class RPCDispatcher
                                     
                                     switch (message.Function)
                                     {
-                                        case ResourceStorageFunction.FINISH_MOVING:
+                                        case ResourceStorageFunction.RESOURCE_STORAGE_MOVE:
                                         {
                                             resourceStorage.FinishMovingServerAnswer();
                                             break;
                                         }
 
-                                        case ResourceStorageFunction.NEW:
+                                        case ResourceStorageFunction.RESOURCE_STORAGE_NEW:
                                             {
                                                 // do nothing
                                                 break;
                                             }
 
-                                        case ResourceStorageFunction.START_UPGRADE:
+                                        case ResourceStorageFunction.RESOURCE_STORAGE_RESTORE:
                                             {
                                                 resourceStorage.UpgradeStorageServerAnswer();
                                                 break;
                                             }
 
-                                        case ResourceStorageFunction.FINISH_UPGRADING:
+                                        case ResourceStorageFunction.RESOURCE_STORAGE_UPGRADE:
                                             {
                                                 resourceStorage.UpgradeStorageServerAnswer();
                                                 break;
                                             }
 
-                                        case ResourceStorageFunction.LIST:
+                                        case ResourceStorageFunction.RESOURCE_STORAGE_LIST:
                                         {
                                             break;
                                         }
@@ -915,7 +915,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, ResourceStorageError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, ResourceStorageError.RESOURCE_STORAGE_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -928,7 +928,7 @@ public class RPCDispatcher
                         {
                             case MessageResult.ERROR:
                                 {
-                                    if (message.Function == BedFunction.NEW || message.Function == BedFunction.MOVE)
+                                    if (message.Function == BedFunction.BED_BUY || message.Function == BedFunction.BED_MOVE)
                                     {
                                         SystemInformationController.Information(data.Module, message.Error, "Func: " + message.Function);
                                     }
@@ -938,39 +938,39 @@ public class RPCDispatcher
                                     }
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
-                                    int bedId = message.Function == BedFunction.NEW ? message.TempId : message.Id;
+                                    int bedId = message.Function == BedFunction.BED_BUY ? message.TempId : message.Id;
 
                                     if (!Toolbox.Instance.DynamicData.BedItems.Rows.ContainsKey(bedId))
                                     {
-                                        SystemInformationController.Debug("Error in " + data.Module + " " + BedError.NOT_FOUND + " ID = " + bedId + ": Bed not found", false);
+                                        SystemInformationController.Debug("Error in " + data.Module + " " + BedError.BED_INCORRECT_ID + " ID = " + bedId + ": Bed not found", false);
                                     }
                                     BedItem bed = Toolbox.Instance.DynamicData.BedItems.Rows[bedId];
 
                                     switch (message.Function)
                                     {
-                                        case BedFunction.BOOST:
+                                        case BedFunction.BED_ACCELERATE:
                                             {
                                                 bed.BedAccelerateServerAnswer(data.Time);
                                                 break;
                                             }
-                                        case BedFunction.NEW:
+                                        case BedFunction.BED_BUY:
                                             {
                                                 bed.BuyNewItemServerAnswer(message.Id);
                                                 break;
                                             }
-                                        case BedFunction.COLLECT:
+                                        case BedFunction.BED_COLLECT:
                                             {
                                                 bed.CollectServerAnswer();
                                                 break;
                                             }
-                                        case BedFunction.MOVE:
+                                        case BedFunction.BED_MOVE:
                                             {
                                                 bed.FinishMovingServerAnswer();
                                                 break;
                                             }
-                                        case BedFunction.PLANT:
+                                        case BedFunction.BED_PLANT:
                                             {
                                                 PlanterableType plantersble = bed.BedType.PlanterableTypes.Find(elem => elem.Id == message.Planterable);
 
@@ -988,7 +988,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, BedError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, BedError.BED_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1004,18 +1004,18 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error,  "Func: " + message.Function);
                                     break;
                                 }
-                                case MessageResult.CORRECT:
+                                case MessageResult.OK:
                                 {
                                     PlayerData playerData = Toolbox.Instance.PlayerObserverData.PlayerData;
 
                                     switch (message.Function)
                                     {
-                                            case BotFunction.BOUGHT_YOUR_ITEM:
+                                            case BotFunction.BOT_TRY_TO_BUY_ROADSIDESHOP_SLOT:
                                             {
                                                 playerData.Timers.BotBuysUsersRoadsideshopItemServerAnswer(data.Time);
                                                 break;
                                             }
-                                        case BotFunction.RESTORE_FRIEND_TREE:
+                                        case BotFunction.BOT_TRY_TO_RESTORE_PLANT:
                                             {
                                                 playerData.Timers.BotRestoresUsersPlantServerAnswer(data.Time);
                                                 break;
@@ -1042,27 +1042,27 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     if (!Toolbox.Instance.DynamicData.ZoneItems.Rows.ContainsKey(message.Id))
                                     {
-                                        SystemInformationController.Debug("Error in " + data.Module + " " + ZoneError.NOT_FOUND + " ID = " + message.Id + ": Zone not found", false);
+                                        SystemInformationController.Debug("Error in " + data.Module + " " + ZoneError.ZONE_INCORRECT_ID + " ID = " + message.Id + ": Zone not found", false);
                                     }
                                     ZoneItem zone = Toolbox.Instance.DynamicData.ZoneItems.Rows[message.Id];
 
                                     switch (message.Function)
                                     {
-                                        case ZoneFunction.BUY_LEVEL_PERMISSION:
+                                        case ZoneFunction.ZONE_BUY_LEVEL_PERMISSION:
                                             {
                                                 zone.BuyLevelPermissionServerAnswer();
                                                 break;
                                             }
-                                        case ZoneFunction.LIST:
+                                        case ZoneFunction.ZONE_LIST:
                                             {
                                                 //do nothing
                                                 break;
                                             }
-                                        case ZoneFunction.OPEN:
+                                        case ZoneFunction.ZONE_OPEN:
                                             {
                                                 List<ChestItem> chests = null;
                                                 if (message.Chests != null)
@@ -1093,7 +1093,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, ZoneError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, ZoneError.ZONE_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1109,52 +1109,52 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     if (!Toolbox.Instance.DynamicData.PlantationItems.Rows.ContainsKey(message.Id))
                                     {
-                                        SystemInformationController.Debug("Error in " + data.Module + " " + PlantationError.NOT_FOUND + " ID = " + message.Id + ": Plantation not found", false);
+                                        SystemInformationController.Debug("Error in " + data.Module + " " + PlantationError.PLANTATION_INCORRECT_ID + " ID = " + message.Id + ": Plantation not found", false);
                                     }
                                     PlantationItem plantation = Toolbox.Instance.DynamicData.PlantationItems.Rows[message.Id];
 
                                     switch (message.Function)
                                     {
-                                        case PlantationFunction.RESTORE_PLANTATION:
+                                        case PlantationFunction.PLANTATION_START_RESTORE:
                                             {
                                                 plantation.StartRestoringServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case PlantationFunction.RESTORE_PLANTATION_ACCELERATION:
+                                        case PlantationFunction.PLANTATION_ACCELERATE_RESTORE:
                                             {
                                                 plantation.BoostRestoringServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case PlantationFunction.RESTORE_PLANTATION_FINISH:
+                                        case PlantationFunction.PLANTATION_FINISH_RESTORE:
                                             {
                                                 plantation.FinishRestoringServerAnswer();
                                                 break;
                                             }
 
-                                        case PlantationFunction.PLANT_PLANTABLE:
+                                        case PlantationFunction.PLANTATION_PLANT:
                                             {
                                                 plantation.PlantServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case PlantationFunction.ACCELERATE_PLANTABLE_GROW:
+                                        case PlantationFunction.PLANTATION_ACCELERATE_PRODUCE:
                                             {
                                                 plantation.BoostGrowingServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case PlantationFunction.COLLECT_PLANTABLE:
+                                        case PlantationFunction.PLANTATION_COLLECT:
                                             {
                                                 plantation.CollectServerAnswer(message.Fruit);
                                                 break;
                                             }
-                                        case PlantationFunction.LIST:
+                                        case PlantationFunction.PLANTATION_LIST:
                                             {
                                                 //do nothing
                                                 break;
@@ -1165,7 +1165,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, PlantationError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, PlantationError.PLANTATION_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1182,37 +1182,37 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     OrderItem order = Toolbox.Instance.DynamicData.OrderItems.Find(message.Id);
                                     OrderCellItem orderCell = order.Cell;
 
                                     switch (message.Function)
                                     {
-                                        case OrderFunction.LIST:
+                                        case OrderFunction.ORDER_LIST:
                                             {
                                                 // do nothing
                                                 break;
                                             }
-                                        case OrderFunction.COMPLETE_ORDER:
+                                        case OrderFunction.ORDER_COMPLETE:
                                             {
                                                 orderCell.CompleteOrderServerAnswer(new OrderItem(message.Order));
                                                 break;
                                             }
 
-                                        case OrderFunction.REJECT_ORDER:
+                                        case OrderFunction.ORDER_CANCEL:
                                             {
                                                 orderCell.RejectOrderServerAnswer(new OrderItem(message.Order), data.Time);
                                                 break;
                                             }
 
-                                        case OrderFunction.BOOST_COOLDOWN:
+                                        case OrderFunction.ORDER_ACCELERATE:
                                             {
                                                 orderCell.BoostOrderServerAnswer(data.Time);
                                                 break;
                                             }
                                         
-                                        case OrderFunction.BOOST_COOLDOWN_AFTER_ADS:
+                                        case OrderFunction.ORDER_ACCELERATE_AFTER_ADS:
                                         {
                                             orderCell.BoostOrderAfterAdsServerAnswer(data.Time);
                                             break;
@@ -1222,7 +1222,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, OrderError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, OrderError.ORDER_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1239,19 +1239,19 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     QuestItems quests = Toolbox.Instance.PlayerObserverData.QuestItems;
                                     switch (message.Function)
                                     {
-                                        case QuestFunction.WATCH_QUEST:
+                                        case QuestFunction.QUEST_WATCH:
                                             {
                                                 QuestItem quest = quests.TryGetQuestById(message.QuestId);
                                                 quest.WatchQuestServerAnswer();
                                                 break;
                                             }
 
-                                        case QuestFunction.FETCH_QUESTS:
+                                        case QuestFunction.QUEST_FETCH_QUESTS:
                                             {
                                                 List<QuestItem> wholeQuestsList = new List<QuestItem>();
                                                 if (message.Quests != null)
@@ -1265,7 +1265,7 @@ public class RPCDispatcher
                                                 break;
                                             }
 
-                                        case QuestFunction.CLAIM_QUEST_REWARD:
+                                        case QuestFunction.QUEST_COMPLETE_QUEST:
                                             {
                                                 QuestItem quest = Toolbox.Instance.PlayerObserverData.QuestItems.TryGetQuestById(message.QuestId);
                                                 if (quest != null)
@@ -1276,7 +1276,7 @@ public class RPCDispatcher
                                                 break;
                                             }
 
-                                        case QuestFunction.GIVE_RESOURCE_TASK:
+                                        case QuestFunction.QUEST_TASK_GIVE_RESOURCES:
                                             {
                                                 QuestItem quest = Toolbox.Instance.PlayerObserverData.QuestItems.TryGetQuestById(message.QuestId);
                                                 if (quest != null)
@@ -1294,7 +1294,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, QuestError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, QuestError.QUEST_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1311,27 +1311,27 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
-                                    if (message.Function != ChestFunction.ADD_CHEST && !Toolbox.Instance.DynamicData.ChestItems.Rows.ContainsKey(message.Id))
+                                    if (message.Function != ChestFunction.CHEST_GENERATE_DAILY_CHESTS && !Toolbox.Instance.DynamicData.ChestItems.Rows.ContainsKey(message.Id))
                                     {
-                                        SystemInformationController.Debug("Error in " + data.Module + " " + ChestError.NOT_FOUND + " ID = " + message.Id + ": Chest not found", false);
+                                        SystemInformationController.Debug("Error in " + data.Module + " " + ChestError.CHEST_INCORRECT_ID + " ID = " + message.Id + ": Chest not found", false);
                                     }
                                     switch (message.Function)
                                     {
-                                        case ChestFunction.ADD_CHEST:
+                                        case ChestFunction.CHEST_GENERATE_DAILY_CHESTS:
                                             {
                                                 Toolbox.Instance.DynamicData.ChestItems.AnswerFromServerAddChest(new ChestItem(message.Chest));
                                                 break;
                                             }
 
-                                        case ChestFunction.LIST:
+                                        case ChestFunction.CHEST_LIST:
                                             {
                                                 //Do nothing
                                                 break;
                                             }
 
-                                        case ChestFunction.OPEN:
+                                        case ChestFunction.CHEST_OPEN:
                                             {
                                                 ChestItem chest = Toolbox.Instance.DynamicData.ChestItems.Rows[message.Id];
                                                 chest.OpenServerAnswer();
@@ -1344,7 +1344,7 @@ public class RPCDispatcher
 
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, ChestError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, ChestError.CHEST_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1361,43 +1361,43 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     LibraryItem library = Toolbox.Instance.DynamicData.LibraryItem;
 
                                     switch (message.Function)
                                     {
-                                        case LibraryFunction.ASSEMBLE_TEA:
+                                        case LibraryFunction.LIBRARY_ASSEMBLE_TEA:
                                             {
                                                 library.AssembleTeaServerAnswer(Toolbox.Instance.DynamicData.TeaItems.Rows[message.TeaId]);
                                                 break;
                                             }
 
-                                        case LibraryFunction.LIST:
+                                        case LibraryFunction.LIBRARY_LIST:
                                             {
                                                 //do nothing
                                                 break;
                                             }
 
-                                        case LibraryFunction.PLACE_CHIP:
+                                        case LibraryFunction.LIBRARY_PLACE_TEA_CHIP:
                                             {
                                                 library.PlaceTeaChipServerAnswer(message.ChipId);
                                                 break;
                                             }
 
-                                        case LibraryFunction.RESTORE_START:
+                                        case LibraryFunction.LIBRARY_START_RESTORE:
                                             {
                                                 library.RestoringStartedServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case LibraryFunction.RESTORE_BOOST:
+                                        case LibraryFunction.LIBRARY_ACCELERATE_RESTORE:
                                             {
                                                 library.BoostRestoringServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case LibraryFunction.RESTORE_FINISH:
+                                        case LibraryFunction.LIBRARY_COMPLETE_RESTORE:
                                             {
                                                 library.RestoreServerAnswer(data.Time);
                                                 break;
@@ -1408,7 +1408,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, LibraryError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, LibraryError.LIBRARY_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1425,7 +1425,7 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     if (Toolbox.Instance.DynamicData.TarsiHouseItem == null)
                                     {
@@ -1435,42 +1435,42 @@ public class RPCDispatcher
 
                                     switch (message.Function)
                                     {
-                                        case TarsiHouseFunction.LIST:
+                                        case TarsiHouseFunction.TARSI_HOUSE_LIST:
                                         {
                                             // do nothing
                                             break;
                                         }
-                                        case TarsiHouseFunction.BEGIN_BURN:
+                                        case TarsiHouseFunction.TARSI_HOUSE_START_BURN_CHEST:
                                         {
                                             tarsiHouse.StartBurnChestServerAnswer(message.ChestId, data.Time);
                                             break;
                                         }
 
-                                        case TarsiHouseFunction.END_BURN:
+                                        case TarsiHouseFunction.TARSI_HOUSE_FINISH_BURN_CHEST:
                                         {
                                             tarsiHouse.FinishBurnChestServerAnswer(message.ChestId);
                                             break;
                                         }
 
-                                            case TarsiHouseFunction.TAKE_FROM_QUEUE:
+                                            case TarsiHouseFunction.TARSI_HOUSE_TAKE_FROM_QUEUE_CHEST:
                                             {
                                                 tarsiHouse.TakeFromQueueChestServerAnswer(message.ChestId, message.SlotId);
                                                 break;
                                             }
 
-                                        case TarsiHouseFunction.BEGIN_OPEN:
+                                        case TarsiHouseFunction.TARSI_HOUSE_START_OPEN_CHEST:
                                         {
                                             tarsiHouse.StartOpenChestServerAnswer(message.ChestId, data.Time);
                                             break;
                                         }
 
-                                        case TarsiHouseFunction.BOOST_OPEN:
+                                        case TarsiHouseFunction.TARSI_HOUSE_BOOST_OPEN_CHEST:
                                         {
                                             tarsiHouse.BoostOpenChestServerAnswer(message.ChestId, data.Time);
                                             break;
                                         }
 
-                                        case TarsiHouseFunction.END_OPEN:
+                                        case TarsiHouseFunction.TARSI_HOUSE_FINISH_OPEN_CHEST:
                                         {
                                             tarsiHouse.FinishOpenChestServerAnswer(message.ChestId, message.SlotId, message.Reward);
                                             break;
@@ -1480,7 +1480,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, TotemError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, TotemError.TOTEM_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1498,29 +1498,29 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     if (!Toolbox.Instance.DynamicData.TotemItems.Rows.ContainsKey(message.Id))
                                     {
-                                        SystemInformationController.Debug("Error in " + data.Module + " " + TotemError.NOT_FOUND + " ID = " + message.Id + ": Totem not found", false);
+                                        SystemInformationController.Debug("Error in " + data.Module + " " + TotemError.TOTEM_INCORRECT_ID + " ID = " + message.Id + ": Totem not found", false);
                                     }
                                     TotemItem totem = Toolbox.Instance.DynamicData.TotemItems.Rows[message.Id];
 
                                     switch (message.Function)
                                     {
-                                        case TotemFunction.LIST:
+                                        case TotemFunction.TOTEM_LIST:
                                             {
                                                 // do nothing
                                                 break;
                                             }
 
-                                        case TotemFunction.BOOST:
+                                        case TotemFunction.TOTEM_ACCELERATE:
                                             {
                                                 totem.BoostServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case TotemFunction.COLLECT:
+                                        case TotemFunction.TOTEM_COLLECT:
                                             {
                                                 totem.CollectServerAnswer(data.Time);
                                                 break;
@@ -1531,7 +1531,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, TotemError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, TotemError.TOTEM_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1548,56 +1548,56 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     if (!Toolbox.Instance.DynamicData.TeaHouseItems.Rows.ContainsKey(message.Id))
                                     {
-                                        SystemInformationController.Debug("Error in " + data.Module + " " + TeaHouseError.NOT_FOUND + " ID = " + message.Id + ": TeaHouse not found", false);
+                                        SystemInformationController.Debug("Error in " + data.Module + " " + TeaHouseError.TEA_HOUSE_INCORRECT_ID + " ID = " + message.Id + ": TeaHouse not found", false);
                                     }
                                     TeaHouseItem teaHouse = Toolbox.Instance.DynamicData.TeaHouseItems.Rows[message.Id];
 
                                     switch (message.Function)
                                     {
-                                        case TeaHouseFunction.RESTORE_START:
+                                        case TeaHouseFunction.TEA_HOUSE_START_RESTORE:
                                             {
                                                 teaHouse.RestoringStartedServerAnswer(data.Time);
                                                 break;
                                             }
-                                        case TeaHouseFunction.RESTORE_BOOST:
+                                        case TeaHouseFunction.TEA_HOUSE_ACCELERATE_RESTORE:
                                             {
                                                 teaHouse.BoostRestoringServerAnswer(data.Time);
                                                 break;
                                             }
-                                        case TeaHouseFunction.RESTORE_FINISH:
+                                        case TeaHouseFunction.TEA_HOUSE_COMPLETE_RESTORE:
                                             {
                                                 teaHouse.RestoringCompleteServerAnswer();
                                                 break;
                                             }
 
-                                        case TeaHouseFunction.BUY_ADDITIONAL_CELL:
+                                        case TeaHouseFunction.TEA_HOUSE_BUY_CELL:
                                             {
                                                 teaHouse.BuyAdditionalCellServerAnswer();
                                                 break;
                                             }
 
-                                        case TeaHouseFunction.LIST:
+                                        case TeaHouseFunction.TEA_HOUSE_LIST:
                                             {
                                                 // do nothing
                                                 break;
                                             }
-                                        case TeaHouseFunction.PRODUCE_START:
+                                        case TeaHouseFunction.TEA_HOUSE_START_PRODUCE:
                                             {
                                                 teaHouse.StartProducingServerAnswer(message.Tea, data.Time);
                                                 break;
                                             }
 
-                                        case TeaHouseFunction.PRODUCE_BOOST:
+                                        case TeaHouseFunction.TEA_HOUSE_ACCELERATE_PRODUCE:
                                             {
                                                 teaHouse.BoostTeahouseProducingServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case TeaHouseFunction.COLLECT:
+                                        case TeaHouseFunction.TEA_HOUSE_COLLECT_PRODUCE:
                                             {
                                                 teaHouse.CollectServerAnswer();
                                                 break;
@@ -1608,7 +1608,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, TeaHouseError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, TeaHouseError.TEA_HOUSE_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1625,53 +1625,53 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     if (!Toolbox.Instance.DynamicData.LocationPointItems.Rows.ContainsKey(message.PointId))
                                     {
-                                        SystemInformationController.Debug("Error in " + data.Module + " " + LocationError.NOT_FOUND + " ID = " + message.PointId + ": Location point not found", false);
+                                        SystemInformationController.Debug("Error in " + data.Module + " " + LocationError.LOCATION_INCORRECT_ID + " ID = " + message.PointId + ": Location point not found", false);
                                     }
                                     LocationPointItem location = Toolbox.Instance.DynamicData.LocationPointItems.Rows[message.PointId];
 
                                     switch (message.Function)
                                     {
-                                        case LocationFunction.LIST:
+                                        case LocationFunction.LOCATION_LIST:
                                             {
                                                 // do nothing
                                                 break;
                                             }
 
-                                        case LocationFunction.START_RESTORE_POINT:
+                                        case LocationFunction.LOCATION_START_RESTORE:
                                             {
                                                 location.StartRestorePointServerAnswer();
                                                 break;
                                             }
 
-                                        case LocationFunction.UP_SPEED_RESTORE_POINT:
+                                        case LocationFunction.LOCATION_BOOST_RESTORE:
                                             {
                                                 location.BoostRestorePointServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case LocationFunction.COMPLETE_RESTORE_POINT:
+                                        case LocationFunction.LOCATION_COMPLETE_RESTORE:
                                             {
                                                 location.CompleteRestorePointServerAnswer();
                                                 break;
                                             }
 
-                                        case LocationFunction.START_RESEARCH:
+                                        case LocationFunction.LOCATION_START_RESEARCH:
                                             {
                                                 location.StartResearchServerAnswer(message.RewardForResearch, message.CharaterIds, data.Time);
                                                 break;
                                             }
 
-                                        case LocationFunction.UP_SPEED_RESEARCH:
+                                        case LocationFunction.LOCATION_ACCELERATE_RESEARCH:
                                             {
                                                 location.BoostResearchServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case LocationFunction.COLLECT_REWARDS:
+                                        case LocationFunction.LOCATION_COMPLETE_RESEARCH:
                                             {
                                                 location.CollectRewardsServerAnswer();
                                                 break;
@@ -1682,7 +1682,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, LocationError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, LocationError.LOCATION_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1700,38 +1700,38 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     LaboratoryItem library = Toolbox.Instance.DynamicData.LaboratoryItem;
 
                                     switch (message.Function)
                                     {
-                                        case LaboratoryFunction.ASSEMBLE_CRAFT:
+                                        case LaboratoryFunction.LABORATORY_ASSEMBLY_CRAFT:
                                             {
                                                 library.AssemblyCraftServerAnswer(message.CraftId);
                                                 break;
                                             }
 
-                                        case LaboratoryFunction.EXPEL:
+                                        case LaboratoryFunction.LABORATORY_CRAFT_TAKE_OFF:
                                             {
                                                 library.TakeOffCraftServerAnswer(message.CharacterId);
                                                 break;
                                             }
 
-                                        case LaboratoryFunction.LIST:
+                                        case LaboratoryFunction.LABORATORY_LIST:
                                             {
                                                 //do nothing
                                                 break;
                                             }
 
 
-                                        case LaboratoryFunction.RESTORE:
+                                        case LaboratoryFunction.LABORATORY_RESTORE:
                                             {
                                                 library.RestoreServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case LaboratoryFunction.WEAR_CRAFT:
+                                        case LaboratoryFunction.LABORATORY_CRAFT_PUT_ON:
                                             {
                                                 library.WearCraftServerAnswer(message.CraftId, message.CharacterId);
                                                 break;
@@ -1742,7 +1742,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, LaboratoryError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, LaboratoryError.LABORATORY_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1760,23 +1760,23 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     LeaderboardItem leaderboard = Toolbox.Instance.DynamicData.LeaderboardItem;
 
                                     switch (message.Function)
                                     {
-                                        case LeaderboardFunction.LIST:
+                                        case LeaderboardFunction.LEADERBOARD_LIST:
                                             {
                                                 // do nothing
                                                 break;
                                             }
-                                        case LeaderboardFunction.MOVE:
+                                        case LeaderboardFunction.LEADERBOARD_MOVE:
                                         {
                                             leaderboard.FinishMovingServerAnswer();
                                             break;
                                         }
-                                        case LeaderboardFunction.EXPEL:
+                                        case LeaderboardFunction.LEADERBOARD_FETCH:
                                         {
                                             List<LeaderboardPlayerPlank> planks = new List<LeaderboardPlayerPlank>();
 
@@ -1794,7 +1794,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, LeaderboardError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, LeaderboardError.LEADERBOARD_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1812,71 +1812,71 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     RoadsideShopItem roadsideShop = Toolbox.Instance.DynamicData.RoadsideShopItem;
 
                                     switch (message.Function)
                                     {
-                                        case RoadSideShopFunction.NEW:
+                                        case RoadSideShopFunction.ROADSIDE_SHOP_BUY_CELL:
                                             {
                                                 roadsideShop.BuyAdditionalCell(message.CellId);
                                                 break;
                                             }
 
 
-                                        case RoadSideShopFunction.CANCEL:
+                                        case RoadSideShopFunction.ROADSIDE_SHOP_CANCEL_SELL:
                                             {
                                                 roadsideShop.CancelItemSellingServerAnswer(message.CellId);
                                                 break;
                                             }
 
-                                        case RoadSideShopFunction.COLLECT:
+                                        case RoadSideShopFunction.ROADSIDE_SHOP_COLLECT_COINS:
                                             {
                                                 roadsideShop.CollectCoinsServerAnswer(message.CellId);
                                                 break;
                                             }
 
-                                        case RoadSideShopFunction.LIST:
+                                        case RoadSideShopFunction.ROADSIDE_SHOP_LIST:
                                             {
                                                 // do nothing
                                                 break;
                                             }
 
 
-                                        case RoadSideShopFunction.SELL:
+                                        case RoadSideShopFunction.ROADSIDE_SHOP_TO_SELL:
                                             {
                                                 roadsideShop.SellItemServerAnswer(message.CellId);
                                                 break;
                                             }
 
-                                        case RoadSideShopFunction.BUY_FROM_FRIEND:
+                                        case RoadSideShopFunction.ROADSIDE_SHOP_BUY_ITEM:
                                             {
                                                 roadsideShop.BuyFriendItemServerAnswer(message.CellId);
                                                 break;
 
                                             }
                                             
-                                        case RoadSideShopFunction.BUY_FROM_BOT:
+                                        case RoadSideShopFunction.ROADSIDE_SHOP_BUY_ITEM_OF_BOT:
                                         {
                                             roadsideShop.BuyBotItemServerAnswer(message.CellId);
                                             break;
 
                                         }
 
-                                        case RoadSideShopFunction.SOME_ITEM_HAS_BEEN_BOUGHT:
+                                        case RoadSideShopFunction.ROADSIDE_SHOP_HAS_BEEN_BOUGHT:
                                             {
                                                 roadsideShop.SomeItemHasBeenBoughtServerAnswer(message.CellId, message.FriendId);
                                                 break;
                                             }
 
-                                        case RoadSideShopFunction.ADVERTISE:
+                                        case RoadSideShopFunction.ROADSIDE_SHOP_ADVERTISED_CELL:
                                             {
                                                 roadsideShop.AdvertiseItemServerAnswer(message.CellId, data.Time);
                                                 break;
                                             }
 
-                                        case RoadSideShopFunction.BOOST:
+                                        case RoadSideShopFunction.ROADSIDE_SHOP_ADVERTISING_ACCELERATE:
                                             {
                                                 roadsideShop.AccelerateAdvertiseCooldownServerAnswer(data.Time);
                                                 break;
@@ -1887,7 +1887,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, RoadSideShopError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, RoadSideShopError.ROADSIDE_SHOP_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1905,71 +1905,71 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     StallItem stall = Toolbox.Instance.DynamicData.StallItem;
 
                                     switch (message.Function)
                                     {
 
-                                        case StallFunction.RESTORE_START:
+                                        case StallFunction.STALL_START_RESTORE:
                                             {
                                                 stall.StallRestoringStartedServerAnswer(data.Time);
                                                 break;
                                             }
-                                        case StallFunction.RESTORE_BOOST:
+                                        case StallFunction.STALL_ACCELERATE_RESTORE:
                                             {
                                                 stall.StallBoostRestoringServerAnswer(data.Time);
                                                 break;
                                             }
-                                        case StallFunction.RESTORE_FINISH:
+                                        case StallFunction.STALL_COMPLETE_RESTORE:
                                             {
                                                 stall.StallRestoringCompleteServerAnswer(new StallOrder(message.Order));
                                                 break;
                                             }
 
                                         
-                                        case StallFunction.INCREASE_DEPARTURE_TIME_REQUEST:
+                                        case StallFunction.STALL_INCREASE_DEPATURE_TIME:
                                         {
                                             stall.StallIncreaseDepartureTimeServerAnswer(message.Time);
                                             break;
                                         }
                                         
-                                        case StallFunction.LOAD_SLOT:
+                                        case StallFunction.STALL_LOAD_SLOT:
                                             {
                                                 stall.StallLoadSlotServerAnswer(message.SlotId);
                                                 break;
                                             }
 
-                                        case StallFunction.CALL_HELP_FOR_SLOT:
+                                        case StallFunction.STALL_CALL_HELP:
                                             {
                                                 stall.StallCallHelpForSlotServerAnswer(message.SlotId);
                                                 break;
                                             }
 
-                                        case StallFunction.PROVIDE_HELP_FOR_SLOT:
+                                        case StallFunction.STALL_SEND_HELP:
                                             {
                                                 stall.StallProvideHelpForSlotServerAnswer(message.Slot == null ? null : new StallSlot(message.Slot), message.Order == null ? null : new StallOrder(message.Order));
                                                 break;
                                             }
                                         
-                                        case StallFunction.FETCH_ORDER:
+                                        case StallFunction.STALL_FETCH_ORDER:
                                         {
                                             stall.StallFetchOrderServerAnswer(new StallOrder(message.Order));
                                             break;
                                         }
-                                        case StallFunction.SUMMON_MERCHANT_NOW:
+                                        case StallFunction.STALL_SUMMON_MERCHANT_NOW:
                                         {
                                             stall.StallSummonMerchantNowServerAnswer(message.Time);
                                             break;
                                         }
 
-                                        case StallFunction.COMPLETE_ORDER_WITH_CHOISE:
+                                        case StallFunction.STALL_SEND_MERCHANT:
                                         {
                                             stall.StallSendMerchantAwayServerAnswer(new StallOrder(message.Order));
                                             break;
                                         }
-                                        case StallFunction.HELP_WAS_PROVIDED:
+                                        case StallFunction.STALL_PROVIDE_HELP:
                                         {
                                             stall.StallHelpWasProvidedServerAnswer(new StallSlot(message.Slot));
                                             break;
@@ -1981,7 +1981,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, StallError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, StallError.STALL_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -1999,59 +1999,59 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     AltarItem altar = Toolbox.Instance.DynamicData.AltarItem;
 
                                     switch (message.Function)
                                     {
-                                        case AltarFunction.RESTORE:
+                                        case AltarFunction.ALTAR_RESTORE:
                                         {
                                             altar.RestoreServerAnswer();
                                             break;
                                         }
-                                        case AltarFunction.LIST:
+                                        case AltarFunction.ALTAR_LIST:
                                         {
                                             //do nothing
                                             break;
                                         }
-                                        case AltarFunction.GO_TO_OWNER:
+                                        case AltarFunction.ALTAR_OWNER_MAKE_GIFT:
                                             {
                                                 altar.OwnerMakesGiftServerAnswer(message.ProgressPercents);
                                                 break;
                                             }
 
-                                        case AltarFunction.MINIGAME_GET_DATA:
+                                        case AltarFunction.ALTAR_MINIGAME_GET_DATA:
                                             {
                                                 altar.MinigameGetDataServerAnswer(message.MinigameData, message.MinigameCellId);
                                                 break;
                                             }
 
-                                        case AltarFunction.MINIGAME_CONFIRM_POSITION:
+                                        case AltarFunction.ALTAR_MINIGAME_CONFIRM_POSITION:
                                             {
                                                 altar.MinigameConfirmPositionServerAnswer();
                                                 break;
                                             }
 
-                                        case AltarFunction.MINIGAME_FINISH_GAME:
+                                        case AltarFunction.ALTAR_MINIGAME_FINISH_GAME:
                                             {
                                                 altar.MinigameFinishGameServerAnswer();
                                                 break;
                                             }
 
-                                        case AltarFunction.MINIGAME_REMOVE_OBSTACLE:
+                                        case AltarFunction.ALTAR_MINIGAME_REMOVE_OBSTACLE:
                                             {
                                                 altar.MinigameRemoveObstacleServerAnswer(message.MinigameCellId);
                                                 break;
                                             }
 
-                                        case AltarFunction.MINIGAME_BUY_ENERGY:
+                                        case AltarFunction.ALTAR_MINIGAME_BUY_ENERGY:
                                             {
                                                 altar.MinigameBuyEnergyServerAnswer();
                                                 break;
                                             }
 
-                                        case AltarFunction.MINIGAME_GET_ENERGY_BY_ADS:
+                                        case AltarFunction.ALTAR_MINIGAME_WATCH_ADVERTISIMENT:
                                             {
                                                 altar.MinigameGetEnergyByAdsServerAnswer();
                                                 break;
@@ -2064,7 +2064,7 @@ public class RPCDispatcher
 
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, AltarError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, AltarError.ALTAR_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -2072,7 +2072,7 @@ public class RPCDispatcher
                         break;
                     }
 
-                case MessageModule.GARBAGE_ZONE:
+                case MessageModule.GARBAGE:
                     {
 
                         GarbageMessage_Proto message = (GarbageMessage_Proto)_serializer.Deserialize(new MemoryStream(data.Data), null, typeof(GarbageMessage_Proto));
@@ -2083,14 +2083,14 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     GarbageItem garbage = null;
-                                    if (message.Function != GarbageFunction.ADD_GARBAGE)
+                                    if (message.Function != GarbageFunction.GARBAGE_GENERATE_AFTER_TIME)
                                     {
                                         if (!Toolbox.Instance.DynamicData.GarbageItems.Rows.ContainsKey(message.Id))
                                         {
-                                            SystemInformationController.Debug("Error in " + data.Module + " " + GarbageError.NOT_FOUND + " ID = " + message.Id + ": Garbage not found", false);
+                                            SystemInformationController.Debug("Error in " + data.Module + " " + GarbageError.GARBAGE_INCORRECT_ID + " ID = " + message.Id + ": Garbage not found", false);
                                         }
                                         else
                                         {
@@ -2100,28 +2100,28 @@ public class RPCDispatcher
 
                                     switch (message.Function)
                                     {
-                                        case GarbageFunction.BOOST:
+                                        case GarbageFunction.GARBAGE_ACCELERATE_BURN:
                                             {
                                                 garbage.BoostBurningServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case GarbageFunction.COLLECT:
+                                        case GarbageFunction.GARBAGE_GATHER_ASH:
                                             {
                                                 garbage.GatherAshServerAnswer();
                                                 break;
                                             }
-                                        case GarbageFunction.LIST:
+                                        case GarbageFunction.GARBAGE_LIST:
                                             {
                                                 // do nothing
                                                 break;
                                             }
-                                        case GarbageFunction.NEW:
+                                        case GarbageFunction.GARBAGE_START_BURN:
                                             {
                                                 garbage.StartBurningServerAnswer(data.Time);
                                                 break;
                                             }
-                                        case GarbageFunction.ADD_GARBAGE:
+                                        case GarbageFunction.GARBAGE_GENERATE_AFTER_TIME:
                                             {
                                                 Toolbox.Instance.DynamicData.GarbageItems.AddGeneratedGarbage(new GarbageItem(message.Garbage));
                                                 break;
@@ -2132,7 +2132,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, GarbageError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, GarbageError.GARBAGE_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -2148,7 +2148,7 @@ public class RPCDispatcher
                         {
                             case MessageResult.ERROR:
                                 {
-                                    if (message.Function == DecorationFunction.BUY_NEW || message.Function == DecorationFunction.MOVE)
+                                    if (message.Function == DecorationFunction.DECORATION_BUY || message.Function == DecorationFunction.DECORATION_MOVE)
                                     {
                                         SystemInformationController.Information(data.Module, message.Error, "Func: "+ message.Function);
                                     }
@@ -2159,29 +2159,29 @@ public class RPCDispatcher
                                     break;
                                 }
 
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
-                                    int decorationId = message.Function == DecorationFunction.BUY_NEW ? message.TempId : message.Id;
+                                    int decorationId = message.Function == DecorationFunction.DECORATION_BUY ? message.TempId : message.Id;
 
                                     if (!Toolbox.Instance.PlayerObserverData.DecorationItems.Rows.ContainsKey(decorationId))
                                     {
-                                        SystemInformationController.Debug("Error in " + data.Module + " " + DecorationError.NOT_FOUND + " ID = " + decorationId + ": Decoration not found", false);
+                                        SystemInformationController.Debug("Error in " + data.Module + " " + DecorationError.DECORATION_INCORRECT_ID + " ID = " + decorationId + ": Decoration not found", false);
                                     }
                                     DecorationItem decoration = Toolbox.Instance.PlayerObserverData.DecorationItems.Rows[decorationId];
 
                                     switch (message.Function)
                                     {
-                                        case DecorationFunction.BUY_NEW:
+                                        case DecorationFunction.DECORATION_BUY:
                                             {
                                                 decoration.BuyNewItemServerAnswer(message.Id);
                                                 break;
                                             }
-                                        case DecorationFunction.LIST:
+                                        case DecorationFunction.DECORATION_LIST:
                                             {
                                                 // do nothing
                                                 break;
                                             }
-                                        case DecorationFunction.MOVE:
+                                        case DecorationFunction.DECORATION_MOVE:
                                             {
                                                 decoration.MoveItemServerAnswer();
                                                 break;
@@ -2195,7 +2195,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, DecorationError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, DecorationError.DECORATION_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -2214,65 +2214,65 @@ public class RPCDispatcher
                                 break;
                             }
 
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                             {
                                 switch(message.Function)
                                 {
-                                    case FriendFunction.SEND_INVITATION:
+                                    case FriendFunction.FRIEND_SEND_FRIENDSHIP_INVITATION:
                                     {
                                         Toolbox.Instance.FriendsManager.SendInvitationServerAnswer(message.UserId);
                                         break;
                                     }
                                     
-                                    case FriendFunction.AUTO_ACCEPT_INVITATION:
+                                    case FriendFunction.FRIEND_ACCEPT_FRIENDSHIP_INVITATION:
                                     {
                                         Toolbox.Instance.FriendsManager.AcceptInvitationServerAnswer(message.UserId);
                                         break;
                                     }
 
-                                    case FriendFunction.AUTO_REJECT_INVITATION:
+                                    case FriendFunction.FRIEND_REJECT_FRIENDSHIP_INVITATION:
                                     {
                                         Toolbox.Instance.FriendsManager.RejectInvitationServerAnswer(message.UserId);
                                         break;
                                     }
 
-                                    case FriendFunction.REMOVE:
+                                    case FriendFunction.FRIEND_REMOVE_FRIEND:
                                     {
                                         Toolbox.Instance.FriendsManager.RemoveFriendServerAnswer(message.UserId);
                                         break;
                                     }
 
-                                    case FriendFunction.GET_FRIENDS_LIST:
+                                    case FriendFunction.FRIEND_GET_ALL_FRIENDS:
                                     {
                                         Toolbox.Instance.FriendsManager.GetAllFriendsServerAnswer(message.ListOfFriendableData);
                                         break;
                                     }
 
-                                    case FriendFunction.GET_PLAYERS_LIST_TO_WHOM_I_SENDED_INVITATION:
+                                    case FriendFunction.FRIEND_GET_INVITATIONS:
                                     {
                                         Toolbox.Instance.FriendsManager.GetAllInvitationsServerAnswer(message.ListOfFriendableData);
                                         break;
                                     }
 
-                                    case FriendFunction.GET_PLAYERS_LIST_COMMUNITY_MEMBERS:
+                                    case FriendFunction.FRIEND_GET_COMMUNITY_MEMBERS:
                                     {
                                         Toolbox.Instance.FriendsManager.GetCommunityMembersServerAnswer(message.ListOfFriendableData);
                                         break;
                                     }
 
-                                    case FriendFunction.GET_SUJESTED_FRIENDS:
+                                    case FriendFunction.FRIEND_GET_SUJESTING_FRIENDS:
                                     {
                                         Toolbox.Instance.FriendsManager.GetSujestingFriendsServerAnswer(message.ListOfFriendableData, data.Time);
                                         break;
                                     }
 
-                                    case FriendFunction.GET_RECENT_HELPERS:
+                                    case FriendFunction.FRIEND_GET_RECENT_HELPERS:
                                     {
                                         Toolbox.Instance.FriendsManager.GetRecentHelpersServerAnswer(message.ListOfExtendedHelpFriendableData);
                                         break;
                                     }
 
-                                    case FriendFunction.HAS_BEEN_SENDED_TO_SOMEONE_INVITATION:
+                                    case FriendFunction.FRIEND_HAS_SENT_INVITATION:
                                     {
                                         if (message.ListOfFriendableData.Count == 1)
                                         {
@@ -2281,25 +2281,25 @@ public class RPCDispatcher
                                         break;
                                     }
 
-                                    case FriendFunction.HAS_BEEN_ACCEPTED_INVITATION:
+                                    case FriendFunction.FRIEND_HAS_ACCEPT_INVITATION:
                                     {
                                         Toolbox.Instance.FriendsManager.InvitationHasBeenAccepted(message.UserId);
                                         break;
                                     }
 
-                                    case FriendFunction.HAS_BEEN_REJECTED_INVITATION:
+                                    case FriendFunction.FRIEND_HAS_REJECT_INVITATION:
                                     {
                                         Toolbox.Instance.FriendsManager.InvitationHasBeenRejected(message.UserId);
                                         break;
                                     }
 
-                                    case FriendFunction.HAS_BEEN_REMOVED_FROM_FRIENDS:
+                                    case FriendFunction.FRIEND_HAS_REMOVE_FROM_FRIENDS:
                                     {
                                         Toolbox.Instance.FriendsManager.HasBeenRemovedFromFriends(message.UserId);
                                         break;
                                     }
 
-                                    case FriendFunction.SEARCH_BY_NICKNAME:
+                                    case FriendFunction.FRIEND_FIND_BY_NICKNAME:
                                     {
                                         Toolbox.Instance.FriendsManager.SearchByNicknameServerAnswer(message.ListOfFriendableData);
                                         break;
@@ -2317,7 +2317,7 @@ public class RPCDispatcher
 
                             default:
                             {
-                                SystemInformationController.Error(data.Module, FriendError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                SystemInformationController.Error(data.Module, FriendError.FRIEND_INCORRECT_FUNCTION, "Func: " + message.Function);
                                 break;
                             }
                         }
@@ -2336,24 +2336,24 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     switch (message.Function)
                                     {
-                                        case AchievementFunction.WATCH_IN_WORK:
+                                        case AchievementFunction.ACHIEVEMENT_WATCH_IN_WORK:
                                             {
                                                 //do nothing
                                                 break;
                                             }
 
-                                        case AchievementFunction.TAKE_REWARD:
+                                        case AchievementFunction.ACHIEVEMENT_COLLECT_REWARD:
                                             {
                                                 Toolbox.Instance.PlayerObserverData.AchievementItems.CompleteAchievementAnswerFromServer(message.Id);
                                                 break;
 
                                             }
 
-                                        case AchievementFunction.LIST:
+                                        case AchievementFunction.ACHIEVEMENT_LIST:
                                             {
                                                 // do nothing
                                                 break;
@@ -2363,7 +2363,7 @@ public class RPCDispatcher
                                 }
                             default:
                                 {
-                                    SystemInformationController.Error(data.Module, AchievementError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                                    SystemInformationController.Error(data.Module, AchievementError.ACHIEVEMENT_INCORRECT_FUNCTION, "Func: " + message.Function);
                                     break;
                                 }
                         }
@@ -2382,40 +2382,40 @@ public class RPCDispatcher
                             break;
                         }
 
-                        case MessageResult.CORRECT:
+                        case MessageResult.OK:
                         {
 
                             WheelOfFortuneItem wheelOfFortune = Toolbox.Instance.DynamicData.WheelOfFortuneItem;
                             if (wheelOfFortune == null)
                             {
-                                SystemInformationController.Debug("Error in " + data.Module + " " + WheelOfFortuneError.None + ": Decoration not found", false);
+                                SystemInformationController.Debug("Error in " + data.Module + " " + WheelOfFortuneError.WHEEL_OF_FORTUNE_INCORRECT_ID + ": Decoration not found", false);
                             }
                                 
                             switch (message.Function)
                             {
-                                case WheelOfFortuneFunction.LIST:
+                                case WheelOfFortuneFunction.WHEEL_OF_FORTUNE_LIST:
                                 {
                                     // do nothing
                                     break;
                                 }
-                                case WheelOfFortuneFunction.NEW_WHEEL_COME:
+                                case WheelOfFortuneFunction.WHEEL_OF_FORTUNE_ARRIVAL:
                                 {
                                     wheelOfFortune.NewWheelHasBeenComeServerAnswer(message.Cells);
                                     break;
                                 }
-                                case WheelOfFortuneFunction.ASK_REWARD:
+                                case WheelOfFortuneFunction.WHEEL_OF_FORTUNE_SPIN_THE_WHEEL:
                                 {
                                     wheelOfFortune.AskForRewardServerAnswer(Toolbox.Instance.DynamicData.WheelOfFortuneItem.Cells.FindIndex(elem => elem.Id == message.CellId), data.Time);
                                     break;
                                 }
 
-                                case WheelOfFortuneFunction.BOOST_ARRIVAL:
+                                case WheelOfFortuneFunction.WHEEL_OF_FORTUNE_BOOST_ARRIVAL:
                                 {
                                     wheelOfFortune.BoostArrivalServerAnswer(data.Time);
                                     break;
                                 }
 
-                                case WheelOfFortuneFunction.BOOST_ARRIVAL_WATCH_ADS:
+                                case WheelOfFortuneFunction.WHEEL_OF_FORTUNE_WATCH_ADS_ARRIVAL:
                                 {
                                     wheelOfFortune.BoostArrivalWatchAdsServerAnswer(data.Time);
                                     break;
@@ -2432,7 +2432,7 @@ public class RPCDispatcher
                         
                         default:
                         {
-                            SystemInformationController.Error(data.Module, AchievementError.UNDEFINED_FUNCTION, "Func: " + message.Function);
+                            SystemInformationController.Error(data.Module, AchievementError.ACHIEVEMENT_INCORRECT_FUNCTION, "Func: " + message.Function);
                             break;
                         }
                     }
@@ -2445,7 +2445,7 @@ public class RPCDispatcher
                         {
                             case MessageResult.ERROR:
                                 {
-                                    if (message.Function == PlantFunction.NEW || message.Function == PlantFunction.MOVE)
+                                    if (message.Function == PlantFunction.PLANT_BUY || message.Function == PlantFunction.PLANT_MOVE)
                                     {
                                         SystemInformationController.Information(data.Module, message.Error, "Func: " + message.Function);
                                     }
@@ -2455,63 +2455,63 @@ public class RPCDispatcher
                                     }
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
-                                    int plantId = message.Function == PlantFunction.NEW ? message.TempId : message.Id;
+                                    int plantId = message.Function == PlantFunction.PLANT_BUY ? message.TempId : message.Id;
                                     if (!Toolbox.Instance.DynamicData.PlantItems.Rows.ContainsKey(plantId))
                                     {
-                                        SystemInformationController.Debug("Error in " + data.Module + " " + PlantError.NOT_FOUND + " ID = " + plantId + ": Plant not found", false);
+                                        SystemInformationController.Debug("Error in " + data.Module + " " + PlantError.PLANT_INCORRECT_ID + " ID = " + plantId + ": Plant not found", false);
                                     }
                                     PlantItem plant = Toolbox.Instance.DynamicData.PlantItems.Rows[plantId];
 
                                     switch (message.Function)
                                     {
-                                        case PlantFunction.BOOST:
+                                        case PlantFunction.PLANT_ACCELERATE:
                                             {
                                                 plant.BoostServerAnswer(data.Time);
                                                 break;
                                             }
-                                        case PlantFunction.NEW:
+                                        case PlantFunction.PLANT_BUY:
                                             {
                                                 plant.BuyNewItemServerAnswer(message.Id, data.Time);
                                                 break;
                                             }
-                                        case PlantFunction.CALL_HELP:
+                                        case PlantFunction.PLANT_CALL_HELP:
                                             {
                                                 plant.CallHelpServerAnswer();
                                                 break;
                                             }
-                                        case PlantFunction.COLLECT:
+                                        case PlantFunction.PLANT_COLLECT:
                                         {
                                             plant.CollectServerAnswer(message.Fruit, data.Time);
                                             break;
                                         }
-                                        case PlantFunction.CUT:
+                                        case PlantFunction.PLANT_CUT:
                                             {
                                                 plant.CutServerAnswer();
                                                 break;
                                             }
-                                        case PlantFunction.DONATE:
+                                        case PlantFunction.PLANT_FRIEND_RESTORE:
                                             {
                                                 plant.RestoreFriendTreeServerAnswer(data.Time);
                                                 break;
                                             }
-                                        case PlantFunction.BOT_DONATE:
+                                        case PlantFunction.PLANT_RESTORE_PLANT_OF_BOT:
                                             {
                                                 plant.RestoreBotTreeServerAnswer(data.Time);
                                                 break;
                                             }
-                                        case PlantFunction.MOVE:
+                                        case PlantFunction.PLANT_MOVE:
                                             {
                                                 plant.FinishMovingServerAnswer();
                                                 break;
                                             }
-                                        case PlantFunction.BOT_COMPLETE:
+                                        case PlantFunction.PLANT_THANK_FRIEND:
                                             {
                                                 plant.SayThanksToFriendServerAnswer();
                                                 break;
                                             }
-                                        case PlantFunction.HELP:
+                                        case PlantFunction.PLANT_HAS_BEEN_RESTORED:
                                             {
                                                 plant.HasBeenRestoredServerAnswer(message.Friend, data.Time);
                                                 break;
@@ -2534,35 +2534,35 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     if (Toolbox.Instance.DynamicData.LightTempleItem == null)
                                     {
-                                        SystemInformationController.Debug("Error in " + data.Module + " " + LightTempleError.NOT_FOUND + ": LightTemple not found", false);
+                                        SystemInformationController.Debug("Error in " + data.Module + " " + LightTempleError.LIGHT_TEMPLE_INCORRECT_ID + ": LightTemple not found", false);
                                     }
                                     LightTempleItem lightTemple = Toolbox.Instance.DynamicData.LightTempleItem;
 
                                     switch (message.Function)
                                     {
-                                        case LightTempleFunction.LIST:
+                                        case LightTempleFunction.LIGHT_TEMPLE_LIST:
                                             {
                                                 // do nothing
                                                 break;
                                             }
 
-                                        case LightTempleFunction.RESTORE:
+                                        case LightTempleFunction.LIGHT_TEMPLE_RESTORE:
                                             {
                                                 lightTemple.RestoreServerAnswer(data.Time);
                                                 break;
                                             }
 
-                                        case LightTempleFunction.PIECE_PUT:
+                                        case LightTempleFunction.LIGHT_TEMPLE_PASTED_PIECE:
                                             {
                                                 lightTemple.PiecePastedServerAnswer(message.Id);
                                                 break;
                                             }
 
-                                        case LightTempleFunction.COLLECT_PUZZLE_REWARD:
+                                        case LightTempleFunction.LIGHT_TEMPLE_COMPLETED_PUZZLE:
                                             {
                                                 lightTemple.CollectPuzzleRewardAnswer(message.Id);
                                                 break;
@@ -2574,7 +2574,7 @@ public class RPCDispatcher
                         break;
                     }
 
-                case MessageModule.PLAYER_LIKES_DATA:
+                case MessageModule.LIKE:
                     {
                         PlayerLikesDataMessage_Proto message = (PlayerLikesDataMessage_Proto)_serializer.Deserialize(new MemoryStream(data.Data), null, typeof(PlayerLikesDataMessage_Proto));
                         switch (data.Result)
@@ -2584,35 +2584,35 @@ public class RPCDispatcher
                                     SystemInformationController.Error(data.Module, message.Error, "Func: " + message.Function);
                                     break;
                                 }
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                                 {
                                     switch (message.Function)
                                     {
-                                        case PlayerLikesDataFunction.LIST:
+                                        case PlayerLikesDataFunction.LIKE_LIST:
                                             {
                                                 // do nothing
                                                 break;
                                             }
 
-                                        case PlayerLikesDataFunction.LIKE_PLAYER:
+                                        case PlayerLikesDataFunction.LIKE_LIKE_TARGET_PLAYER:
                                             {
                                                 PlayerLikesManager.LikeTargetPlayerServerAnswer(message.TargetPlayerId, message.LikesCount);
                                                 break;
                                             }
 
-                                        case PlayerLikesDataFunction.GET_PLAYERS_LIST_THAT_LIKED_TARGET:
+                                        case PlayerLikesDataFunction.LIKE_FETCH:
                                             {
                                                 PlayerLikesManager.FetchPlayersThatLikedTargetPlayerServerAnswer(message.TargetPlayerId, message.PlayerIds);
                                                 break;
                                             }
 
-                                        case PlayerLikesDataFunction.GET_COUNT_OF_LIKES_FROM_TARGET:
+                                        case PlayerLikesDataFunction.LIKE_GET_TARGET_PLAYERS_LIKE_COUNT:
                                             {
                                                 PlayerLikesManager.GetTargetPlayerLikesCountServerAnswer(message.TargetPlayerId, message.LikesCount);
                                                 break;
                                             }
 
-                                        case PlayerLikesDataFunction.GET_IF_MY_LIKE_FROM_TARGET:
+                                        case PlayerLikesDataFunction.LIKE_GET_IF_I_LIKED_TARGET_PLAYER:
                                             {
                                                 PlayerLikesManager.GetIfILikedTargetPlayerServerAnswer(message.TargetPlayerId, message.LikesCount > 0);
                                                 break;
@@ -2635,29 +2635,29 @@ public class RPCDispatcher
                                 break;
                             }
 
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                             {
                                 if (Toolbox.Instance.DynamicData.AirTempleItem == null)
                                 {
-                                    SystemInformationController.Debug("Error in " + data.Module + " " + AirTempleError.NOT_FOUND + ": AirTemple not found", false);
+                                    SystemInformationController.Debug("Error in " + data.Module + " " + AirTempleError.AIR_TEMPLE_INCORRECT_ID + ": AirTemple not found", false);
                                 }
                                 AirTempleItem airTemple = Toolbox.Instance.DynamicData.AirTempleItem;
 
                                 switch (message.Function)
                                 {
-                                    case AirTempleFunction.LIST:
+                                    case AirTempleFunction.AIR_TEMPLE_LIST:
                                     {
                                         // do nothing
                                         break;
                                     }
 
-                                    case AirTempleFunction.RESTORE:
+                                    case AirTempleFunction.AIR_TEMPLE_RESTORE:
                                     {
                                         airTemple.RestoreServerAnswer(data.Time);
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_FIND:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_SEARCH:
                                     {
                                         List<CommunityItem> communities = null;
                                         if (message.CommunityList != null && message.CommunityList.Count > 0)
@@ -2673,31 +2673,31 @@ public class RPCDispatcher
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_CHANGE_MEMBER_ROLE:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_CHANGE_MEMBER_ROLE:
                                     {
                                         airTemple.CommunityChangeMemberRoleServerAnswer();
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_CREATE:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_CREATE:
                                     {
                                         airTemple.CommunityCreateServerAnswer(new CommunityItem(message.CommunityList[0]));
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_EDIT:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_EDIT:
                                     {
                                         airTemple.CommunityEditServerAnswer(new CommunityItem(message.CommunityList[0]));
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_EXPELL_MEMBER:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_EXPEL_MEMBER:
                                     {
                                         airTemple.CommunityExpellMemberServerAnswer(message.CommunityList[0].Members[0].Id.Value);
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_INFO:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_INFO:
                                     {
                                         CommunityItem communityItem = null;
                                         if (message.CommunityList != null && message.CommunityList.Count > 0)
@@ -2709,19 +2709,19 @@ public class RPCDispatcher
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_JOIN:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_JOIN:
                                     {
                                         airTemple.CommunityJoinServerAnswer(new CommunityItem(message.CommunityList[0]));
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_LEAVE:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_LEAVE:
                                     {
                                         airTemple.CommunityLeaveServerAnswer();
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_LIST:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_LIST:
                                     {
                                         List<CommunityItem> communities = null;
                                         if (message.CommunityList != null && message.CommunityList.Count > 0)
@@ -2738,7 +2738,7 @@ public class RPCDispatcher
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_MESSAGE_LIST:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_LIST_MESSAGES:
                                     {
                                         LinkedList<CommunityMessageItem> communityMessages = null;
                                         if (message.CommunityMessages != null && message.CommunityMessages.Count > 0)
@@ -2767,43 +2767,43 @@ public class RPCDispatcher
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_INVITE_PLAYER:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_INVITE:
                                     {
                                         airTemple.CommunityInvitePlayerServerAnswer();
                                         break;
                                     }
 
-                                    case AirTempleFunction.COMMUNITY_ACCEPT_INVITATION:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_ACCEPT_INVITE:
                                     {
                                         airTemple.CommunityAcceptInvitationToJoinToTheirCommunityServerAnswer(new CommunityItem(message.CommunityList[0]));
                                         break;
                                     }
                                     
-                                    case AirTempleFunction.COMMUNITY_REFUSE_INVITATION:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_REFUSE_INVITE:
                                     {
                                         airTemple.CommunityRefuseInvitationToJoinToTheirCommunityServerAnswer();
                                         break;
                                     }
                                     
-                                    case AirTempleFunction.COMMUNITY_REQUEST_TO_JOIN:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_REQUEST_JOIN_CLOSE_COMMUNITY:
                                     {
                                         airTemple.CommunitySendRequestToJoinTheirCommunityServerAnswer(message.CommunityList[0]);
                                         break;
                                     }
                                     
-                                    case AirTempleFunction.COMMUNITY_ACCEPT_REQUEST_TO_JOIN_APPLICANT:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_ACCEPT_JOIN_CLOSE_COMMUNITY:
                                     {
                                         airTemple.CommunityAcceptThatPlayerInMyCommunityServerAnswer(new CommunityMessageItem(message.CommunityMessages[0]));
                                         break;
                                     }
                                     
-                                    case AirTempleFunction.COMMUNITY_REFUSE_REQUEST_TO_JOIN_APPLICANT:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_REFUSE_JOIN_CLOSE_COMMUNITY:
                                     {
                                         airTemple.CommunityRefuseThatPlayerToJoinToMyCommunityServerAnswer(message.MessageId);
                                         break;
                                     }
                                     
-                                    case AirTempleFunction.COMMUNITY_I_WAS_ACCEPTED_TO_TOWN:
+                                    case AirTempleFunction.AIR_TEMPLE_COMMUNITY_NOTIFY_NEW_COMMUNITY:
                                     {
                                         airTemple.CommunityIWasAcceptedToTheirCommunityServerAnswer(new CommunityItem(message.CommunityList[0]));
                                         break;
@@ -2817,7 +2817,7 @@ public class RPCDispatcher
                         break;
                     }
 
-                case MessageModule.KINOROOM:
+                case MessageModule.KINO_ROOM:
                     {
                         KinoroomMessage_Proto message = (KinoroomMessage_Proto)_serializer.Deserialize(new MemoryStream(data.Data), null, typeof(KinoroomMessage_Proto));
                         switch (data.Result)
@@ -2828,23 +2828,23 @@ public class RPCDispatcher
                                 break;
                             }
 
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                             {
                                 if (Toolbox.Instance.DynamicData.KinoRoomItem == null)
                                 {
-                                    SystemInformationController.Debug("Error in " + data.Module + " " + KinoroomError.NOT_FOUND + ": KinoRoom not found", false);
+                                    SystemInformationController.Debug("Error in " + data.Module + " " + KinoroomError.KINOROOM_INCORRECT_ID + ": KinoRoom not found", false);
                                 }
                                 KinoRoomItem kinoRoom = Toolbox.Instance.DynamicData.KinoRoomItem;
 
                                 switch (message.Function)
                                 {
-                                    case KinoroomFunction.LIST:
+                                    case KinoroomFunction.KINOROOM_LIST:
                                     {
                                         // do nothing
                                         break;
                                     }
     
-                                    case KinoroomFunction.GET_REWARD:
+                                    case KinoroomFunction.KINOROOM_WATCH_ADVERTISING:
                                     {
                                         kinoRoom.GetRewardServerAnswer();
                                         break;
@@ -2867,23 +2867,23 @@ public class RPCDispatcher
                                 break;
                             }
 
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                             {
                                 if (Toolbox.Instance.DynamicData.KitchenItem == null)
                                 {
-                                    SystemInformationController.Debug("Error in " + data.Module + " " + KitchenError.NOT_FOUND + ": kitchen not found", false);
+                                    SystemInformationController.Debug("Error in " + data.Module + " " + KitchenError.KITCHEN_INCORRECT_ID + ": kitchen not found", false);
                                 }
                                 KitchenItem kitchen = Toolbox.Instance.DynamicData.KitchenItem;
 
                                 switch (message.Function)
                                 {
-                                    case KitchenFunction.LIST:
+                                    case KitchenFunction.KITCHEN_LIST:
                                     {
                                         // do nothing
                                         break;
                                     }
 
-                                    case KitchenFunction.EXPERIMENT_MAKE_DISH:
+                                    case KitchenFunction.KITCHEN_EXPERIMENTAL_MAKE:
                                     {
                                         List<KitchenRecipeCellType> cells = new List<KitchenRecipeCellType>();
                                         if (message.ExperimentalCells != null)
@@ -2899,97 +2899,97 @@ public class RPCDispatcher
                                         break;
                                     }
 
-                                    case KitchenFunction.EXPERIMENT_CLAIM_DISH:
+                                    case KitchenFunction.KITCHEN_EXPERIMENTAL_DISH_CLAIM:
                                     {
                                         kitchen.KitchenExperimentalClaimDishServerAnswer();
                                         break;
                                     }
 
-                                    case KitchenFunction.EXPERIMENT_DISH_READY:
+                                    case KitchenFunction.KITCHEN_EXPERIMENTAL_DISH_READY:
                                     {
                                         kitchen.KitchenExperimentalDishReadyServerAnswer(message.Dish != null ? new Requirement(message.Dish) : null, new KitchenStageItem(message.CurrentStageItem));
                                         break;
                                     }
                                         
-                                    case KitchenFunction.KITCHEN_MARK_STAGE_MESSAGE_AS_READ:
+                                    case KitchenFunction.KITCHEN_EXPERIMENTAL_READ_NEW_STAGE_MESSAGE:
                                     {
                                         kitchen.ExperimentMarkStageMessageAsReadServerAnswer(new KitchenStageItem(message.CurrentStageItem));
                                         break;
                                     }
 
-                                    case KitchenFunction.KITCHEN_BOOST_COOKING:
+                                    case KitchenFunction.KITCHEN_EXPERIMENTAL_ACCELERATE:
                                     {
                                         kitchen.ExperimentBoostRestoringServerAnswer(message.NewStartTime, new Requirement(message.Dish), new KitchenStageItem(message.CurrentStageItem));
                                         break;
                                     }
 
-                                    case KitchenFunction.KITCHEN_CURRENT_STAGE_VIEWED:
+                                    case KitchenFunction.KITCHEN_EXPERIMENTAL_NEW_STAGE:
                                     {
                                         kitchen.RefreshCurrentStageServerAnswer(new KitchenStageItem(message.CurrentStageItem));
                                         break;
                                     }
 
-                                    case KitchenFunction.RECIPE_OF_THE_DAY_MAKE:
+                                    case KitchenFunction.KITCHEN_RECIPE_OF_THE_DAY_COOK:
                                     {
                                         kitchen.MakeRecipeOfTheDayServerAnswer(message.Recipes);
                                         break;
                                     }
 
-                                    case KitchenFunction.RECIPE_OF_THE_DAY_COLLECT:
+                                    case KitchenFunction.KITCHEN_RECIPE_OF_THE_DAY_CLAIM:
                                     {
                                         kitchen.CollectRecipeOfTheDayServerAnswer(message.RecipeId, message.Recipes);
                                         break;
                                     }
                                     
-                                    case KitchenFunction.RECIPE_OF_THE_DAY_SPEED_UP:
+                                    case KitchenFunction.KITCHEN_RECIPE_OF_THE_DAY_ACCELERATE:
                                     {
                                         kitchen.BoostRecipeOfTheDayCookingServerAnswer(message.RecipeId);
                                         break;
                                     }
 
-                                    case KitchenFunction.RECIPE_OF_THE_DAY_REMOVE:
+                                    case KitchenFunction.KITCHEN_RECIPE_OF_THE_DAY_CANCEL:
                                     {
                                         kitchen.RemoveRecipeOfTheDayCardServerAnswer(message.RecipeId, message.Recipes);
                                         break;
                                     }
 
-                                    case KitchenFunction.RECIPE_OF_THE_DAY_COLLECT_BONUS:
+                                    case KitchenFunction.KITCHEN_RECIPE_OF_THE_DAY_CLAIM_QUEST:
                                     {
                                         kitchen.CollectBonusQuestServerAnswer(message.Quest);
                                         break;
                                     }
 
-                                    case KitchenFunction.RECIPE_OF_THE_DAY_REFRESH:
+                                    case KitchenFunction.KITCHEN_RECIPE_OF_THE_DAY_REFRESH:
                                     {
                                         kitchen.RefreshRecipeOfTheDayServerAnswer(message.NewStartTime, message.Recipes);
                                         break;
                                     }
 
-                                    case KitchenFunction.RECIPE_OF_THE_DAY_CALL_HELP:
+                                    case KitchenFunction.KITCHEN_RECIPE_OF_THE_DAY_CALL_HELP:
                                     {
                                         kitchen.CallHelpRecipeOfTheDayServerAnswer(message.Recipes);
                                         break;
                                     }
 
-                                    case KitchenFunction.RECIPE_OF_THE_DAY_SHARE:
+                                    case KitchenFunction.KITCHEN_RECIPE_OF_THE_DAY_PUT_INGREDIENT_TO_FRIEND_RECIPE_CELL:
                                     {
                                         kitchen.GiveIngredientToFriendServerAnswer(message.Friend, message.RecipeId, message.RecipeCellNumber, message.Recipes);
                                         break;
                                     }
 
-                                    case KitchenFunction.HAS_BEEN_PUTTED_INGREDIENT_ROTD:
+                                    case KitchenFunction.KITCHEN_RECIPE_OF_THE_DAY_HAS_BEEN_PUTTED_INGREDIENT:
                                     {
                                         kitchen.HasBeenPuttedIngredientRecipeOfTheDayServerAnswer(message.Recipes);
                                         break;
                                     }
                                     
-                                    case KitchenFunction.THANK_ROTD:
+                                    case KitchenFunction.KITCHEN_RECIPE_OF_THE_DAY_THANK_LETTER:
                                     {
                                         kitchen.ThankRecipeOfTheDayServerAnswer(message.Recipes);
                                         break;
                                     }
 
-                                    case KitchenFunction.REWARD_FOR_WATCH_ADS_ORDER_BOOST:
+                                    case KitchenFunction.KITCHEN_WATCH_ADS_EXPERIMENTAL:
                                     {
                                         kitchen.RewardForWatchAdsExperimentalOrderBoostServerAnswer();
                                         break;
@@ -3012,93 +3012,93 @@ public class RPCDispatcher
                                 break;
                             }
 
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                             {
                                 if (Toolbox.Instance.DynamicData.CeremonyItem == null)
                                 {
-                                    SystemInformationController.Debug("Error in " + data.Module + " " + CeremonyError.NOT_FOUND + ": ceremony not found", false);
+                                    SystemInformationController.Debug("Error in " + data.Module + " " + CeremonyError.CEREMONY_INCORRECT_ID + ": ceremony not found", false);
                                 }
                                 CeremonyItem ceremony = Toolbox.Instance.DynamicData.CeremonyItem;
 
                                 switch (message.Function)
                                 {
-                                    case CeremonyFunction.LIST:
+                                    case CeremonyFunction.CEREMONY_LIST:
                                         {
                                             // do nothing
                                             break;
                                         }
 
-                                    case CeremonyFunction.OPEN_TABLE:
+                                    case CeremonyFunction.CEREMONY_OPEN_TABLE:
                                         {
                                             ceremony.CeremonyOpenTableServerAnswer(new CeremonyTableItem(message.Table));
                                             break;
                                         }
                                     
-                                    case CeremonyFunction.SERVE_TABLE:
+                                    case CeremonyFunction.CEREMONY_SERVE_TABLE:
                                         {
                                             ceremony.CeremonyServeTableServerAnswer(data.Time, message.Id);
                                             break;
                                         }
-                                    case CeremonyFunction.COLLECT_REWARD_FROM_TABLE:
+                                    case CeremonyFunction.CEREMONY_COLLECT_REWARD_ON_TABLE:
                                         {
                                             ceremony.CeremonyCollectRewardFromTableServerAnswer(new CeremonyTableItem(message.Table));
                                             break;
                                         }
-                                    case CeremonyFunction.CHANGE_GUESTS_ON_TABLE:
+                                    case CeremonyFunction.CEREMONY_CHANGE_GUESTS_ON_TABLE:
                                         {
                                             ceremony.CeremonyChangeGuestsOnTableServerAswer(new CeremonyTableItem(message.Table));
                                             break;
                                         }
 
-                                    case CeremonyFunction.RESTORE_START:
+                                    case CeremonyFunction.CEREMONY_START_RESTORE:
                                         {
                                             ceremony.CeremonyRestoringStartedServerAnswer(data.Time);
                                             break;
                                         }
 
-                                    case CeremonyFunction.RESTORE_BOOST:
+                                    case CeremonyFunction.CEREMONY_ACCELERATE_RESTORE:
                                         {
                                             ceremony.CeremonyBoostRestoringServerAnswer(data.Time);
                                             break;
                                         }
 
-                                    case CeremonyFunction.RESTORE_FINISH:
+                                    case CeremonyFunction.CEREMONY_COMPLETE_RESTORE:
                                         {
                                             ceremony.CeremonyRestoringCompleteServerAnswer(new CeremonyTableItem(message.Table));
                                             break;
                                         }
                                         
-                                    case CeremonyFunction.REQUEST_HELP:
+                                    case CeremonyFunction.CEREMONY_ASK_FOR_HELP:
                                     {
                                         ceremony.CeremonyCallHelpForSlotServerAnswer(data.Time, message.SlotId);
                                         break;
                                     }
 
-                                    case CeremonyFunction.CALL_HELP_FOR_SLOT:
+                                    case CeremonyFunction.CEREMONY_HELP_RECIEVED:
                                     {
                                         ceremony.CeremonyHelpRecievedServerAnswer(new CeremonyTableTollSlot(message.TollSlot));
                                         break;
                                     }
 
-                                    case CeremonyFunction.PROVIDE_HELP_FOR_SLOT:
+                                    case CeremonyFunction.CEREMONY_PROVIDE_HELP:
                                     {
                                         ceremony.CeremonyProvideHelpForSlotServerAnswer(new CeremonyTableTollSlot(message.TollSlot));
                                         break;
                                     }
                                         
-                                    case CeremonyFunction.SEND_THANK_LETTER:
+                                    case CeremonyFunction.CEREMONY_THANK_LETTER:
                                     {
                                         ceremony.CeremonySendThankLetterForHelpServerAnswer(new CeremonyTableTollSlot(message.TollSlot));
                                         break;
                                     }
                                         
-                                    case CeremonyFunction.ACCELERATE_CONSUMPTION:
+                                    case CeremonyFunction.CEREMONY_ACCELERATE_CONSUMPTION:
                                     {
                                         ceremony.CeremonyAccelerateConsumptionServerAnswer(new CeremonyTableItem(message.Table));
                                         break;
                                     }
 
-                                    case CeremonyFunction.MOVE:
+                                    case CeremonyFunction.CEREMONY_MOVE:
                                     {
                                         ceremony.FinishMovingServerAnswer();
                                         break;
@@ -3121,17 +3121,17 @@ public class RPCDispatcher
                                 break;
                             }
 
-                            case MessageResult.CORRECT:
+                            case MessageResult.OK:
                             {
                                 switch (message.Function)
                                 {
-                                    case ChatFunction.GET_CHAT_INFO:
+                                    case ChatFunction.CHAT_GET_CHAT_INFO:
                                     {
                                         // do nothing
                                         break;
                                     }
 
-                                    case ChatFunction.AUTHORIZATE_GET_CHAT_INFO:
+                                    case ChatFunction.CHAT_AUTHORISE:
                                     {
                                         Toolbox.Instance.ChatManager.AuthoriseServerAnswer(message.Tocken, message.AppId);
                                         break;

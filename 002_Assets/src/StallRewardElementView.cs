@@ -41,11 +41,11 @@ public class StallRewardElementView : MonoBehaviour
 			{
 				continue;
 			}
-			if (item.ResourceType.GenesisType == ResourceSubtypes.CoinsType)
+			if (item.ResourceType.GenesisType == ResourceSubtypes.MONEY_RESOURCE)
 			{
 				requirement = item;
 			}
-			else if (item.ResourceType.GenesisType == ResourceSubtypes.MerchantScoreType)
+			else if (item.ResourceType.GenesisType == ResourceSubtypes.MERCHANT_SCORE)
 			{
 				requirement2 = item;
 			}

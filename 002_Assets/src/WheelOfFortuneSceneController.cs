@@ -249,7 +249,7 @@ public class WheelOfFortuneSceneController : PlaceableController, Assets.Arch.In
             5
           }, 
           Phrase = "Text_fortune_wheel_first_visit_1", 
-          Emotion = CharacterEmotion.WhiteNormal, 
+          Emotion = CharacterEmotion.Stand, 
           IndexActiveCharacter = 0
         }),
         new TalkItem(new TalkItem_Proto
@@ -260,7 +260,7 @@ public class WheelOfFortuneSceneController : PlaceableController, Assets.Arch.In
             5
           }, 
           Phrase = "Text_fortune_wheel_first_visit_2", 
-          Emotion = CharacterEmotion.WhiteNormal, 
+          Emotion = CharacterEmotion.Stand, 
           IndexActiveCharacter = 1
         }),
         new TalkItem(new TalkItem_Proto
@@ -271,7 +271,7 @@ public class WheelOfFortuneSceneController : PlaceableController, Assets.Arch.In
             5
           }, 
           Phrase = "Text_fortune_wheel_first_visit_3", 
-          Emotion = CharacterEmotion.WhiteNormal, 
+          Emotion = CharacterEmotion.Stand, 
           IndexActiveCharacter = 0
         })
       };

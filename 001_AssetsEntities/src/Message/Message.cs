@@ -88,7 +88,11 @@ namespace Message
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"WHEEL_OF_FORTUNE", Value=41)]
     WHEEL_OF_FORTUNE = 41,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"ZONE", Value=42)]
-    ZONE = 42
+    ZONE = 42,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"CLIENT_WORKING", Value=43)]
+    CLIENT_WORKING = 43,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"USER_INTERFACE", Value=44)]
+    USER_INTERFACE = 44
   }
 
   [global::ProtoBuf.ProtoContractAttribute(Name=@"MessageResult")]
@@ -99,7 +103,11 @@ namespace Message
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"WAIT", Value=2)]
     WAIT = 2,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"ERROR", Value=3)]
-    ERROR = 3
+    ERROR = 3,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"SERVER_MAINTENANCE", Value=4)]
+    SERVER_MAINTENANCE = 4,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"LOGIN_AUTHORIZE_SERVER", Value=5)]
+    LOGIN_AUTHORIZE_SERVER = 5
   }
   
   [global::ProtoBuf.ProtoContractAttribute(Name=@"NoneError")]
@@ -110,6 +118,8 @@ namespace Message
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"NONE_WRONG_VERSION", Value=2)]
     NONE_WRONG_VERSION = 2,
     [global::ProtoBuf.ProtoEnumAttribute(Name=@"NONE_SERVER_TECHNICAL_WORK", Value=3)]
-    NONE_SERVER_TECHNICAL_WORK = 3
+    NONE_SERVER_TECHNICAL_WORK = 3,
+    [global::ProtoBuf.ProtoEnumAttribute(Name=@"NONE_UNKNOWN", Value=4)]
+    NONE_UNKNOWN = 4
   }
 }

@@ -20,5 +20,17 @@ namespace Assets.Common
         PRODUCING = 6,
         [ProtoEnum(Name = "PRODUCED", Value = 7)]
         PRODUCED = 7,
+        [ProtoEnum(Name = "UPGRADED", Value = 8)]
+        UPGRADED = 8,
+        [ProtoEnum(Name = "NEED_TO_BE_PLANTED", Value = 9)]
+        NEED_TO_BE_PLANTED = 9,
+        [ProtoEnum(Name = "LOCKED", Value = 10)]
+        LOCKED = 10,
+        [ProtoEnum(Name = "BLOCKED", Value = 11)]
+        BLOCKED = 11,
+        [ProtoEnum(Name = "RESTORE_NODES", Value = 12)]
+        RESTORE_NODES = 12,
+        [ProtoEnum(Name = "COMPLETED_CLOTHES", Value = 13)]
+        COMPLETED_CLOTHES = 13,
     }
 }

@@ -58,21 +58,21 @@ namespace Assets.Entities
         public void CompleteAchievementQueryToServer(int idAchievement)
         {
             AchievementMessage_Proto message = new AchievementMessage_Proto();
-            message.Function = AchievementFunction.COMPLETE;
+            message.Function = AchievementFunction.ACHIEVEMENT_COMPLETE_LEVEL;
             message.Id = idAchievement;
 
             Debug.Log("Start send message ACHIEVEMENT COMPLETE LEVEL");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Achivement, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ACHIEVEMENT, message);
         }
 
         public void CollectRewardAchievementQueryToServer(int idAchievement)
         {
             AchievementMessage_Proto message = new AchievementMessage_Proto();
-            message.Function = AchievementFunction.CLAIM;
+            message.Function = AchievementFunction.ACHIEVEMENT_COLLECT_REWARD;
             message.Id = idAchievement;
 
             Debug.Log("Start send message ACHIEVEMENT COLLECT LEVEL REWARD");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Achivement, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ACHIEVEMENT, message);
         }
 
         /// <summary>

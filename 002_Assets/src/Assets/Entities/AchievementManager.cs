@@ -130,36 +130,36 @@ namespace Assets.Entities
 			
 			switch(requirement.Type)
 			{
-				case RequirementType.Resource:
+				case RequirementType.RESOURCE:
 					switch(requirement.ResourceType.GenesisType)
 					{
-						case ResourceSubtypes.Coins:
+						case ResourceSubtypes.MONEY_RESOURCE:
 							achievementToProgress = AchievementId_CollectCoins;
 							break;
-						case ResourceSubtypes.LucidEarth:
+						case ResourceSubtypes.ELEMENT_OF_EARTH_RESOURCE:
 							achievementToProgress = AchievementId_CollectElementsOfEarth;
 							break;
-						case ResourceSubtypes.LucidFire:
+						case ResourceSubtypes.ELEMENT_OF_FIRE_RESOURCE:
 							achievementToProgress = AchievementId_CollectElementsOfFire;
 							break;
-						case ResourceSubtypes.LucidLight:
+						case ResourceSubtypes.ELEMENT_OF_LIGHT_RESOURCE:
 							achievementToProgress = AchievementId_CollectElementsOfLight;
 							break;
-						case ResourceSubtypes.LucidWind:
+						case ResourceSubtypes.ELEMENT_OF_AIR_RESOURCE:
 							achievementToProgress = AchievementId_CollectElementsOfAir;
 							break;
-						case ResourceSubtypes.LucidWater:
+						case ResourceSubtypes.ELEMENT_OF_WATER_RESOURCE:
 							achievementToProgress = AchievementId_CollectElementsOfWater;
 							break;
-						case ResourceSubtypes.LucidDark:
+						case ResourceSubtypes.ELEMENT_OF_DARK_RESOURCE:
 							achievementToProgress = AchievementId_CollectElementsOfDark;
 							break;
 					}
 					break;
-				case RequirementType.CraftItem:
+				case RequirementType.CRAFT:
 					achievementToProgress = AchievementId_CollectCraftItem;
 					break;
-				case RequirementType.CustomItem:
+				case RequirementType.CUSTOMIZE_SET_ELEMENT:
 					achievementToProgress = AchievementId_CollectCustomizeItem;
 					break;
 			}
@@ -252,22 +252,22 @@ namespace Assets.Entities
 
 			switch(sort)
 			{
-				case TeaSubtype.Earth:
+				case TeaSubtype.GREEN_TEA:
 					achievementToProgress = AchievementId_AssembleTeaRecipe_Earth;
 					break;
-				case TeaSubtype.Fire:
+				case TeaSubtype.RED_TEA:
 					achievementToProgress = AchievementId_AssembleTeaRecipe_Fire;
 					break;
-				case TeaSubtype.Light:
+				case TeaSubtype.YELLOW_TEA:
 					achievementToProgress = AchievementId_AssembleTeaRecipe_Light;
 					break;
-				case TeaSubtype.Air:
+				case TeaSubtype.WHITE_TEA:
 					achievementToProgress = AchievementId_AssembleTeaRecipe_Air;
 					break;
-				case TeaSubtype.Water:
+				case TeaSubtype.OOLONG_TEA:
 					achievementToProgress = AchievementId_AssembleTeaRecipe_Water;
 					break;
-				case TeaSubtype.Dark:
+				case TeaSubtype.BLACK_TEA:
 					achievementToProgress = AchievementId_AssembleTeaRecipe_Dark;
 					break;
 			}
@@ -281,13 +281,13 @@ namespace Assets.Entities
 			AchievementId achievementToProgress = null;
 			switch(subtype)
 			{
-				case BedSubtype.EarthCrop:
+				case BedSubtype.EARTHEN_BED:
 					achievementToProgress = AchievementId_CollectEarthBed;
 					break;
-				case BedSubtype.MilkCrop:
+				case BedSubtype.MILK_TREE_ACT_LIKE_BED:
 					achievementToProgress = AchievementId_CollectMilkBed;
 					break;
-				case BedSubtype.CageCrop:
+				case BedSubtype.EGG_TREE_ACT_LIKE_BED:
 					achievementToProgress = AchievementId_CollectEggsBed;
 					break;
 			}
@@ -298,9 +298,9 @@ namespace Assets.Entities
 				for(int i=0; i<resourcesToCollect.Count; i++)
 				{
 					Requirement r = resourcesToCollect[i];
-					if(r.Type == RequirementType.Resource)
+					if(r.Type == RequirementType.RESOURCE)
 					{
-						if(r.ResourceType.GenesisType == ResourceSubtypes.EarthCrop || r.ResourceType.GenesisType == ResourceSubtypes.MilkCrop)
+						if(r.ResourceType.GenesisType == ResourceSubtypes.PLANTERABLE_RESOURCE || r.ResourceType.GenesisType == ResourceSubtypes.PLANTERABLE_RESOURCE)
 							count += r.Count;
 					}
 				}

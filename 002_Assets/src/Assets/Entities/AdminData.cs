@@ -220,7 +220,7 @@ namespace Assets.Entities
 			}
 			else
 			{
-				SystemInformationController.Error(Message.MessageModule.AdminDataModule, UserError.ValidateError, 
+				SystemInformationController.Error(Message.MessageModule.USER, UserError.USER_VALIDATE_ERROR, 
 					"Admin data information missing");
 			}
 			yield return null;
@@ -336,11 +336,11 @@ namespace Assets.Entities
 				while (j < ResourceTypes.Rows.Count)
 				{
 					ResourceType rools = ResourceTypes.Rows.ElementAt(j).Value;
-					if (rools.GenesisType == ResourceSubtypes.WoodSimple ||
-						rools.GenesisType == ResourceSubtypes.MetalSimple ||
-						rools.GenesisType == ResourceSubtypes.FabricSimple ||
-						rools.GenesisType == ResourceSubtypes.StoneSimple || 
-						rools.GenesisType == ResourceSubtypes.Empty)
+					if (rools.GenesisType == ResourceSubtypes.WOOD_SIMPLE_RESOURCE ||
+						rools.GenesisType == ResourceSubtypes.METAL_SIMPLE_RESOURCE ||
+						rools.GenesisType == ResourceSubtypes.FABRIC_SIMPLE_RESOURCE ||
+						rools.GenesisType == ResourceSubtypes.STONE_SIMPLE_RESOURCE || 
+						rools.GenesisType == ResourceSubtypes.EMPTY_RESOURCE)
 					{
 						SaveElementToPreloaded(rools, LevelUpElementType.RESOURCE_LEVELUP, rools.Id);
 					}
@@ -513,13 +513,13 @@ namespace Assets.Entities
 			_cachedUnverifiedProto = ReadFromCache();
 			UserMessage_Proto message = new UserMessage_Proto()
 			{
-				Function = UserFunction.Get,
+				Function = UserFunction.USER_GET_ADMIN_DATA,
 				ServerVersion = (_cachedUnverifiedProto != null && _cachedUnverifiedProto.GameConstants != null) ?
 						_cachedUnverifiedProto.GameConstants.Version : new GameConstantVersion_Proto()
 						{ ServerVersion = "0", DataVersion = 0 }
 			};
 			UnityEngine.Debug.Log("Start send message GET ADMIN DATA");
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AdminDataModule, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.USER, message);
 		}
 
 		public static void WriteToCache(string rawJson)

@@ -48,9 +48,9 @@ namespace Assets.Entities
         /// It is public and static, so other views can read it without a controller instance.
         /// </summary>
         public static Dictionary<ClosureDegree, string> ClosureDegreeAndKeys = new Dictionary<ClosureDegree, string>(){
-            {ClosureDegree.ByRequest, "Air_Temple_Community_Type_By_Request_Short"},
-            {ClosureDegree.Public, "Air_Temple_Community_Type_Public_Short"},
-            {ClosureDegree.Private, "Air_Temple_Community_Type_Private_Short"}
+            {ClosureDegree.CLOSE, "Air_Temple_Community_Type_By_Request_Short"},
+            {ClosureDegree.OPEN, "Air_Temple_Community_Type_Public_Short"},
+            {ClosureDegree.PRIVATE, "Air_Temple_Community_Type_Private_Short"}
         };
         public const string CommunityMemberRankHeadmasterLabelKey = "Air_Temple_Community_Member_Rank_Headmaster_Label";
         public const string CommunityMemberRankMasterLabelKey = "Air_Temple_Community_Member_Rank_Master_Label";

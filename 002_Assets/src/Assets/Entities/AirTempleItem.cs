@@ -93,12 +93,12 @@ namespace Assets.Entities
 		}
 
 		/// <summary>
-		/// True only for StructureState.Complete, which RestoreServerAnswer sets; any other state
+		/// True only for StructureState.COMPLETE, which RestoreServerAnswer sets; any other state
 		/// counts as not restored.
 		/// </summary>
 		public bool IsRestored
 		{
-			get { return (State == StructureState.Complete); }
+			get { return (State == StructureState.COMPLETE); }
 		}
 
 		public void CalculateData()
@@ -216,13 +216,13 @@ namespace Assets.Entities
 		/// </summary>
 		public void CommunityJoin(CommunityItem community)
 		{
-			if (community.ClosureDegree == ClosureDegree.Open)
+			if (community.ClosureDegree == ClosureDegree.OPEN)
 			{
 				MakeBlock(block: true);
 				CommunityJoinServerQuery(community.Id);
 			}
 
-			else if (community.ClosureDegree == ClosureDegree.Closed)
+			else if (community.ClosureDegree == ClosureDegree.CLOSE)
 			{
 				MakeBlock(block: true);
 				CommunitySendRequestToJoinTheirCommunityServerQuery(community.Id);
@@ -306,7 +306,7 @@ namespace Assets.Entities
 			// Only a CommunityOffering message that names a community passes. Anything else is
 			// logged and dropped before the block is set, so no request goes out. The server
 			// receives only the message Id.
-			var isValid = (invitationMessage.MessageType == CommunityMessageType.CommunityOffering
+			var isValid = (invitationMessage.MessageType == CommunityMessageType.WE_HAVE_BEEN_INVITED
 				&& invitationMessage.Community != null);
 			if (!isValid)
 			{
@@ -322,7 +322,7 @@ namespace Assets.Entities
 		{
 			// Uses the same check as accepting. The message is kept in _invitationMessageToRefuse
 			// because the answer carries nothing that identifies which entry to remove.
-			var isValid = (invitationMessage.MessageType == CommunityMessageType.CommunityOffering
+			var isValid = (invitationMessage.MessageType == CommunityMessageType.WE_HAVE_BEEN_INVITED
 				&& invitationMessage.Community != null);
 			if (!isValid)
 			{
@@ -358,7 +358,7 @@ namespace Assets.Entities
 		/// </summary>
 		public void RestoreServerAnswer(int restoreTime)
 		{
-			State = StructureState.Complete;
+			State = StructureState.COMPLETE;
 			MakeUpdate();
 
 			if (OnTempleRestored != null)
@@ -388,7 +388,7 @@ namespace Assets.Entities
 		{
 			var playerData = Toolbox.Instance.PlayerObserverData.PlayerData;
 			playerData.CurrentCommunity = community;
-			playerData.CommunityRole = CommunityRole.Administrator;
+			playerData.CommunityRole = CommunityRole.HEADMASTER;
 			community.LastUpdateTime = TimeUtils.CalculateNowTime();
 
 			MakeBlock(false);
@@ -410,7 +410,7 @@ namespace Assets.Entities
 		{
 			var playerData = Toolbox.Instance.PlayerObserverData.PlayerData;
 			playerData.CurrentCommunity = community;
-			playerData.CommunityRole = CommunityRole.Member;
+			playerData.CommunityRole = CommunityRole.REGULAR;
 			community.LastUpdateTime = TimeUtils.CalculateNowTime();
 
 			MakeBlock(false);
@@ -593,7 +593,7 @@ namespace Assets.Entities
 			List<CommunityMessageItem> communityMessages = Toolbox.Instance.PlayerObserverData.PlayerData.CommunityMessages;
 			if (communityMessages != null)
 			{
-				int removedInvitationIndex = communityMessages.FindIndex(m => m.MessageType == CommunityMessageType.CommunityOffering
+				int removedInvitationIndex = communityMessages.FindIndex(m => m.MessageType == CommunityMessageType.WE_HAVE_BEEN_INVITED
 					&& (m.Community != null && m.Community.Id == community.Id));
 
 				if (removedInvitationIndex != -1)
@@ -641,7 +641,7 @@ namespace Assets.Entities
 
 			var yourMessageToCommunity = new CommunityMessageItem(new CommunityMessageItem_Proto()
 			{
-				MessageType = CommunityMessageType.CommunityRequest,
+				MessageType = CommunityMessageType.WE_JOIN_REQUEST,
 				Community = communityProto,
 				Date = TimeUtils.CalculateNowTime()
 			});
@@ -725,28 +725,28 @@ namespace Assets.Entities
 		private void RestoreServerQuery()
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.RestoreRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_RESTORE;
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//отправка запроса на поиск сообщества в бд
 		private void CommunitySearchServerQuery(string input)
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunitySearchByTitleRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_SEARCH;
 			message.CommunityList = new List<CommunityItem_Proto>();
 			// The search text travels in the Title of a single, otherwise empty community proto.
 			message.CommunityList.Add(new CommunityItem_Proto() { Title = input });
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//отправка запроса на сервер для получения списка сообществ
 		private void CommunityListServerQuery()
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityListRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_LIST;
 			// The language comes from NGUI's current Localization language. It is sent as the
 			// integer value of its SystemLanguage key in an otherwise empty community proto.
 			KeyValuePair<SystemLanguage, LanguageCustomSettings.LanguageData> languageData = LanguageCustomSettings.TryToGetLangData(Localization.language);
@@ -757,26 +757,26 @@ namespace Assets.Entities
 			message.CommunityList = new List<CommunityItem_Proto>();
 			message.CommunityList.Add(community);
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//отправка запроса о создании сообщества в бд
 		private void CommunityCreateServerQuery(CommunityItem community)
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityCreateRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_CREATE;
 			message.CommunityList = new List<CommunityItem_Proto>();
 			// Members are left out of the create request.
 			message.CommunityList.Add(community.ToProtoExceptMembers());
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//отправка запроса на вступление в сообщество
 		private void CommunityJoinServerQuery(long communityId)
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityJoinRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_JOIN;
 			message.CommunityList = new List<CommunityItem_Proto>()
 			{
 				new CommunityItem_Proto()
@@ -786,56 +786,56 @@ namespace Assets.Entities
 				}
 			};
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//посылаем запрос на подачу заявки на вступление в закрытое сообщество на сервер
 		private void CommunitySendRequestToJoinTheirCommunityServerQuery(long communityId)
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunitySendRequestToJoinRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_REQUEST_JOIN_CLOSE_COMMUNITY;
 			// Closed-community requests use the CommunityId field, not CommunityList.
 			message.CommunityId = communityId;
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//отправка запроса на выход из сообщества
 		private void CommunityLeaveServerQuery()
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityLeaveRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_LEAVE;
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//отправка запроса на получения информации сообщества
 		private void CommunityInfoServerQuery(long communityId)
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityInfoRequset;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_INFO;
 			message.CommunityList = new List<CommunityItem_Proto>();
 			message.CommunityList.Add(new CommunityItem_Proto() { Id = communityId });
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//посылаем запрос о редактировании сообщества
 		private void CommunityEditServerQuery(CommunityItem community)
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityEditRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_EDIT;
 			message.CommunityList = new List<CommunityItem_Proto>();
 			message.CommunityList.Add(community.ToProtoExceptMembers());
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//посылаем запрос о выгонке игрока из сообщества
 		private void CommunityExpellMemberServerQuery(string memberToExpellId)
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityExpellMemberRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_EXPEL_MEMBER;
 			message.CommunityList = new List<CommunityItem_Proto>();
 
 			message.CommunityList.Add(new CommunityItem_Proto()
@@ -848,21 +848,21 @@ namespace Assets.Entities
 						// one-member community proto.
 						Id = new UserId_Proto()
 						{
-							Type = UserIdType.Net,
+							Type = UserIdType.USER_INTERNAL_ID,
 							Value = memberToExpellId
 						}
 					}
 				}
 			});
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//посылаем запрос о смене статуса игрока в сообществе
 		private void CommunityChangeMemberRoleServerQuery(string memberId, CommunityRole newRole)
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityChangeMemberRoleRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_CHANGE_MEMBER_ROLE;
 			message.CommunityList = new List<CommunityItem_Proto>();
 
 			message.CommunityList.Add(new CommunityItem_Proto()
@@ -875,7 +875,7 @@ namespace Assets.Entities
 						// member entry.
 						Id = new UserId_Proto()
 						{
-							Type = UserIdType.Net,
+							Type = UserIdType.USER_INTERNAL_ID,
 							Value = memberId
 						},
 						CommunityRole = newRole
@@ -883,66 +883,66 @@ namespace Assets.Entities
 				}
 			});
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//запрос на сервер об обновлении сообщений для текущего пользователя
 		private void CommunityListMessagesServerQuery()
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityListMessagesRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_LIST_MESSAGES;
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//отправка запроса на приглашение игрока в сообщество
 		private void CommunityInvitePlayerServerQuery(string playerId)
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityInvitePlayerRequest;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_INVITE;
 			// The invited player's id goes in the Friend field.
 			message.Friend = playerId;
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		private void CommunityAcceptInvitationToJoinToTheirCommunityServerQuery(long messageId)
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityAcceptInvitationToJoinToTheirCommunity;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_ACCEPT_INVITE;
 			// Invitation replies send only the message Id.
 			message.MessageId = messageId;
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		private void CommunityRefuseInvitationToJoinToTheirCommunityServerQuery(long messageId)
 		{
 			var message = new AirTempleMessage_Proto();
-			message.Function = AirTempleFunction.CommunityRefuseInvitationToJoinToTheirCommunity;
+			message.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_REFUSE_INVITE;
 			message.MessageId = messageId;
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, message);
 		}
 
 		//запрос на сервер, что он подтверждает добавление игрока своего сообщества
 		private void CommunityAcceptThatPlayerInMyCommunityServerQuery(CommunityMessageItem message)
 		{
 			var query = new AirTempleMessage_Proto();
-			query.Function = AirTempleFunction.CommunityAcceptThatPlayerInMyCommunity;
+			query.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_ACCEPT_JOIN_CLOSE_COMMUNITY;
 			query.MessageId = message.Id;
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, query);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, query);
 		}
 
 		//запрос на сервер, что он отказывает в добавлении игрока в своё сообщество
 		private void CommunityRefuseThatPlayerToJoinToMyCommunityServerQuery(CommunityMessageItem message)
 		{
 			var query = new AirTempleMessage_Proto();
-			query.Function = AirTempleFunction.CommunityRefuseThatPlayerToJoinToMyCommunity;
+			query.Function = AirTempleFunction.AIR_TEMPLE_COMMUNITY_REFUSE_JOIN_CLOSE_COMMUNITY;
 			query.MessageId = message.Id;
 
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AirTemple, query);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.AIR_TEMPLE, query);
 		}
 	}
 }

@@ -33,10 +33,10 @@ namespace Assets.Entities
                 {
                     switch (key)
                     {
-                        case UserIdType.Facebook:
+                        case UserIdType.USER_FACEBOOK_ID:
                             FacebookManager.Initialise();
                             break;
-                        case UserIdType.Kongregate:
+                        case UserIdType.USER_KONGREGATE_ID:
                             KongregateManager.Initialise();
                             break;
                         default:

@@ -61,7 +61,7 @@ namespace Assets.Entities
             base.Update();
 
             var altarItem = Item as AltarItem;
-            var isUpgradeComplete = altarItem.State == Assets.Common.StructureState.Complete;
+            var isUpgradeComplete = altarItem.State == Assets.Common.StructureState.COMPLETE;
             _mainStateScript.Ghost.SetActive(!isUpgradeComplete);
             _mainStateScript.RestoredView.SetActive(isUpgradeComplete);
 
@@ -97,7 +97,7 @@ namespace Assets.Entities
                 var hasZone = MonoSingleton<Toolbox>.Instance.DynamicData.ZoneItems.IsOnOpenedZone(positions);
                 if (hasZone == true)
                 {
-                    if (altarItem.State == Assets.Common.StructureState.Unrested)
+                    if (altarItem.State == Assets.Common.StructureState.DESTROYED)
                     {
                         var hasToolbarOpen = MonoSingleton<Toolbox>.Instance.UserInterfacesManager.ToolbarNotOpenedNow(typeof(LaboratoryRestoreToolbar), this, false);
                         if (hasToolbarOpen)
@@ -110,7 +110,7 @@ namespace Assets.Entities
                             });
                         }
                     }
-                    else if (altarItem.State == Assets.Common.StructureState.Complete)
+                    else if (altarItem.State == Assets.Common.StructureState.COMPLETE)
                     {
                         Assets.Common.CameraUtils.MoveToObject(GameObject, Vector3.zero, () =>
                         {
@@ -173,7 +173,7 @@ namespace Assets.Entities
                 _NVT.Update();
             }
 
-            var isUpgradeComplete = altarItem.State == Assets.Common.StructureState.Complete;
+            var isUpgradeComplete = altarItem.State == Assets.Common.StructureState.COMPLETE;
             ShowNVT(!isUpgradeComplete);
         }
 

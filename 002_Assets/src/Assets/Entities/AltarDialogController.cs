@@ -247,7 +247,7 @@ namespace Assets.Entities
             {
                 _infoBasicTarsiController = _tarsiItem.CreateDialogController(this, false, CharacterRenderToTexture.PivotType.Legs, false);
                 _infoBasicTarsiController.Instantiate();
-                _infoBasicTarsiController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Sit], null);
+                _infoBasicTarsiController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Stand], null);
 
                 _finishGameCharacterController = _tarsiItem.CreateDialogController(this, false, CharacterRenderToTexture.PivotType.Legs, false);
                 _finishGameCharacterController.Instantiate();
@@ -270,7 +270,7 @@ namespace Assets.Entities
             var item = (Item as TempleDialogItem).TempleItem as AltarItem;
             _view.WatchVideoCountLabel.text = ((int)Math.Floor(item.Type.AdvertisimentEnergyReward * 100)).ToString();
             _view.BuyEnergyCountLabel.text = ((int)Math.Floor(item.CurrentBuyEnergyObject.EnergyCount * 100)).ToString();
-            var buyRequirementObject = item.CurrentBuyEnergyObject.Cost.Find(x => x.Type == RequirementType.Resource && x.Element == Toolbox.Instance.AdminData.ResourceTypes.CrystallsType.Id);
+            var buyRequirementObject = item.CurrentBuyEnergyObject.Cost.Find(x => x.Type == RequirementType.RESOURCE && x.Element == Toolbox.Instance.AdminData.ResourceTypes.CrystallsType.Id);
             _view.EndGameBuyEnergyButton.Cost = (buyRequirementObject != null) ? buyRequirementObject.Count : 0;
         }
 
@@ -342,8 +342,8 @@ namespace Assets.Entities
             {
                 List<ResourceSubtypes> typesOfResourcesToShow = new List<ResourceSubtypes>()
                 {
-                    ResourceSubtypes.Keys,
-                    ResourceSubtypes.Ingot
+                    ResourceSubtypes.KEYS_RESOURCE,
+                    ResourceSubtypes.INGOT_RESOURCE
                 };
 
                 List<ResourceItem> resources = Toolbox.Instance.PlayerObserverData.ResourceItems.GetAllResourcesOfTypes(typesOfResourcesToShow, true, false);

@@ -447,7 +447,7 @@ namespace Assets.Entities
                     if (newCenterCell.ObstacleStatus != AltarMinigameCell.ObstacleStatusEnum.Live &&
                         newCenterCell.Reward != null)
                     {
-                        if (newCenterCell.Reward.Type == RequirementType.Tarsi_Chest)
+                        if (newCenterCell.Reward.Type == RequirementType.TARSI_CHEST)
                         {
                             updateAltarData();
 
@@ -481,7 +481,7 @@ namespace Assets.Entities
                                 this.CloseDialog();
                             }
 
-                            if (newCenterCell.Reward.Type == RequirementType.Resource)
+                            if (newCenterCell.Reward.Type == RequirementType.RESOURCE)
                             {
                                 Toolbox.Instance.RequirementsManager.ShowDialogResourceStorageIsFull(newCenterCell.Reward.ResourceType);
                             }

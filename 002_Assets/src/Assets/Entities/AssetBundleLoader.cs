@@ -274,7 +274,7 @@ namespace Assets.Entities
 				}
 				else
 				{
-					SystemInformationController.Error(Message.MessageModule.System, SystemInformationController.CommonErrors.ASSET_BUNDLE_BROCKEN);
+					SystemInformationController.Error(Message.MessageModule.SYSTEM_INTERNAL, SystemInformationController.CommonErrors.ASSET_BUNDLE_BROCKEN);
 				}
 			}
 		}

@@ -180,7 +180,7 @@ namespace Assets.Entities
 
             if (TimeToFinish <= 0)
             {
-                Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.CollectThings);
+                Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_BedBoostGrowing);
             }
         }
 
@@ -272,8 +272,8 @@ namespace Assets.Entities
             
             MakeBlockPlaceableController(false);
 
-            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.ChoosePlantForBed);
-            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.PlaceApiary);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_BedPlant_1);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_BedPlant_2);
         }
 
         public void BoostProduction(Action callbackIfSuccess = null)
@@ -321,7 +321,7 @@ namespace Assets.Entities
 
                 Toolbox.Instance.OSPSystem.AddPosition(Position);
 
-                Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.CollectThings);
+                Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_BedBoostGrowing);
             }
             else
             {
@@ -399,9 +399,9 @@ namespace Assets.Entities
                 OnSomePlanterableWasCollected(currentRecipe.ProducingResources);
             }
 
-            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.CollectHarvest);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_BedCollectHarvest_1);
         
-            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.ChooseResIconPixie);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_BedCollectHarvest_2);
 
             MakeBlockPlanterable(false);
         }
@@ -441,50 +441,50 @@ namespace Assets.Entities
         public void PlantServerQuery(PlanterableType planterable)
         {
             BedMessage_Proto messageToSend = new BedMessage_Proto();
-            messageToSend.Function = BedFunction.Plant;
+            messageToSend.Function = BedFunction.BED_PLANT;
             messageToSend.Id = Id;
             messageToSend.Planterable = planterable.Id;
 
             Debug.Log("Start send message BED PLANTED");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Bed, messageToSend);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.BED, messageToSend);
         }
 
         public void BoostServerQuery()
         {
             BedMessage_Proto messageToSend = new BedMessage_Proto();
-            messageToSend.Function = BedFunction.Boost;
+            messageToSend.Function = BedFunction.BED_ACCELERATE;
             messageToSend.Id = Id;
 
             Debug.Log("Start send message BED BOOSTED");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Bed, messageToSend);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.BED, messageToSend);
         }
 
         public void CollectServerQuery()
         {
             BedMessage_Proto messageToSend = new BedMessage_Proto();
-            messageToSend.Function = BedFunction.Collect;
+            messageToSend.Function = BedFunction.BED_COLLECT;
             messageToSend.Id = Id;
 
             Debug.Log("Start send message BED COLLECTED");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Bed, messageToSend);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.BED, messageToSend);
         }
 
         public void FinishMovingQueryToServer(Vector3 position, bool rotated)
         {
             BedMessage_Proto messageToSend = new BedMessage_Proto();
-            messageToSend.Function = BedFunction.Move;
+            messageToSend.Function = BedFunction.BED_MOVE;
             messageToSend.Id = Id;
             messageToSend.Position = position.ToProto();
             messageToSend.Rotated = rotated;
 
             Debug.Log("Start send message BED MOVED");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Bed, messageToSend);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.BED, messageToSend);
         }
 
         public void BuyingQueryToServer(Vector3 position, bool rotated)
         {
             BedMessage_Proto messageToSend = new BedMessage_Proto();
-            messageToSend.Function = BedFunction.Buy;
+            messageToSend.Function = BedFunction.BED_BUY;
             messageToSend.Id = Id;
             messageToSend.TempId = Id;
             messageToSend.Type = BedType.Id;
@@ -493,7 +493,7 @@ namespace Assets.Entities
 
 
             Debug.Log("Start send message BED BUYED");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Bed, messageToSend);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.BED, messageToSend);
         }
 
 

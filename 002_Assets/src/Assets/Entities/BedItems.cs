@@ -126,7 +126,7 @@ namespace Assets.Entities
 
         public bool CanPlantUsingZeroSeedCondition(ResourceItem resourceItemToCheck, BedType bedToCheck)
         {
-            var isColonyBee = bedToCheck.Subtype != BedSubtype.FlorescenceBed && bedToCheck.Subtype != BedSubtype.FloraBed;
+            var isColonyBee = bedToCheck.Subtype != BedSubtype.FLORESCENCE_BED && bedToCheck.Subtype != BedSubtype.FLORA_BED;
 
             var isNotPlantedUsingItem = false;
             for (int i = 0; i < Rows.Count; i++)

@@ -44,11 +44,11 @@ namespace Assets.Entities
         public double AffectOn(double valueToImpact)
         {
             double newValue = valueToImpact;
-            if (Influence == (BuffInfluence.PLUS))
+            if (Influence == (BuffInfluence.TIME))
             {
                 newValue *= (1.0 + Value);
             }
-            else if (Influence == BuffInfluence.PERCENT)
+            else if (Influence == BuffInfluence.DROP_CHANCE)
             {
                 newValue += Value;
                 newValue = newValue < 0 ? 0 : newValue;

@@ -125,7 +125,7 @@ namespace Assets.Entities
         }
 
         const int _noContentCharacterTypeId = 2;
-        const CharacterEmotion _noContentCharacterAnimation = CharacterEmotion.WTF;
+        const CharacterEmotion _noContentCharacterAnimation = CharacterEmotion.Sad;
         CharacterBaseController _noContentCharacterController;
 
         private void FillNoContent()
@@ -169,12 +169,12 @@ namespace Assets.Entities
                 BuyCurrencyOffer offer = offers[i];
                 if (offer.TimeBeforeExpire > 0)
                 {
-                    if (offer.Subtype == BuyCurrencyOfferSubtype.Novice && u < NoviceOffersMaxCount)
+                    if (offer.Subtype == BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_NOVICE && u < NoviceOffersMaxCount)
                     {
                         _selectedOffers.Add(offer);
                         ++u;
                     }
-                    else if (offer.Subtype == BuyCurrencyOfferSubtype.Common && v < CommonOffersMaxCount)
+                    else if (offer.Subtype == BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_OFFER && v < CommonOffersMaxCount)
                     {
                         _selectedOffers.Add(offer);
                         ++v;
@@ -234,7 +234,7 @@ namespace Assets.Entities
                 {
                     Requirement reward = currentOffer.Rewards[j];
                     bool toAdditinalGrid = false;
-                    if (reward.Type == RequirementType.Resource)
+                    if (reward.Type == RequirementType.RESOURCE)
                     {
                         if (reward.Element == coins.Element)
                         {
@@ -460,7 +460,7 @@ namespace Assets.Entities
                 case BuyCurrencyDialogItem.Mode.NovicePackOffers:
                     if (_selectedOffers != null && _selectedOffers.Count > 0 && _instancedOffers != null)
                     {
-                        firstOfferView = _instancedOffers.FirstOrDefault(x => x.Subtype == BuyCurrencyOfferSubtype.Novice);
+                        firstOfferView = _instancedOffers.FirstOrDefault(x => x.Subtype == BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_NOVICE);
                         if (firstOfferView != null)
                         {
                             target = firstOfferView.transform;
@@ -471,7 +471,7 @@ namespace Assets.Entities
                 case BuyCurrencyDialogItem.Mode.CommonOffers:
                     if (_selectedOffers != null && _selectedOffers.Count > 0 && _instancedOffers != null)
                     {
-                        firstOfferView = _instancedOffers.FirstOrDefault(x => x.Subtype == BuyCurrencyOfferSubtype.Common);
+                        firstOfferView = _instancedOffers.FirstOrDefault(x => x.Subtype == BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_OFFER);
                         if (firstOfferView != null)
                         {
                             target = firstOfferView.transform;
@@ -565,7 +565,7 @@ namespace Assets.Entities
             else
             {
                 Debug.Log("[IAP] Payed for some kind of Currency, that not found in admin data");
-                SystemInformationController.Error(global::Message.MessageModule.USER_INTERFACE, SystemInternalError.UI_UNKNOWN_ERROR);
+                SystemInformationController.Error(global::Message.MessageModule.USER_INTERFACE, SystemInternalError.SYSTEM_UI_UNKNOWN_ERROR);
             }
             Block(false);
         }

@@ -18,13 +18,13 @@ namespace Assets.Entities
 				int xSubtypePriorityValue = 0;
 				switch (x.Subtype)
 				{
-					case BuyCurrencyOfferSubtype.FirstTimePurchasePack:
+					case BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_NOVICE:
 						xSubtypePriorityValue = 1;
 						break;
-					case BuyCurrencyOfferSubtype.PacksLimitedTimeOffer:
+					case BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_SPECIAL_OFFER:
 						xSubtypePriorityValue = 2;
 						break;
-					case BuyCurrencyOfferSubtype.SecondTimePurchasePack:
+					case BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_OFFER:
 						xSubtypePriorityValue = 3;
 						break;
 				}
@@ -32,13 +32,13 @@ namespace Assets.Entities
 				int ySubtypePriorityValue = 0;
 				switch (y.Subtype)
 				{
-					case BuyCurrencyOfferSubtype.FirstTimePurchasePack:
+					case BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_NOVICE:
 						ySubtypePriorityValue = 1;
 						break;
-					case BuyCurrencyOfferSubtype.PacksLimitedTimeOffer:
+					case BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_SPECIAL_OFFER:
 						ySubtypePriorityValue = 2;
 						break;
-					case BuyCurrencyOfferSubtype.SecondTimePurchasePack:
+					case BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_OFFER:
 						ySubtypePriorityValue = 3;
 						break;
 				}

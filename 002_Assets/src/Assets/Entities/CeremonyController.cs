@@ -102,7 +102,7 @@ namespace Assets.Entities
 								if (isOnOpenedZone)
 								{
 										if ((!MonoSingleton<Toolbox>.Instance.isFriendModeActive) &&
-												(ceremonyItem.State == StructureState.Idle || ceremonyItem.State == StructureState.IdleBoosted)||
+												(ceremonyItem.State == StructureState.COMPLETE || ceremonyItem.State == StructureState.COMPLETE)||
 												(MonoSingleton<Toolbox>.Instance.isFriendModeActive && ceremonyItem.HasSlotsWithHelpRequested()))
 										{
 												CeremonyDialogController dialog = CeremonyDialogController.CreateDialog((Item as CeremonyItem), this, _tableIndexToShow);
@@ -112,16 +112,16 @@ namespace Assets.Entities
 										{
 												MonoSingleton<Toolbox>.Instance.UserInterfacesManager.PopupFlyingText.Show(Localization.Get("friends_no_help_needed"), GameObject.transform.position);
 										}
-										else if (ceremonyItem.State == StructureState.Restoring &&
+										else if (ceremonyItem.State == StructureState.RESTORING &&
 												ceremonyItem.TimeToFinishRestore <= 0)
 										{
 												ceremonyItem.Restore ();
 										}
-										else if (ceremonyItem.State == StructureState.Building)
+										else if (ceremonyItem.State == StructureState.BUILDING)
 										{
 												MoveToAndShowRestoringToolbar ();
 										}
-										else if (ceremonyItem.State == StructureState.Restoring)
+										else if (ceremonyItem.State == StructureState.RESTORING)
 										{
 												MoveToAndShowBoostRipeningTimer ();
 										}
@@ -361,7 +361,7 @@ namespace Assets.Entities
 				public void ShowTimerNVT()
 				{
 						CeremonyItem ceremonyItem = Item as CeremonyItem;
-						if (ceremonyItem.State == StructureState.Restoring &&
+						if (ceremonyItem.State == StructureState.RESTORING &&
 								MonoSingleton<Toolbox>.Instance.UserInterfacesManager.ToolbarNotOpenedNow(typeof(CeremonyTimerController), this))
 						{
 								MonoSingleton<Toolbox>.Instance.UserInterfacesManager.CloseToolbar ();

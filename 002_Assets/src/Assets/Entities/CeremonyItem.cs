@@ -82,7 +82,7 @@ namespace Assets.Entities
         {
             get
             {
-                if ((int)State > (int)StructureState.Building)
+                if ((int)State > (int)StructureState.BUILDING)
                 {
                     return -1;
                 }
@@ -105,7 +105,7 @@ namespace Assets.Entities
                 }
             }
 
-            SystemInformationController.Error(Message.MessageModule.Ceremony,
+            SystemInformationController.Error(Message.MessageModule.CEREMONY,
                 "No crystals in toll for change guests");
             return null;
         }
@@ -160,7 +160,7 @@ namespace Assets.Entities
 
             if (tableType == null)
             {
-                SystemInformationController.Error(Message.MessageModule.Ceremony, "No table type with id: " + tableTypeId);
+                SystemInformationController.Error(Message.MessageModule.CEREMONY, "No table type with id: " + tableTypeId);
             }
             else
             {
@@ -219,7 +219,7 @@ namespace Assets.Entities
             }
             else
             {
-                SystemInformationController.Error(Message.MessageModule.Ceremony,
+                SystemInformationController.Error(Message.MessageModule.CEREMONY,
                     "Cannot find table with typeId: " + tableTypeId);
             }
         }
@@ -321,7 +321,7 @@ namespace Assets.Entities
     	    }
             else
             {
-                if (previousTable.State == CeremonyTableState.Closed)
+                if (previousTable.State == CeremonyTableState.CLOSED)
                 {
                     SystemInformationController.Debug("The table is in CLOSED state");
                 }
@@ -399,7 +399,7 @@ namespace Assets.Entities
                     }
 
                     servedTable.ConsumptionStartTime = consumptionStartTime;
-                    servedTable.State = CeremonyTableState.Consumption;
+                    servedTable.State = CeremonyTableState.CONSUMING;
                 }
                 rm.DropAndCollect(servedTable.RewardForServing, UnityEngine.Vector3.zero);
 
@@ -620,118 +620,118 @@ namespace Assets.Entities
         private void CeremonyOpenTableServerQuery(int tableTypeId)
         {
             var ceremonyMessage = new CeremonyMessage_Proto();
-            ceremonyMessage.Function = CeremonyFunction.OpenTable;
+            ceremonyMessage.Function = CeremonyFunction.CEREMONY_OPEN_TABLE;
             ceremonyMessage.Id = tableTypeId;
 
             Debug.Log("Start send message CEREMONY_OPEN_TABLE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonyMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonyMessage);
         }
 
         private void CeremonyChangeGuestsOnTableServerQuery(int tableItemId)
         {
             var ceremonyMessage = new CeremonyMessage_Proto();
-            ceremonyMessage.Function = CeremonyFunction.ChangeGuests;
+            ceremonyMessage.Function = CeremonyFunction.CEREMONY_CHANGE_GUESTS_ON_TABLE;
             ceremonyMessage.Id = tableItemId;
 
             Debug.Log("Start send message CEREMONY_CHANGE_GUESTS_ON_TABLE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonyMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonyMessage);
         }
 
         private void CeremonyServeTableServerQuery(int tableItemId)
         {
             var ceremonyMessage = new CeremonyMessage_Proto();
-            ceremonyMessage.Function = CeremonyFunction.ServeTable;
+            ceremonyMessage.Function = CeremonyFunction.CEREMONY_SERVE_TABLE;
             ceremonyMessage.Id = tableItemId;
 
             Debug.Log("Start send message CEREMONY_SERVE_TABLE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonyMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonyMessage);
         }
 
         private void CeremonyCollectRewardFromTableServerQuery(int tableTypeId)
         {
             var ceremonyMessage = new CeremonyMessage_Proto();
-            ceremonyMessage.Function = CeremonyFunction.CollectReward;
+            ceremonyMessage.Function = CeremonyFunction.CEREMONY_COLLECT_REWARD_ON_TABLE;
             ceremonyMessage.Id = tableTypeId;
 
             Debug.Log("Start send message CEREMONY_COLLECT_REWARD_ON_TABLE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonyMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonyMessage);
         }
 
         private void CeremonyStartRestoringServerQuery()
         {
             var ceremonyMessage = new CeremonyMessage_Proto();
-            ceremonyMessage.Function = CeremonyFunction.StartRestoring;
+            ceremonyMessage.Function = CeremonyFunction.CEREMONY_START_RESTORE;
 
             Debug.Log("Start send message CEREMONY_START_RESTORE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonyMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonyMessage);
         }
 
         private void CeremonyBoostRestoringServerQuery()
         {
             var ceremonyMessage = new CeremonyMessage_Proto();
-            ceremonyMessage.Function = CeremonyFunction.BoostRestoring;
+            ceremonyMessage.Function = CeremonyFunction.CEREMONY_ACCELERATE_RESTORE;
 
             Debug.Log("Start send message CEREMONY_ACCELERATE_RESTORE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonyMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonyMessage);
         }
 
         private void CeremonyRestoringCompleteServerQuery()
         {
             var ceremonyMessage = new CeremonyMessage_Proto();
-            ceremonyMessage.Function = CeremonyFunction.CompleteRestoring;
+            ceremonyMessage.Function = CeremonyFunction.CEREMONY_COMPLETE_RESTORE;
 
             Debug.Log("Start send message CEREMONY_COMPLETE_RESTORE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonyMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonyMessage);
         }
 
         private void CeremonyCallHelpForSlotServerQuery(long slotId)
         {
             var ceremonyMessage = new CeremonyMessage_Proto();
-            ceremonyMessage.Function = CeremonyFunction.CallHelp;
+            ceremonyMessage.Function = CeremonyFunction.CEREMONY_ASK_FOR_HELP;
             ceremonyMessage.SlotId = slotId;
 
             Debug.Log("Start send message CEREMONY_ASK_FOR_HELP");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonyMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonyMessage);
         }
 
         private void CeremonyProvideHelpForSlotServerQuery(long slotId)
         {
             var ceremonyMessage = new CeremonyMessage_Proto();
-            ceremonyMessage.Function = CeremonyFunction.ProvideHelp;
+            ceremonyMessage.Function = CeremonyFunction.CEREMONY_PROVIDE_HELP;
             ceremonyMessage.SlotId = slotId;
 
             Debug.Log("Start send message CEREMONY_PROVIDE_HELP");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonyMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonyMessage);
         }
 
         private void CeremonySendThankLetterForHelpServerQuery(long slotId)
         {
             var ceremonyMessage = new CeremonyMessage_Proto();
-            ceremonyMessage.Function = CeremonyFunction.ThankLetter;
+            ceremonyMessage.Function = CeremonyFunction.CEREMONY_THANK_LETTER;
             ceremonyMessage.SlotId = slotId;
 
             Debug.Log("Start send message CEREMONY_THANK_LETTER");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonyMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonyMessage);
         }
 
         private void CeremonyAccelerateConsumptionServerQuery(int tableTypeId)
         {
             var ceremonyMessage = new CeremonyMessage_Proto();
-            ceremonyMessage.Function = CeremonyFunction.AccelerateConsumption;
+            ceremonyMessage.Function = CeremonyFunction.CEREMONY_ACCELERATE_CONSUMPTION;
             ceremonyMessage.Id = tableTypeId;
 
             Debug.Log("Start send message CEREMONY_ACCELERATE_CONSUMPTION");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonyMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonyMessage);
         }
 
         private void FinishMovingQueryToServer(Vector3 position)
         {
             var ceremonityMessage = new CeremonyMessage_Proto();
-            ceremonityMessage.Function = CeremonyFunction.Move;
+            ceremonityMessage.Function = CeremonyFunction.CEREMONY_MOVE;
             ceremonityMessage.Position = position.ToProto();
 
             Debug.Log("Start send message CEREMONY MOVED");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Ceremony, ceremonityMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CEREMONY, ceremonityMessage);
         }
 
         public void StartRestoring()
@@ -750,7 +750,7 @@ namespace Assets.Entities
         public void CeremonyRestoringStartedServerAnswer(int startTime)
         {
             StartTimeForRestore = startTime;
-            State = StructureState.Building;
+            State = StructureState.BUILDING;
             MakeUpdate();
             CalculateRestoringTimer();
 
@@ -785,7 +785,7 @@ namespace Assets.Entities
 
         public void BoostRestoring()
         {
-            if (State == StructureState.Building)
+            if (State == StructureState.BUILDING)
             {
                 Action onBoost = delegate
                 {
@@ -829,7 +829,7 @@ namespace Assets.Entities
 
         public void CeremonyRestoringCompleteServerAnswer(CeremonyTableItem newTable)
         {
-            State = StructureState.Normal;
+            State = StructureState.COMPLETE;
             
             InsertNewTable(newTable);
             newTable.GuestsAreOnTable = true;

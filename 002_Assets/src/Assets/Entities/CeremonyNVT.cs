@@ -79,14 +79,14 @@ namespace Assets.Entities
 								_nvtSprite.spriteName = newSpriteName;
 								_nvtButton.normalSprite = newSpriteName;
 						}
-						else if (ceremonyItem.State == StructureState.Building)
+						else if (ceremonyItem.State == StructureState.BUILDING)
 						{
 								newSpriteName = "NVTLocationRestore";
 								
 								_nvtSprite.spriteName = newSpriteName;
 								_nvtButton.normalSprite = newSpriteName;
 						}
-						else if (ceremonyItem.State == StructureState.Restoring &&
+						else if (ceremonyItem.State == StructureState.RESTORING &&
 										ceremonyItem.TimeToFinishRestore <= 0)
 						{
 								newSpriteName = "NVTAllCorrect";

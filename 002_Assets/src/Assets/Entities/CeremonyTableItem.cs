@@ -86,10 +86,10 @@ namespace Assets.Entities
 			get
 			{
 				CeremonyTableState state;
-				if (_state == CeremonyTableState.Serving && !GuestsAreOnTable)
-					state = CeremonyTableState.Free;
-				else if (_state == CeremonyTableState.Consuming && ConsumptionTimeLeft <= 0)
-					state = CeremonyTableState.WaitingForSession;
+				if (_state == CeremonyTableState.SERVING && !GuestsAreOnTable)
+					state = CeremonyTableState.FREE;
+				else if (_state == CeremonyTableState.CONSUMING && ConsumptionTimeLeft <= 0)
+					state = CeremonyTableState.WAITING_TO_COLLECT_REWARD;
 				else
 					state = _state;
 				return state;
@@ -97,7 +97,7 @@ namespace Assets.Entities
 			set
 			{
 				_state = value;
-				if (_state == CeremonyTableState.Consuming)
+				if (_state == CeremonyTableState.CONSUMING)
 					CalculateConsumtionTimer();
 			}
 		}
@@ -131,22 +131,22 @@ namespace Assets.Entities
 			string tableSprite = null;
 			switch (MainTeaSubtype)
 			{
-			case TeaSubtype.Black:
+			case TeaSubtype.BLACK_TEA:
 				tableSprite = @"tf_ceremony_UI_black_set";
 				break;
-			case TeaSubtype.Green:
+			case TeaSubtype.GREEN_TEA:
 				tableSprite = @"tf_ceremony_UI_green_set";
 				break;
-			case TeaSubtype.Oolong:
+			case TeaSubtype.OOLONG_TEA:
 				tableSprite = @"tf_ceremony_UI_oolong_set";
 				break;
-			case TeaSubtype.Red:
+			case TeaSubtype.RED_TEA:
 				tableSprite = @"tf_ceremony_UI_red_set";
 				break;
-			case TeaSubtype.White:
+			case TeaSubtype.WHITE_TEA:
 				tableSprite = @"tf_ceremony_UI_white_set";
 				break;
-			case TeaSubtype.Yellow:
+			case TeaSubtype.YELLOW_TEA:
 				tableSprite = @"tf_ceremony_UI_yellow_set";
 				break;
 			}

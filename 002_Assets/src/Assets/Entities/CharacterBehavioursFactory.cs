@@ -39,8 +39,8 @@ namespace Assets.Entities
 		private static void InitBehaviours ()
 		{
 			_allBehaviours = new Dictionary<CharacterBehaviour, Type>();
-			_allBehaviours.Add(CharacterBehaviour.DefaultBehaviour, typeof(CharacterDefaultBehaviour));
-			_allBehaviours.Add(CharacterBehaviour.ExecutingOrderBehaviour, typeof(CharacterExecutingOrderBehaviour));
+			_allBehaviours.Add(CharacterBehaviour.Default, typeof(CharacterDefaultBehaviour));
+			_allBehaviours.Add(CharacterBehaviour.ExecutingOrder, typeof(CharacterExecutingOrderBehaviour));
 			_allBehaviours.Add(CharacterBehaviour.Walking, typeof(CharacterWalkingBehaviour));
 			_allBehaviours.Add(CharacterBehaviour.Greetings, typeof(CharacterGreetingsBehaviour));
 		}

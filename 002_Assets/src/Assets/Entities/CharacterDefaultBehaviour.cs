@@ -16,11 +16,11 @@ namespace Assets.Entities
 		{
 			_characterItem = (CharacterItem) data;
 			
-			if (_characterItem.Avaliability == CharacterState.Regular)
+			if (_characterItem.Avaliability == CharacterState.FREE)
 			{
 				ChangePushAvaliability();
 				
-				if (_characterItem.CharacterType.Role != CharacterRole.Traveler)
+				if (_characterItem.CharacterType.Role != CharacterRole.TRAVELER)
 				{
 					_characterItem.PlayAnimation(CharacterCommonAnimationType.Stand);
 				}
@@ -55,7 +55,7 @@ namespace Assets.Entities
 			}
 
 			
-			if (!((_characterItem.CharacterType.Role == CharacterRole.GoalTravelerForTrees)
+			if (!((_characterItem.CharacterType.Role == CharacterRole.GOAL_TRAVELER_FOR_TREES)
 				|| (_characterItem.IsCeremonyCharacter)))
 			{
 				_characterItem.ChangeCharacterBehaviour(CharacterBehaviour.Walking);

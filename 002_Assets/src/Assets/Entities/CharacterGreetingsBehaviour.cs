@@ -12,9 +12,9 @@ namespace Assets.Entities
 		public void Execute (Object data)
 		{
 			_characterItem = (CharacterItem) data;
-			_characterItem.PlayAnimation(CharacterEmotion.Love, () => 
+			_characterItem.PlayAnimation(CharacterEmotion.Happy, () => 
 			{
-				_characterItem.ChangeCharacterBehaviour(CharacterBehaviour.DefaultBehaviour);
+				_characterItem.ChangeCharacterBehaviour(CharacterBehaviour.Default);
 			});
 		}
 

@@ -55,7 +55,7 @@ namespace Assets.Entities
             {
                 if (value)
                 {
-                    Avaliability = CharacterState.Active;
+                    Avaliability = CharacterState.FREE;
                     _currentBehaviourType = CharacterBehaviour.Simple;
                 }
                 _isCeremonyCharacter = value;
@@ -203,7 +203,7 @@ namespace Assets.Entities
         {
             Id = Toolbox.Instance.DynamicData.CharacterItems.Rows.Count > 0 ? Toolbox.Instance.DynamicData.CharacterItems.Rows.Keys.Max() : 1,
             Craft = -1,
-            State = CharacterState.Active,
+            State = CharacterState.FREE,
             Type = type.Id
         })
         { }
@@ -265,7 +265,7 @@ namespace Assets.Entities
 
         public CharacterFieldController CalculateDynamicData(bool generateRandomPosition = true, Transform alterParent = null)
         {
-            if (Avaliability != CharacterState.Gone)
+            if (Avaliability != CharacterState.GONE)
             {
                 _states = new Dictionary<CharacterBehaviour, ICharacterBehaviour>();
 
@@ -275,9 +275,9 @@ namespace Assets.Entities
                     _states.Add(CharacterType.Behaviours[i], behaviours[i]);
                 }
 
-                if (Avaliability == CharacterState.Active)
+                if (Avaliability == CharacterState.FREE)
                 {
-                    if (CharacterType.Role == CharacterRole.Ceremonial)
+                    if (CharacterType.Role == CharacterRole.GUEST)
                     {
                         if (Position != null)
                         {
@@ -370,7 +370,7 @@ namespace Assets.Entities
             {
                 if (returnElementToStorage)
                 {
-                    Toolbox.Instance.RequirementsManager.Add(new Requirement(new Requirement_Proto() { Type = RequirementType.Element, Element = WearedCraft.Id, Count = craftCount }));
+                    Toolbox.Instance.RequirementsManager.Add(new Requirement(new Requirement_Proto() { Type = RequirementType.CRAFT, Element = WearedCraft.Id, Count = craftCount }));
                 }
                 else
                 {
@@ -506,7 +506,7 @@ namespace Assets.Entities
 
         public void ChangeCharacterBehaviour(CharacterBehaviour newBehaviourType, params object[] additionalParametersForBehaviours)
         {
-            if (Avaliability == CharacterState.Active)
+            if (Avaliability == CharacterState.FREE)
             {
                 object additionalParameters;
                 if (newBehaviourType == CharacterBehaviour.HintClosingWindow)

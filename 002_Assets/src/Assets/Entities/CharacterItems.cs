@@ -102,7 +102,7 @@ namespace Assets.Entities
 
 				//некоторым зданиям не нужно показывать флаговый шток
 				DecorationItem decorationBuilding = currentBuilding as DecorationItem;
-				if (decorationBuilding != null && decorationBuilding.DecorationType.BehaviourType == DecorationBehaviourType.Flag)
+				if (decorationBuilding != null && decorationBuilding.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_FLAG)
 					continue;
 
 				Vector3 currentPosition = currentBuilding.TryGetPosition();
@@ -209,10 +209,10 @@ namespace Assets.Entities
 				}
 
 				if (currCharacter != null && 
-					currCharacter.Avaliability == CharacterState.NewYearEvent && 
-					currCharacter.CharacterType.Role == CharacterRole.AvailableForZoneOpen)
+					currCharacter.Avaliability == CharacterState.NEW_YEAR_EVENT && 
+					currCharacter.CharacterType.Role == CharacterRole.AVAILABLE_FOR_ZONE_OPEN)
 				{
-					currCharacter.Avaliability = CharacterState.Avaliable;
+					currCharacter.Avaliability = CharacterState.FREE;
 					OnCharacterOpened?.Invoke(currCharacter);
 					currCharacter.Position = Toolbox.Instance.AdminData.ZoneTypes.Rows[zoneId].PositionForCharacter;
 					CharacterFieldController controller = currCharacter.CalculateDynamicData(false);

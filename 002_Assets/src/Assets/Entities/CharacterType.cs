@@ -103,9 +103,9 @@ namespace Assets.Entities
 				{CharacterEmotion.Stand, "stand"},
 				{CharacterEmotion.Happy, "happy"},
 				{CharacterEmotion.Sad, "sad"},
-				{CharacterEmotion.Hello, "hello"},
-				{CharacterEmotion.Talk, "talk"},
-				{CharacterEmotion.Walk, "walk"},
+				{CharacterEmotion.Greeting, "hello"},
+				{CharacterEmotion.Speaking, "talk"},
+				{CharacterEmotion.Walking, "walk"},
 				{CharacterEmotion.Point, "point"},
 			};
 
@@ -141,8 +141,8 @@ namespace Assets.Entities
 			{
 				{CharacterTravelerGoals.AchievementRoom, () => true},
 				{CharacterTravelerGoals.Library, () => Toolbox.Instance.DynamicData.LibraryItem != null && Toolbox.Instance.DynamicData.LibraryItem.IsRestored },
-				{CharacterTravelerGoals.CommunityRoom, () => Toolbox.Instance.DynamicData.AirTempleItem != null && Toolbox.Instance.DynamicData.AirTempleItem.State == StructureState.Enabled },
-				{CharacterTravelerGoals.LightTemple, () => Toolbox.Instance.DynamicData.LightTempleItem != null && Toolbox.Instance.DynamicData.LightTempleItem.State == StructureState.Enabled },
+				{CharacterTravelerGoals.CommunityRoom, () => Toolbox.Instance.DynamicData.AirTempleItem != null && Toolbox.Instance.DynamicData.AirTempleItem.State == StructureState.COMPLETE },
+				{CharacterTravelerGoals.LightTemple, () => Toolbox.Instance.DynamicData.LightTempleItem != null && Toolbox.Instance.DynamicData.LightTempleItem.State == StructureState.COMPLETE },
 				{CharacterTravelerGoals.Fire, () => Toolbox.Instance.DynamicData.GarbageItems != null && Toolbox.Instance.DynamicData.GarbageItems.HaveBurningGarbage()}
 			};
 
@@ -177,37 +177,37 @@ namespace Assets.Entities
 			SoundManager.Instance.cappedSFXObjects.Clear();
 			int playRandomCAW = Random.Range(0, 3);
 
-			if (gender == CharacterGender.Male)
+			if (gender == CharacterGender.MALE)
 			{
 				switch (size)
 				{
-					case CharacterSize.Small:
+					case CharacterSize.SMALL:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(
 							AudioEffectsController.ManHappiness1[playRandomCAW]);
 						break;
-					case CharacterSize.Medium:
+					case CharacterSize.MEDIUM:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(
 							AudioEffectsController.ManHappiness2[playRandomCAW]);
 						break;
-					case CharacterSize.Large:
+					case CharacterSize.LARGE:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(
 							AudioEffectsController.ManHappiness3[playRandomCAW]);
 						break;
 				}
 			}
-			else if (gender == CharacterGender.Female)
+			else if (gender == CharacterGender.FEMALE)
 			{
 				switch (size)
 				{
-					case CharacterSize.Small:
+					case CharacterSize.SMALL:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(
 							AudioEffectsController.GirlHappiness1[playRandomCAW]);
 						break;
-					case CharacterSize.Medium:
+					case CharacterSize.MEDIUM:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(
 							AudioEffectsController.GirlHappiness2[0]);
 						break;
-					case CharacterSize.Large:
+					case CharacterSize.LARGE:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(
 							AudioEffectsController.GirlHappiness3[playRandomCAW]);
 						break;
@@ -219,32 +219,32 @@ namespace Assets.Entities
 		{
 			int playRandomCAW = Random.Range(0, 2);
 
-			if (gender == CharacterGender.Male)
+			if (gender == CharacterGender.MALE)
 			{
 				switch (size)
 				{
-					case CharacterSize.Small:
+					case CharacterSize.SMALL:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.ManSadness1[playRandomCAW]);
 						break;
-					case CharacterSize.Medium:
+					case CharacterSize.MEDIUM:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.ManSadness2[playRandomCAW]);
 						break;
-					case CharacterSize.Large:
+					case CharacterSize.LARGE:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.ManSadness3[playRandomCAW]);
 						break;
 				}
 			}
-			else if (gender == CharacterGender.Female)
+			else if (gender == CharacterGender.FEMALE)
 			{
 				switch (size)
 				{
-					case CharacterSize.Small:
+					case CharacterSize.SMALL:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.GirlSadness1[playRandomCAW]);
 						break;
-					case CharacterSize.Medium:
+					case CharacterSize.MEDIUM:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.GirlSadness2[playRandomCAW]);
 						break;
-					case CharacterSize.Large:
+					case CharacterSize.LARGE:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.GirlSadness3[playRandomCAW]);
 						break;
 				}
@@ -255,35 +255,35 @@ namespace Assets.Entities
 		{
 			int playRandomCAW = Random.Range(0, 2);
 
-			if (gender == CharacterGender.Male)
+			if (gender == CharacterGender.MALE)
 			{
 				switch (size)
 				{
-					case CharacterSize.Small:
+					case CharacterSize.SMALL:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.ManYesNo1[playRandomCAW]);
 						break;
-					case CharacterSize.Medium:
+					case CharacterSize.MEDIUM:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.ManYesNo2[playRandomCAW]);
 						break;
-					case CharacterSize.Large:
+					case CharacterSize.LARGE:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.ManYesNo3[playRandomCAW]);
 						break;
 				}
 			}
-			else if (gender == CharacterGender.Female)
+			else if (gender == CharacterGender.FEMALE)
 			{
 				switch (size)
 				{
-					case CharacterSize.Small:
+					case CharacterSize.SMALL:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.GirlYesNo1[playRandomCAW]);
 						break;
-					case CharacterSize.Medium:
+					case CharacterSize.MEDIUM:
 						{
 							playRandomCAW = Random.Range(0, 3);
 							Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.GirlYesNo2[playRandomCAW]);
 						};
 						break;
-					case CharacterSize.Large:
+					case CharacterSize.LARGE:
 						Toolbox.Instance.MusicManager.AudioController.PlaySound(AudioEffectsController.GirlYesNo3[playRandomCAW]);
 						break;
 				}

@@ -62,7 +62,7 @@ namespace Assets.Entities
 						}
 						else
 						{
-							_characterItem.ChangeCharacterBehaviour(CharacterBehaviour.DefaultBehaviour);
+							_characterItem.ChangeCharacterBehaviour(CharacterBehaviour.Default);
 							
 							SystemInformationController.Debug("Path not found! Id = " +
 							_characterItem.CharacterType.Id + ", Goal = " + generatedRandomGoalPoint);
@@ -91,7 +91,7 @@ namespace Assets.Entities
 			
 				List<Vector3> goalPlaces = null;
 
-				if (_characterItem.CharacterType.Role == CharacterRole.Traveler)
+				if (_characterItem.CharacterType.Role == CharacterRole.TRAVELER)
 				{
 					List<CharacterTravelerGoals> linkedAvaliableTravelerGoals = new List<CharacterTravelerGoals>();
 					for (var i = 0; i < CharacterType.GoalPlacesForTravelerAvaliability.Count; i++)
@@ -118,7 +118,7 @@ namespace Assets.Entities
 						}
 					}
 				}
-				else if (_characterItem.CharacterType.Role != CharacterRole.GoalTravelerForTrees)
+				else if (_characterItem.CharacterType.Role != CharacterRole.GOAL_TRAVELER_FOR_TREES)
 				{
 					goalPlaces = _characterItem.AvailablePlaces;
 				}
@@ -146,7 +146,7 @@ namespace Assets.Entities
 		private void MakeCharacterWalkingImmidiatelyOrAfterPause(float timeBeforePathGeneration,
 			Action callbackAfterWalkingWillBeFinished)
 		{
-			float behaviourTimeout = _characterItem.CharacterType.GetTimeAfterBehaviour(CharacterBehaviour.DefaultBehaviour);
+			float behaviourTimeout = _characterItem.CharacterType.GetTimeAfterBehaviour(CharacterBehaviour.Default);
 			float timePassedSincePathGenerated = Time.time - timeBeforePathGeneration;
 				float pauseTime = behaviourTimeout - timePassedSincePathGenerated;
 				Action actionAfterPause = () =>

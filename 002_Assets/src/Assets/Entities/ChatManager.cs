@@ -61,7 +61,7 @@ namespace Assets.Entities
                 else
                 {
 
-                    SystemInformationController.Debug(ChatError.NotPaidForVoiceChannel.ToString() + errorInner.ErrorCode + " | " + errorInner.ErrorMessage);
+                    SystemInformationController.Debug(ChatError.CHAT_NOT_PAID_FOR_VOICE_CHANNEL.ToString() + errorInner.ErrorCode + " | " + errorInner.ErrorMessage);
                 }
             });
         }
@@ -151,10 +151,10 @@ namespace Assets.Entities
         private void AuthoriseServerQuery()
         {
             var dataMessage = new ChatMessage_Proto();
-            dataMessage.Function = ChatFunction.Authorise;
+            dataMessage.Function = ChatFunction.CHAT_AUTHORISE;
 
             Debug.Log("Start send message CHAT AUTHORISE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.MONO_CHAT, dataMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CHAT, dataMessage);
         }
     }
 }

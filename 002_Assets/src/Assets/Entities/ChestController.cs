@@ -13,7 +13,7 @@ namespace Assets.Entities
         public ChestController(ChestItem item) : base(item, Toolbox.Instance.SceneController)
         {
             Prefab = Resources.Load<GameObject>(item.Type.PrefabForFieldName);
-            CanBePlacedNearOrderTree = item.Type.Subtype == ChestSubtype.FriendForDemo;
+            CanBePlacedNearOrderTree = item.Type.Subtype == ChestSubtype.FRIEND_CHEST;
         }
 
         public override bool Instantiate()
@@ -92,7 +92,7 @@ namespace Assets.Entities
             }
 
             if (!Toolbox.Instance.PlayerObserverData.PlayerData.Flags.FirstTimeOpenedDailyChest
-                && chest.Type.Subtype == ChestSubtype.Daily)
+                && chest.Type.Subtype == ChestSubtype.DAILY_CHEST)
             {
                 Toolbox.Instance.PlayerObserverData.PlayerData.Flags.FirstTimeOpenedDailyChest = true;
                 PopupTimerPanelController popupPanelController = new PopupTimerPanelController(chest, Toolbox.Instance.UserInterfacesManagerController, "Info_chest_title", "Info_chest", "DailyChest");
@@ -100,7 +100,7 @@ namespace Assets.Entities
             }
             switch (chest.Type.Subtype)
             {
-                case ChestSubtype.Daily:
+                case ChestSubtype.DAILY_CHEST:
                     Toolbox.Instance.PlayerObserverData.PlayerData.CalculateDailyChestGenerationTimer();
                     break;
             }

@@ -78,15 +78,15 @@ namespace Assets.Entities
             string contextOfOffer = null;
             switch (Type.Subtype)
             {
-                case ChestSubtype.Daily:
+                case ChestSubtype.DAILY_CHEST:
                     subtype = AnalyticEventSubtype.Open_FieldChest_Type_Daily.ToString();
                     contextOfOffer = "Player’s site";
                     break;
-                case ChestSubtype.FriendForDemo:
+                case ChestSubtype.FRIEND_CHEST:
                     subtype = AnalyticEventSubtype.Open_FieldChest_Type_Friend.ToString();
                     contextOfOffer = "Friend’s site";
                     break;
-                case ChestSubtype.ZoneOpen:
+                case ChestSubtype.ZONE_CHEST:
                     subtype = AnalyticEventSubtype.Open_FieldChest_Type_Zone.ToString();
                     contextOfOffer = "Zone";
                     break;
@@ -119,11 +119,11 @@ namespace Assets.Entities
         private void OpenChestServerQuery()
         {
             var dataMessage = new ChestMessage_Proto();
-            dataMessage.Function = ChestFunction.Open;
+            dataMessage.Function = ChestFunction.CHEST_OPEN;
             dataMessage.Id = Id;
 
             UnityEngine.Debug.Log("Start send message CHEST OPEN");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.MONO_CHEST, dataMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CHEST, dataMessage);
         }
 
         private void MakeControllerBlocked(bool willBeBlocked) {

@@ -63,7 +63,7 @@ namespace Assets.Entities
             for (int i = 0; i < Rows.Count; i++)
             {
                 var item = Rows.ElementAt(i).Value;
-                if (zoneId == item.ZoneAvaliable && item.Type.Subtype == ChestSubtype.ZoneOpen)
+                if (zoneId == item.ZoneAvaliable && item.Type.Subtype == ChestSubtype.ZONE_CHEST)
                 {
                     return item;
                 }
@@ -99,10 +99,10 @@ namespace Assets.Entities
         public void GetDailyChestsServerQuery()
         {
             var dataMessage = new ChestMessage_Proto();
-            dataMessage.Function = ChestFunction.AskForDaily;
+            dataMessage.Function = ChestFunction.CHEST_GENERATE_DAILY_CHESTS;
 
             UnityEngine.Debug.Log("Start send message ASK FOR DAILY CHESTS");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.MONO_CHEST, dataMessage);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CHEST, dataMessage);
         }
 
         #endregion

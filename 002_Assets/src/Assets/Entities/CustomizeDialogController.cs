@@ -126,7 +126,7 @@ namespace Assets.Entities
 
             _characterController = character.CreateDialogController(this, false, CharacterRenderToTexture.PivotType.Legs);
             _characterController.Instantiate();
-            _characterController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Talk]);
+            _characterController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Speaking]);
             _view.CharacterTexture.gameObject.SetActive(true);
             _view.CharacterTexture.mainTexture = _characterController.AsTexture();
         }

@@ -88,7 +88,7 @@ namespace Assets.Entities
             for (var i = 0; i < requirements.Count; i++)
             {
                 var requirement = requirements[i];
-                if (requirement.Type == RequirementType.SET_ELEMENT)
+                if (requirement.Type == RequirementType.CUSTOMIZE_SET_ELEMENT)
                 {
                     var setElement = CustomizeManagerType.FindSetElementById(requirement.Element);
                     var setElementItem = GetSetElementItem(setElement);
@@ -176,7 +176,7 @@ namespace Assets.Entities
             customizeProto.CharacterId = characterItemId;
             customizeProto.SetElementItemIds = equippedElements;
             Debug.Log("Start send message CUSTOMIZE_OUTFIT_SAVE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Profile, customizeProto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CUSTOMIZE, customizeProto);
         }
 
         public bool CheckCharacterHasNewItem(CharacterItem characterItem)
@@ -202,7 +202,7 @@ namespace Assets.Entities
             customizeProto.SetElementItemIds = idsOfElements;
 
             Debug.Log("Start send message CUSTOMIZE_BUY");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Profile, customizeProto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CUSTOMIZE, customizeProto);
         }
 
         private void ViewNewSetElementServerQuery(int elementSetIdToBuy)
@@ -213,7 +213,7 @@ namespace Assets.Entities
             customizeProto.SetElementItemIds = idsOfElements;
 
             Debug.Log("Start send message CUSTOMIZE_OUTFIT_VIEW");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Profile, customizeProto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CUSTOMIZE, customizeProto);
         }
 
         private void UnlockSetElementServerQuery(int elementSetIdToUnlock)
@@ -224,7 +224,7 @@ namespace Assets.Entities
             customizeProto.SetElementItemIds = idsOfElements;
 
             Debug.Log("Start send message CUSTOMIZE_UNLOCK");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Profile, customizeProto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CUSTOMIZE, customizeProto);
         }
 
         private void CollectRewardServerQuery(int customizeSetItemId)
@@ -235,7 +235,7 @@ namespace Assets.Entities
             customizeProto.SetIds = setIds;
 
             Debug.Log("Start send message CUSTOMIZE_COLLECT_REWARD_FOR_FULL_SET");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Profile, customizeProto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.CUSTOMIZE, customizeProto);
         }
 
         public void SaveOutfitServerAnswer(int characterItemId, List<int> equippedElements)
@@ -273,7 +273,7 @@ namespace Assets.Entities
         {
             if (RowsSetElementItems[elementSetItem.Id] != null && elementSetItem.Received)
             {
-                MonoSingleton<Toolbox>.Instance.RequirementsManager.Add(new Requirement(RequirementType.SET_ELEMENT,
+                MonoSingleton<Toolbox>.Instance.RequirementsManager.Add(new Requirement(RequirementType.CUSTOMIZE_SET_ELEMENT,
                     elementSetItem.Id, 1));
                 RowsSetElementItems[elementSetItem.Id].Reviewed = true;
             }

@@ -16,21 +16,21 @@ namespace Assets.Entities
 
         public DecorationController(DecorationItem item, Controller parent) : base(item, parent)
 		{
-            if (item.DecorationType.BehaviourType == DecorationBehaviourType.Common)
+            if (item.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_DYNAMIC)
             {
                 this.Prefab  = AssetBundleLoader.GetAsset<GameObject>(item.DecorationType.PrefabForSceneName);
             }
-            else if (item.DecorationType.BehaviourType == DecorationBehaviourType.Static ||
-                     item.DecorationType.BehaviourType == DecorationBehaviourType.Fence  || 
-                     item.DecorationType.BehaviourType == DecorationBehaviourType.Tile)
+            else if (item.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_STATIC ||
+                     item.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_JOIN_AJACENT  || 
+                     item.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_WALKABLE_TILE)
             {
                 if (GetterStaticDecorationSprites.StaticDecorationSprites.Count == 0)
                 {
                     GetterStaticDecorationSprites.GetSprites();
                 }
 
-                if (item.DecorationType.BehaviourType == DecorationBehaviourType.Static ||
-                    item.DecorationType.BehaviourType == DecorationBehaviourType.Tile)
+                if (item.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_STATIC ||
+                    item.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_WALKABLE_TILE)
                 {
                     this.Prefab = AssetBundleLoader.GetAsset<GameObject>("_tf_decor_static_main");
                     _staticFullView = GetterStaticDecorationSprites.StaticDecorationSprites[item.DecorationType.PrefabForSceneName];
@@ -73,19 +73,19 @@ namespace Assets.Entities
 
             DecorationItem decorationItem = this.Item as DecorationItem;
             DecorationBehaviourType decorationType = decorationItem.DecorationType.BehaviourType;
-            if (decorationType == DecorationBehaviourType.Static || decorationType == DecorationBehaviourType.Tile)
+            if (decorationType == DecorationBehaviourType.DECOR_BEHAVIOUR_STATIC || decorationType == DecorationBehaviourType.DECOR_BEHAVIOUR_WALKABLE_TILE)
             {
                 SpriteRenderer spriteRenderer = GameObject.GetComponent<SpriteRenderer>();
                 spriteRenderer.sprite = _staticFullView;
                 spriteRenderer.gameObject.AddComponent<PolygonCollider2D>();
-                if (decorationType == DecorationBehaviourType.Tile)
+                if (decorationType == DecorationBehaviourType.DECOR_BEHAVIOUR_WALKABLE_TILE)
                 {
                     this.PrefabLayerBaseName = "Tiles+1";
                     spriteRenderer.sortingLayerName = this.PrefabLayerBaseName;
                 }
                 
             }
-            else if (decorationType == DecorationBehaviourType.Fence)
+            else if (decorationType == DecorationBehaviourType.DECOR_BEHAVIOUR_JOIN_AJACENT)
             {
                this._view = GameObject.GetComponent<DecorationView>();
                 ChangeFenceViewState(false);
@@ -111,7 +111,7 @@ namespace Assets.Entities
 			base.Update();
 
             DecorationItem decorationItem = this.Item as DecorationItem; 
-            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.Fence)
+            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_JOIN_AJACENT)
             {
                 ChangeFenceViewState(false);
             }
@@ -121,7 +121,7 @@ namespace Assets.Entities
         {
 
                 DecorationItem decorationItem = this.Item as DecorationItem; 
-                if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.Fence)
+                if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_JOIN_AJACENT)
                 {
                 
                 if (makeFenceShowingAsPole)
@@ -162,7 +162,7 @@ namespace Assets.Entities
                     {
                         CurrentPosition = decorationItem.Position,
                         isUpdatetingOnlySpecialType = true,
-                        SpecialTypeToUpdate = DecorationBehaviourType.Fence,
+                        SpecialTypeToUpdate = DecorationBehaviourType.DECOR_BEHAVIOUR_JOIN_AJACENT,
                         RadiousToUpdate = new Vector2(2, 2)
                     });
                 } 
@@ -173,7 +173,7 @@ namespace Assets.Entities
         {
             base.StartMovingObject(e);
             DecorationItem decorationItem = this.Item as DecorationItem; 
-            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.Fence)
+            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_JOIN_AJACENT)
             {
                 var spriteRenderer = GameObject.GetComponent<SpriteRenderer>();
                 var origColor = Color.white;
@@ -190,7 +190,7 @@ namespace Assets.Entities
         {
             base.ContinueMovingObject(e);
             DecorationItem decorationItem = this.Item as DecorationItem;
-            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.Fence)
+            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_JOIN_AJACENT)
             {
                 var spriteRenderer = GameObject.GetComponent<SpriteRenderer>();
                 var origColor = Color.white;
@@ -208,7 +208,7 @@ namespace Assets.Entities
         {
             base.MoveObject(e);
 			DecorationItem decorationItem = this.Item as DecorationItem; 
-            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.Fence)
+            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_JOIN_AJACENT)
             {
                 var spriteRenderer = GameObject.GetComponent<SpriteRenderer>();
                 var origColor = Color.white;
@@ -226,7 +226,7 @@ namespace Assets.Entities
         {
             base.EndMovingObject(e);
 			DecorationItem decorationItem = this.Item as DecorationItem; 
-            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.Fence)
+            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_JOIN_AJACENT)
             {
                 var spriteRenderer = GameObject.GetComponent<SpriteRenderer>();
                 var origColor = Color.white;
@@ -244,7 +244,7 @@ namespace Assets.Entities
         {
             base.FinishMovingObject(e);
 			DecorationItem decorationItem = this.Item as DecorationItem; 
-            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.Fence)
+            if (decorationItem.DecorationType.BehaviourType == DecorationBehaviourType.DECOR_BEHAVIOUR_JOIN_AJACENT)
             {
                 var spriteRenderer = GameObject.GetComponent<SpriteRenderer>();
                 var origColor = Color.white;

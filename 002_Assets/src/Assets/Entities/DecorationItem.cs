@@ -66,33 +66,33 @@ namespace Assets.Entities
 		{
 			DecorationMessage_Proto message = new DecorationMessage_Proto
 			{
-				Function = DecorationFunction.Hide,
+				Function = DecorationFunction.DECORATION_HIDE,
 				Id = this.Id
 			};
 
 			UnityEngine.Debug.Log("Start send message DECOR HIDED");
-			RPCDispatcher.Instance.SendDataMessage(MessageModule.Decoration, message);
+			RPCDispatcher.Instance.SendDataMessage(MessageModule.DECORATION, message);
 		}
 
 		public void FinishMovingQueryToServer(Vector3 position, bool rotated)
 		{
 			DecorationMessage_Proto message = new DecorationMessage_Proto
 			{
-				Function = DecorationFunction.Move,
+				Function = DecorationFunction.DECORATION_MOVE,
 				Id = this.Id,
 				Position = position.ToProto(),
 				Rotated = rotated
 			};
 
 			UnityEngine.Debug.Log("Start send message DECOR MOVED");
-			RPCDispatcher.Instance.SendDataMessage(MessageModule.Decoration, message);
+			RPCDispatcher.Instance.SendDataMessage(MessageModule.DECORATION, message);
 		}
 
 		public void BuyingQueryToServer(Vector3 position, bool rotated)
 		{
 			DecorationMessage_Proto message = new DecorationMessage_Proto
 			{
-				Function = DecorationFunction.Buy,
+				Function = DecorationFunction.DECORATION_BUY,
 				Id = this.Id,
 				TempId = this.Id,
 				Type = this.DecorationType.Id,
@@ -101,7 +101,7 @@ namespace Assets.Entities
 			};
 
 			UnityEngine.Debug.Log("Start send message DECOR BUYED");
-			RPCDispatcher.Instance.SendDataMessage(MessageModule.Decoration, message);
+			RPCDispatcher.Instance.SendDataMessage(MessageModule.DECORATION, message);
 		}
 
 		public void BuyNewItemServerAnswer(int newIdFromServer)

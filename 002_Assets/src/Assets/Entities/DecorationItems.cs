@@ -85,7 +85,7 @@ namespace Assets.Entities
 			for (int i = 0; i < requirements.Count; i++)
 			{
 				Requirement requirement = requirements[i];
-                if (requirement.Type == RequirementType.Rent)
+                if (requirement.Type == RequirementType.DECORATION)
                 {
                     if (requirement.Count > 0)
                     {  

@@ -240,7 +240,7 @@ namespace Assets.Entities
 		public static void GetActiveUsersDataServerQuery()
 		{
 			var message = new UserMessage_Proto();
-			message.Function = UserFunction.GET_DYNAMIC_DATA;
+			message.Function = UserFunction.USER_GET_DYNAMIC_DATA;
 			Debug.Log("Start send message GET_DYNAMIC_DATA");
 			global::RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.USER, message);
 		}
@@ -249,7 +249,7 @@ namespace Assets.Entities
 		{
 			var message = new UserMessage_Proto();
 			message.UserId = friendItem.Id;
-			message.Function = UserFunction.GET_FRIEND_DYNAMIC_DATA;
+			message.Function = UserFunction.USER_GET_FRIEND_DYNAMIC_DATA;
 			Debug.Log("Start send message GET_FRIEND_DYNAMIC_DATA");
 			global::RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.USER, message);
 		}

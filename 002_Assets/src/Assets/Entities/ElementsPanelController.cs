@@ -24,12 +24,12 @@ namespace Assets.Entities
 			
 			_orderOfElementsInPanel = new List<ResourceSubtypes>
 				{
-				ResourceSubtypes.Copper,
-				ResourceSubtypes.Zinc,
-				ResourceSubtypes.Aluminium,
-				ResourceSubtypes.Cobalt,
-				ResourceSubtypes.Magnesium,
-				ResourceSubtypes.Valencium
+				ResourceSubtypes.COPPER_RESOURCE,
+				ResourceSubtypes.ZINC_RESOURCE,
+				ResourceSubtypes.ALUMINIUM_RESOURCE,
+				ResourceSubtypes.COBALT_RESOURCE,
+				ResourceSubtypes.MAGNESIUM_RESOURCE,
+				ResourceSubtypes.VALENCIUM_RESOURCE
 				};
 			
 			_activeElementNumber = 0;

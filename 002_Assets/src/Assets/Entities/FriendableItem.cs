@@ -64,9 +64,9 @@ namespace Assets.Entities
 
                 if (FriendshipStatus != null)
                 {
-                    if (_id.Type == UserIdType.KONGREGATE || _id.Type == UserIdType.FACEBOOK)
+                    if (_id.Type == UserIdType.USER_KONGREGATE_ID || _id.Type == UserIdType.USER_FACEBOOK_ID)
                     {
-                        FriendshipStatus.Type = FriendFriendshipStatusType.Friend;
+                        FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND_FRIEND;
                     }
                 }
             }
@@ -96,14 +96,14 @@ namespace Assets.Entities
                 {
                     FriendshipStatus = new FriendFriendshipStatus_Proto()
                     {
-                        Type = FriendFriendshipStatusType.None
+                        Type = FriendFriendshipStatusType.FRIEND_UNKNOWN
                     };
                 }
-                if(FriendshipStatus.Type == FriendFriendshipStatusType.Friend)
+                if(FriendshipStatus.Type == FriendFriendshipStatusType.FRIEND_FRIEND)
                 {
                     status = FriendshipStatusType.Friend;
                 }
-                else if (FriendshipStatus.Type == FriendFriendshipStatusType.Request)
+                else if (FriendshipStatus.Type == FriendFriendshipStatusType.FRIEND_INVITED)
                 {
                     if (FriendshipStatus.Id.IsEqual(MonoSingleton<Toolbox>.Instance.PlayerObserverData.PlayerData.AsFriendableItem().Id))
                     {
@@ -207,15 +207,15 @@ namespace Assets.Entities
             {
                 case AvatarKongregate:
 
-                    return UserIdType.KONGREGATE;
+                    return UserIdType.USER_KONGREGATE_ID;
 
                 case AvatarFacebook:
 
-                    return UserIdType.FACEBOOK;
+                    return UserIdType.USER_FACEBOOK_ID;
 
                 default:
 
-                    return UserIdType.NICKNAME;
+                    return UserIdType.USER_NICKNAME;
             }
         }
 
@@ -223,11 +223,11 @@ namespace Assets.Entities
         {
             switch (GetPlatformForSelectedAvatar(AvatarName))
             {
-                case UserIdType.KONGREGATE:
+                case UserIdType.USER_KONGREGATE_ID:
                     MonoSingleton<Toolbox>.Instance.AllSocialNetworksManager.KongregateManager.GetAvatar(this);
                     break;
 
-                case UserIdType.FACEBOOK:
+                case UserIdType.USER_FACEBOOK_ID:
                     MonoSingleton<Toolbox>.Instance.AllSocialNetworksManager.FacebookManager.GetAvatar(this);
                     break;
 

@@ -66,7 +66,7 @@ namespace Assets.Entities
             for (int i = 0; i < items.Count; i++)
             {
                 FriendableItem item = items[i];
-                item.FriendshipStatus.Type = FriendFriendshipStatusType.RequestArrivedByActiveUser;
+                item.FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND_REQUEST_ARRIVED_BY_ACTIVE_USER;
                 item.FriendshipStatus.Id = Toolbox.Instance.PlayerObserverData.PlayerData.AsFriendableItem().Id;
                 item.MakeUpdate();
             }
@@ -80,7 +80,7 @@ namespace Assets.Entities
         //accept invitation
         public void AcceptInvitation(FriendableItem item)
         {
-            List<FriendableItem> friends = Toolbox.Instance.FriendsManager.Friends.FindAll(x => x.Id.Type == UserIdType.INTERNAL);
+            List<FriendableItem> friends = Toolbox.Instance.FriendsManager.Friends.FindAll(x => x.Id.Type == UserIdType.USER_INTERNAL_ID);
             if (friends.Count < Toolbox.Instance.AdminData.PlayerDataType.InnerGameMaxFriendsCount)
             {
                 AcceptInvitationServerQuery(item.Id);
@@ -96,7 +96,7 @@ namespace Assets.Entities
             for (int i = 0; i < items.Count; i++)
             {
                 FriendableItem item = items[i];
-                item.FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND;
+                item.FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND_FRIEND;
                 item.MakeUpdate();
             }
 
@@ -117,7 +117,7 @@ namespace Assets.Entities
             for (int i = 0; i < items.Count; i++)
             {
                 FriendableItem item = items[i];
-                item.FriendshipStatus.Type = FriendFriendshipStatusType.UNKNOWN;
+                item.FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND_UNKNOWN;
                 item.MakeUpdate();
             }
 
@@ -138,7 +138,7 @@ namespace Assets.Entities
             for (int i = 0; i < items.Count; i++)
             {
                 FriendableItem item = items[i];
-                item.FriendshipStatus.Type = FriendFriendshipStatusType.UNKNOWN;
+                item.FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND_UNKNOWN;
                 item.MakeUpdate();
             }
 
@@ -373,7 +373,7 @@ namespace Assets.Entities
         {
             UserId_Proto userId = new UserId_Proto
             {
-                Type = UserIdType.INTERNAL,
+                Type = UserIdType.USER_INTERNAL_ID,
                 Value = internalUserIdOfHelper
             };
 
@@ -473,7 +473,7 @@ namespace Assets.Entities
             for (int i = 0; i < items.Count; i++)
             {
                 FriendableItem itemToUpdate = items[i];
-                itemToUpdate.FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND;
+                itemToUpdate.FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND_FRIEND;
                 itemToUpdate.FriendshipStatus.Id = Toolbox.Instance.PlayerObserverData.PlayerData.AsFriendableItem().Id;
                 itemToUpdate.MakeUpdate();
             }
@@ -490,7 +490,7 @@ namespace Assets.Entities
             for (int i = 0; i < items.Count; i++)
             {
                 FriendableItem itemToUpdate = items[i];
-                itemToUpdate.FriendshipStatus.Type = FriendFriendshipStatusType.UNKNOWN;
+                itemToUpdate.FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND_UNKNOWN;
                 UpdateAllLists(itemToUpdate);
                 itemToUpdate.MakeUpdate();
             }
@@ -502,7 +502,7 @@ namespace Assets.Entities
             for (int i = 0; i < items.Count; i++)
             {
                 FriendableItem itemToUpdate = items[i];
-                itemToUpdate.FriendshipStatus.Type = FriendFriendshipStatusType.UNKNOWN;
+                itemToUpdate.FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND_UNKNOWN;
                 itemToUpdate.MakeUpdate();
             }
 
@@ -516,7 +516,7 @@ namespace Assets.Entities
         {
             UserId_Proto botId = new UserId_Proto
             {
-                Type = UserIdType.INTERNAL,
+                Type = UserIdType.USER_INTERNAL_ID,
                 Value = "botbot_001_001"
             };
             return botId;
@@ -576,11 +576,11 @@ namespace Assets.Entities
             List<UserIdType> socialIdTypes = new List<UserIdType>();
             if (Toolbox.Instance.AllSocialNetworksManager.FacebookManager.IsLoggedIn())
             {
-                socialIdTypes.Add(UserIdType.FACEBOOK);
+                socialIdTypes.Add(UserIdType.USER_FACEBOOK_ID);
             }
             if (Toolbox.Instance.AllSocialNetworksManager.KongregateManager.IsLoggedIn())
             {
-                socialIdTypes.Add(UserIdType.KONGREGATE);
+                socialIdTypes.Add(UserIdType.USER_KONGREGATE_ID);
             }
 
             Toolbox.Instance.UserDataManager.GetUserIdOfSpecialType(new List<UserId_Proto> { idOfUser }, socialIdTypes, (specialData) =>
@@ -778,96 +778,96 @@ namespace Assets.Entities
         private void SendInvitationServerQuery(UserId_Proto friendId)
         {
             FriendMessage_Proto messageData = new FriendMessage_Proto();
-            messageData.Function = FriendFunction.SEND_INVITATION;
+            messageData.Function = FriendFunction.FRIEND_SEND_FRIENDSHIP_INVITATION;
             messageData.UserId = friendId;
 
             Debug.Log("Start send message SEND INVITATION TO FRIEND");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.WEBPLAYER_MSG_WALL_POST, messageData);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.FRIEND, messageData);
         }
 
         private void AcceptInvitationServerQuery(UserId_Proto friendId)
         {
             FriendMessage_Proto messageData = new FriendMessage_Proto();
-            messageData.Function = FriendFunction.ACCEPT_INVITATION;
+            messageData.Function = FriendFunction.FRIEND_ACCEPT_FRIENDSHIP_INVITATION;
             messageData.UserId = friendId;
 
             Debug.Log("Start send message ACCEPT INVITATION TO FRIEND");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.WEBPLAYER_MSG_WALL_POST, messageData);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.FRIEND, messageData);
         }
 
         private void RejectInvitationServerQuery(UserId_Proto friendId)
         {
             FriendMessage_Proto messageData = new FriendMessage_Proto();
-            messageData.Function = FriendFunction.REJECT_INVITATION;
+            messageData.Function = FriendFunction.FRIEND_REJECT_FRIENDSHIP_INVITATION;
             messageData.UserId = friendId;
 
             Debug.Log("Start send message REJECT INVITATION TO FRIEND");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.WEBPLAYER_MSG_WALL_POST, messageData);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.FRIEND, messageData);
         }
 
         private void RemoveFriendServerQuery(UserId_Proto friendId)
         {
             FriendMessage_Proto messageData = new FriendMessage_Proto();
-            messageData.Function = FriendFunction.REMOVE_FRIEND;
+            messageData.Function = FriendFunction.FRIEND_REMOVE_FRIEND;
             messageData.UserId = friendId;
 
             Debug.Log("Start send message REMOVE FRIEND");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.WEBPLAYER_MSG_WALL_POST, messageData);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.FRIEND, messageData);
         }
 
         private void GetAllFriendsServerQuery()
         {
             FriendMessage_Proto messageData = new FriendMessage_Proto();
-            messageData.Function = FriendFunction.GET_ALL_FRIENDS;
+            messageData.Function = FriendFunction.FRIEND_GET_ALL_FRIENDS;
 
             Debug.Log("Start send message GET ALL FRIENDS");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.WEBPLAYER_MSG_WALL_POST, messageData);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.FRIEND, messageData);
         }
 
         private void GetAllInvitationsServerQuery()
         {
             FriendMessage_Proto messageData = new FriendMessage_Proto();
-            messageData.Function = FriendFunction.GET_ALL_INVITATIONS;
+            messageData.Function = FriendFunction.FRIEND_GET_INVITATIONS;
 
             Debug.Log("Start send message GET ALL INTITATIONS");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.WEBPLAYER_MSG_WALL_POST, messageData);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.FRIEND, messageData);
         }
 
         private void GetCommunityMembersServerQuery()
         {
             FriendMessage_Proto messageData = new FriendMessage_Proto();
-            messageData.Function = FriendFunction.GET_COMMUNITY_MEMBERS;
+            messageData.Function = FriendFunction.FRIEND_GET_COMMUNITY_MEMBERS;
 
             Debug.Log("Start send message GET COMMUNITY MEMBERS");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.WEBPLAYER_MSG_WALL_POST, messageData);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.FRIEND, messageData);
         }
 
         private void GetSujestingFriendsServerQuery()
         {
             FriendMessage_Proto messageData = new FriendMessage_Proto();
-            messageData.Function = FriendFunction.GET_SUJESTING_FRIENDS;
+            messageData.Function = FriendFunction.FRIEND_GET_SUJESTING_FRIENDS;
 
             Debug.Log("Start send message GET SUJESTING FRIENDS");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.WEBPLAYER_MSG_WALL_POST, messageData);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.FRIEND, messageData);
         }
 
         private void GetRecentHelpersServerQuery()
         {
             FriendMessage_Proto messageData = new FriendMessage_Proto();
-            messageData.Function = FriendFunction.GET_RECENT_HELPERS;
+            messageData.Function = FriendFunction.FRIEND_GET_RECENT_HELPERS;
 
             Debug.Log("Start send message GET RECENT HELPERS");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.WEBPLAYER_MSG_WALL_POST, messageData);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.FRIEND, messageData);
         }
 
         private void SearchByNicknameServerQuery(string nicknameToFind)
         {
             FriendMessage_Proto messageData = new FriendMessage_Proto();
-            messageData.Function = FriendFunction.FIND_BY_NICKNAME;
+            messageData.Function = FriendFunction.FRIEND_FIND_BY_NICKNAME;
             messageData.Nickname = nicknameToFind;
 
             Debug.Log("Start send message FRIEND FIND BY NICKANME");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.WEBPLAYER_MSG_WALL_POST, messageData);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.FRIEND, messageData);
         }
 
         // event reactions

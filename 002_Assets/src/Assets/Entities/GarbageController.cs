@@ -197,16 +197,16 @@ namespace Assets.Entities
         {
             switch (sort)
             {
-                case GarbageSubtype.Burning:
+                case GarbageSubtype.BURNING_GARBAGE:
                     MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Thunder");
                     break;
-                case GarbageSubtype.Mud:
+                case GarbageSubtype.MUD_GARBAGE:
                     MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Mud_squish");
                     break;
-                case GarbageSubtype.Rock:
+                case GarbageSubtype.ROCKS_GARBAGE:
                     MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Rocks");
                     break;
-                case GarbageSubtype.Wood:
+                case GarbageSubtype.WOOD_GARBAGE:
                     MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Tree_Creak");
                     break;
             }

@@ -177,7 +177,7 @@ namespace Assets.Entities
 		private void StartBurningServerQuery() 
 		{
 			GarbageMessage_Proto message = new GarbageMessage_Proto();
-			message.Function = GarbageFunction.BURN;
+			message.Function = GarbageFunction.GARBAGE_START_BURN;
 			message.Id = Id;
 			
 			Debug.Log("Start send message GARBAGE STARTED BURN");
@@ -187,7 +187,7 @@ namespace Assets.Entities
 		private void BoostGarbageServerQuery() 
 		{
 			GarbageMessage_Proto message = new GarbageMessage_Proto();
-			message.Function = GarbageFunction.BOOST;
+			message.Function = GarbageFunction.GARBAGE_ACCELERATE_BURN;
 			message.Id = Id;
 			
 			Debug.Log("Start send message GARBAGE BOOSTED");
@@ -197,7 +197,7 @@ namespace Assets.Entities
 		private void GatherAshServerQuery() 
 		{
 			GarbageMessage_Proto message = new GarbageMessage_Proto();
-			message.Function = GarbageFunction.GATHER_ASH;
+			message.Function = GarbageFunction.GARBAGE_GATHER_ASH;
 			message.Id = Id;
 			
 			Debug.Log("Start send message GARBAGE GATTHER ASH");

@@ -70,7 +70,7 @@ namespace Assets.Entities
 		public void GetGarbagesGeneratedByTimeServerQuery() 
 		{
 			GarbageMessage_Proto message = new GarbageMessage_Proto();
-			message.Function = GarbageFunction.ASK_FOR_GENERATED_GARBAGE;
+			message.Function = GarbageFunction.GARBAGE_GENERATE_AFTER_TIME;
 			
 			Debug.Log("Start send message ASK FOR GENERATED GARBAGE");
 			

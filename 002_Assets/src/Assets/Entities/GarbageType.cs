@@ -54,7 +54,7 @@ namespace Assets.Entities
 					new Requirement_Proto(){
 						Count = 1, 
 						Element = Toolbox.Instance.AdminData.ResourceTypes.ExpirienceType.Id, 
-						Type = RequirementType.GAME_RESOURCE
+						Type = RequirementType.RESOURCE
 					}
 				},
 				StartTimeForDestroy = -1,

@@ -61,7 +61,7 @@ namespace Assets.Entities
 			Requirement result = null;
 			foreach (var item in ProducingResources) 
 			{
-				if (item.ResourceType.GenesisType == ResourceSubtypes.MAIN) 
+				if (item.ResourceType.GenesisType == ResourceSubtypes.MAIN_RESOURCE) 
 				{
 					result = item;
 				}

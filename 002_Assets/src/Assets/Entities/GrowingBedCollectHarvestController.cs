@@ -46,19 +46,19 @@ namespace Assets.Entities
 					string toolSprite = "Tool_sickle";
 					
 					switch(bItem.BedType.Subtype){
-						case BedSubtype.SICKLE: {
+						case BedSubtype.EARTHEN_BED: {
 							toolSprite = "Tool_sickle";
 							break;
 						}
-						case BedSubtype.NET: {
+						case BedSubtype.WATER_BED: {
 							toolSprite = "Tool_scoop_net";
 							break;
 						}
-						case BedSubtype.BASKET: {
+						case BedSubtype.EGG_TREE_ACT_LIKE_BED: {
 							toolSprite = "Basket";
 							break;
 						}
-						case BedSubtype.HAND: {
+						case BedSubtype.MILK_TREE_ACT_LIKE_BED: {
 							toolSprite = "Basket";
 							break;
 						}

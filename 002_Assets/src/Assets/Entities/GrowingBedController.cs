@@ -27,16 +27,16 @@ namespace Assets.Entities
 			string prefabName = "GrowingBed_CollectedEffect";
 			switch (item.BedType.Subtype)
 			{
-				case BedSubtype.Ground:
+				case BedSubtype.EARTHEN_BED:
 					prefabName = "GrowingBed_CollectedEffect";
 					break;
-				case BedSubtype.Water:
+				case BedSubtype.WATER_BED:
 					prefabName = "GrowingBed_WaterCollectEffect";
 					break;
-				case BedSubtype.Cattle:
+				case BedSubtype.MILK_TREE_ACT_LIKE_BED:
 					prefabName = "GrowingBed_CollectedEffect";
 					break;
-				case BedSubtype.Factory:
+				case BedSubtype.EGG_TREE_ACT_LIKE_BED:
 					prefabName = "GrowingBed_CollectedEffect";
 					break;
 			}
@@ -402,16 +402,16 @@ namespace Assets.Entities
         {
             switch (type)
             {
-                case BedSubtype.Ground:
+                case BedSubtype.EARTHEN_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Garden_Click");
                     break;
-                case BedSubtype.Water:
+                case BedSubtype.WATER_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Water_Touch");
                     break;
-                case BedSubtype.Cattle:
+                case BedSubtype.MILK_TREE_ACT_LIKE_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Garden_Click");
                     break;
-                case BedSubtype.Factory:
+                case BedSubtype.EGG_TREE_ACT_LIKE_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Garden_Click");
                     break;
             }
@@ -421,16 +421,16 @@ namespace Assets.Entities
         {
             switch (type)
             {
-                case BedSubtype.Ground:
+                case BedSubtype.EARTHEN_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Planting");
                     break;
-                case BedSubtype.Water:
+                case BedSubtype.WATER_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Water_Touch_02");
                     break;
-                case BedSubtype.Cattle:
+                case BedSubtype.MILK_TREE_ACT_LIKE_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Planting");
                     break;
-                case BedSubtype.Factory:
+                case BedSubtype.EGG_TREE_ACT_LIKE_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Planting");
                     break;
             }
@@ -440,16 +440,16 @@ namespace Assets.Entities
         {
             switch (type)
             {
-                case BedSubtype.Ground:
+                case BedSubtype.EARTHEN_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Sickle");
                     break;
-                case BedSubtype.Water:
+                case BedSubtype.WATER_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Water_Touch_01");
                     break;
-                case BedSubtype.Cattle:
+                case BedSubtype.MILK_TREE_ACT_LIKE_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Water_Touch_01");
                     break;
-                case BedSubtype.Factory:
+                case BedSubtype.EGG_TREE_ACT_LIKE_BED:
                     Toolbox.Instance.MusicManager.AudioController.PlaySound("Water_Touch_01");
                     break;
             }

@@ -99,8 +99,8 @@ public class GrowingBedPlanterableController : Assets.Arch.Mvc.ToolbarController
 					for (int k = 0; k < planterableType.RequiredResources.Count; ++k)
 					{
 						Requirement req = planterableType.RequiredResources[k];
-						if (req.ResourceType.GenesisType == ResourceSubtypes.Seed ||
-						    req.ResourceType.GenesisType == ResourceSubtypes.Fuel)
+						if (req.ResourceType.GenesisType == ResourceSubtypes.SEED_RESOURCE ||
+						    req.ResourceType.GenesisType == ResourceSubtypes.FUEL_RESOURCE)
 						{
 							mainRequirement = req;
 						}

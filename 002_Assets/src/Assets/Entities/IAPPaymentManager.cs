@@ -38,15 +38,15 @@ namespace Assets.Entities
         {
             get
             {
-                SystemInternalPlatform result = SystemInternalPlatform.Apple;
+                SystemInternalPlatform result = SystemInternalPlatform.SYSTEM_IOS;
 
                 switch (Application.platform)
                 {
                     case RuntimePlatform.IPhonePlayer:
-                        result = SystemInternalPlatform.Apple;
+                        result = SystemInternalPlatform.SYSTEM_IOS;
                         break;
                     case RuntimePlatform.Android:
-                        result = SystemInternalPlatform.Google;
+                        result = SystemInternalPlatform.SYSTEM_ANDROID;
                         break;
                 }
 
@@ -301,7 +301,7 @@ namespace Assets.Entities
             (validateResult) =>
             {
                 LogDebug("Playfab validated SUCCESSFULLY");
-                CompletePurchaseServerQuery(SystemInternalPurchaseState.Successful, product);
+                CompletePurchaseServerQuery(SystemInternalPurchaseState.SYSTEM_TRANSACTION_PURCHASED, product);
             },
             (error) =>
             {
@@ -337,7 +337,7 @@ namespace Assets.Entities
             }
             else
             {
-                CompletePurchaseServerQuery(SystemInternalPurchaseState.Successful, product);
+                CompletePurchaseServerQuery(SystemInternalPurchaseState.SYSTEM_TRANSACTION_PURCHASED, product);
             }
         }
 
@@ -351,7 +351,7 @@ namespace Assets.Entities
 
         private void CompletePurchaseServerQuery(SystemInternalPurchaseState transactionState, Product product)
         {
-            SystemInternalPurchaseSubtype subtype = SystemInternalPurchaseSubtype.BuyingCurrency;
+            SystemInternalPurchaseSubtype subtype = SystemInternalPurchaseSubtype.SYSTEM_PURCHASE_SUBTYPE_CURRENCY;
             BuyCurrencyBase foundCurrency = FindCurrencyBase(ParsedReceiptPurchase.ParsePayload(product.receipt));
 
             int currencyId = -1;
@@ -361,7 +361,7 @@ namespace Assets.Entities
             {
                 if (foundCurrency is BuyCurrencyType)
                 {
-                    subtype = SystemInternalPurchaseSubtype.BuyingCurrency;
+                    subtype = SystemInternalPurchaseSubtype.SYSTEM_PURCHASE_SUBTYPE_CURRENCY;
                     currencyId = foundCurrency.Id;
                 }
                 else if (foundCurrency is BuyCurrencyOffer)
@@ -370,14 +370,14 @@ namespace Assets.Entities
                     BuyCurrencyOffer finalOffer = foundCurrency as BuyCurrencyOffer;
                     switch (finalOffer.Subtype)
                     {
-                        case BuyCurrencyOfferSubtype.Starter:
-                            subtype = SystemInternalPurchaseSubtype.Starterkit;
+                        case BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_NOVICE:
+                            subtype = SystemInternalPurchaseSubtype.SYSTEM_PURCHASE_SUBTYPE_NOVICE_PACK;
                             break;
-                        case BuyCurrencyOfferSubtype.Discount:
-                            subtype = SystemInternalPurchaseSubtype.Discount;
+                        case BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_OFFER:
+                            subtype = SystemInternalPurchaseSubtype.SYSTEM_PURCHASE_SUBTYPE_COMMON_OFFER;
                             break;
-                        case BuyCurrencyOfferSubtype.Special:
-                            subtype = SystemInternalPurchaseSubtype.Special;
+                        case BuyCurrencyOfferSubtype.CURRENCY_OFFER_SUBTYPE_SPECIAL_OFFER:
+                            subtype = SystemInternalPurchaseSubtype.SYSTEM_PURCHASE_SUBTYPE_SPECIAL_OFFER;
                             break;
                     }
                 }
@@ -389,7 +389,7 @@ namespace Assets.Entities
 
             SystemInternalMessage_Proto message = new SystemInternalMessage_Proto
             {
-                Function = SystemInternalFunction.CheckIAP,
+                Function = SystemInternalFunction.SYSTEM_COMPLETE_PURCHASE,
                 Purchase = new SystemInternalPurchase_Proto
                 {
                     Platform = Toolbox.Instance.Platform,
@@ -399,14 +399,14 @@ namespace Assets.Entities
                     Receipt = ParsedReceiptPurchase.ParsePayload(product.receipt),
                     State = transactionState,
                     TransactionIdentifier = product.transactionID,
-                    ConfirmationState = SystemInternalPurchaseConfirmationState.First,
+                    ConfirmationState = SystemInternalPurchaseConfirmationState.SYSTEM_PURCHASE_CONFIRMATION_PAID,
                     CurrencyId = currencyId,
                     OfferId = offerId
                 }
             };
 
             LogDebug("Start send message TRY TO COMPLETE PURCHASE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.IAP, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.SYSTEM_INTERNAL, message);
         }
 
         public void CompletePurchaseServerAnswer(bool isSuccess, SystemInternalPurchase_Proto paymentSystemAnswer)
@@ -454,7 +454,7 @@ namespace Assets.Entities
                         Receipt = paymentSystemAnswer.Receipt,
                         State = paymentSystemAnswer.State,
                         TransactionIdentifier = paymentSystemAnswer.TransactionIdentifier,
-                        ConfirmationState = SystemInternalPurchaseConfirmationState.Second
+                        ConfirmationState = SystemInternalPurchaseConfirmationState.SYSTEM_PURCHASE_CONFIRMATION_FINISHED
                     };
                     ClosePurchaseServerQuery(message);
                 }
@@ -466,7 +466,7 @@ namespace Assets.Entities
                 if (isSuccess && 
                     Toolbox.Instance.PlayerObserverData != null && 
                     !Toolbox.Instance.PlayerObserverData.PlayerData.Flags.FirstTimeBoughtCurrency && 
-                    paymentSystemAnswer.Subtype == SystemInternalPurchaseSubtype.BuyingCurrency)
+                    paymentSystemAnswer.Subtype == SystemInternalPurchaseSubtype.SYSTEM_PURCHASE_SUBTYPE_CURRENCY)
                 {
                     Toolbox.Instance.PlayerObserverData.PlayerData.Flags.FirstTimeBoughtCurrency = true;
                 }
@@ -485,7 +485,7 @@ namespace Assets.Entities
         {
             var message = new SystemInternalMessage_Proto
             {
-                Function = SystemInternalFunction.ClosePurchase,
+                Function = SystemInternalFunction.SYSTEM_CLOSE_PURCHASE,
                 Purchase = new SystemInternalPurchase_Proto
                 {
                     Platform = Toolbox.Instance.Platform,
@@ -495,11 +495,11 @@ namespace Assets.Entities
                     Receipt = paymentSystemAnswer.Receipt,
                     State = paymentSystemAnswer.State,
                     TransactionIdentifier = paymentSystemAnswer.TransactionIdentifier,
-                    ConfirmationState = SystemInternalPurchaseConfirmationState.Second
+                    ConfirmationState = SystemInternalPurchaseConfirmationState.SYSTEM_PURCHASE_CONFIRMATION_FINISHED
                 }
             };
             LogDebug("Start send message TRY TO CLOSE PURCHASE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.IAP, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.SYSTEM_INTERNAL, message);
         }
 
         public void ClosePurchaseServerAnswer()

@@ -133,11 +133,11 @@ namespace Assets.Entities
         {
             var response = new KinoroomMessage_Proto
             {
-                Function = KinoroomFunction.ReceiveAdvtReward 
+                Function = KinoroomFunction.KINOROOM_WATCH_ADVERTISING 
             };
 				
             Debug.Log("Start send message KINOROOM WATCH ADVERTISIMENT");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Kinoroom, response);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.KINO_ROOM, response);
         }
 
         public void MakeBlock(bool willBeBlocked)

@@ -14,17 +14,17 @@ namespace Assets.Entities
 
         private readonly List<ResourceSubtypes> _elementSubtypes = new List<ResourceSubtypes>
         {
-            ResourceSubtypes.ELEMENT_FIRE,
-            ResourceSubtypes.ELEMENT_WATER,
-            ResourceSubtypes.ELEMENT_EARTH,
-            ResourceSubtypes.ELEMENT_LIGHT,
-            ResourceSubtypes.ELEMENT_DARK,
-            ResourceSubtypes.ELEMENT_AIR,
+            ResourceSubtypes.ELEMENT_OF_FIRE_RESOURCE,
+            ResourceSubtypes.ELEMENT_OF_WATER_RESOURCE,
+            ResourceSubtypes.ELEMENT_OF_EARTH_RESOURCE,
+            ResourceSubtypes.ELEMENT_OF_LIGHT_RESOURCE,
+            ResourceSubtypes.ELEMENT_OF_DARK_RESOURCE,
+            ResourceSubtypes.ELEMENT_OF_AIR_RESOURCE,
         };
         
         private readonly List<ResourceSubtypes> _ingredientsSubtypes = new List<ResourceSubtypes>
         {
-            ResourceSubtypes.INGREDIENT,
+            ResourceSubtypes.KITCHEN_DISH_INGREDIENT,
         };
 
         private KitchenDialogController(KitchenItem item, Arch.Mvc.Controller parent) : base(new KitchenDialogItem(item), parent)
@@ -572,7 +572,7 @@ namespace Assets.Entities
             {
                 _pandaController = pandaType.CreateDialogController(this, false, CharacterRenderToTexture.PivotType.Legs, false);
                 _pandaController.Instantiate();
-                _pandaController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.HAPPY]);
+                _pandaController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Happy]);
             }
 
             texture.mainTexture = _pandaController.AsTexture();
@@ -602,11 +602,11 @@ namespace Assets.Entities
         private void HandleFriendRewardCollected(Requirement requirement, int recipeIndex)
         {
             Vector3 cardsPivot = Vector3.zero;
-            if (requirement.ResourceType.GenesisType == ResourceSubtypes.BONUS_XP)
+            if (requirement.ResourceType.GenesisType == ResourceSubtypes.BONUS_XP_RESOURCE)
             {
                 cardsPivot = _view.KitchenFriendView.RecipeCards[recipeIndex].ExperiencePivot.position;
             }
-            else if (requirement.ResourceType.GenesisType == ResourceSubtypes.GOLD)
+            else if (requirement.ResourceType.GenesisType == ResourceSubtypes.MONEY_RESOURCE)
             {
                 cardsPivot = _view.KitchenFriendView.RecipeCards[recipeIndex].GoldPivot.position;
             }
@@ -672,7 +672,7 @@ namespace Assets.Entities
                 ResourceType res = recipe.CellTypes[i].Toll.ResourceType;
                 if (res.IsElementType()) {
                     this.HandleOnElementResourceClicked(res);
-                } else if (res.GenesisType == ResourceSubtypes.INGREDIENT) {
+                } else if (res.GenesisType == ResourceSubtypes.KITCHEN_DISH_INGREDIENT) {
                     this.HandleOnIngredientResourceClicked(res);
                 }
             }

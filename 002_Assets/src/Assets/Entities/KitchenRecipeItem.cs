@@ -65,7 +65,7 @@ namespace Assets.Entities
                     {
                         if (CellItems[i].Number == KitchenRecipeType.CellTypes[j].Number)
                         {
-                            if (KitchenRecipeType.CellTypes[j].Toll.ResourceType.GenesisType == ResourceSubtypes.Ingredient)
+                            if (KitchenRecipeType.CellTypes[j].Toll.ResourceType.GenesisType == ResourceSubtypes.KITCHEN_DISH_INGREDIENT)
                             {
                                 IngredientCells.Add(CellItems[i]);
                             }

@@ -46,7 +46,7 @@ namespace Assets.Entities
             {
                 // По идеи в Reward всегда лежат рецепты только для Salad или Dish
                 // но мы подстрахуемся и проверим это
-                Requirement requirement = FindFirstRewardByAnySubtype(Reward, ResourceSubtypes.Dish, ResourceSubtypes.Salad);
+                Requirement requirement = FindFirstRewardByAnySubtype(Reward, ResourceSubtypes.KITCHEN_DISH, ResourceSubtypes.KITCHEN_DISH);
 
                 return requirement != null
                     ? requirement.ResourceType.Name
@@ -59,7 +59,7 @@ namespace Assets.Entities
             {
                 // По идеи в Reward всегда лежат рецепты только для Salad или Dish
                 // но мы подстрахуемся и проверим это
-                Requirement requirement = FindFirstRewardByAnySubtype(Reward, ResourceSubtypes.Dish, ResourceSubtypes.Salad);
+                Requirement requirement = FindFirstRewardByAnySubtype(Reward, ResourceSubtypes.KITCHEN_DISH, ResourceSubtypes.KITCHEN_DISH);
 
                 return requirement != null
                     ? requirement.ResourceType.PrefabForUIName
@@ -75,13 +75,13 @@ namespace Assets.Entities
                 var kitchenType = MonoSingleton<Toolbox>.Instance.AdminData.KitchenType;
                 switch (Difficulty)
                 {
-                    case OrderSubtype.OneStar:
+                    case OrderSubtype.ORDER_EASY:
                         time = kitchenType.TimeForMakingOneStar;
                         break;
-                    case OrderSubtype.TwoStar:
+                    case OrderSubtype.ORDER_MIDDLE:
                         time = kitchenType.TimeForMakingTwoStar;
                         break;
-                    case OrderSubtype.ThreeStar:
+                    case OrderSubtype.ORDER_HARD:
                         time = kitchenType.TimeForMakingThreeStar;
                         break;
                 }

@@ -68,7 +68,7 @@ namespace Assets.Entities
 
             if (elementCells == null || ingredients == null)
             {
-                SystemInformationController.Error(Message.MessageModule.Kitchen, "NO elements or ingredients in recipe");
+                SystemInformationController.Error(Message.MessageModule.KITCHEN, "NO elements or ingredients in recipe");
                 return null;
             }
 
@@ -94,7 +94,7 @@ namespace Assets.Entities
 
                 if (recipeElementCells == null || recipeIngredients == null)
                 {
-                    SystemInformationController.Error(Message.MessageModule.Kitchen, "NO elements or ingredients in recipe with type id: " + kitchenRecipeType.Id);
+                    SystemInformationController.Error(Message.MessageModule.KITCHEN, "NO elements or ingredients in recipe with type id: " + kitchenRecipeType.Id);
                     return null;
                 }
                 recipeIngredients.Sort((a, b) => a.Number - b.Number);

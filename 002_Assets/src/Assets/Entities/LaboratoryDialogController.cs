@@ -462,11 +462,11 @@ namespace Assets.Entities
             {
                 switch (craftType.Buffs[i].Influence)
                 {
-                    case BuffInfluence.RESISTANCE:
+                    case BuffInfluence.TIME:
                         var value = craftType.Buffs[i].Value * -1;
                         _craftDialogScriptView.Buffs[0].text = ((value > 0 ? "+" : string.Empty) + (value * 100)) + "%";
                         break;
-                    case BuffInfluence.PRESENCE:
+                    case BuffInfluence.DROP_CHANCE:
                         _craftDialogScriptView.Buffs[1].text = ((craftType.Buffs[i].Value > 0 ? "+" : string.Empty) + (craftType.Buffs[i].Value * 100)) + "%";
                         break;
                 }
@@ -572,11 +572,11 @@ namespace Assets.Entities
             for (int i = 0; i < MonoSingleton<Toolbox>.Instance.DynamicData.CharacterItems.Rows.Count; i++)
             {
                 var item = MonoSingleton<Toolbox>.Instance.DynamicData.CharacterItems.Rows.ElementAt(i).Value;
-                if (item.CharacterType.Role == CharacterRole.Block || item.CharacterType.Role == CharacterRole.Decoy)
+                if (item.CharacterType.Role == CharacterRole.BLOCK || item.CharacterType.Role == CharacterRole.DECOY)
                 {
                     var ctrl = item.CreateDialogController(this, false, CharacterRenderToTexture.PivotType.Legs, false);
                     ctrl.Instantiate();
-                    ctrl.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.NORMAL]);
+                    ctrl.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Stand]);
                     _displayedCharacters.Add(new CharacterData() { Item = item, DialogController = ctrl });
                 }
             }
@@ -597,9 +597,9 @@ namespace Assets.Entities
             if (_craftDialogScriptView == null)
                 _craftDialogScriptView = GameObject.GetComponent<CraftDialogView>();
 
-            _craftDialogScriptView.Container.SetActive(_currentCharacter.Item.Avaliability == CharacterState.OPENED);
+            _craftDialogScriptView.Container.SetActive(_currentCharacter.Item.Avaliability == CharacterState.FREE);
 
-            if (_currentCharacter.Item.Avaliability == CharacterState.OPENED)
+            if (_currentCharacter.Item.Avaliability == CharacterState.FREE)
             {
                 CraftType value;
                 bool isCharItemInDict =
@@ -628,7 +628,7 @@ namespace Assets.Entities
 
                     switch (_currentCharacter.Item.CharacterType.Abilities[i].Influence)
                     {
-                        case BuffInfluence.RESISTANCE:
+                        case BuffInfluence.TIME:
                             _craftDialogScriptView.CharacterBuffs[0].GetComponentInChildren<UILabel>().text = 100 + (float)val * 100f + "/200";
                             if (_currentCharacter.Item.CharacterType.Abilities[i].Value < val)
                             {
@@ -643,7 +643,7 @@ namespace Assets.Entities
                                 _craftDialogScriptView.CharacterBuffsAdditional[0].GetComponentInChildren<UISprite>().color = _goodInfluenceColor;
                             }
                             break;
-                        case BuffInfluence.PRESENCE:
+                        case BuffInfluence.DROP_CHANCE:
                             _craftDialogScriptView.CharacterBuffs[1].GetComponentInChildren<UILabel>().text = 100 + (float)val * 100f + "/200";
                             if (_currentCharacter.Item.CharacterType.Abilities[i].Value < val)
                             {
@@ -709,13 +709,13 @@ namespace Assets.Entities
                 if (tempList[i] != null)
                 {
                     var item = tempList[i].Item;
-                    var isThred = item.Avaliability == CharacterState.OPENED || item.Avaliability == CharacterState.BUSY;
+                    var isThred = item.Avaliability == CharacterState.FREE || item.Avaliability == CharacterState.BUSY;
                     sprite.Character.gameObject.SetActive(isThred);
                     sprite.ClosedCharacter.SetActive(!isThred);
                     sprite.Character.gameObject.SetActive(true);
                     sprite.Character.mainTexture = tempList[i].DialogController.AsTexture();
-                    sprite.Craft.spriteName = item.WearedCraft != null && i != 1 && item.Avaliability == CharacterState.OPENED ? item.WearedCraft.PrefabForUIName : string.Empty;
-                    sprite.LockedPanel.SetActive(!(item.Avaliability == CharacterState.OPENED));
+                    sprite.Craft.spriteName = item.WearedCraft != null && i != 1 && item.Avaliability == CharacterState.FREE ? item.WearedCraft.PrefabForUIName : string.Empty;
+                    sprite.LockedPanel.SetActive(!(item.Avaliability == CharacterState.FREE));
                     sprite.BackgroundRibbon.spriteName = item.Avaliability == CharacterState.BUSY ? _busyBackgroundRibbon : _blockedBackgroundRibbon;
                     sprite.RightRibbon.spriteName = item.Avaliability == CharacterState.BUSY ? _busyAngleRibbon : _blockedAngleRibbon;
                     sprite.LeftRibbon.spriteName = item.Avaliability == CharacterState.BUSY ? _busyAngleRibbon : _blockedAngleRibbon;
@@ -782,13 +782,13 @@ namespace Assets.Entities
             if (charData != null)
             {
                 var item = charData.Item;
-                var isThred = item.Avaliability == CharacterState.OPENED;
+                var isThred = item.Avaliability == CharacterState.FREE;
                 _craftDialogScriptView.InvisibleSprite.Character.gameObject.SetActive(isThred);
                 _craftDialogScriptView.InvisibleSprite.ClosedCharacter.SetActive(!isThred);
                 _craftDialogScriptView.InvisibleSprite.Character.gameObject.SetActive(true);
                 _craftDialogScriptView.InvisibleSprite.Character.mainTexture = charData.DialogController.AsTexture();
                 _craftDialogScriptView.InvisibleSprite.Craft.spriteName = item.WearedCraft != null ? item.WearedCraft.PrefabForUIName : string.Empty;
-                _craftDialogScriptView.InvisibleSprite.LockedPanel.SetActive(!(item.Avaliability == CharacterState.OPENED));
+                _craftDialogScriptView.InvisibleSprite.LockedPanel.SetActive(!(item.Avaliability == CharacterState.FREE));
             }
             else
             {
@@ -833,7 +833,7 @@ namespace Assets.Entities
             LaboratoryItem temple = (Item as TempleDialogItem).TempleItem as LaboratoryItem;
 
             if (
-                delegatedData.Character.Avaliability == CharacterState.OPENED &&
+                delegatedData.Character.Avaliability == CharacterState.FREE &&
                 !_charsAndTheirCraftStagedToWear.ContainsKey(delegatedData.Character))
             {
                 CraftType craftType = MonoSingleton<Toolbox>.Instance.AdminData.CraftTypes.Rows[delegatedData.CraftId];

@@ -18,7 +18,7 @@ namespace Assets.Entities
 		{
 			get
 			{
-				return State == StructureState.Restored;
+				return State == StructureState.COMPLETE;
 			}
 		}
 
@@ -70,7 +70,7 @@ namespace Assets.Entities
 
 		public void RestoreServerAnswer(int totemStartTime)
 		{			
-			State = StructureState.Restored;
+			State = StructureState.COMPLETE;
 
 			if (Update != null)
 			{
@@ -132,7 +132,7 @@ namespace Assets.Entities
 		public void AssemblyCraftServerAnswer(int craftTypeId)
 		{
 			int count = 1;
-			MonoSingleton<Toolbox>.Instance.RequirementsManager.Add (new Requirement (new Requirement_Proto () { Type = RequirementType.CareGood, Element = craftTypeId, Count = count }));
+			MonoSingleton<Toolbox>.Instance.RequirementsManager.Add (new Requirement (new Requirement_Proto () { Type = RequirementType.CRAFT, Element = craftTypeId, Count = count }));
 
 			CraftType craftType = null;
 			if (OnCraftAssembled != null && 
@@ -209,48 +209,48 @@ namespace Assets.Entities
 			MakeBlock(true);
 
 			LaboratoryMessage_Proto messageModel = new LaboratoryMessage_Proto();
-			messageModel.Function = LaboratoryFunction.Complete;
+			messageModel.Function = LaboratoryFunction.LABORATORY_RESTORE;
 			messageModel.Id = Id;
 
 			UnityEngine.Debug.Log("Start send message LABORATORY RESTORED");
 
-			RPCDispatcher.Instance.SendDataMessage(MessageModule.Laboratory, messageModel);
+			RPCDispatcher.Instance.SendDataMessage(MessageModule.LABORATORY, messageModel);
 		}
 
 		public void AssemblyCraftServerQuery(CraftType craftToCreate)
 		{
 			LaboratoryMessage_Proto messageModel = new LaboratoryMessage_Proto();
-			messageModel.Function = LaboratoryFunction.CraftAssembled;
+			messageModel.Function = LaboratoryFunction.LABORATORY_ASSEMBLY_CRAFT;
 			messageModel.Id = Id;
 			messageModel.CraftId = craftToCreate.Id;
 
 			UnityEngine.Debug.Log("Start send message LABORATORY CRAFT ASSEMBLED");
 
-			RPCDispatcher.Instance.SendDataMessage(MessageModule.Laboratory, messageModel);
+			RPCDispatcher.Instance.SendDataMessage(MessageModule.LABORATORY, messageModel);
 		}
 
 		public void WearCraftServerQuery(CraftType craftToCreate, CharacterItem characterItem)
 		{
 			LaboratoryMessage_Proto messageModel = new LaboratoryMessage_Proto();
-			messageModel.Function = LaboratoryFunction.WearCraft;
+			messageModel.Function = LaboratoryFunction.LABORATORY_CRAFT_PUT_ON;
 			messageModel.Id = Id;
 			messageModel.CraftId = craftToCreate.Id;
 			messageModel.CharacterId = characterItem.Id;
 
 			UnityEngine.Debug.Log("Start send message LABORATORY CRAFT WEARED");
 
-			RPCDispatcher.Instance.SendDataMessage(MessageModule.Laboratory, messageModel);
+			RPCDispatcher.Instance.SendDataMessage(MessageModule.LABORATORY, messageModel);
 		}
 
 		public void TakeOffCraftServerQuery(CharacterItem characterItem)
 		{
 			LaboratoryMessage_Proto messageModel = new LaboratoryMessage_Proto();
-			messageModel.Function = LaboratoryFunction.TakeOffCraft;
+			messageModel.Function = LaboratoryFunction.LABORATORY_CRAFT_TAKE_OFF;
 			messageModel.Id = Id;
 			messageModel.CharacterId = characterItem.Id;
 
 			UnityEngine.Debug.Log("Start send message LABORATORY CRAFT TOOK OF");
-			RPCDispatcher.Instance.SendDataMessage(MessageModule.Laboratory, messageModel);
+			RPCDispatcher.Instance.SendDataMessage(MessageModule.LABORATORY, messageModel);
 		}
 
 		public void MakeUpdateController()

@@ -156,15 +156,15 @@ namespace Assets.Entities
 
                     if (isOnOpenedZone)
                     {
-                        if (item.State == StructureState.RestoreNodes)
+                        if (item.State == StructureState.RESTORE_NODES)
                         {
                             OpenRestoreToolbar();
                         }
-                        else if ((item.State == StructureState.Restoring) && (item.TimeToFinishRestore <= 0))
+                        else if ((item.State == StructureState.RESTORING) && (item.TimeToFinishRestore <= 0))
                         {
                             item.Restore();
                         }
-                        else if (item.State == StructureState.Restoring)
+                        else if (item.State == StructureState.RESTORING)
                         {
                             OpenBoostRestoreToolbar();
                         }
@@ -195,8 +195,8 @@ namespace Assets.Entities
         {
             var item = Item as LibraryItem;
 
-            if ((item.State == StructureState.RestoreNodes)
-                || ((item.State == StructureState.Restoring) && (item.TimeToFinishRestore == 0) || _haveNewChips))
+            if ((item.State == StructureState.RESTORE_NODES)
+                || ((item.State == StructureState.RESTORING) && (item.TimeToFinishRestore == 0) || _haveNewChips))
             {
                 FillSimpleNVT();
             }
@@ -205,7 +205,7 @@ namespace Assets.Entities
                 DestroySimpleNVT();
             }
 
-            if ((item.State == StructureState.Restoring) && (item.TimeToFinishRestore > 0))
+            if ((item.State == StructureState.RESTORING) && (item.TimeToFinishRestore > 0))
             {
                 FillTimerNVT();
             }

@@ -50,12 +50,12 @@ namespace Assets.Entities
 			Prefab = Resources.Load<GameObject>(item.LibraryRoomType.PrefabForUIName);
 
         	_backgroundColors = new Dictionary<TeaSubtype, Color>()
-			{	{ TeaSubtype.GreenTea, new Color().FromHex("9bcb40ff") },
-				{ TeaSubtype.RedTea, new Color().FromHex("c64e32ff") },
-				{ TeaSubtype.YellowTea, new Color().FromHex("c3a92dff") },
-				{ TeaSubtype.WhiteTea, new Color().FromHex("86e7ffff") },
-				{ TeaSubtype.OolongTea, new Color().FromHex("27b7a1ff") },
-				{ TeaSubtype.BlackTea, new Color().FromHex("8877c7ff") }
+			{	{ TeaSubtype.GREEN_TEA, new Color().FromHex("9bcb40ff") },
+				{ TeaSubtype.RED_TEA, new Color().FromHex("c64e32ff") },
+				{ TeaSubtype.YELLOW_TEA, new Color().FromHex("c3a92dff") },
+				{ TeaSubtype.WHITE_TEA, new Color().FromHex("86e7ffff") },
+				{ TeaSubtype.OOLONG_TEA, new Color().FromHex("27b7a1ff") },
+				{ TeaSubtype.BLACK_TEA, new Color().FromHex("8877c7ff") }
         	};
 
             _clientDataOfPastedChips = new Dictionary<int, List<TeaChipItem>>();
@@ -137,12 +137,12 @@ namespace Assets.Entities
 			}));
             GlobalEventDispatcher.Instance.RemoveEventListeners<TeaChipDroppedIntoEvent>();
             GlobalEventDispatcher.Instance.AddEventListener<TeaChipDroppedIntoEvent>(AddTeaChipToTeaRecipe);
-            _view.GreenTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.GreenTea)));
-            _view.RedTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.RedTea)));
-            _view.YellowTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.YellowTea)));
-            _view.WhiteTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.WhiteTea)));
-            _view.BlackTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.BlackTea)));
-            _view.OolongTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.OolongTea)));
+            _view.GreenTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.GREEN_TEA)));
+            _view.RedTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.RED_TEA)));
+            _view.YellowTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.YELLOW_TEA)));
+            _view.WhiteTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.WHITE_TEA)));
+            _view.BlackTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.BLACK_TEA)));
+            _view.OolongTeaButton.onClick.Add(new EventDelegate(ClickOnTeaChipsTab(TeaSubtype.OOLONG_TEA)));
             LibraryItem.OnTeaChipPastedToRecepie += OnTeaChipPastedToRecepieHandler;
             LibraryItem.OnTeaAssebled += OnTeaAssebledHandler;
         }
@@ -217,27 +217,27 @@ namespace Assets.Entities
                     GameObject teaGrid = null;
                     switch (teaItem.TeaType.TeaSubtype)
                     {
-                        case TeaSubtype.GreenTea:
+                        case TeaSubtype.GREEN_TEA:
                             teaGrid = _view.GreenTeaGrid.gameObject;
                             break;
 
-                        case TeaSubtype.RedTea:
+                        case TeaSubtype.RED_TEA:
                             teaGrid = _view.RedTeaGrid.gameObject;
                             break;
 
-                        case TeaSubtype.YellowTea:
+                        case TeaSubtype.YELLOW_TEA:
                             teaGrid = _view.YellowTeaGrid.gameObject;
                             break;
 
-                        case TeaSubtype.WhiteTea:
+                        case TeaSubtype.WHITE_TEA:
                             teaGrid = _view.WhiteTeaGrid.gameObject;
                             break;
 
-                        case TeaSubtype.OolongTea:
+                        case TeaSubtype.OOLONG_TEA:
                             teaGrid = _view.OolongTeaGrid.gameObject;
                             break;
 
-                        case TeaSubtype.BlackTea:
+                        case TeaSubtype.BLACK_TEA:
                             teaGrid = _view.BlackTeaGrid.gameObject;
                             break;
                     }
@@ -309,12 +309,12 @@ namespace Assets.Entities
             _view.BlackTeaGrid.repositionNow = true;
             Func<TeaSubtype, string> GetTeaString = subtype => teas.ContainsKey(subtype) ? (teas[subtype][1] + "/" + teas[subtype][0]) : string.Empty;
 
-            _view.GreenTeaTabLabel.text = string.Format(Localization.Get("Title_txt_green"), GetTeaString(TeaSubtype.GreenTea));
-            _view.RedTeaTabLabel.text = string.Format(Localization.Get("Title_txt_red"), GetTeaString(TeaSubtype.RedTea));
-            _view.YellowTeaTabLabel.text = string.Format(Localization.Get("Title_txt_yellow"), GetTeaString(TeaSubtype.YellowTea));
-            _view.WhiteTeaTabLabel.text = string.Format(Localization.Get("Title_txt_white"), GetTeaString(TeaSubtype.WhiteTea));
-            _view.OolongTeaTabLabel.text = string.Format(Localization.Get("Title_txt_oolong"), GetTeaString(TeaSubtype.OolongTea));
-            _view.BlackTeaTabLabel.text = string.Format(Localization.Get("Title_txt_black"), GetTeaString(TeaSubtype.BlackTea));
+            _view.GreenTeaTabLabel.text = string.Format(Localization.Get("Title_txt_green"), GetTeaString(TeaSubtype.GREEN_TEA));
+            _view.RedTeaTabLabel.text = string.Format(Localization.Get("Title_txt_red"), GetTeaString(TeaSubtype.RED_TEA));
+            _view.YellowTeaTabLabel.text = string.Format(Localization.Get("Title_txt_yellow"), GetTeaString(TeaSubtype.YELLOW_TEA));
+            _view.WhiteTeaTabLabel.text = string.Format(Localization.Get("Title_txt_white"), GetTeaString(TeaSubtype.WHITE_TEA));
+            _view.OolongTeaTabLabel.text = string.Format(Localization.Get("Title_txt_oolong"), GetTeaString(TeaSubtype.OOLONG_TEA));
+            _view.BlackTeaTabLabel.text = string.Format(Localization.Get("Title_txt_black"), GetTeaString(TeaSubtype.BLACK_TEA));
             _view.GreenTeaButton.EnableButton(_view.GreenTeaGrid.gameObject.GetChildren().Count > 0);
             _view.RedTeaButton.EnableButton(_view.RedTeaGrid.gameObject.GetChildren().Count > 0);
             _view.YellowTeaButton.EnableButton(_view.YellowTeaGrid.gameObject.GetChildren().Count > 0);
@@ -326,12 +326,12 @@ namespace Assets.Entities
         private void FillNewItems()
         {
             var data = Toolbox.Instance.DynamicData.LibraryItem.NewTeasGotten;
-            _view.GreenTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.GreenTea) ? data[TeaSubtype.GreenTea].Count > 0 : false);
-            _view.RedTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.RedTea) ? data[TeaSubtype.RedTea].Count > 0 : false);
-            _view.YellowTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.YellowTea) ? data[TeaSubtype.YellowTea].Count > 0 : false);
-            _view.WhiteTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.WhiteTea) ? data[TeaSubtype.WhiteTea].Count > 0 : false);
-            _view.OolongTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.OolongTea) ? data[TeaSubtype.OolongTea].Count > 0 : false);
-            _view.BlackTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.BlackTea) ? data[TeaSubtype.BlackTea].Count > 0 : false);
+            _view.GreenTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.GREEN_TEA) ? data[TeaSubtype.GREEN_TEA].Count > 0 : false);
+            _view.RedTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.RED_TEA) ? data[TeaSubtype.RED_TEA].Count > 0 : false);
+            _view.YellowTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.YELLOW_TEA) ? data[TeaSubtype.YELLOW_TEA].Count > 0 : false);
+            _view.WhiteTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.WHITE_TEA) ? data[TeaSubtype.WHITE_TEA].Count > 0 : false);
+            _view.OolongTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.OOLONG_TEA) ? data[TeaSubtype.OOLONG_TEA].Count > 0 : false);
+            _view.BlackTeaTabNewItem.SetActive(data.ContainsKey(TeaSubtype.BLACK_TEA) ? data[TeaSubtype.BLACK_TEA].Count > 0 : false);
         }
 
         private void ShowHideClosedRecipeTooltip(GameObject objectToLinkWith, object data, bool isShow)

@@ -86,7 +86,7 @@ namespace Assets.Entities
         {
             get
             {
-                return State == StructureState.Restored;
+                return State == StructureState.COMPLETE;
             }
         }
 
@@ -94,7 +94,7 @@ namespace Assets.Entities
         {
             get
             {
-                if (State == StructureState.Restoring)
+                if (State == StructureState.RESTORING)
                 {
                     return TimeUtils.CalculateTimeToFinish(StartTimeForRestore, LibraryRoomType.TimeForRestore);
                 }
@@ -129,12 +129,12 @@ namespace Assets.Entities
         public void RestoringStartedServerAnswer(int startTime)
         {
             StartTimeForRestore = startTime;
-            State = StructureState.Restoring;
+            State = StructureState.RESTORING;
             MakeUpdate();
             CalculateRestoringTimer();
             MakeBlock(false);
 
-            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.FixTheLibrary);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_LibraryRestore);
         }
 
         private void CalculateRestoringTimer()
@@ -161,7 +161,7 @@ namespace Assets.Entities
         /// </summary>
         public void BoostRestoring()
         {
-            if (State == StructureState.Restoring)
+            if (State == StructureState.RESTORING)
             {
                 Action boostAction = () =>
                 {
@@ -205,7 +205,7 @@ namespace Assets.Entities
 
         public void RestoreServerAnswer(int totemStartTime)
         {
-            State = StructureState.Restored;
+            State = StructureState.COMPLETE;
             TimerDispatcher.Instance.RemoveListener(_currentRestoringTimer);
             MakeUpdate();
             if (TempleRestored != null)
@@ -220,7 +220,7 @@ namespace Assets.Entities
             AnalyticManager.SendRestoreAnalytic(AnalyticEventSubtype.Restore_Library, LibraryRoomType.TollForRestore, LibraryRoomType.RewardForRestore, "Library");
 
 
-            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.FixTheLibrary);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_LibraryRestore);
             Toolbox.Instance.TutorialManager.ExecuteCurrentStage();
         }
 
@@ -261,7 +261,7 @@ namespace Assets.Entities
             if (OnTeaAssebled != null)
                 OnTeaAssebled(teaItem);
 
-            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.AssemblyTea);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_LibraryAssembleTeaRecipe);
         }
 
         public void CalculatePositionAround()
@@ -284,54 +284,54 @@ namespace Assets.Entities
         {
             LibraryMessage_Proto msg = new LibraryMessage_Proto
             {
-                Function = LibraryFunction.RestartStartRestoreLibrary,
+                Function = LibraryFunction.LIBRARY_START_RESTORE,
             };
             UnityEngine.Debug.Log("Start send message START RESTORE LIBRARY");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LibraryModule, msg);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LIBRARY, msg);
         }
 
         private void BoostRestoreServerQuery()
         {
             LibraryMessage_Proto msg = new LibraryMessage_Proto
             {
-                Function = LibraryFunction.RestartBoostRestoreLibrary,
+                Function = LibraryFunction.LIBRARY_ACCELERATE_RESTORE,
             };
             UnityEngine.Debug.Log("Start send message BOOST RESTORE LIBRARY");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LibraryModule, msg);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LIBRARY, msg);
         }
 
         private void CompleteRestoreServerQuery()
         {
             LibraryMessage_Proto msg = new LibraryMessage_Proto
             {
-                Function = LibraryFunction.RestartCompleteRestoreLibrary,
+                Function = LibraryFunction.LIBRARY_COMPLETE_RESTORE,
             };
             UnityEngine.Debug.Log("Start send message COMPLETE RESTORE LIBRARY");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LibraryModule, msg);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LIBRARY, msg);
         }
 
         private void PlaceTeaChipServerQuery(int chipItemId)
         {
             LibraryMessage_Proto msg = new LibraryMessage_Proto
             {
-                Function = LibraryFunction.RequestPlaceChipInLibrary,
+                Function = LibraryFunction.LIBRARY_PLACE_TEA_CHIP,
                 Id = Id,
                 ChipId = chipItemId,
             };
             UnityEngine.Debug.Log("Start send message PLACED TEA CHIP");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LibraryModule, msg);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LIBRARY, msg);
         }
 
         private void AssembleTeaServerQuery(int teaItemId)
         {
             LibraryMessage_Proto msg = new LibraryMessage_Proto
             {
-                Function = LibraryFunction.RequestAssembleTea,
+                Function = LibraryFunction.LIBRARY_ASSEMBLE_TEA,
                 Id = Id,
                 TeaId = teaItemId,
             };
             UnityEngine.Debug.Log("Start send message ASSEMBLE TEA");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LibraryModule, msg);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LIBRARY, msg);
         }
         #endregion
         public void MakeUpdate()

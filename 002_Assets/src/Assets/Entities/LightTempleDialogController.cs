@@ -916,7 +916,7 @@ public class LightTempleDialogController : DialogController
             return null;
         }
         List<LocationPointType> pointsWithPossiblePieces = MonoSingleton<Toolbox>.Instance.AdminData.LocationPointTypes.FindLocationPointsByContainingDropElement(
-            RequirementType.LightTemplePuzzlePieces, pieceType.Id);
+            RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE, pieceType.Id);
         if (pointsWithPossiblePieces == null || pointsWithPossiblePieces.Count == 0)
         {
             return null;

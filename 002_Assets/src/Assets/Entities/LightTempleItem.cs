@@ -63,7 +63,7 @@ namespace Assets.Entities
 
         public bool IsRestored
         {
-            get { return State == StructureState.Active; }
+            get { return State == StructureState.COMPLETE; }
         }
 
         public void UpdateLightTemple()
@@ -91,7 +91,7 @@ namespace Assets.Entities
 
         public void RestoreServerAnswer(int totemStartTime)
         {
-            State = StructureState.Active;
+            State = StructureState.COMPLETE;
             UpdateController();
             if (TempleRestored != null)
                 TempleRestored(totemStartTime);
@@ -132,10 +132,10 @@ namespace Assets.Entities
         {
             LightTempleMessage_Proto lightTempleMessageProto = new LightTempleMessage_Proto()
             {
-                Function = LightTempleFunction.RestoreServerQuery,
+                Function = LightTempleFunction.LIGHT_TEMPLE_RESTORE,
                 Id = Id
             };
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.LightTemple, lightTempleMessageProto);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.LIGHT_TEMPLE, lightTempleMessageProto);
         }
 
         public void PiecePastedServerAnswer(int pieceItemId)
@@ -171,20 +171,20 @@ namespace Assets.Entities
         {
             LightTempleMessage_Proto piecePastedMessage = new LightTempleMessage_Proto()
                 {
-                    Function = LightTempleFunction.PieceHaveBeenPasted,
+                    Function = LightTempleFunction.LIGHT_TEMPLE_PASTED_PIECE,
                     Id = pastedPieceItemId
                 };
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.LightTemple, piecePastedMessage);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.LIGHT_TEMPLE, piecePastedMessage);
         }
 
         public void CollectPuzzleRewardQuery(int completedPuzzleItemId)
         {
             LightTempleMessage_Proto collectionMessage = new LightTempleMessage_Proto()
             {
-                Function = LightTempleFunction.CollectPuzzleRewardQuery,
+                Function = LightTempleFunction.LIGHT_TEMPLE_COMPLETED_PUZZLE,
                 Id = completedPuzzleItemId
             };
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.LightTemple, collectionMessage);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.LIGHT_TEMPLE, collectionMessage);
         }
 
         public void CollectPuzzleRewardAnswer(int puzzleItemId)

@@ -50,26 +50,26 @@ namespace Assets.Entities
 
             _avaliabilityIcons = new Dictionary<CharacterState, string> 
             {
-                { CharacterState.Avaliable, string.Empty }, 
-                { CharacterState.CanBeBought, "Anticipation" }, 
-                { CharacterState.Locked, "Locked" }, 
+                { CharacterState.FREE, string.Empty }, 
+                { CharacterState.CAN_BE_BOUGHT, "Anticipation" }, 
+                { CharacterState.BLOCKED, "Locked" }, 
             };
 
             var index = 0;
             _rewardsTypesOrder = new RequirementType[8];
 
             // Experiance
-            _rewardsTypesOrder[index] = RequirementType.Experience;
+            _rewardsTypesOrder[index] = RequirementType.EXPERIENCE;
             index++;
             // Points
-            _rewardsTypesOrder[index] = RequirementType.Point;
+            _rewardsTypesOrder[index] = RequirementType.POINT;
             index++;
             // Recrystalls
-            _rewardsTypesOrder[index] = RequirementType.Recrystalls;
+            _rewardsTypesOrder[index] = RequirementType.RECRYSTALLS;
             index++;
             for (int i = index; i < 8; i++)
             {
-                _rewardsTypesOrder[index] = RequirementType.Craft;
+                _rewardsTypesOrder[index] = RequirementType.CRAFT;
                 index++;
             }
             item.LocationPointItem.SelectedCharacters.Clear();
@@ -300,7 +300,7 @@ namespace Assets.Entities
             for (int i = 0; i < Toolbox.Instance.AdminData.CharacterTypes.Rows.Count; i++)
             {
                 var data = Toolbox.Instance.AdminData.CharacterTypes.Rows.ElementAt(i).Value;
-                if (data.Role == CharacterRole.Craft || data.Role == CharacterRole.ClickMachine)
+                if (data.Role == CharacterRole.CRAFT || data.Role == CharacterRole.CLICK_MACHINE)
                 {
                     // Create container
                     var character = NGUITools.AddChild(_locationDiallogView.Charaсters.gameObject, _characterPrefab);
@@ -315,8 +315,8 @@ namespace Assets.Entities
                     // Set character sprites
                     characterViewScript.CharacterHead.spriteName = data.PrefabForUIName;
                     var characterItem = Toolbox.Instance.DynamicData.CharacterItems.FindCharacter(data);
-                    var state = (characterItem != null) ? characterItem.Avaliability : CharacterState.Locked;
-                    var isOpened = (state == CharacterState.Avaliable);
+                    var state = (characterItem != null) ? characterItem.Avaliability : CharacterState.BLOCKED;
+                    var isOpened = (state == CharacterState.FREE);
 
                     bool isHolding = false;
 
@@ -347,7 +347,7 @@ namespace Assets.Entities
                     }
 
                     // Add tooltip behind touch pad
-                    if (state == CharacterState.Locked)
+                    if (state == CharacterState.BLOCKED)
                     {
                         var tooltipScript = character.GetComponentInChildren<TooltipParentObject>();
                         if (tooltipScript == null)
@@ -374,7 +374,7 @@ namespace Assets.Entities
                         });
                     }
 
-                    if (state == CharacterState.Avaliable)
+                    if (state == CharacterState.FREE)
                     {
                         var draggable = character.GetComponentInChildren<LocationDragDropItem>();
                         if (draggable == null)
@@ -388,17 +388,17 @@ namespace Assets.Entities
                     dragData.CharacterData = characterItem;
                     dragData.OriginalInGrid = dragData.gameObject;
 
-                    if (state != CharacterState.Avaliable)
+                    if (state != CharacterState.FREE)
                     {
                         var script = dragData.GetComponentInChildren<LocationDragDropItem>();
                         var sprite = dragData.GetComponentInChildren<UISprite>();
                         script.enabled = false;
 
-                        if (state == CharacterState.Locked)
+                        if (state == CharacterState.BLOCKED)
                         {
                             sprite.alpha = 0.4f;
                         }
-                        else if (state == CharacterState.CanBeBought)
+                        else if (state == CharacterState.CAN_BE_BOUGHT)
                         {
                             var shadowSprite = NGUITools.AddChild<UISprite>(sprite.gameObject, sprite);
                             shadowSprite.CopyData(sprite);
@@ -665,10 +665,10 @@ namespace Assets.Entities
 
                 switch (character.Role)
                 {
-                    case CharacterRole.Craft:
+                    case CharacterRole.CRAFT:
                         description = "Text_opened_during_story";
                         break;
-                    case CharacterRole.ClickMachine:
+                    case CharacterRole.CLICK_MACHINE:
                         description = "Text_opened_by_buying";
                         break;
                 }
@@ -723,7 +723,7 @@ namespace Assets.Entities
             var locationPointItem = (this.Item as LocationDialogItem).LocationPointItem;
             var baseTime = locationPointItem.LocationPointType.BaseResearchTime;
 
-            var timeChanceBuff = locationPointItem.CurrentChances.Find(elem => elem.Influence == BuffInfluence.ResearchDuration);
+            var timeChanceBuff = locationPointItem.CurrentChances.Find(elem => elem.Influence == BuffInfluence.TIME);
             var resultTime = baseTime;
             if (timeChanceBuff != null)
             {

@@ -48,7 +48,7 @@ namespace Assets.Entities
 				for (int i = 0; i < LocationPoints.Count && res == null; i++)
 				{
 					var point = LocationPoints[i];
-					if (point.State == StructureState.Blocked)
+					if (point.State == StructureState.BLOCKED)
 					{
 						res = point;
 					}

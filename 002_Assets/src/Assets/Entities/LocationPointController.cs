@@ -50,7 +50,7 @@ namespace Assets.Entities
 			item.OnPlayRestoreEffect += PlayRestoreEffect;
 			MonoSingleton<Toolbox>.Instance.DynamicData.ZoneItems.OnUpdateZones += Update;
 
-			if (item.State == StructureState.Blocked)
+			if (item.State == StructureState.BLOCKED)
 				item.MoveToAndShowRestoreToolbar += OpenRestoreToolbar;
 		}
 
@@ -200,14 +200,14 @@ namespace Assets.Entities
 					var zoneLocationPositions = GridUtils.CalculatePositionWithShape(parentItem.LocationType.Shape, parentItem.Position);
 					if (MonoSingleton<Toolbox>.Instance.DynamicData.ZoneItems.IsOnOpenedZone(zoneLocationPositions))
 					{
-						if (item.State == StructureState.Free)
+						if (item.State == StructureState.COMPLETE)
 						{
 							var dialog = LocationDialogController.CreateDialog(new LocationDialogItem(item), this);
 							if (_inProgressOrReadyNVT != null)
 								_inProgressOrReadyNVT.Update();
 							dialog.Instantiate();
 						}
-						else if (item.State == StructureState.InProgress && item.ResearchTimeLeft == 0)
+						else if (item.State == StructureState.PRODUCING && item.ResearchTimeLeft == 0)
 						{
 							if (MonoSingleton<Toolbox>.Instance.RequirementsManager.CheckIsRequirementFitsInStorage(item.Rewards))
 							{
@@ -216,14 +216,14 @@ namespace Assets.Entities
 									_inProgressOrReadyNVT.Update();
 							}
 						}
-						else if (item.State == StructureState.InProgress)
+						else if (item.State == StructureState.PRODUCING)
 						{
 							var dialog = LocationInProgressDialogController.CreateDialog(new LocationDialogItem(item), this);
 							if (_inProgressOrReadyNVT != null)
 								_inProgressOrReadyNVT.Update();
 							dialog.Instantiate();
 						}
-						else if (item.State == StructureState.AvaliableToRestore && item.RestoreTimeLeft > 0)
+						else if (item.State == StructureState.DESTROYED && item.RestoreTimeLeft > 0)
 						{
 							CameraUtils.MoveToObject(GameObject, Vector3.zero, () =>
 							{
@@ -231,11 +231,11 @@ namespace Assets.Entities
 								toolbar.Instantiate();
 							});
 						}
-						else if (item.State == StructureState.AvaliableToRestore && item.RestoreTimeLeft <= 0)
+						else if (item.State == StructureState.DESTROYED && item.RestoreTimeLeft <= 0)
 						{
 							item.Restore();
 						}
-						else if (item.State == StructureState.Blocked)
+						else if (item.State == StructureState.BLOCKED)
 						{
 							var itemForRestore = (Parent.Item as LocationItem).SearchForAvaliableToRestorePoint();
 							if (itemForRestore != null)
@@ -261,28 +261,28 @@ namespace Assets.Entities
 			var item = Item as LocationPointItem;
 			var parentItem = Parent.Item as LocationItem;
 
-			if (item.State == StructureState.Free)
+			if (item.State == StructureState.COMPLETE)
 			{
 				CreateOrUpdateStaticNVT();
 			}
-			else if (item.State == StructureState.InProgress && item.ResearchTimeLeft == 0)
+			else if (item.State == StructureState.PRODUCING && item.ResearchTimeLeft == 0)
 			{
 				MonoSingleton<Toolbox>.Instance.OSPSystem.AddPosition(parentItem.Position);
 				ResearchCompleted();
 			}
-			else if (item.State == StructureState.InProgress && item.ResearchTimeLeft > 0)
+			else if (item.State == StructureState.PRODUCING && item.ResearchTimeLeft > 0)
 			{
 				ShowResearchInProgressNVT();
 			}
-			else if (item.State == StructureState.AvaliableToRestore && item.RestoreTimeLeft > 0)
+			else if (item.State == StructureState.DESTROYED && item.RestoreTimeLeft > 0)
 			{
 				ShowRestoreInProgressNVT();
 			}
-			else if (item.State == StructureState.AvaliableToRestore && item.RestoreTimeLeft <= 0)
+			else if (item.State == StructureState.DESTROYED && item.RestoreTimeLeft <= 0)
 			{
 				CreateOrUpdateStaticNVT();
 			}
-			else if (item.State == StructureState.Blocked)
+			else if (item.State == StructureState.BLOCKED)
 			{
 				CreateOrUpdateStaticNVT();			
 			}
@@ -291,7 +291,7 @@ namespace Assets.Entities
 			for (var i = 0; i < parentItem.LocationPoints.Count; i++)
 			{
 				var pointItem = parentItem.LocationPoints[i];
-				inProgressWasLeft |= pointItem.State == StructureState.InProgress && pointItem.ResearchTimeLeft == 0;
+				inProgressWasLeft |= pointItem.State == StructureState.PRODUCING && pointItem.ResearchTimeLeft == 0;
 			}
 
 			if (!inProgressWasLeft)

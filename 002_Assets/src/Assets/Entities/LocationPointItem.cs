@@ -106,7 +106,7 @@ namespace Assets.Entities
 
         public void RealResearchTimeCalculate()
         {
-            BuffType timeBuff = CurrentChances.Find(elem => elem.Influence == BuffInfluence.CloserToResult);
+            BuffType timeBuff = CurrentChances.Find(elem => elem.Influence == BuffInfluence.TIME);
             if (timeBuff != null)
             {
                 RealResearchTime = Convert.ToInt32(Math.Floor(timeBuff.AffectOn(LocationPointType.BaseResearchTime)));
@@ -168,7 +168,7 @@ namespace Assets.Entities
 
         public void StartRestorePointServerAnswer()
         {
-            this.State = StructureState.Restore;
+            this.State = StructureState.RESTORING;
 
             StartTimeForRestore = TimeUtils.CalculateNowTime();
             this.TriggerOnUpdateControllerEvent();
@@ -214,7 +214,7 @@ namespace Assets.Entities
 
         public void CompleteRestorePointServerAnswer()
         {
-            this.State = StructureState.Complete;
+            this.State = StructureState.COMPLETE;
             this.TriggerOnUpdateControllerEvent();
             this.PointRestored.Invoke();
             OnPointRestored?.Invoke(this);
@@ -231,7 +231,7 @@ namespace Assets.Entities
 
         public void MoveToForRestoring()
         {
-            if (MoveToAndShowRestoreToolbar != null && State != StructureState.Complete)
+            if (MoveToAndShowRestoreToolbar != null && State != StructureState.COMPLETE)
             {
                 MoveToAndShowRestoreToolbar.Invoke();
             }
@@ -247,11 +247,11 @@ namespace Assets.Entities
                     for (int i = 0; i < this.SelectedCharacters.Count; i++)
                     {
                         CharacterItem charItem = this.SelectedCharacters[i];
-                        charItem.Avaliability = CharacterState.Onlocation;
+                        charItem.Avaliability = CharacterState.BUSY;
                         charItem.RemoveFieldController();
                         SendedCharactersForResearching.Add(charItem);
                     }
-                    this.State = StructureState.Research;
+                    this.State = StructureState.PRODUCED;
 
                     TriggerOnLocationBlockEvent(true);
                     this.StartResearchServerQuery(this.SelectedCharacters);
@@ -281,7 +281,7 @@ namespace Assets.Entities
             //Achievement
             Toolbox.Instance.AchievementManager.ChangeAchievementProgress(Toolbox.Instance.AchievementManager.AchievementId_ResearchLocation, 1);
 
-            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.LocationResearch);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_LocationResearchStart);
         }
 
         public void BoostResearch()
@@ -345,13 +345,13 @@ namespace Assets.Entities
 
             this.CurrentChances.Clear();
             StartTimeForResearch = -1;
-            this.State = StructureState.Complete;
+            this.State = StructureState.COMPLETE;
             this.TriggerOnUpdateControllerEvent();
 
             for (int i = 0; i < this.SendedCharactersForResearching.Count; i++)
             {
                 CharacterItem charItem = this.SendedCharactersForResearching[i];
-                charItem.Avaliability = CharacterState.Avaliable;
+                charItem.Avaliability = CharacterState.FREE;
                 charItem.RemoveCurrentCraft(false);
                 CharacterFieldController characterFieldController = charItem.CalculateDynamicData(true, null);
             }
@@ -368,8 +368,8 @@ namespace Assets.Entities
             for (int i = 0; i < this.Rewards.Count; i++)
             {
                 Requirement req = this.Rewards[i];
-                if (req.Type != RequirementType.Resources ||
-                    req.Type == RequirementType.Resources && (req.ResourceType.GenesisType != ResourceSubtypes.HeavyGenesis && req.ResourceType.GenesisType != ResourceSubtypes.LightGenesis))
+                if (req.Type != RequirementType.RESOURCE ||
+                    req.Type == RequirementType.RESOURCE && (req.ResourceType.GenesisType != ResourceSubtypes.HEAVY_GENESIS_RESOURCE && req.ResourceType.GenesisType != ResourceSubtypes.LIGHT_GENESIS_RESOURCE))
                 {
                     totaLootCount += req.Count;
                 }
@@ -377,7 +377,7 @@ namespace Assets.Entities
 
             Toolbox.Instance.AchievementManager.ChangeAchievementProgress(Toolbox.Instance.AchievementManager.AchievementId_GetLocationLoot, totaLootCount);
 
-            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.LocationResearchResult);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_LocationResearchComplete);
         }
 
         private void CompleteResearchTimer()
@@ -386,45 +386,45 @@ namespace Assets.Entities
             {
                 TimerDispatcher.Instance.RemoveListener(_locationTimer);
             }
-            this.State = StructureState.Research;
+            this.State = StructureState.PRODUCED;
             this.TriggerOnUpdateControllerEvent();
-            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.LocationResearchF);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_LocationResearchBoost);
         }
 
         private void StartRestorePointServerQuery()
         {
             LocationMessage_Proto proto = new LocationMessage_Proto();
-            proto.Function = LocationFunction.StartRestore;
+            proto.Function = LocationFunction.LOCATION_START_RESTORE;
             proto.PointId = this.Id;
             Debug.Log("Start send message LOCATION POINT START RESTORE");
 
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Location, proto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LOCATION, proto);
         }
 
         private void BoostRestorePointServerQuery()
         {
             LocationMessage_Proto proto = new LocationMessage_Proto();
-            proto.Function = LocationFunction.BoostRestore;
+            proto.Function = LocationFunction.LOCATION_BOOST_RESTORE;
             proto.PointId = this.Id;
             Debug.Log("Start send message LOCATION POINT BOOST RESTORE");
 
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Location, proto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LOCATION, proto);
         }
 
         private void CompleteRestorePointServerQuery()
         {
             LocationMessage_Proto proto = new LocationMessage_Proto();
-            proto.Function = LocationFunction.CompleteRestore;
+            proto.Function = LocationFunction.LOCATION_COMPLETE_RESTORE;
             proto.PointId = this.Id;
             Debug.Log("Start send message LOCATION POINT COMPLETE RESTORE");
 
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Location, proto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LOCATION, proto);
         }
 
         private void StartResearchServerQuery(List<CharacterItem> charactersForResearching)
         {
             LocationMessage_Proto proto = new LocationMessage_Proto();
-            proto.Function = LocationFunction.StartResearch;
+            proto.Function = LocationFunction.LOCATION_START_RESEARCH;
             proto.PointId = this.Id;
             List<int> ids = new List<int>();
 
@@ -435,27 +435,27 @@ namespace Assets.Entities
             proto.CharaterIds = ids;
             Debug.Log("Start send message LOCATION POINT STARTED RESEARCH");
 
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Location, proto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LOCATION, proto);
         }
 
         private void BoostResearchServerQuery()
         {
             LocationMessage_Proto proto = new LocationMessage_Proto();
-            proto.Function = LocationFunction.BoostResearch;
+            proto.Function = LocationFunction.LOCATION_ACCELERATE_RESEARCH;
             proto.PointId = this.Id;
             Debug.Log("Start send message LOCATION POINT BOOSTED RESEARCH");
 
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Location, proto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LOCATION, proto);
         }
 
         private void CollectRewardsServerQuery()
         {
             LocationMessage_Proto proto = new LocationMessage_Proto();
-            proto.Function = LocationFunction.CompleteResearch;
+            proto.Function = LocationFunction.LOCATION_COMPLETE_RESEARCH;
             proto.PointId = this.Id;
             Debug.Log("Start send message LOCATION POINT COMPLETE RESEARCH");
 
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Location, proto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LOCATION, proto);
         }
 
         public void TriggerOnUpdateControllerEvent()
@@ -527,12 +527,12 @@ namespace Assets.Entities
 
                     switch (r.Type)
                     {
-                        case RequirementType.Resources:
+                        case RequirementType.RESOURCE:
                             prefabName = r.ResourceType.PrefabForUIName;
                             amountShouldBeShown = true;
                             amount = value.ToString();
 
-                            if (r.ResourceType.GenesisType != ResourceSubtypes.HeavyGenesis && r.ResourceType.GenesisType != ResourceSubtypes.LightGenesis && r.ResourceType.GenesisType != ResourceSubtypes.Vigour)
+                            if (r.ResourceType.GenesisType != ResourceSubtypes.HEAVY_GENESIS_RESOURCE && r.ResourceType.GenesisType != ResourceSubtypes.LIGHT_GENESIS_RESOURCE && r.ResourceType.GenesisType != ResourceSubtypes.VIGOUR_RESOURCE)
                             {
                                 tooltipDescription = new LocationPointType.LocationPointTooltipDescription(r.ResourceType.Name, r.ResourceType.TooltipDescription);
                             }
@@ -541,7 +541,7 @@ namespace Assets.Entities
                                 tooltipDescription = null;
                             }
                             break;
-                        case RequirementType.TeaChips:
+                        case RequirementType.TEA_CHIP:
                             
                             int countOfAllowedTeaChips = d.Elements.Count(element => MonoSingleton<Toolbox>.Instance.PlayerObserverData.TeaChipItems.Rows.Values.ToList().Find(teachip => teachip.TeaChipType.Id == element.Element.TeaChipType.Id) != null);
                             couldBeShown = countOfAllowedTeaChips < d.Elements.Count();
@@ -552,17 +552,17 @@ namespace Assets.Entities
                             amount = countOfAllowedTeaChips + "/" + d.Elements.Count();
                             tooltipDescription = new LocationPointType.LocationPointTooltipDescription("Text_common_tea_chip", "Text_use_lib");
                             break;
-                        case RequirementType.Bonus:
+                        case RequirementType.DECORATION:
                             prefabName = DecorationType.HiddenPrefabName;
                             amount = value.ToString();
                             tooltipDescription = new LocationPointType.LocationPointTooltipDescription("Text_bonus", "Text_bonus");
                             break;
-                        case RequirementType.Craft:
+                        case RequirementType.CRAFT:
                             prefabName = r.CraftType.PrefabForUIName;
                             amount = value.ToString();
                             tooltipDescription = new LocationPointType.LocationPointTooltipDescription(r.CraftType.Name, "Text_use_lab");
                             break;
-                        case RequirementType.PuzzlePiece:
+                        case RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE:
                             List<DropElement> allNotCollectedPieceElements = d.Elements.FindAll(drElem => drElem.Element.PuzzlePieceType.CanBeCollectedNow());
                             if (allNotCollectedPieceElements != null && allNotCollectedPieceElements.Count > 0)
                             {

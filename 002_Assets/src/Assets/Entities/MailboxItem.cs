@@ -134,7 +134,7 @@ namespace Assets.Entities
             MailboxMessage_Proto data = new MailboxMessage_Proto();
             data.Function = MailboxFunction.MAILBOX_RESET_VIEW_COUNT;
             Debug.Log("Start send message MAILBOX_RESET_VIEW_COUNT");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.MESSAGE_MODULE_MAILBOX, data);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.MAILBOX, data);
         }
 
         private void InteractLetterServerQuery(long letterId)
@@ -143,7 +143,7 @@ namespace Assets.Entities
             data.Function = MailboxFunction.MAILBOX_INTERACT;
             data.Id = letterId;
             Debug.Log("Start send message MAILBOX_INTERACT");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.MESSAGE_MODULE_MAILBOX, data);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.MAILBOX, data);
         }
 
         private void FetchLettersServerQuery(int dataToStart, int lettersCount)
@@ -153,17 +153,17 @@ namespace Assets.Entities
             data.DateToStartFrom = dataToStart;
             data.LettersCountToFetch = lettersCount;
             Debug.Log("Start send message MAILBOX_FETCH_LETTERS");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.MESSAGE_MODULE_MAILBOX, data);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.MAILBOX, data);
         }
 
         public void FinishMovingQueryToServer(Common.Vector3 position, bool rotated)
         {
             MailboxMessage_Proto data = new MailboxMessage_Proto();
-            data.Function = MailboxFunction.MAILBOX_FINISH_MOVING;
+            data.Function = MailboxFunction.MAILBOX_MOVE;
             data.Position = position.ToProto();
             data.Rotated = rotated;
             Debug.Log("Start send message MAILBOX MOVED");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.MESSAGE_MODULE_MAILBOX, data);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.MAILBOX, data);
         }
 
         #endregion

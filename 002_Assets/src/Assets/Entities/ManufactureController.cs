@@ -94,7 +94,7 @@ namespace Assets.Entities
                 {
                     LinkNoBuildedListeners();
 
-                    if (manufactureItem.State != StructureState.Constructed && manufactureItem.State != StructureState.StartedBuilding)
+                    if (manufactureItem.State != StructureState.COMPLETE && manufactureItem.State != StructureState.BUILDING)
                     {
                         if (_tentScript == null && !manufactureItem.IsBuilded)
                         {
@@ -133,7 +133,7 @@ namespace Assets.Entities
                 for (int i = 0; i < requirements.Count; i++)
 			     {
                      var req = requirements[i];
-				     if (req.Type == RequirementType.Resource && req.ResourceType.GenesisType == ResourceSubtypes.HeartPart)
+				     if (req.Type == RequirementType.RESOURCE && req.ResourceType.GenesisType == ResourceSubtypes.HEART_PART_RESOURCE)
                      {
 					    heartPacksFromManufacture += req.Count;
 				     }
@@ -202,14 +202,14 @@ namespace Assets.Entities
         public IEnumerator ChangeTentStateWithStartAnimation()
         {
             var item = Item as ManufactureItem;
-            if (item.State == StructureState.Building_Started || item.State == StructureState.Building )
+            if (item.State == StructureState.BUILDING || item.State == StructureState.BUILDING )
             {
 
                 ShowHideManufactureDuringBuildProcess(false);
 
                 if (!item.IsAlreadyStartedBuild)
                 {
-                    item.State = StructureState.Building;
+                    item.State = StructureState.BUILDING;
                     item.StartTimeForBuild = TimeUtils.CalculateNowTime();
                     PlayTentAnimation(AnimationTentNameStarting);
 
@@ -474,7 +474,7 @@ namespace Assets.Entities
             {
                 InstantiateTent();
 
-                item.State = StructureState.Building_Started;
+                item.State = StructureState.BUILDING;
                 ChangeTentState();
                 item.CalculateBuildingTimer();
             }

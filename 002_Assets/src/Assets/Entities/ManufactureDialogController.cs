@@ -181,7 +181,7 @@ namespace Assets.Entities
 			for(int i = 0; i < opened.Count; i++)
 			{
 				ProducibleType producible = opened[i];
-				Requirement mainResource = producible.ProducingResources.Find(x => x.Type == RequirementType.Resource && x.ResourceType.GenesisType == ResourceSubtypes.Main);
+				Requirement mainResource = producible.ProducingResources.Find(x => x.Type == RequirementType.RESOURCE && x.ResourceType.GenesisType == ResourceSubtypes.MAIN_RESOURCE);
 				bool opened_ = producible.IsOpened;			
 				GameObject itemInst = _view.RecipesGrid.gameObject.AddChild(_recipeItemPrefab);
 				itemInst.name = i.ToString("D2");
@@ -607,7 +607,7 @@ namespace Assets.Entities
 		{
 			var eProduceDrop = e as ManufactureProducingDroppedIntoEvent;
 			TutorialStageName carentTutStage = MonoSingleton<Toolbox>.Instance.PlayerObserverData.PlayerData.TutorialStageData.Id;
-			bool skip_tut = MonoSingleton<Toolbox>.Instance.TutorialManager.IsTutorialStageNow && carentTutStage != TutorialStageName.MANUFACTURE_DIALOG_USAGE;
+			bool skip_tut = MonoSingleton<Toolbox>.Instance.TutorialManager.IsTutorialStageNow && carentTutStage != TutorialStageName.Tutorial_ManufactureStartProduce;
 			if (!skip_tut)
 			{
 				MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Put_the_product_in_cell");
@@ -744,7 +744,7 @@ namespace Assets.Entities
 				TutorialBlockRicipes(true);
 				TutorialStageName currentStage = MonoSingleton<Toolbox>.Instance.PlayerObserverData.PlayerData.TutorialStageData.Id;
 
-				if (currentStage == TutorialStageName.MANUFACTURE_DIALOG_USAGE)
+				if (currentStage == TutorialStageName.Tutorial_ManufactureStartProduce)
 				{
 					_movingHandle = new MovingHandleDynamic("HandleHand", this);
 					_movingHandle.Instantiate();
@@ -754,14 +754,14 @@ namespace Assets.Entities
 						new HandleMovingData(){Point = finalPos, Time = 1f}
 					});
 				}
-				else if (currentStage == TutorialStageName.MANUFACTURE_DIALOG_BOOST)
+				else if (currentStage == TutorialStageName.Tutorial_ManufactureBoostProduce)
 				{
 					_touchHandle = new TouchingHandleStatic(.2f, TouchingHandleStatic.HandOrientation.LeftBottom, 1f);
 					_touchHandle.Instantiate();
 					_touchHandle.GameObject.transform.parent = _view.CurrentBoostButton.transform;
 					_touchHandle.SetPosition(_view.CurrentBoostButton.transform.position);
 				}
-				else if (currentStage == TutorialStageName.MANUFACTURE_DIALOG_ATTACH)
+				else if (currentStage == TutorialStageName.Tutorial_ManufactureCollect)
 				{
 					Transform parent = _readyViewsInstanced != null && _readyViewsInstanced.Count > 0 ? _readyViewsInstanced.Last().transform : _view.ReadyGrid.transform;
 					_touchHandle = new TouchingHandleStatic(.2f, TouchingHandleStatic.HandOrientation.LeftTop, 3f);

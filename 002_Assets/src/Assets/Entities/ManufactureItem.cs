@@ -145,7 +145,7 @@ namespace Assets.Entities
             set
             {
                 _state = value;
-                if (_state != StructureState.Built || OnManufactureStateCompleted == null) return;
+                if (_state != StructureState.COMPLETE || OnManufactureStateCompleted == null) return;
                 OnManufactureStateCompleted(this);
             }
         }
@@ -183,7 +183,7 @@ namespace Assets.Entities
         {
             get
             {
-                return this.State == StructureState.Built || this.State == StructureState.Completed;
+                return this.State == StructureState.COMPLETE || this.State == StructureState.COMPLETE;
             }
         }
 
@@ -191,7 +191,7 @@ namespace Assets.Entities
         {
             get
             {
-                return this.State == StructureState.Build;
+                return this.State == StructureState.BUILDING;
             }
         }
 
@@ -243,7 +243,7 @@ namespace Assets.Entities
         {
             get
             {
-                if (this.State == StructureState.Built)
+                if (this.State == StructureState.COMPLETE)
                     return -1;
                 else
                 {
@@ -381,11 +381,11 @@ namespace Assets.Entities
         /// </summary>
         public void CalculateData()
         {
-            if (State == StructureState.Built || State == StructureState.Completed)
+            if (State == StructureState.COMPLETE || State == StructureState.COMPLETE)
             {
                 CalculateProducingTimer();
             }
-            else if (State == StructureState.Build)
+            else if (State == StructureState.BUILDING)
             {
                 CalculateBuildingTimer();
                 MakeBuildingBuidled();
@@ -576,7 +576,7 @@ namespace Assets.Entities
             MakeOnUpdate();
 
             // Runs on every answer, including the case where no queued item matched.
-            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.SendManufactureProduce);
+            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_ManufactureStartProduce);
         }
 
         /// <summary>
@@ -680,7 +680,7 @@ namespace Assets.Entities
             MoveAllProduciblesToSelectedTime(newStartTime);
             CalculateProducingTimer();
 
-            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.ReceiveManufactureProduce);
+            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_ManufactureBoostProduce);
         }
 
         /// <summary>
@@ -761,7 +761,7 @@ namespace Assets.Entities
             }
             MakeOnUpdate();
 
-            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.CollectManufactureProduce);
+            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_ManufactureCollect);
         }
 
         /// <summary>
@@ -787,7 +787,7 @@ namespace Assets.Entities
                 // Registers the building's position whenever a finished item appears.
                 // CollectManufactureServerAnswer removes it once the ready slots are empty.
                 MonoSingleton<Toolbox>.Instance.OSPSystem.AddPosition(Position);
-                MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.ReceiveManufactureProduce);     
+                MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_ManufactureBoostProduce);     
             }
         }
 
@@ -827,7 +827,7 @@ namespace Assets.Entities
             StartTimeForBuild = startTime;
             MakeBlockPlaceableController(false);
 
-            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.ReceiveOneBuild);
+            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_ManufactureBuy);
 
             if (OnItemWasBoughtDetailed != null)
             {
@@ -864,7 +864,7 @@ namespace Assets.Entities
 
             AnalyticManager.SendAccelerateAnalytic(AnalyticEventSubtype.Accelerate_ManufactureBuilding, allTimeOfConstruction, "Manufacture");
 
-            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.ReceiveManufactureBuilding);
+            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_ManufactureBoostBuilding);
         }
 
         /// <summary>
@@ -896,7 +896,7 @@ namespace Assets.Entities
             MakeBuildingBuidled();
             if (TimeToFinishBuild <= 0)
             {
-                MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.ReceiveManufactureBuilding);
+                MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_ManufactureBoostBuilding);
             }
         }
 
@@ -917,14 +917,14 @@ namespace Assets.Entities
         public void FinishBuildingServerAnswer()
         {
             MakeBlockPlaceableController(false);
-            State = StructureState.Built;
+            State = StructureState.COMPLETE;
             if (BuildingTentPulledOff != null)
             {
                 BuildingTentPulledOff();
             }
             MakeOnUpdate();
 
-            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.ReceiveFinishManufactureBuilding);
+            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_ManufactureCompleteBuilding);
         }
 
         /// <summary>
@@ -942,7 +942,7 @@ namespace Assets.Entities
         {
             MakeBlockPlaceableController(false);
 
-            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.ReceiveOneBuild);
+            MonoSingleton<Toolbox>.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_ManufactureBuy);
         }
 
         /// <summary>
@@ -953,20 +953,20 @@ namespace Assets.Entities
         private void StartManufactureProducibleServerQuery(ProducibleType producible)
         {
             ManufactureMessage_Proto message = new ManufactureMessage_Proto();
-            message.Function = ManufactureFunction.StartProducing;
+            message.Function = ManufactureFunction.MANUFACTURE_START_PRODUCE;
             message.Id = Id;
             message.Producible = producible.Id;
             UnityEngine.Debug.Log("Start send message MANUFACTURE STARTED PRODUCING");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.Manufacture, message);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.MANUFACTURE, message);
         }
 
         private void BoostManufactureProducibleServerQuery()
         {
             ManufactureMessage_Proto message = new ManufactureMessage_Proto();
-            message.Function = ManufactureFunction.BoostProducing;
+            message.Function = ManufactureFunction.MANUFACTURE_ACCELERATE_PRODUCE;
             message.Id = Id;
             UnityEngine.Debug.Log("Start send message MANUFACTURE BOOSTED PRODUCING");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.Manufacture, message);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.MANUFACTURE, message);
         }
 
         /// <summary>
@@ -975,22 +975,22 @@ namespace Assets.Entities
         private void CollectManufactureProducibleServerQuery(int indexToCollect)
         {
             ManufactureMessage_Proto message = new ManufactureMessage_Proto();
-            message.Function = ManufactureFunction.CollectProducing;
+            message.Function = ManufactureFunction.MANUFACTURE_COLLECT_PRODUCE;
             message.Id = Id;
             message.IndexToCollect = indexToCollect;
             UnityEngine.Debug.Log("Start send message MANUFACTURE COLLECTED");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.Manufacture, message);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.MANUFACTURE, message);
         }
 
         private void FinishMovingServerQuery(Vector3 position, bool rotated)
         {
             ManufactureMessage_Proto message = new ManufactureMessage_Proto();
-            message.Function = ManufactureFunction.MoveCompleted;
+            message.Function = ManufactureFunction.MANUFACTURE_MOVE;
             message.Id = Id;
             message.Position = position.ToProto();
             message.Rotated = rotated;
             UnityEngine.Debug.Log("Start send message MANUFACTURE MOVED");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.Manufacture, message);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.MANUFACTURE, message);
         }
 
         /// <summary>
@@ -1000,50 +1000,50 @@ namespace Assets.Entities
         private void BuyingServerQuery(Vector3 position, bool rotated)
         {
             ManufactureMessage_Proto message = new ManufactureMessage_Proto();
-            message.Function = ManufactureFunction.Buy;
+            message.Function = ManufactureFunction.MANUFACTURE_BUY;
             message.Id = Id;
             message.TempId = this.Id;
             message.Type = ManufactureType.Id;
             message.Position = position.ToProto();
             message.Rotated = rotated;
             UnityEngine.Debug.Log("Start send message MANUFACTURE BUYED");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.Manufacture, message);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.MANUFACTURE, message);
         }
 
         private void BoostedBuildingServerQuery()
         {
             ManufactureMessage_Proto message = new ManufactureMessage_Proto();
-            message.Function = ManufactureFunction.BoostBuild;
+            message.Function = ManufactureFunction.MANUFACTURE_ACCELERATE_BUILD;
             message.Id = Id;
             UnityEngine.Debug.Log("Start send message MANUFACTURE BOOSTED BUILDING");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.Manufacture, message);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.MANUFACTURE, message);
         }
 
         private void FinishingBuildingServerQuery()
         {
             ManufactureMessage_Proto message = new ManufactureMessage_Proto();
-            message.Function = ManufactureFunction.FinishBuild;
+            message.Function = ManufactureFunction.MANUFACTURE_FINISH_BUILD;
             message.Id = Id;
             UnityEngine.Debug.Log("Start send message MANUFACTURE FINISHED BUILD");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.Manufacture, message);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.MANUFACTURE, message);
         }
 
         private void BuyAdditionalProducingCellServerQuery()
         {
             ManufactureMessage_Proto message = new ManufactureMessage_Proto();
-            message.Function = ManufactureFunction.BuyCell;
+            message.Function = ManufactureFunction.MANUFACTURE_BUY_CELL;
             message.Id = Id;
             UnityEngine.Debug.Log("Start send message MANUFACTURE BUYED CELL");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.Manufacture, message);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.MANUFACTURE, message);
         }
 
         private void BuyingAdditionalReadyCellServerQuery()
         {
             ManufactureMessage_Proto message = new ManufactureMessage_Proto();
-            message.Function = ManufactureFunction.BuyReadyCell;
+            message.Function = ManufactureFunction.MANUFACTURE_BUY_READY_CELL;
             message.Id = Id;
             UnityEngine.Debug.Log("Start send message MANUFACTURE BUYED READY CELL");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.Manufacture, message);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.MANUFACTURE, message);
         }
 
         /// <summary>

@@ -117,7 +117,7 @@ namespace Assets.Entities
         public void CreateTouchTutorialHandle()
         {
             var tutorialStageData = Toolbox.Instance.PlayerObserverData.PlayerData.TutorialStageData;
-            if (tutorialStageData.Id == TutorialStageName.ManufactureDone)
+            if (tutorialStageData.Id == TutorialStageName.Tutorial_ManufactureCollect)
             {
                 Toolbox.Instance.UserInterfacesManagerController.BlockSoft(true);
                 Toolbox.Instance.UserInterfacesManager.PlaceUIAboveDialogs(this);
@@ -132,7 +132,7 @@ namespace Assets.Entities
         private new void DestroyTouchTutorialHandle()
         {
             var tutorialStageData = Toolbox.Instance.PlayerObserverData.PlayerData.TutorialStageData;
-            if (tutorialStageData.Id == TutorialStageName.ManufactureDone)
+            if (tutorialStageData.Id == TutorialStageName.Tutorial_ManufactureCollect)
             {
                 Toolbox.Instance.UserInterfacesManagerController.BlockSoft(false);
                 RestoreSorting();

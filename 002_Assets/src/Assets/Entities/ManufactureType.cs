@@ -127,7 +127,7 @@ namespace Assets.Entities
                     Z = 0,
                 },
                 StartTimeForBuild = TimeUtils.CalculateNowTime(),
-                State = StructureState.Bought
+                State = StructureState.BOUGHT
             };
 
             ManufactureItem item = new ManufactureItem(proto);

@@ -53,7 +53,7 @@ namespace Assets.Entities
             itemData.Block += BlockPlaceableController;
             Toolbox.Instance.DynamicData.ZoneItems.OnUpdateZones += ShowNVTPoints;
             Toolbox.Instance.ADsManager.OnRewardedVideoAdStartedEvent += itemData.AdsWatchStarted;
-            Toolbox.Instance.ADsManager.OnRewardedVideoAdStartedEvent += itemData.AdsWatchedEnded;
+            Toolbox.Instance.ADsManager.OnRewardedVideoAdEndedEvent += itemData.AdsWatchedEnded;
         }
 
         public void ShowNVTPoints()
@@ -154,7 +154,7 @@ namespace Assets.Entities
             itemData.Block -= BlockPlaceableController;
             Toolbox.Instance.DynamicData.ZoneItems.OnUpdateZones -= ShowNVTPoints;
             Toolbox.Instance.ADsManager.OnRewardedVideoAdStartedEvent -= itemData.AdsWatchStarted;
-            Toolbox.Instance.ADsManager.OnRewardedVideoAdStartedEvent -= itemData.AdsWatchedEnded;
+            Toolbox.Instance.ADsManager.OnRewardedVideoAdEndedEvent -= itemData.AdsWatchedEnded;
         }
 
         MarketNVT _shopNVT;

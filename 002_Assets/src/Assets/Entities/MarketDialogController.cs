@@ -138,7 +138,7 @@ namespace Assets.Entities
             {
                 _emptyMarketCharacterController = Toolbox.Instance.DynamicData.CharacterItems.FindCharacter(1).CreateDialogController(this, false, CharacterRenderToTexture.PivotType.Legs, false);
                 _emptyMarketCharacterController.Instantiate();
-                _emptyMarketCharacterController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Wave], null);
+                _emptyMarketCharacterController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Greeting], null);
 
                 _view.EmptyCharacterTexture.mainTexture = _emptyMarketCharacterController.AsTexture();
 

@@ -793,16 +793,16 @@ namespace Assets.Entities
                 string subtype = null;
                 switch (shopItem.BuyingShopType.Subtype)
                 {
-                    case ShopElementSubtype.BED:
+                    case ShopElementSubtype.BED_SHOP_ELEMENT:
                         subtype = AnalyticEventSubtype.InGameShop_Purchase_Bed.ToString();
                         break;
-                    case ShopElementSubtype.PLANTS:
+                    case ShopElementSubtype.PLANT_SHOP_ELEMENT:
                         subtype = AnalyticEventSubtype.InGameShop_Purchase_Plant.ToString();
                         break;
-                    case ShopElementSubtype.MANUFACTURE:
+                    case ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT:
                         subtype = AnalyticEventSubtype.InGameShop_Purchase_Manufacture.ToString();
                         break;
-                    case ShopElementSubtype.DECORATION:
+                    case ShopElementSubtype.DECORATION_SHOP_ELEMENT:
                         subtype = AnalyticEventSubtype.InGameShop_Purchase_Decoration.ToString();
                         break;
                 }
@@ -877,16 +877,16 @@ namespace Assets.Entities
         {
             switch (elementType)
             {
-                case ShopElementSubtype.BED:
+                case ShopElementSubtype.BED_SHOP_ELEMENT:
                     Toolbox.Instance.DynamicData.BedItems.AddBoughtInShopItem(itemToAdd as BedItem);
                     break;
-                case ShopElementSubtype.PLANTS:
+                case ShopElementSubtype.PLANT_SHOP_ELEMENT:
                     Toolbox.Instance.DynamicData.PlantItems.AddBoughtInShopItem(itemToAdd as PlantItem);
                     break;
-                case ShopElementSubtype.MANUFACTURE:
+                case ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT:
                     Toolbox.Instance.DynamicData.ManufactureItems.AddBoughtInShopItem(itemToAdd as ManufactureItem);
                     break;
-                case ShopElementSubtype.DECORATION:
+                case ShopElementSubtype.DECORATION_SHOP_ELEMENT:
                     Toolbox.Instance.PlayerObserverData.DecorationItems.AddBoughtInShopItem(itemToAdd as DecorationItem);
                     break;
 

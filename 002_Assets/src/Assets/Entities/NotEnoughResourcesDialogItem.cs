@@ -22,7 +22,7 @@ public class NotEnoughResourcesDialogItem : DialogItem
         {
             Requirement r = Requirements[ii];
 
-            if (r.Type == RequirementType.ResourcesItem)
+            if (r.Type == RequirementType.RESOURCE)
             {
                 CostInCrystalls += r.ResourceType.ConvertTo(MonoSingleton<Toolbox>.Instance.AdminData.ResourceTypes.CrystallsType, r.Count, 1d);
             }

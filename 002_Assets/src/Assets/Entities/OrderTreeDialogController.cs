@@ -182,7 +182,7 @@ namespace Assets.Entities
                 newData.OrderController.GameObject.name = currentOrderCell.Id.ToString("D4") + "_" + newData.OrderController.GameObject.name;
 
                 newData.CharacterController.Instantiate();
-                newData.CharacterController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Idle]);
+                newData.CharacterController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Stand]);
 
                 currentOrderCell.Update += this.FillDescriptionPanel;
                 currentOrderCell.Block += this.Block;
@@ -406,7 +406,7 @@ namespace Assets.Entities
         {
             var stage = Toolbox.Instance.PlayerObserverData.PlayerData.TutorialStageData;
 
-            if (stage.Id == TutorialStageName.CLICK_TO_ACCEPT_ORDER)
+            if (stage.Id == TutorialStageName.Tutorial_OrderTreeCompleteOrder)
             {
                 // Static
                 if (this._staticHandle != null)
@@ -522,7 +522,7 @@ namespace Assets.Entities
         private void BlockCloseButton()
         {
             var stage = Toolbox.Instance.PlayerObserverData.PlayerData.TutorialStageData;
-            this._view.CloseButton.EnableButton(stage.Id != TutorialStageName.CLICK_TO_ACCEPT_ORDER);
+            this._view.CloseButton.EnableButton(stage.Id != TutorialStageName.Tutorial_OrderTreeCompleteOrder);
         }
 
         #region Fields

@@ -21,16 +21,16 @@ namespace Assets.Entities
                 string result = null;
                 switch (Subtype)
                 {
-                    case OrderSubtype.SUBTYPE_ORDER_SMALL:
+                    case OrderSubtype.ORDER_EASY:
                         result = AnalyticEventSubtype.FirstOrderBoard_Hardness_Easy.ToString();
                         break;
-                    case OrderSubtype.SUBTYPE_ORDER_MEDIUM:
+                    case OrderSubtype.ORDER_MIDDLE:
                         result = AnalyticEventSubtype.FirstOrderBoard_Hardness_Middle.ToString();
                         break;
-                    case OrderSubtype.SUBTYPE_ORDER_HARD:
+                    case OrderSubtype.ORDER_HARD:
                         result = AnalyticEventSubtype.FirstOrderBoard_Hardness_Complex.ToString();
                         break;
-                    case OrderSubtype.SUBTYPE_ORDER_KITCHEN:
+                    case OrderSubtype.ORDER_DISH:
                         result = AnalyticEventSubtype.FirstOrderBoard_Hardness_Kitchen.ToString();
                         break;
                 }

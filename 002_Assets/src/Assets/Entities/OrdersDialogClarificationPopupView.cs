@@ -39,7 +39,7 @@ namespace Assets.Entities
 					if (itemView != null)
 					{
 						bool isOwned = MonoSingleton<Toolbox>.Instance.RequirementsManager.Has(requirement);
-						bool isResource = requirement.Type == RequirementType.ResourceType;
+						bool isResource = requirement.Type == RequirementType.RESOURCE;
 						int ownedCount = MonoSingleton<Toolbox>.Instance.RequirementsManager.CalculateOwnedCount(requirement, true);
 						itemView.TitleLabel.SetKey(requirement.GetName());
 						string tooltip = ((!isResource) ? string.Empty : requirement.ResourceType.TooltipDescription);

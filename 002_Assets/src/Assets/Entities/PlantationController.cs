@@ -124,22 +124,22 @@ namespace Assets.Entities
             PlantationItem item = (PlantationItem)(object)Item;
 
 
-            if (item.CurrentState == StructureState.NeedToBeRestored || item.CurrentState == StructureState.NeedToBePlanted)
+            if (item.CurrentState == StructureState.DESTROYED || item.CurrentState == StructureState.NEED_TO_BE_PLANTED)
             {
                 if (_statesNVTController != null && _statesNVTController.GameObject != null)
                 {
                     _statesNVTController.GameObject.SetActive(isVisible);
                 }
             }
-            else if (item.CurrentState == StructureState.Restored && _statesNVTController != null &&
+            else if (item.CurrentState == StructureState.COMPLETE && _statesNVTController != null &&
                      _statesNVTController.GameObject != null)
             {
                 _statesNVTController.GameObject.SetActive(false);
             }
 
 
-            if (item.CurrentState == StructureState.Restored && item.TimeToFinishRestoring > 0 ||
-                item.CurrentState == StructureState.Growing && item.TimeToFinishGrowing > 0)
+            if (item.CurrentState == StructureState.COMPLETE && item.TimeToFinishRestoring > 0 ||
+                item.CurrentState == StructureState.PRODUCING && item.TimeToFinishGrowing > 0)
             {
                 if (_rippeningTimer != null && _rippeningTimer.GameObject != null)
                 {
@@ -152,8 +152,8 @@ namespace Assets.Entities
         {
             PlantationItem item = (PlantationItem)(object)Item;
 
-            if (item.CurrentState == StructureState.Restored ||
-                item.CurrentState == StructureState.Growing)
+            if (item.CurrentState == StructureState.COMPLETE ||
+                item.CurrentState == StructureState.PRODUCING)
             {
                 if (_readyEffect == null)
                 {
@@ -188,13 +188,13 @@ namespace Assets.Entities
                     bool isShow = true;
                     bool isLeafShow = true;
 
-                    if (plantation.CurrentState == StructureState.NeedToBeRestored ||
-                        plantation.CurrentState == StructureState.Restored)
+                    if (plantation.CurrentState == StructureState.DESTROYED ||
+                        plantation.CurrentState == StructureState.COMPLETE)
                     {
                         isShow = false;
                         isLeafShow = false;
                     }
-                    else if (plantation.CurrentState == StructureState.Growing && plantation.TimeToFinishGrowing <= 0)
+                    else if (plantation.CurrentState == StructureState.PRODUCING && plantation.TimeToFinishGrowing <= 0)
                     {
                         isShow = plantation.CronesLeft.Contains(groupNumber + 1);
                         isLeafShow = !isShow;
@@ -221,8 +221,8 @@ namespace Assets.Entities
         {
             PlantationItem plantation = (PlantationItem)(object)Item;
 
-            if ((plantation.CurrentState == StructureState.Restored && plantation.TimeToFinishRestoring > 0) ||
-                (plantation.CurrentState == StructureState.Growing && plantation.TimeToFinishGrowing > 0) ||
+            if ((plantation.CurrentState == StructureState.COMPLETE && plantation.TimeToFinishRestoring > 0) ||
+                (plantation.CurrentState == StructureState.PRODUCING && plantation.TimeToFinishGrowing > 0) ||
                 Toolbox.Instance.TutorialManager.IsTutorialStageNow)
             {
                 if (Toolbox.Instance.UserInterfacesManager.ToolbarNotOpenedNow(typeof(TreeBushRipeningAndBoostController), this))
@@ -242,8 +242,8 @@ namespace Assets.Entities
         {
             PlantationItem plantation = (PlantationItem)(object)Item;
 
-            if ((plantation.CurrentState == StructureState.Restored && plantation.TimeToFinishRestoring > 0) ||
-                (plantation.CurrentState == StructureState.Growing && plantation.TimeToFinishGrowing > 0))
+            if ((plantation.CurrentState == StructureState.COMPLETE && plantation.TimeToFinishRestoring > 0) ||
+                (plantation.CurrentState == StructureState.PRODUCING && plantation.TimeToFinishGrowing > 0))
             {
                 RemoveNVTTimer();
 
@@ -261,8 +261,8 @@ namespace Assets.Entities
         {
             PlantationItem plantation = (PlantationItem)(object)Item;
 
-            if (plantation.CurrentState == StructureState.NeedToBeRestored ||
-                plantation.CurrentState == StructureState.NeedToBePlanted)
+            if (plantation.CurrentState == StructureState.DESTROYED ||
+                plantation.CurrentState == StructureState.NEED_TO_BE_PLANTED)
             {
                 if (Toolbox.Instance.UserInterfacesManager.ToolbarNotOpenedNow(typeof(PlantationRecoveryController), this))
                 {
@@ -313,7 +313,7 @@ namespace Assets.Entities
 
                         if (Toolbox.Instance.DynamicData.ZoneItems.IsOnOpenedZone(plantationShapePosition))
                         {
-                            if (plantation.CurrentState == StructureState.Restored && plantation.TimeToFinishRestoring <= 0)
+                            if (plantation.CurrentState == StructureState.COMPLETE && plantation.TimeToFinishRestoring <= 0)
                             {
                                 MakeGradeEffect();
                                 ShowReadyEffect();
@@ -330,21 +330,21 @@ namespace Assets.Entities
                                 Toolbox.Instance.OSPSystem.RemovePosition(plantation.Position);
                                 plantation.Restore();
                             }
-                            else if (plantation.CurrentState == StructureState.Growing &&
+                            else if (plantation.CurrentState == StructureState.PRODUCING &&
                                      plantation.TimeToFinishGrowing <= 0)
                             {
                                 plantation.Collect(plantation.CronesLeft.First());
                             }
-                            else if (plantation.CurrentState == StructureState.NeedToBeRestored)
+                            else if (plantation.CurrentState == StructureState.DESTROYED)
                             {
                                 MoveToAndShowPlantOrRecoveryToolbar();
                             }
-                            else if (plantation.CurrentState == StructureState.NeedToBePlanted)
+                            else if (plantation.CurrentState == StructureState.NEED_TO_BE_PLANTED)
                             {
                                 MoveToAndShowPlantingToolbar();
                             }
-                            else if (plantation.CurrentState == StructureState.Restored && plantation.TimeToFinishRestoring > 0 ||
-                                     plantation.CurrentState == StructureState.Growing && plantation.TimeToFinishGrowing > 0)
+                            else if (plantation.CurrentState == StructureState.COMPLETE && plantation.TimeToFinishRestoring > 0 ||
+                                     plantation.CurrentState == StructureState.PRODUCING && plantation.TimeToFinishGrowing > 0)
                             {
                                 MoveToAndShowRipeningTimer();
                             }
@@ -373,7 +373,7 @@ namespace Assets.Entities
 
                 if (Toolbox.Instance.isNormalModeActive)
                 {
-                    if (plantation.CurrentState == StructureState.Growing &&
+                    if (plantation.CurrentState == StructureState.PRODUCING &&
                         plantation.TimeToFinishGrowing <= 0)
                     {
                         var isHidden = false;
@@ -430,7 +430,7 @@ namespace Assets.Entities
             {
                 PlantationItem plantation = (PlantationItem)(object)Item;
 
-                if (plantation.CurrentState == StructureState.NeedToBePlanted &&
+                if (plantation.CurrentState == StructureState.NEED_TO_BE_PLANTED &&
                     !_producedNVTController.GameObject.activeInHierarchy &&
                     Toolbox.Instance.UserInterfacesManager.ToolbarNotOpenedNow(typeof(PlantationPlantController),
                         this))
@@ -517,7 +517,7 @@ namespace Assets.Entities
 
             if (!Toolbox.Instance.isFriendModeActive)
             {
-                var allMaterialsReadyToGrow = plantationItem.CurrentState == StructureState.Growing &&
+                var allMaterialsReadyToGrow = plantationItem.CurrentState == StructureState.PRODUCING &&
                                               !(plantationItem.TimeToFinishGrowing > 0);
 
                 _producedNVTController.GameObject.SetActive(allMaterialsReadyToGrow);
@@ -528,8 +528,8 @@ namespace Assets.Entities
                 }
             }
 
-            if (plantationItem.CurrentState == StructureState.Restored && plantationItem.TimeToFinishRestoring > 0 ||
-                plantationItem.CurrentState == StructureState.Growing && plantationItem.TimeToFinishGrowing > 0)
+            if (plantationItem.CurrentState == StructureState.COMPLETE && plantationItem.TimeToFinishRestoring > 0 ||
+                plantationItem.CurrentState == StructureState.PRODUCING && plantationItem.TimeToFinishGrowing > 0)
             {
                 AddNVTTimer();
             }

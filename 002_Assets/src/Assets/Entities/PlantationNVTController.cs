@@ -126,7 +126,7 @@ namespace Assets.Entities
                 _cells[i].SetActive(false);
             }
 
-            if (currentItem.CurrentState == StructureState.WORKING && currentItem.TimeToFinishGrowing <= 0)
+            if (currentItem.CurrentState == StructureState.PRODUCING && currentItem.TimeToFinishGrowing <= 0)
             {
                 for (int i = 0; i < currentItem.CronesLeft.Count; i++)
                 {
@@ -243,7 +243,7 @@ namespace Assets.Entities
             AdminData.TutorialStage curStage = MonoSingleton<Toolbox>.Instance.PlayerObserverData.PlayerData.TutorialStageData;
              // 249006 Гнездо лапки
 
-            if (curStage.Id == TutorialStageName.SHOW_LAPKIN_NEST_ONE_MORE)
+            if (curStage.Id == TutorialStageName.Tutorial_ShowLapkinNestOneMore)
             {
                 MonoSingleton<Toolbox>.Instance.UserInterfacesManagerController.BlockSoft(true);
                 MonoSingleton<Toolbox>.Instance.UserInterfacesManager.PlaceUIAboveDialogs(this);
@@ -263,7 +263,7 @@ namespace Assets.Entities
 
             // 249006 Гнездо лапки
             AdminData.TutorialStage curStage = MonoSingleton<Toolbox>.Instance.PlayerObserverData.PlayerData.TutorialStageData;
-            if (curStage.Id == TutorialStageName.SHOW_LAPKIN_NEST_ONE_MORE  // 249006 Гнездо лапки
+            if (curStage.Id == TutorialStageName.Tutorial_ShowLapkinNestOneMore  // 249006 Гнездо лапки
                 && currentItem.CronesLeft.Count == 0)
             {
                 MonoSingleton<Toolbox>.Instance.UserInterfacesManagerController.BlockSoft(false);

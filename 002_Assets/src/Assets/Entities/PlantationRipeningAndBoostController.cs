@@ -65,7 +65,7 @@ namespace Assets.Entities
                     _view.Button.IsConfirmationActive = false;
                     MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Click");
                     var currentItem = (PlantationItem)Item;
-                    if (currentItem.CurrentState == StructureState.WORKING)
+                    if (currentItem.CurrentState == StructureState.PRODUCING)
                     {
                         currentItem.BoostGrowing();
                     }
@@ -111,7 +111,7 @@ namespace Assets.Entities
             var ans = 0;
 
             var currentItem = (PlantationItem)Item;
-            ans = currentItem.CurrentState == StructureState.WORKING ? currentItem.TimeToFinishGrowing : currentItem.TimeToFinishRestoring;
+            ans = currentItem.CurrentState == StructureState.PRODUCING ? currentItem.TimeToFinishGrowing : currentItem.TimeToFinishRestoring;
 
             return ans;
         }
@@ -121,7 +121,7 @@ namespace Assets.Entities
             var ans = 0;
 
             var currentItem = (PlantationItem)Item;
-            ans = currentItem.CurrentState == StructureState.WORKING ? currentItem.PlantationType.ProducingGatherable.ProducingTime : currentItem.PlantationType.RecoveryTime;
+            ans = currentItem.CurrentState == StructureState.PRODUCING ? currentItem.PlantationType.ProducingGatherable.ProducingTime : currentItem.PlantationType.RecoveryTime;
 
             return ans;
         }

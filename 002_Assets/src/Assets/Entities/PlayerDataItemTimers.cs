@@ -91,16 +91,16 @@ namespace Assets.Entities
         private void BotBuysUsersRoadsideshopItemServerQuery()
         {
             var proto = new BotMessage_Proto();
-            proto.Function = BotFunction.BuysUsersRoadsideshopItem;
+            proto.Function = BotFunction.BOT_TRY_TO_BUY_ROADSIDESHOP_SLOT;
             UnityEngine.Debug.Log("Start send message BOT BUYING ROADSIDESHOP SLOT");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.BotData, proto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.BOT, proto);
         }
         private void BotRestoresUsersPlantServerQuery()
         {
             var proto = new BotMessage_Proto();
-            proto.Function = BotFunction.RestoresUsersPlant;
+            proto.Function = BotFunction.BOT_TRY_TO_RESTORE_PLANT;
             UnityEngine.Debug.Log("Start send message BOT RESTORING PLANT");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.BotData, proto);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.BOT, proto);
         }
         #endregion server queries
     }

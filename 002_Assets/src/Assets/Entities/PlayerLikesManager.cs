@@ -109,7 +109,7 @@ namespace Assets.Entities
 		{
 			PlayerLikesDataMessage_Proto message = new PlayerLikesDataMessage_Proto();
 	
-			message.Function = PlayerLikesDataFunction.LIKE_TARGET_PLAYER;
+			message.Function = PlayerLikesDataFunction.LIKE_LIKE_TARGET_PLAYER;
 			message.TargetPlayerId = id;
 			
 			Debug.Log("Start send message LIKE TARGET PLAYER");
@@ -120,7 +120,7 @@ namespace Assets.Entities
 		{
 			PlayerLikesDataMessage_Proto message = new PlayerLikesDataMessage_Proto();
 	
-			message.Function = PlayerLikesDataFunction.IF_I_LIKED_TARGET_PLAYER;
+			message.Function = PlayerLikesDataFunction.LIKE_GET_IF_I_LIKED_TARGET_PLAYER;
 			message.TargetPlayerId = targetPlayerId;
 			
 			Debug.Log("Start send message LIKE IF I LIKED TARGET PLAYER");
@@ -131,7 +131,7 @@ namespace Assets.Entities
 		{
 			PlayerLikesDataMessage_Proto message = new PlayerLikesDataMessage_Proto();
 	
-			message.Function = PlayerLikesDataFunction.FETCH_PLAYERS_THAT_LIKED_TARGET_PLAYER;
+			message.Function = PlayerLikesDataFunction.LIKE_FETCH;
 			message.TargetPlayerId = targetPlayerId;
 			
 			Debug.Log("Start send message LIKE FETCH");
@@ -142,7 +142,7 @@ namespace Assets.Entities
 		{
 			PlayerLikesDataMessage_Proto message = new PlayerLikesDataMessage_Proto();
 	
-			message.Function = PlayerLikesDataFunction.GET_TARGET_PLAYER_LIKES_COUNT;
+			message.Function = PlayerLikesDataFunction.LIKE_GET_TARGET_PLAYERS_LIKE_COUNT;
 			message.TargetPlayerId = targetPlayerId;
 			
 			Debug.Log("Start send message GET TARGET PLAYER LIKES COUNT");

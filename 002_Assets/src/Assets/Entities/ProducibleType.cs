@@ -117,7 +117,7 @@ namespace Assets.Entities {
             if (_mainResource == null) {
                 foreach (var producingResource in ProducingResources) {
                     var resoure = producingResource.ResourceType;
-                    if (resoure.GenesisType == ResourceSubtypes.Production ) {
+                    if (resoure.GenesisType == ResourceSubtypes.MANUFACTURED_RESOURCE ) {
                         _mainResource = producingResource;
                         _mainResourceType = resoure;
                         break;

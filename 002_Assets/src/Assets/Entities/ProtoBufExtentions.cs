@@ -29,11 +29,11 @@ namespace Assets.Entities
             var dependentPackId = pack.Key;
             switch (Toolbox.Instance.Platform)
             {
-                case SystemInternalPlatform.IOS:
+                case SystemInternalPlatform.SYSTEM_IOS:
                     dependentPackId = pack.IOS;
                     break;
 
-                case SystemInternalPlatform.Android:
+                case SystemInternalPlatform.SYSTEM_ANDROID:
                     dependentPackId = pack.Android;
                     break;
             }

@@ -101,8 +101,8 @@ namespace Assets.Entities
         private void FetchQuestsServerQuery()
         {
             QuestMessage_Proto proto = new QuestMessage_Proto();
-            proto.Function = QuestFunction.Fetch;
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.Quests, proto);
+            proto.Function = QuestFunction.QUEST_FETCH_QUESTS;
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.QUEST, proto);
         }
         
         public void FetchQuestsServerAnswer(List<QuestItem> fetchedQuests)

@@ -210,7 +210,7 @@ namespace Assets.Entities
 
             switch (TargetType)
             {
-                case QuestTaskTarget.ResourceHaveSpecCount:
+                case QuestTaskTarget.HaveResource:
                     t.PlayerObserverData.ResourceItems.OnSomeResourceAdded -= HandleOnResourceChanged;
                     t.PlayerObserverData.ResourceItems.OnSomeResourceSpent -= HandleOnResourceChanged;
                     break;
@@ -219,11 +219,11 @@ namespace Assets.Entities
                     t.PlayerObserverData.ResourceItems.OnSomeResourceSpent -= HandleOnResourceChanged;
                     break;
 
-                case QuestTaskTarget.DecorationHaveSpecCount:
+                case QuestTaskTarget.HaveDecor:
                     t.PlayerObserverData.DecorationItems.OnNewItemAdded -= HandleOnDecorationAdded;
                     break;
 
-                case QuestTaskTarget.CharacterOpen:
+                case QuestTaskTarget.OpenCharacter:
                     t.DynamicData.CharacterItems.OnCharacterOpened -= HandleOnCharacterOpened;
                     break;
 
@@ -325,13 +325,13 @@ namespace Assets.Entities
                     PlantItem.OnItemWasBoughtDetailed -= HandleOnBuyItemForSpecificCost;
                     BedItem.OnItemWasBoughtDetailed -= HandleOnBuyItemForSpecificCost;
                     break;
-                case QuestTaskTarget.RoadsideShopPlayerBuyItem:
+                case QuestTaskTarget.RoadsideShopBuyItem:
                     t.DynamicData.RoadsideShopItem.OnItemBoughtFromFriend -= HandleOnItemBoughtFromFriendInRoadsideShop;
                     break;
-                case QuestTaskTarget.RoadsideShopStartSellItem:
+                case QuestTaskTarget.RoadsideShopToSell:
                     t.DynamicData.RoadsideShopItem.OnCellSellBegan -= HandleOnRoadsideShopCellSellBegan;
                     break;
-                case QuestTaskTarget.RoadsideShopBrokerCollectCoins:
+                case QuestTaskTarget.RoadsideShopCollectCoinsSomeCount:
                     t.DynamicData.RoadsideShopItem.OnCoinsCollected -= HandleOnRoadsideShopCoinsCollected;
                     break;
 
@@ -358,13 +358,13 @@ namespace Assets.Entities
                     OrderCellItem.OnOrderCompletedDetailed -= HandleOnOrderCompletedBySpecificCharacter;
                     break;
 
-                case QuestTaskTarget.PlantationRestoreSpecificTypePlantation:
+                case QuestTaskTarget.PlantationRestore:
                     PlantationItem.OnPlantationRestored -= HandleOnPlantationRestored;
                     break;
                 case QuestTaskTarget.TeaHouseRestore:
                     TeaHouseItem.OnTeaHouseRestored -= HandleOnTeaHouseRestored;
                     break;
-                case QuestTaskTarget.StorageRestore:
+                case QuestTaskTarget.ResourceStorageRestore:
                     ResourceStorageItem.OnStorageRestored -= HandleOnStorageRestored;
                     break;
                 case QuestTaskTarget.LibraryRestore:
@@ -393,7 +393,7 @@ namespace Assets.Entities
             }
             switch (TargetType)
             {
-                case QuestTaskTarget.ResourceHaveSpecCount:
+                case QuestTaskTarget.HaveResource:
                     t.PlayerObserverData.ResourceItems.OnSomeResourceAdded += HandleOnResourceChanged;
                     t.PlayerObserverData.ResourceItems.OnSomeResourceSpent += HandleOnResourceChanged;
                     UpdateIfHaveResourceTaskCanBeCollected();
@@ -405,12 +405,12 @@ namespace Assets.Entities
                     UpdateIfHaveResourceTaskCanBeCollected();
                     break;
 
-                case QuestTaskTarget.DecorationHaveSpecCount:
+                case QuestTaskTarget.HaveDecor:
                     t.PlayerObserverData.DecorationItems.OnNewItemAdded += HandleOnDecorationAdded;
                     UpdateIfHaveDecorTaskCanBeCollected();
                     break;
 
-                case QuestTaskTarget.CharacterOpen:
+                case QuestTaskTarget.OpenCharacter:
                     t.DynamicData.CharacterItems.OnCharacterOpened += HandleOnCharacterOpened;
                     break;
 
@@ -515,13 +515,13 @@ namespace Assets.Entities
                     BedItem.OnItemWasBoughtDetailed += HandleOnBuyItemForSpecificCost;
                     break;
 
-                case QuestTaskTarget.RoadsideShopPlayerBuyItem:
+                case QuestTaskTarget.RoadsideShopBuyItem:
                     t.DynamicData.RoadsideShopItem.OnItemBoughtFromFriend += HandleOnItemBoughtFromFriendInRoadsideShop;
                     break;
-                case QuestTaskTarget.RoadsideShopStartSellItem:
+                case QuestTaskTarget.RoadsideShopToSell:
                     t.DynamicData.RoadsideShopItem.OnCellSellBegan += HandleOnRoadsideShopCellSellBegan;
                     break;
-                case QuestTaskTarget.RoadsideShopBrokerCollectCoins:
+                case QuestTaskTarget.RoadsideShopCollectCoinsSomeCount:
                     t.DynamicData.RoadsideShopItem.OnCoinsCollected += HandleOnRoadsideShopCoinsCollected;
                     break;
 
@@ -549,7 +549,7 @@ namespace Assets.Entities
                     OrderCellItem.OnOrderCompletedDetailed += HandleOnOrderCompletedBySpecificCharacter;
                     break;
 
-                case QuestTaskTarget.PlantationRestoreSpecificTypePlantation:
+                case QuestTaskTarget.PlantationRestore:
                     PlantationItem.OnPlantationRestored += HandleOnPlantationRestored;
                     UpdateIfPlantationAlreadyRestored();
                     break;
@@ -557,7 +557,7 @@ namespace Assets.Entities
                     TeaHouseItem.OnTeaHouseRestored += HandleOnTeaHouseRestored;
                     UpdateIfTeaHouseAlreadyRestored();
                     break;
-                case QuestTaskTarget.StorageRestore:
+                case QuestTaskTarget.ResourceStorageRestore:
                     ResourceStorageItem.OnStorageRestored += HandleOnStorageRestored;
                     UpdateIfStorageAlreadyRestored();
                     break;
@@ -865,9 +865,9 @@ namespace Assets.Entities
                 if (item != null)
                 {
                     StructureState state = item.State;
-                    bool isRestored = state == StructureState.Restored
-                        || state == StructureState.FullyRestored
-                        || state == StructureState.Complete;
+                    bool isRestored = state == StructureState.COMPLETE
+                        || state == StructureState.COMPLETE
+                        || state == StructureState.COMPLETE;
                     if (isRestored)
                     {
                         CanCollectReward = true;
@@ -1004,7 +1004,7 @@ namespace Assets.Entities
                 Requirement r = order.RewardForComplete[i];
                 ResourceType rType = r.ResourceType;
 
-                bool isCoin = rType != null && rType.GenesisType == ResourceSubtypes.GenesisCoins;
+                bool isCoin = rType != null && rType.GenesisType == ResourceSubtypes.MONEY_RESOURCE;
                 if (isCoin)
                 {
                     coins += r.Count;
@@ -1070,11 +1070,11 @@ namespace Assets.Entities
             {
                 switch (type.Subtype)
                 {
-                    case ShopElementSubtype.Bed:
+                    case ShopElementSubtype.BED_SHOP_ELEMENT:
                         break;
-                    case ShopElementSubtype.Decoration:
+                    case ShopElementSubtype.DECORATION_SHOP_ELEMENT:
                         break;
-                    case ShopElementSubtype.Manufacture:
+                    case ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT:
                         if (t.DynamicData.ManufactureItems.Rows.Count > 0)
                         {
                             IEnumerable<ManufactureItem> manufactors = t.DynamicData.ManufactureItems.Rows.Values.Where((mi) =>
@@ -1089,7 +1089,7 @@ namespace Assets.Entities
                             }
                         }
                         break;
-                    case ShopElementSubtype.Plant:
+                    case ShopElementSubtype.PLANT_SHOP_ELEMENT:
                         break;
                 }
             }
@@ -1253,9 +1253,9 @@ namespace Assets.Entities
 
             if (plantations != null && plantations.Count() > 0)
             {
-                CanCollectReward = plantations.First().CurrentState == StructureState.Restored
-                    || plantations.First().CurrentState == StructureState.Complete
-                    || plantations.First().CurrentState == StructureState.FullyRestored;
+                CanCollectReward = plantations.First().CurrentState == StructureState.COMPLETE
+                    || plantations.First().CurrentState == StructureState.COMPLETE
+                    || plantations.First().CurrentState == StructureState.COMPLETE;
                 UpdateView();
             }
         }
@@ -1281,9 +1281,9 @@ namespace Assets.Entities
 
             if (plantations != null && plantations.Count() > 0)
             {
-                CanCollectReward = plantations.First().CurrentState == StructureState.Restored
-                    || plantations.First().CurrentState == StructureState.Complete
-                    || plantations.First().CurrentState == StructureState.FullyRestored;
+                CanCollectReward = plantations.First().CurrentState == StructureState.COMPLETE
+                    || plantations.First().CurrentState == StructureState.COMPLETE
+                    || plantations.First().CurrentState == StructureState.COMPLETE;
                 UpdateView();
             }
         }
@@ -1366,17 +1366,17 @@ namespace Assets.Entities
 
             switch (TargetType)
             {
-                case QuestTaskTarget.ResourceHaveSpecCount:
+                case QuestTaskTarget.HaveResource:
                 case QuestTaskTarget.PayResource:
                     smallSpriteName = Toll.GetPrefabForUIName();
                     countLabelText = ProgressDone + "/" + Toll.Count;
                     break;
-                case QuestTaskTarget.DecorationHaveSpecCount:
+                case QuestTaskTarget.HaveDecor:
                     smallSpriteName = Toll.GetPrefabForUIName();
                     countLabelText = ProgressDone + "/" + Toll.Count;
                     break;
 
-                case QuestTaskTarget.CharacterOpen:
+                case QuestTaskTarget.OpenCharacter:
                     CharacterType charType = null;
                     if (t.AdminData.CharacterTypes.Rows.TryGetValue(TollId1, out charType))
                     {
@@ -1499,28 +1499,28 @@ namespace Assets.Entities
                     {
                         switch (type2.Subtype)
                         {
-                            case ShopElementSubtype.Bed:
+                            case ShopElementSubtype.BED_SHOP_ELEMENT:
                                 BedType bed = null;
                                 if (t.AdminData.BedTypes.Rows.TryGetValue(type2.Element, out bed))
                                 {
                                     smallSpriteName = bed.PrefabForUIName;
                                 }
                                 break;
-                            case ShopElementSubtype.Decoration:
+                            case ShopElementSubtype.DECORATION_SHOP_ELEMENT:
                                 DecorationType decor = null;
                                 if (t.AdminData.DecorationTypes.Rows.TryGetValue(type2.Element, out decor))
                                 {
                                     smallSpriteName = decor.PrefabForUIName;
                                 }
                                 break;
-                            case ShopElementSubtype.Manufacture:
+                            case ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT:
                                 ManufactureType manuf = null;
                                 if (t.AdminData.ManufactureTypes.Rows.TryGetValue(type2.Element, out manuf))
                                 {
                                     smallSpriteName = manuf.PrefabForUIName;
                                 }
                                 break;
-                            case ShopElementSubtype.Plant:
+                            case ShopElementSubtype.PLANT_SHOP_ELEMENT:
                                 PlantType plant = null;
                                 if (t.AdminData.PlantTypes.Rows.TryGetValue(type2.Element, out plant))
                                 {
@@ -1538,17 +1538,17 @@ namespace Assets.Entities
                     countLabelText = ProgressDone + "/" + Toll.Count;
                     break;
 
-                case QuestTaskTarget.RoadsideShopPlayerBuyItem:
+                case QuestTaskTarget.RoadsideShopBuyItem:
                     bigSpriteName = t.AdminData.MarketType.SpriteForWorldMap;
                     countLabelText = ProgressDone + "/" + Toll.Count;
                     break;
 
-                case QuestTaskTarget.RoadsideShopStartSellItem:
+                case QuestTaskTarget.RoadsideShopToSell:
                     bigSpriteName = t.AdminData.RoadsideShopType.SpriteForWorldMap;
                     countLabelText = ProgressDone + "/" + Toll.Count;
                     break;
 
-                case QuestTaskTarget.RoadsideShopBrokerCollectCoins:
+                case QuestTaskTarget.RoadsideShopCollectCoinsSomeCount:
                     bigSpriteName = t.AdminData.RoadsideShopType.SpriteForWorldMap;
                     countLabelText = ProgressDone + "/" + TollCount;
                     break;
@@ -1622,7 +1622,7 @@ namespace Assets.Entities
                     }
                     break;
 
-                case QuestTaskTarget.PlantationRestoreSpecificTypePlantation:
+                case QuestTaskTarget.PlantationRestore:
                     PlantationType restPlantationType = null;
                     if (t.AdminData.PlantationTypes.Rows.TryGetValue(TollId1, out restPlantationType))
                     {
@@ -1636,7 +1636,7 @@ namespace Assets.Entities
                         bigSpriteName = teaHouseType.SpriteForWorldMap;
                     }
                     break;
-                case QuestTaskTarget.StorageRestore:
+                case QuestTaskTarget.ResourceStorageRestore:
                     ResourceStorageType resourceStorageType = (from x in t.AdminData.ResourceStorageTypes.Rows where ((int)x.Value.StorageType) == TollId1 select x.Value).First();
                     if (resourceStorageType != null)
                     {
@@ -1661,11 +1661,11 @@ namespace Assets.Entities
         {
             switch (TargetType)
             {
-                case QuestTaskTarget.ResourceHaveSpecCount:
+                case QuestTaskTarget.HaveResource:
                 case QuestTaskTarget.PayResource:
                     return 2;
-                case QuestTaskTarget.DecorationHaveSpecCount:
-                case QuestTaskTarget.CharacterOpen:
+                case QuestTaskTarget.HaveDecor:
+                case QuestTaskTarget.OpenCharacter:
                 case QuestTaskTarget.BedPlant:
                 case QuestTaskTarget.BedCollect:
                 case QuestTaskTarget.PlantBuy:
@@ -1689,8 +1689,8 @@ namespace Assets.Entities
                 case QuestTaskTarget.ChestOpen:
                 case QuestTaskTarget.ShopBuyItem:
                 case QuestTaskTarget.ShopBuyItemNotLessSpecifiedPrice:
-                case QuestTaskTarget.RoadsideShopStartSellItem:
-                case QuestTaskTarget.RoadsideShopBrokerCollectCoins:
+                case QuestTaskTarget.RoadsideShopToSell:
+                case QuestTaskTarget.RoadsideShopCollectCoinsSomeCount:
                 case QuestTaskTarget.LocationStartResearch:
                 case QuestTaskTarget.LocationGetSpecificReward:
                 case QuestTaskTarget.LocationGetSpecificRewardType:
@@ -1698,16 +1698,16 @@ namespace Assets.Entities
                 case QuestTaskTarget.OrderComplete:
                 case QuestTaskTarget.OrderGetSomeCoins:
                 case QuestTaskTarget.OrderCompleteSpecificCharacter:
-                case QuestTaskTarget.PlantationRestoreSpecificTypePlantation:
+                case QuestTaskTarget.PlantationRestore:
                 case QuestTaskTarget.TeaHouseRestore:
-                case QuestTaskTarget.StorageRestore:
+                case QuestTaskTarget.ResourceStorageRestore:
                 case QuestTaskTarget.LibraryRestore:
                 case QuestTaskTarget.LaboratoryRestore:
                 case QuestTaskTarget.LightTempleRestore:
                 case QuestTaskTarget.AirTempleRestore:
                     return 0;
                 case QuestTaskTarget.FriendRestorePlant:
-                case QuestTaskTarget.RoadsideShopPlayerBuyItem:
+                case QuestTaskTarget.RoadsideShopBuyItem:
                     return 1;
                 default:
                     return 0;
@@ -1722,7 +1722,7 @@ namespace Assets.Entities
 
             switch (TargetType)
             {
-                case QuestTaskTarget.ResourceHaveSpecCount:
+                case QuestTaskTarget.HaveResource:
                     general = "TaskText_General_HaveResource";
                     detailed = "TaskText_Detail_HaveResource";
                     objectName = Toll.GetName();
@@ -1732,12 +1732,12 @@ namespace Assets.Entities
                     detailed = "TaskText_Detail_PayResource";
                     objectName = Toll.GetName();
                     break;
-                case QuestTaskTarget.DecorationHaveSpecCount:
+                case QuestTaskTarget.HaveDecor:
                     general = "TaskText_General_HaveDecor";
                     detailed = "TaskText_Detail_HaveDecor";
                     break;
 
-                case QuestTaskTarget.CharacterOpen:
+                case QuestTaskTarget.OpenCharacter:
                     general = "TaskText_General_OpenCharacter";
                     detailed = "TaskText_Detail_OpenCharacter";
                     CharacterType charType = null;
@@ -1898,28 +1898,28 @@ namespace Assets.Entities
                     {
                         switch (type.Subtype)
                         {
-                            case ShopElementSubtype.Bed:
+                            case ShopElementSubtype.BED_SHOP_ELEMENT:
                                 BedType bed = null;
                                 if (Toolbox.Instance.AdminData.BedTypes.Rows.TryGetValue(type.Element, out bed))
                                 {
                                     objectName = bed.Name;
                                 }
                                 break;
-                            case ShopElementSubtype.Decoration:
+                            case ShopElementSubtype.DECORATION_SHOP_ELEMENT:
                                 DecorationType decor = null;
                                 if (Toolbox.Instance.AdminData.DecorationTypes.Rows.TryGetValue(type.Element, out decor))
                                 {
                                     objectName = decor.Name;
                                 }
                                 break;
-                            case ShopElementSubtype.Manufacture:
+                            case ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT:
                                 ManufactureType manuf = null;
                                 if (Toolbox.Instance.AdminData.ManufactureTypes.Rows.TryGetValue(type.Element, out manuf))
                                 {
                                     objectName = manuf.Name;
                                 }
                                 break;
-                            case ShopElementSubtype.Plant:
+                            case ShopElementSubtype.PLANT_SHOP_ELEMENT:
                                 PlantType plant = null;
                                 if (Toolbox.Instance.AdminData.PlantTypes.Rows.TryGetValue(type.Element, out plant))
                                 {
@@ -1935,13 +1935,13 @@ namespace Assets.Entities
                     detailed = "TaskText_Detail_ShopBuyItemNotLessSpecifiedPrice";
                     break;
 
-                case QuestTaskTarget.RoadsideShopStartSellItem:
+                case QuestTaskTarget.RoadsideShopToSell:
                     general = "TaskText_General_RoadsideShopToSell";
                     detailed = "TaskText_Detail_RoadsideShopToSell";
                     objectName = Toll.GetName();
                     break;
 
-                case QuestTaskTarget.RoadsideShopBrokerCollectCoins:
+                case QuestTaskTarget.RoadsideShopCollectCoinsSomeCount:
                     general = "TaskText_General_RoadsideShopCollectCoinsSomeCount";
                     detailed = "TaskText_Detail_RoadsideShopCollectCoinsSomeCount";
                     break;
@@ -2019,7 +2019,7 @@ namespace Assets.Entities
                         objectName = charType2.Name;
                     }
                     break;
-                case QuestTaskTarget.PlantationRestoreSpecificTypePlantation:
+                case QuestTaskTarget.PlantationRestore:
                     general = "Buttons_restore";
                     PlantationType restPlantationType = null;
                     if (Toolbox.Instance.AdminData.PlantationTypes.Rows.TryGetValue(TollId1, out restPlantationType))
@@ -2035,7 +2035,7 @@ namespace Assets.Entities
                         detailed = teaHouseType.Name;
                     }
                     break;
-                case QuestTaskTarget.StorageRestore:
+                case QuestTaskTarget.ResourceStorageRestore:
                     general = "Buttons_restore";
                     var resourceStorageTypeQuery = from x in Toolbox.Instance.AdminData.ResourceStorageTypes.Rows where ((int)x.Value.StorageType) == TollId1 select x;
                     if (resourceStorageTypeQuery != null
@@ -2065,7 +2065,7 @@ namespace Assets.Entities
                     detailed = "TaskText_Detail_FriendRestorePlant";
                     break;
 
-                case QuestTaskTarget.RoadsideShopPlayerBuyItem:
+                case QuestTaskTarget.RoadsideShopBuyItem:
                     general = "TaskText_General_RoadsideShopBuyItem";
                     detailed = "TaskText_Detail_RoadsideShopBuyItem";
                     objectName = Toll.GetName();

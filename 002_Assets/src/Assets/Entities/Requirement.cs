@@ -93,7 +93,7 @@ namespace Assets.Entities
             get
             {
                 LightTemplePuzzlePieceType result = null;
-                if (Type == RequirementType.PUZZLE)
+                if (Type == RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE)
                     Toolbox.Instance.AdminData.LightTemplePuzzlePieceTypes.Rows.TryGetValue(Element, out result);
 
                 return result;
@@ -117,7 +117,7 @@ namespace Assets.Entities
             get
             {
                 SetElementType result = null;
-                if (Type == RequirementType.CUSTOMIZE_ELEMENT)
+                if (Type == RequirementType.CUSTOMIZE_SET_ELEMENT)
                     result = Toolbox.Instance.AdminData.CustomizeManagerType.FindSetElementById(Element);
 
                 return result;
@@ -151,11 +151,11 @@ namespace Assets.Entities
                 result = ResourceType.PrefabForUIName;
             else if (Type == RequirementType.TEA_CHIP)
                 result = TeaChipType.GeneralChipView;
-            else if (Type == RequirementType.PUZZLE)
+            else if (Type == RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE)
                 result = PuzzlePieceType.PrefabForUIName;
             else if (Type == RequirementType.TARSI_CHEST)
                 result = TarsiChestType.PrefabForUIName;
-            else if (Type == RequirementType.CUSTOMIZE_ELEMENT)
+            else if (Type == RequirementType.CUSTOMIZE_SET_ELEMENT)
                 result = CustomizeSetElementType.PrefabForUIName;
 
             if (string.IsNullOrEmpty(result))
@@ -175,9 +175,9 @@ namespace Assets.Entities
                 result = ResourceType.Name;
             else if (Type == RequirementType.TEA_CHIP)
                 result = "Tea_Chip_Type_Name";
-            else if (Type == RequirementType.PUZZLE)
+            else if (Type == RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE)
                 result = PuzzlePieceType.Title;
-            else if (Type == RequirementType.CUSTOMIZE_ELEMENT)
+            else if (Type == RequirementType.CUSTOMIZE_SET_ELEMENT)
                 result = CustomizeSetElementType.Name;
 
             return result;

@@ -37,27 +37,27 @@ namespace Assets.Entities
 
                 switch (pair.Key)
                 {
-                    case RequirementType.Resource:
+                    case RequirementType.RESOURCE:
                         MonoSingleton<Toolbox>.Instance.PlayerObserverData.ResourceItems.Add(pair.Value);
                         break;
-                    case RequirementType.Craft:
+                    case RequirementType.CRAFT:
                         MonoSingleton<Toolbox>.Instance.PlayerObserverData.CraftItems.Add(pair.Value);
                         break;
-                    case RequirementType.TeaChip:
+                    case RequirementType.TEA_CHIP:
                         MonoSingleton<Toolbox>.Instance.PlayerObserverData.TeaChipItems.Add(pair.Value);
                         break;
-                    case RequirementType.Decoration:
+                    case RequirementType.DECORATION:
                         MonoSingleton<Toolbox>.Instance.PlayerObserverData.DecorationItems.Add(pair.Value);
                         break;
-                    case RequirementType.PuzzlePiece:
+                    case RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE:
                         MonoSingleton<Toolbox>.Instance.PlayerObserverData.LightTemplePuzzlePieceItems.Add(pair.Value);
                         break;
-                    case RequirementType.Crops:
+                    case RequirementType.CROPS:
                         break;
-                    case RequirementType.TarsiChest:
+                    case RequirementType.TARSI_CHEST:
                         MonoSingleton<Toolbox>.Instance.PlayerObserverData.TarsiChestItems.Add(pair.Value);
                         break;
-                    case RequirementType.CustomizeManagerItem:
+                    case RequirementType.CUSTOMIZE_SET_ELEMENT:
                         MonoSingleton<Toolbox>.Instance.PlayerObserverData.CustomizeManagerItem.Add(pair.Value);
                         break;
                 }
@@ -112,22 +112,22 @@ namespace Assets.Entities
 
                 switch (pair.Key)
                 {
-                    case RequirementType.Resource:
+                    case RequirementType.RESOURCE:
                         MonoSingleton<Toolbox>.Instance.PlayerObserverData.ResourceItems.Spend(pair.Value,actionIfSuccess, actionAfterBuyingMissedResources, spendFlags.NotEnoughResourcesDialogType);
                         break;
-                    case RequirementType.Craft:
+                    case RequirementType.CRAFT:
                         break;
-                    case RequirementType.TeaChip:
+                    case RequirementType.TEA_CHIP:
                         break;
-                    case RequirementType.Decoration:
+                    case RequirementType.DECORATION:
                         break;
-                    case RequirementType.PuzzlePiece:
+                    case RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE:
                         break;
-                    case RequirementType.Crops:
+                    case RequirementType.CROPS:
                         break;
-                    case RequirementType.TarsiChest:
+                    case RequirementType.TARSI_CHEST:
                         break;
-                    case RequirementType.CustomizeManagerItem:
+                    case RequirementType.CUSTOMIZE_SET_ELEMENT:
                         break;
                     default:
                         break;
@@ -171,22 +171,22 @@ namespace Assets.Entities
                 
                 switch (pair.Key)
                 {
-                    case RequirementType.Resource:
+                    case RequirementType.RESOURCE:
                         result &= MonoSingleton<Toolbox>.Instance.PlayerObserverData.ResourceItems.CheckIsRequirementFitsInStorage(pair.Value, allowOverflow);
                         break;
-                    case RequirementType.Craft:
+                    case RequirementType.CRAFT:
                         break;
-                    case RequirementType.TeaChip:
+                    case RequirementType.TEA_CHIP:
                         break;
-                    case RequirementType.Decoration:
+                    case RequirementType.DECORATION:
                         break;
-                    case RequirementType.PuzzlePiece:
+                    case RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE:
                         break;
-                    case RequirementType.Crops:
+                    case RequirementType.CROPS:
                         break;
-                    case RequirementType.TarsiChest:
+                    case RequirementType.TARSI_CHEST:
                         break;
-                    case RequirementType.CustomizeManagerItem:
+                    case RequirementType.CUSTOMIZE_SET_ELEMENT:
                         break;
                     default:
                         break;
@@ -205,22 +205,22 @@ namespace Assets.Entities
                 
                 switch (requirement.Type)
                 {
-                    case RequirementType.Resource:
+                    case RequirementType.RESOURCE:
                         result &= MonoSingleton<Toolbox>.Instance.PlayerObserverData.ResourceItems.Has(requirement);
                         break;
-                    case RequirementType.Craft:
+                    case RequirementType.CRAFT:
                         break;
-                    case RequirementType.TeaChip:
+                    case RequirementType.TEA_CHIP:
                         break;
-                    case RequirementType.Decoration:
+                    case RequirementType.DECORATION:
                         break;
-                    case RequirementType.PuzzlePiece:
+                    case RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE:
                         break;
-                    case RequirementType.Crops:
+                    case RequirementType.CROPS:
                         break;
-                    case RequirementType.TarsiChest:
+                    case RequirementType.TARSI_CHEST:
                         break;
-                    case RequirementType.CustomizeManagerItem:
+                    case RequirementType.CUSTOMIZE_SET_ELEMENT:
                         result &= MonoSingleton<Toolbox>.Instance.PlayerObserverData.CustomizeManagerItem.Has(requirement);
                         break;
                 }
@@ -240,51 +240,51 @@ namespace Assets.Entities
             
             switch (requirement.Type)
             {
-                case RequirementType.Resource:
+                case RequirementType.RESOURCE:
                     ResourceItem resourceItem = MonoSingleton<Toolbox>.Instance.PlayerObserverData.ResourceItems.Find(requirement.ResourceType);
                     if (resourceItem != null)
                     {
                         ownedCount += resourceItem.Count;
                     }
                     break;
-                case RequirementType.Craft:
+                case RequirementType.CRAFT:
                     CraftItem craftItem = MonoSingleton<Toolbox>.Instance.PlayerObserverData.CraftItems.Find(requirement.CraftType);
                     if (craftItem != null)
                     {
                         ownedCount += craftItem.Count;
                     }
                     break;
-                case RequirementType.TeaChip:
+                case RequirementType.TEA_CHIP:
                     TeaChipItem teaChipItem = MonoSingleton<Toolbox>.Instance.PlayerObserverData.TeaChipItems.Find(requirement.TeaChipType);
                     if (teaChipItem != null)
                     {
                         ownedCount++;
                     }
                     break;
-                case RequirementType.Decoration:
+                case RequirementType.DECORATION:
                     var decorationItems = MonoSingleton<Toolbox>.Instance.PlayerObserverData.DecorationItems.FindAll(requirement.DecorationType);
                     if (decorationItems != null)
                     {
                         ownedCount += decorationItems.Count;
                     }
                     break;
-                case RequirementType.PuzzlePiece:
+                case RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE:
                     LightTemplePuzzlePieceItem puzzlePieceItem = MonoSingleton<Toolbox>.Instance.PlayerObserverData.LightTemplePuzzlePieceItems.Find(requirement.PuzzlePieceType);
                     if (puzzlePieceItem != null)
                     {
                         ownedCount++;
                     }
                     break;
-                case RequirementType.Crops:
+                case RequirementType.CROPS:
                     break;
-                case RequirementType.TarsiChest:
+                case RequirementType.TARSI_CHEST:
                     var tarsiChestItems = MonoSingleton<Toolbox>.Instance.PlayerObserverData.TarsiChestItems.FindAll(requirement.TarsiChestType);
                     if (tarsiChestItems != null)
                     {
                         ownedCount += tarsiChestItems.Count;
                     }
                     break;
-                case RequirementType.CustomizeManagerItem:
+                case RequirementType.CUSTOMIZE_SET_ELEMENT:
                     bool has = MonoSingleton<Toolbox>.Instance.PlayerObserverData.CustomizeManagerItem.Has(requirement);
                     ownedCount += has ? 1 : 0;
                     break;
@@ -328,7 +328,7 @@ namespace Assets.Entities
                 dropController.Fill(requirement.GetPrefabForUIName(), (requirement.Count < 0 ? "-" : "+") + requirement.Count);
 
                 GameObject target = null;
-                if (requirement.Type == RequirementType.Resource)
+                if (requirement.Type == RequirementType.RESOURCE)
                 {
                     MonoSingleton<Toolbox>.Instance.OverlayMainPanel.CollectingResourcesPanels.TryGetValue(requirement.ResourceType.GenesisType, out target);
                 }
@@ -342,23 +342,23 @@ namespace Assets.Entities
                     {
                         switch (requirement.Type)
                         {
-                            case RequirementType.Resource:
+                            case RequirementType.RESOURCE:
                                 requirement.ResourceType.PlayGetResource();
                                 MonoSingleton<Toolbox>.Instance.OverlayMainPanel.AnimateAddResource(requirement.ResourceType);
                                 break;
-                            case RequirementType.Craft:
+                            case RequirementType.CRAFT:
                                 break;
-                            case RequirementType.TeaChip:
+                            case RequirementType.TEA_CHIP:
                                 break;
-                            case RequirementType.Decoration:
+                            case RequirementType.DECORATION:
                                 break;
-                            case RequirementType.PuzzlePiece:
+                            case RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE:
                                 break;
-                            case RequirementType.Crops:
+                            case RequirementType.CROPS:
                                 break;
-                            case RequirementType.TarsiChest:
+                            case RequirementType.TARSI_CHEST:
                                 break;
-                            case RequirementType.CustomizeManagerItem:
+                            case RequirementType.CUSTOMIZE_SET_ELEMENT:
                                 break;
                         }
 
@@ -386,7 +386,7 @@ namespace Assets.Entities
             float delay = 0f;
             switch (requirement.Type)
             {
-                case RequirementType.Resource:
+                case RequirementType.RESOURCE:
                     if ((object)requirement.ResourceType == (object)MonoSingleton<Toolbox>.Instance.AdminData.ResourceTypes.CoinsType)
                     {
                         delay = 0.2f;
@@ -396,19 +396,19 @@ namespace Assets.Entities
                         delay = 0.5f;
                     }
                     break;
-                case RequirementType.Craft:
+                case RequirementType.CRAFT:
                     break;
-                case RequirementType.TeaChip:
+                case RequirementType.TEA_CHIP:
                     break;
-                case RequirementType.Decoration:
+                case RequirementType.DECORATION:
                     break;
-                case RequirementType.PuzzlePiece:
+                case RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE:
                     break;
-                case RequirementType.Crops:
+                case RequirementType.CROPS:
                     break;
-                case RequirementType.TarsiChest:
+                case RequirementType.TARSI_CHEST:
                     break;
-                case RequirementType.CustomizeManagerItem:
+                case RequirementType.CUSTOMIZE_SET_ELEMENT:
                     break;
             }
 
@@ -419,7 +419,7 @@ namespace Assets.Entities
         {
             switch (linkedRequirement.Type)
             {
-                case RequirementType.Resource:
+                case RequirementType.RESOURCE:
                     ResourceStorageType resourceStorage = linkedRequirement.ResourceType.FindStorageType();
                     if (resourceStorage != null)
                     {
@@ -433,19 +433,19 @@ namespace Assets.Entities
                         }
                     }
                     break;
-                case RequirementType.Craft:
+                case RequirementType.CRAFT:
                     break;
-                case RequirementType.TeaChip:
+                case RequirementType.TEA_CHIP:
                     break;
-                case RequirementType.Decoration:
+                case RequirementType.DECORATION:
                     break;
-                case RequirementType.PuzzlePiece:
+                case RequirementType.LIGHT_TEMPLE_PUZZLE_PIECE:
                     break;
-                case RequirementType.Crops:
+                case RequirementType.CROPS:
                     break;
-                case RequirementType.TarsiChest:
+                case RequirementType.TARSI_CHEST:
                     break;
-                case RequirementType.CustomizeManagerItem:
+                case RequirementType.CUSTOMIZE_SET_ELEMENT:
                     break;
             }
         }
@@ -490,7 +490,7 @@ namespace Assets.Entities
             {
                 resourceTypes.ForEach(itemResourceType =>
                     _dropQueue.ForEach(itemAdditionalQueue =>
-                        result |= itemAdditionalQueue.Type == RequirementType.Resource && itemAdditionalQueue.ResourceType.GenesisType == itemResourceType && itemAdditionalQueue.Count > 0));
+                        result |= itemAdditionalQueue.Type == RequirementType.RESOURCE && itemAdditionalQueue.ResourceType.GenesisType == itemResourceType && itemAdditionalQueue.Count > 0));
             }
             return result;
         }
@@ -521,7 +521,7 @@ namespace Assets.Entities
                 {
                     IdCharacters = new List<int>() {1},
                     Phrase = "Text_no_money_first_time",
-                    Emotion = Common.CharacterEmotion.Stressed,
+                    Emotion = Common.CharacterEmotion.Sad,
                     IndexActiveCharacter = 0,
                 });
 
@@ -542,12 +542,12 @@ namespace Assets.Entities
             {
                 var res = resourcesThatNotEnough[i];
                  
-                if (res.ResourceType.GenesisType == ResourceSubtypes.Petsteps ||
-                    res.ResourceType.GenesisType == ResourceSubtypes.Sand ||
-                    res.ResourceType.GenesisType == ResourceSubtypes.Diamond ||
-                    res.ResourceType.GenesisType == ResourceSubtypes.Chips ||
-                    res.ResourceType.GenesisType == ResourceSubtypes.Golem ||
-                    res.ResourceType.GenesisType == ResourceSubtypes.Dust)
+                if (res.ResourceType.GenesisType == ResourceSubtypes.PETSTEPS_RESOURCE ||
+                    res.ResourceType.GenesisType == ResourceSubtypes.SAND_RESOURCE ||
+                    res.ResourceType.GenesisType == ResourceSubtypes.CRYSTAL_RESOURCE ||
+                    res.ResourceType.GenesisType == ResourceSubtypes.CHIPS_RESOURCE ||
+                    res.ResourceType.GenesisType == ResourceSubtypes.GOLEM_RESOURCE ||
+                    res.ResourceType.GenesisType == ResourceSubtypes.DUST_RESOURCE)
                 {
                     dialogMode = NotEnoughResourcesDialogItem.NERDialogMode.Totem;
                 }

@@ -196,31 +196,31 @@ namespace Assets.Entities
 		public void RestoringServerQuery()
 		{
 			var message = new ResourceStorageMessage_Proto();
-			message.Function = ResourceStorageFunction.Restored;
+			message.Function = ResourceStorageFunction.RESOURCE_STORAGE_RESTORE;
 			message.Id = Id;
 			Debug.Log("Start send message RESOURCE STORAGE RESTORED");
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ResourceStorage, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.RESOURCE_STORAGE, message);
 		}
 
 		public void UpgradeServerQuery()
 		{
 			var message = new ResourceStorageMessage_Proto();
-			message.Function = ResourceStorageFunction.Upgraded;
+			message.Function = ResourceStorageFunction.RESOURCE_STORAGE_UPGRADE;
 			message.Id = Id;
 			Debug.Log("Start send message RESOURCE STORAGE UPGRADED");
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ResourceStorage, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.RESOURCE_STORAGE, message);
 		}
 
 		public void FinishMovingQueryToServer(Vector3 position, bool rotated)
 		{
 			var message = new ResourceStorageMessage_Proto();
 			message = new ResourceStorageMessage_Proto();
-			message.Function = ResourceStorageFunction.Moved;
+			message.Function = ResourceStorageFunction.RESOURCE_STORAGE_MOVE;
 			message.Id = Id;
 			message.Position = position.ToProto();
 			message.Rotated = rotated;
 			Debug.Log("Start send message RESOURCE STORAGE MOVED");
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ResourceStorage, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.RESOURCE_STORAGE, message);
 		}
 
 		public void MakeBlock(bool shouldBeBlocked)

@@ -83,12 +83,12 @@ namespace Assets.Entities
 		{
 			switch (GenesisType)
 			{
-				case ResourceSubtypes.WaterSource:
-				case ResourceSubtypes.ElementOfFire:
-				case ResourceSubtypes.ElementOfWater:
-				case ResourceSubtypes.ElementOfPlant:
-				case ResourceSubtypes.ElementOfAir:
-				case ResourceSubtypes.ElementOfEarth:
+				case ResourceSubtypes.WATER_SOURCE_RESOURCE:
+				case ResourceSubtypes.ELEMENT_OF_FIRE_RESOURCE:
+				case ResourceSubtypes.ELEMENT_OF_WATER_RESOURCE:
+				case ResourceSubtypes.ELEMENT_OF_PLANT_RESOURCE:
+				case ResourceSubtypes.ELEMENT_OF_AIR_RESOURCE:
+				case ResourceSubtypes.ELEMENT_OF_EARTH_RESOURCE:
 					return true;
 			}
 			return false;
@@ -96,7 +96,7 @@ namespace Assets.Entities
 
 		public bool IsKitchenDishSalad()
 		{
-			return GenesisType == ResourceSubtypes.KitchenDish && Toolbox.Instance.AdminData.KitchenType.SaladResourceTypeId == Id;
+			return GenesisType == ResourceSubtypes.KITCHEN_DISH && Toolbox.Instance.AdminData.KitchenType.SaladResourceTypeId == Id;
 		}
 
 		public ResourceStorageType FindStorageType()
@@ -125,7 +125,7 @@ namespace Assets.Entities
 					for (var k = 0; k < currentGatherbale.ProducingResources.Count; ++k)
 					{
 						var requirement = currentGatherbale.ProducingResources[k];
-						if (requirement.Type == RequirementType.Resource && requirement.ResourceType == this)
+						if (requirement.Type == RequirementType.RESOURCE && requirement.ResourceType == this)
 						{
 							return plantType;
 						}
@@ -141,7 +141,7 @@ namespace Assets.Entities
                     for (var k = 0; k < currentGatherbale.ProducingResources.Count; ++k)
                     {
                         var requirement = currentGatherbale.ProducingResources[k];
-                        if (requirement.Type == RequirementType.Resource && requirement.ResourceType == this)
+                        if (requirement.Type == RequirementType.RESOURCE && requirement.ResourceType == this)
                         {
                             return plantationType;
                         }
@@ -158,7 +158,7 @@ namespace Assets.Entities
                     for (var i = 0; i < currentProducible.ProducingResources.Count; ++i)
                     {
                         var requirement = currentProducible.ProducingResources[i];
-                        if (requirement.Type == RequirementType.Resource && requirement.ResourceType == this)
+                        if (requirement.Type == RequirementType.RESOURCE && requirement.ResourceType == this)
                         {
                             return manufactory;
                         }
@@ -175,7 +175,7 @@ namespace Assets.Entities
                     for (var i = 0; i < teaType.ProducingTea.ProducingResources.Count; ++i)
                     {
                         var requirement = teaType.ProducingTea.ProducingResources[i];
-                        if (requirement.Type == RequirementType.Resource && requirement.ResourceType == this)
+                        if (requirement.Type == RequirementType.RESOURCE && requirement.ResourceType == this)
                         {
                             return teaHouseType;
                         }
@@ -193,7 +193,7 @@ namespace Assets.Entities
                     for (int i = 0; i < producingResource.Count; ++i)
                     {
 						var requirement = producingResource[i];
-                        if (requirement.Type == RequirementType.Resource && requirement.ResourceType == this)
+                        if (requirement.Type == RequirementType.RESOURCE && requirement.ResourceType == this)
                         {
                             return bedType;
                         }
@@ -213,11 +213,11 @@ namespace Assets.Entities
 		private double CalculateBasicWorth()
 		{
 			double basicWorth = 0;
-			if (   GenesisType == ResourceSubtypes.Coins
-			    || GenesisType == ResourceSubtypes.ExperiencePoints
-			    || GenesisType == ResourceSubtypes.Crystalls
-			    || GenesisType == ResourceSubtypes.MerchantingPoints
-			    || GenesisType == ResourceSubtypes.Energy)
+			if (   GenesisType == ResourceSubtypes.MONEY_RESOURCE
+			    || GenesisType == ResourceSubtypes.EXPERIENCE_RESOURCE
+			    || GenesisType == ResourceSubtypes.CRYSTAL_RESOURCE
+			    || GenesisType == ResourceSubtypes.MERCHANT_SCORE
+			    || GenesisType == ResourceSubtypes.ENERGY_RESOURCE)
 			{
 				basicWorth = _rawBasicWorth;
 			}
@@ -234,7 +234,7 @@ namespace Assets.Entities
                         for (int r = 0; !resourceHasProducibleRecipe && r < producibleType.ProducingResources.Count; ++r)
                         {
                             var producingResource = producibleType.ProducingResources[r];
-                            if (producingResource.Type == RequirementType.Resource && producingResource.Element == Id)
+                            if (producingResource.Type == RequirementType.RESOURCE && producingResource.Element == Id)
                             {
                                 resourceHasProducibleRecipe = true;
                                 basicWorth += CalculateCostUsingCompenents(producibleType.ProducingTime, producibleType.RequieringResources);
@@ -249,7 +249,7 @@ namespace Assets.Entities
                     for (int r = 0; !resourceHasProducibleRecipe && r < recipe.ProducingTea.ProducingResources.Count; ++r)
                     {
                         var producingResource = recipe.ProducingTea.ProducingResources[r];
-                        if (producingResource.Type == RequirementType.Resource && producingResource.Element == Id)
+                        if (producingResource.Type == RequirementType.RESOURCE && producingResource.Element == Id)
                         {
                             resourceHasProducibleRecipe = true;
                             basicWorth += CalculateCostUsingCompenents(recipe.ProducingTea.ProducingTime, recipe.ProducingTea.RequieringResources);
@@ -263,7 +263,7 @@ namespace Assets.Entities
                     for (int r = 0; !resourceHasProducibleRecipe && r < recipe.Reward.Count; ++r)
                     {
                         var reward = recipe.Reward[r];
-                        if (reward.Type == RequirementType.Resource && reward.Element == Id)
+                        if (reward.Type == RequirementType.RESOURCE && reward.Element == Id)
                         {
                             resourceHasProducibleRecipe = true;
                             var cellTypes = recipe.CellTypes.Select(x => x.Toll).ToList();
@@ -283,7 +283,7 @@ namespace Assets.Entities
                 for (int j = 0; !resourceHasProducibleRecipe && j < Toolbox.Instance.AdminData.BedTypes.Rows.Count; ++j)
                 {
                     var bedType = Toolbox.Instance.AdminData.BedTypes.Rows.ElementAt(j).Value;
-                    if (bedType.Subtype == BedSubtype.Planter || bedType.Subtype == BedSubtype.NurseryBed)
+                    if (bedType.Subtype == BedSubtype.PLANTER_BED || bedType.Subtype == BedSubtype.NURSERY_BED)
                     {
                         for (int r = 0; !resourceHasProducibleRecipe && r < bedType.PlanterableTypes.Count; ++r)
                         {
@@ -291,7 +291,7 @@ namespace Assets.Entities
                             for (int i = 0; !resourceHasProducibleRecipe && i < recipe.ProducingResources.Count; ++i)
                             {
                                 var producingResource = recipe.ProducingResources[i];
-                                if (producingResource.Type == RequirementType.Resource && producingResource.Element == Id)
+                                if (producingResource.Type == RequirementType.RESOURCE && producingResource.Element == Id)
                                 {
                                     resourceHasProducibleRecipe = true;
                                     basicWorth += CalculateCostUsingCompenents(recipe.ProducingTime, recipe.RequiredResources);
@@ -308,7 +308,7 @@ namespace Assets.Entities
                     for (int j = 0; !resourceHasProducibleRecipe && j < gatherable.ProducingResources.Count; ++j)
                     {
                         var producingResource = gatherable.ProducingResources[j];
-                        if (producingResource.Type == RequirementType.Resource && producingResource.Element == Id)
+                        if (producingResource.Type == RequirementType.RESOURCE && producingResource.Element == Id)
                         {
                             resourceHasProducibleRecipe = true;
 							basicWorth += CalculateCostUsingCompenents(gatherable.ProducingTime, plantationType.ResourcesForPlanting);
@@ -319,7 +319,7 @@ namespace Assets.Entities
                 for (int j = 0; !resourceHasProducibleRecipe && j < Toolbox.Instance.AdminData.TotemTypes.Rows.Count; ++j)
                 {
                     var totemType = Toolbox.Instance.AdminData.TotemTypes.Rows.ElementAt(j).Value;
-                    if (totemType.ElementToProduce.Type == RequirementType.Resource && totemType.ElementToProduce.Element == Id)
+                    if (totemType.ElementToProduce.Type == RequirementType.RESOURCE && totemType.ElementToProduce.Element == Id)
                     {
                         resourceHasProducibleRecipe = true;
                         basicWorth += CalculateCostUsingCompenents(totemType.ProducingTime, null);
@@ -344,7 +344,7 @@ namespace Assets.Entities
                 for (int i = 0; i < compenentsOfRecipe.Count; ++i)
                 {
 					var requirement = compenentsOfRecipe[i];
-					if (requirement.Type == RequirementType.Resource)
+					if (requirement.Type == RequirementType.RESOURCE)
                     {
                         cost += compenentsOfRecipe[i].ResourceType.CalculateBasicWorth() * requirement.Count;
                     }

@@ -43,7 +43,7 @@ namespace Assets.Entities
 		{
 			get
 			{
-				var crystalls = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.Crystalls );
+				var crystalls = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.CRYSTAL_RESOURCE );
 				if (crystalls.Value == null)
 					throw new Exception("Resource not found!");
 				return crystalls.Value;
@@ -54,7 +54,7 @@ namespace Assets.Entities
 		{
 			get
 			{
-				var leafs = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.Leaf );
+				var leafs = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.TEA_LEAF_RESOURCE );
 				if (leafs.Value == null)
 					throw new Exception("Resource not found!");
 				return leafs.Value;
@@ -65,7 +65,7 @@ namespace Assets.Entities
 		{
 			get
 			{
-				var coins = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.Coins );
+				var coins = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.MONEY_RESOURCE );
 				if (coins.Value == null)
 					throw new Exception("Resource not found!");
 				return coins.Value;
@@ -76,7 +76,7 @@ namespace Assets.Entities
 		{
 			get
 			{
-				var mercherntingPoints = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.MerchantingPoints );
+				var mercherntingPoints = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.MERCHANT_SCORE );
 				if (mercherntingPoints.Value == null)
 					throw new Exception("Resource not found!");
 				return mercherntingPoints.Value;
@@ -87,7 +87,7 @@ namespace Assets.Entities
 		{
 			get
 			{
-				var experiencePoints = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.ExperiencePoints );
+				var experiencePoints = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.EXPERIENCE_RESOURCE );
 				if (experiencePoints.Value == null)
 					throw new Exception("Resource not found!");
 				return experiencePoints.Value;
@@ -98,7 +98,7 @@ namespace Assets.Entities
 		{
 			get
 			{
-				var teaFarmType = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.TeaFarmType );
+				var teaFarmType = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.TEA_FARM_SCORE_RESOURCE );
 				if (teaFarmType.Value == null)
 					throw new Exception("Resource not found!");
 				return teaFarmType.Value;
@@ -109,7 +109,7 @@ namespace Assets.Entities
 		{
 			get
 			{
-				var elementOfFire = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.ElementOfFire );
+				var elementOfFire = Rows.FirstOrDefault( elem => elem.Value.GenesisType == ResourceSubtypes.ELEMENT_OF_FIRE_RESOURCE );
 				if (elementOfFire.Value == null)
 					throw new Exception("Resource not found!");
 				return elementOfFire.Value;

@@ -52,7 +52,7 @@ namespace Assets.Entities
             get
             {
                 bool result = false;
-                for (int i = 0; i < Cells.Count && result == false; result |= (Cells[i].State == RoadsideShopCellState.itembought), i++);
+                for (int i = 0; i < Cells.Count && result == false; result |= (Cells[i].State == RoadsideShopCellState.SOLD), i++);
 
                 return result;
             }
@@ -147,7 +147,7 @@ namespace Assets.Entities
 
             RoadsideShopCell_Proto cell = new RoadsideShopCell_Proto
             {
-                State = RoadsideShopCellState.empty,
+                State = RoadsideShopCellState.EMPTY,
                 CostOfItem = null,
                 Item = null,
                 Id = cellId
@@ -174,11 +174,11 @@ namespace Assets.Entities
                                                             cellItem.Item = resourceRequirement;
                                                             cellItem.CostOfItem = new Entities.Requirement(new Requirement_Proto
                                                             {
-                                                                Type = RequirementType.resource,
+                                                                Type = RequirementType.RESOURCE,
                                                                 Element = Toolbox.Instance.AdminData.ResourceTypes.CoinsType.Id,
                                                                 Count = countOfMoney
                                                             });
-                                                            cellItem.State = RoadsideShopCellState.itempushedforselling;
+                                                            cellItem.State = RoadsideShopCellState.FULL;
 
                                                             SellItemServerQuery(resourceRequirement, cellItem.CostOfItem, cellItem.Id);
 
@@ -327,7 +327,7 @@ namespace Assets.Entities
 
             cellItem.Item = null;
             cellItem.CostOfItem.Count = 0;
-            cellItem.State = RoadsideShopCellState.empty;
+            cellItem.State = RoadsideShopCellState.EMPTY;
             cellItem.StartTimeForAdvertise = -1;
 
             cellItem.MakeBlock(false);
@@ -435,7 +435,7 @@ namespace Assets.Entities
                                             new KeyValuePair<string, object>(AnalyticEventParamNames.context_of_offer.ToString(), "Roadside Shop")
                                      });
 
-            cellItem.State = RoadsideShopCellState.itembought;
+            cellItem.State = RoadsideShopCellState.SOLD;
             cellItem.BuyerId = Toolbox.Instance.PlayerObserverData.PlayerData.AsFriendableItem().Id;
 
             MakeDropRequirements(cellId, new List<Entities.Requirement>() { cellItem.Item});
@@ -461,17 +461,17 @@ namespace Assets.Entities
         {
             RoadSideShopMessage_Proto message = new RoadSideShopMessage_Proto()
                                                     {
-                                                        Function = RoadSideShopFunction.push_to_sell,
+                                                        Function = RoadSideShopFunction.ROADSIDE_SHOP_TO_SELL,
                                                         ResourceToSell = new Requirement_Proto
                                                                             {
-                                                                                Type = RequirementType.resource,
+                                                                                Type = RequirementType.RESOURCE,
                                                                                 Element = itemRequirement.ResourceType.Id,
                                                                                 Count = itemRequirement.Count
                                                                             },
 
                                                         Cost = new Requirement_Proto
                                                                 {
-                                                                    Type = RequirementType.resource,
+                                                                    Type = RequirementType.RESOURCE,
                                                                     Element = costRequirement.ResourceType.Id,
                                                                     Count = costRequirement.Count
                                                                 },
@@ -480,92 +480,92 @@ namespace Assets.Entities
                                                     };
 
             UnityEngine.Debug.Log("Start send message ROADSIDESHOP ITEM PUSHED FOR SELLING");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.FactoryBuild, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ROADSIDE_SHOP, message);
         }
 
         private void CancelItemSellingServerQuery(int cellId)
         {
             RoadSideShopMessage_Proto message = new RoadSideShopMessage_Proto()
                                                     {
-                                                        Function = RoadSideShopFunction.cancel_selling,
+                                                        Function = RoadSideShopFunction.ROADSIDE_SHOP_CANCEL_SELL,
                                                         CellId = cellId
                                                     };
 
             UnityEngine.Debug.Log("Start send message ROADSIDESHOP ITEM CANCELED SELLING");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.FactoryBuild, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ROADSIDE_SHOP, message);
         }
 
         private void CollectCoinsServerQuery(int cellId)
         {
             RoadSideShopMessage_Proto message = new RoadSideShopMessage_Proto()
                                                     {
-                                                        Function = RoadSideShopFunction.collect_money,
+                                                        Function = RoadSideShopFunction.ROADSIDE_SHOP_COLLECT_COINS,
                                                         CellId = cellId
                                                     };
 
             UnityEngine.Debug.Log("Start send message ROADSIDESHOP COLLECTED COINS");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.FactoryBuild, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ROADSIDE_SHOP, message);
         }
 
         private void BuyCellServerQuery()
         {
             RoadSideShopMessage_Proto message = new RoadSideShopMessage_Proto
                                                     {
-                                                        Function = RoadSideShopFunction.buy_new_cell
+                                                        Function = RoadSideShopFunction.ROADSIDE_SHOP_BUY_CELL
                                                     };
 
             UnityEngine.Debug.Log("Start send message ROADSIDESHOP BOUGHT NEW CELL");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.FactoryBuild, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ROADSIDE_SHOP, message);
         }
 
         private void BuyItemFromFriendServerQuery(RoadsideShopCellItem cellToFree, string friendId)
         {
             RoadSideShopMessage_Proto message = new RoadSideShopMessage_Proto()
                                                     {
-                                                        Function = RoadSideShopFunction.buy_item,
+                                                        Function = RoadSideShopFunction.ROADSIDE_SHOP_BUY_ITEM,
                                                         CellId = cellToFree.Id,
                                                         FriendId = friendId
                                                     };
 
             UnityEngine.Debug.Log("Start send message ROADSIDESHOP BUYED FRIEND'S ITEM");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.FactoryBuild, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ROADSIDE_SHOP, message);
         }
 
         private void BuyItemFromBotServerQuery(RoadsideShopCellItem cellToFree, string friendId)
         {
             RoadSideShopMessage_Proto message = new RoadSideShopMessage_Proto
             {
-                Function = RoadSideShopFunction.buy_item_from_bot,
+                Function = RoadSideShopFunction.ROADSIDE_SHOP_BUY_ITEM_OF_BOT,
                 CellId = cellToFree.Id,
                 FriendId = friendId
             };
 
             UnityEngine.Debug.Log("Start send message ROADSIDESHOP BUYED FRIEND'S ITEM");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.FactoryBuild, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ROADSIDE_SHOP, message);
         }
 
         private void AdvertiseCellServerQuery(RoadsideShopCellItem cellToAdvertise)
         {
             RoadSideShopMessage_Proto message = new RoadSideShopMessage_Proto()
                                                     {
-                                                        Function = RoadSideShopFunction.need_to_advertise,
+                                                        Function = RoadSideShopFunction.ROADSIDE_SHOP_ADVERTISED_CELL,
                                                         CellId = cellToAdvertise.Id
                                                     };
 
             UnityEngine.Debug.Log("Start send message ROADSIDE_SHOP_ADVERTISED_CELL");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.FactoryBuild, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ROADSIDE_SHOP, message);
         }
 
         private void AdvertiseAccelerateServerQuery()
         {
             RoadSideShopMessage_Proto message = new RoadSideShopMessage_Proto()
                                                     {
-                                                        Function = RoadSideShopFunction.accelerate_advertising
+                                                        Function = RoadSideShopFunction.ROADSIDE_SHOP_ADVERTISING_ACCELERATE
 
                                                     };
 
             UnityEngine.Debug.Log("Start send message ROADSIDE_SHOP_ADVERTISING_ACCELERATE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.FactoryBuild, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ROADSIDE_SHOP, message);
         }
 
         public void SomeItemHasBeenBoughtServerAnswer(int cellId, string internalBuyerId)
@@ -577,10 +577,10 @@ namespace Assets.Entities
             if (cellToSet != null)
             {
 
-                cellToSet.State = RoadsideShopCellState.itembought;
+                cellToSet.State = RoadsideShopCellState.SOLD;
                 cellToSet.BuyerId = new UserId_Proto
                                         {
-                                            Type = UserIdType.internal0,
+                                            Type = UserIdType.USER_INTERNAL_ID,
                                             Value = internalBuyerId
                                         };
                 if (CellHasBeenBought != null)

@@ -39,7 +39,7 @@ namespace Assets.Entities
          _titleTypes = new Dictionary<UserIdType, TitleData>()
          {
             {
-               UserIdType.DeviceId,
+               UserIdType.USER_PLAYFAB_DEVICE_ID,
                new TitleData()
                {
                   TitleBackgroundSpriteName = "Achieve_small_yellow_ribbon",
@@ -49,7 +49,7 @@ namespace Assets.Entities
                }
             },
             {
-               UserIdType.FaceBookId,
+               UserIdType.USER_FACEBOOK_ID,
                new TitleData()
                {
                   TitleBackgroundSpriteName = "tf_UI_profile_facebook_base",
@@ -59,7 +59,7 @@ namespace Assets.Entities
                }
             },
             {
-               UserIdType.KongregateId,
+               UserIdType.USER_KONGREGATE_ID,
                new TitleData()
                {
                   TitleBackgroundSpriteName = "tf_UI_profile_kongregate_base",

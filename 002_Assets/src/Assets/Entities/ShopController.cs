@@ -23,9 +23,9 @@ namespace Assets.Entities
 
             _tabsAndContentData = new Dictionary<int, ShopElementSubtype[]>
             {
-                { 0, new[] {ShopElementSubtype.Beds, ShopElementSubtype.Plants} },
-                { 1, new[] {ShopElementSubtype.Manufactures} },
-                { 2, new[] {ShopElementSubtype.Decorations} },
+                { 0, new[] {ShopElementSubtype.BED_SHOP_ELEMENT, ShopElementSubtype.PLANT_SHOP_ELEMENT} },
+                { 1, new[] {ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT} },
+                { 2, new[] {ShopElementSubtype.DECORATION_SHOP_ELEMENT} },
             };
             
             _spriteNamesForDecorationFilter = new Dictionary<InfiniteShopScrollView.Filter, string>
@@ -112,19 +112,19 @@ namespace Assets.Entities
             }
             
             var currentTab = ShopStructureScrollData.CurrentTab;
-            var isFilterVisible = _tabsAndContentData[currentTab].Contains(ShopElementSubtype.Decorations);
+            var isFilterVisible = _tabsAndContentData[currentTab].Contains(ShopElementSubtype.DECORATION_SHOP_ELEMENT);
             TabsContentScript.Filter.gameObject.SetActive(isFilterVisible);
             TabsContentScript.Title.gameObject.SetActive(!isFilterVisible);
 
             if (!isFilterVisible)
             {
                 var titleString = string.Empty;
-                if (_tabsAndContentData[currentTab].Contains(ShopElementSubtype.Plants)
-                || _tabsAndContentData[currentTab].Contains(ShopElementSubtype.Beds))
+                if (_tabsAndContentData[currentTab].Contains(ShopElementSubtype.PLANT_SHOP_ELEMENT)
+                || _tabsAndContentData[currentTab].Contains(ShopElementSubtype.BED_SHOP_ELEMENT))
                 {
                     titleString = "Main_shop_title_plants";
                 }
-                else if (_tabsAndContentData[currentTab].Contains(ShopElementSubtype.Manufactures))
+                else if (_tabsAndContentData[currentTab].Contains(ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT))
                 {
                     titleString = "Main_shop_title_manufactures";
                 }
@@ -177,7 +177,7 @@ namespace Assets.Entities
                     if (shopElements.TryGetValue(tabIndex, out currentTab))
                     {
                         var currentEntityFilterType = InfiniteShopScrollView.Filter.None;
-                        if (shopTypeTabIndexAndSubType.Value.Contains(ShopElementSubtype.Decorations))
+                        if (shopTypeTabIndexAndSubType.Value.Contains(ShopElementSubtype.DECORATION_SHOP_ELEMENT))
                         {
                             if(newShopType.Cost.ResourceType == MonoSingleton<Toolbox>.Instance.AdminData.ResourceTypes.CoinsType)
                             {
@@ -189,15 +189,15 @@ namespace Assets.Entities
                             }
 
                             var decorSubType = newShopType.ElementType as DecorationType;
-                            if (decorSubType.FilterType == DecorationShopFilterType.Other)
+                            if (decorSubType.FilterType == DecorationShopFilterType.SHOPFILTER_OTHER)
                             {
                                 currentEntityFilterType |= InfiniteShopScrollView.Filter.DecorOther;
                             }
-                            else if (decorSubType.FilterType == DecorationShopFilterType.Plant)
+                            else if (decorSubType.FilterType == DecorationShopFilterType.SHOPFILTER_PLANT)
                             {
                                 currentEntityFilterType |= InfiniteShopScrollView.Filter.DecorPlants;
                             }
-                            else if (decorSubType.FilterType == DecorationShopFilterType.PuzzleLike)
+                            else if (decorSubType.FilterType == DecorationShopFilterType.SHOPFILTER_PUZZLE_LIKE)
                             {
                                 currentEntityFilterType |= InfiniteShopScrollView.Filter.DecorPuzzleLike;
                             }
@@ -266,15 +266,15 @@ namespace Assets.Entities
                 var shopElements = ShopStructureScrollData.ShopElements[tabIndex];
                 var newAvaliableItemsCount = 0;
                 
-                if (!_tabsAndContentData[tabIndex].Contains(ShopElementSubtype.Decorations))
+                if (!_tabsAndContentData[tabIndex].Contains(ShopElementSubtype.DECORATION_SHOP_ELEMENT))
                     for (var i = 0; i < shopElements.Items.Length; i++)
                     {
                         var currentShopDataStruct = shopElements.Items[i];
                         var shopElementSubtype = currentShopDataStruct.ShopType.Subtype;
                         var availableItemCount = currentShopDataStruct.ShopType.ElementType.AmountOfAwaliableOnThisLevel - currentShopDataStruct.ItemCountThatPlayerHas;
                         var currentItem = MonoSingleton<Toolbox>.Instance.DynamicData.ShopItems.Rows[currentShopDataStruct.ShopItemId];
-                        if (shopElementSubtype != ShopElementSubtype.Decorations && availableItemCount > 0
-                            || shopElementSubtype == ShopElementSubtype.Decorations && !currentItem.Observed)
+                        if (shopElementSubtype != ShopElementSubtype.DECORATION_SHOP_ELEMENT && availableItemCount > 0
+                            || shopElementSubtype == ShopElementSubtype.DECORATION_SHOP_ELEMENT && !currentItem.Observed)
                         {
                             newAvaliableItemsCount++;
                         }
@@ -337,16 +337,16 @@ namespace Assets.Entities
             var result = AdminData.LevelUpElementType._NONE;
             switch (value)
             {
-                case ShopElementSubtype.Beds:
+                case ShopElementSubtype.BED_SHOP_ELEMENT:
                     result = AdminData.LevelUpElementType.BED_LEVELUP;
                     break;
-                case ShopElementSubtype.Plants:
+                case ShopElementSubtype.PLANT_SHOP_ELEMENT:
                     result = AdminData.LevelUpElementType.TREE_LEVELUP;
                     break;
-                case ShopElementSubtype.Manufactures:
+                case ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT:
                     result = AdminData.LevelUpElementType.MANUFACTURE_LEVELUP;
                     break;
-                case ShopElementSubtype.Decorations:
+                case ShopElementSubtype.DECORATION_SHOP_ELEMENT:
                     result = AdminData.LevelUpElementType.DECOR_LEVELUP;
                     break;
             }

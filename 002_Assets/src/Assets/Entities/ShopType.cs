@@ -22,16 +22,16 @@ namespace Assets.Entities
                 Assets.Arch.Mvc.Type result = null;
                 switch (Subtype)
                 {
-                    case ShopElementSubtype.Beds:
+                    case ShopElementSubtype.BED_SHOP_ELEMENT:
                         result = MonoSingleton<Toolbox>.Instance.AdminData.BedTypes.Rows[Element];
                         break;
-                    case ShopElementSubtype.Plants:
+                    case ShopElementSubtype.PLANT_SHOP_ELEMENT:
                         result = MonoSingleton<Toolbox>.Instance.AdminData.PlantTypes.Rows[Element];
                         break;
-                    case ShopElementSubtype.Manufactures:
+                    case ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT:
                         result = MonoSingleton<Toolbox>.Instance.AdminData.ManufactureTypes.Rows[Element];
                         break;
-                    case ShopElementSubtype.Decorations:
+                    case ShopElementSubtype.DECORATION_SHOP_ELEMENT:
                         result = MonoSingleton<Toolbox>.Instance.AdminData.DecorationTypes.Rows[Element];
                         break;
                 }
@@ -67,16 +67,16 @@ namespace Assets.Entities
             int result = 0;
             switch (Subtype)
             {
-                case ShopElementSubtype.Beds:
+                case ShopElementSubtype.BED_SHOP_ELEMENT:
                     result = MonoSingleton<Toolbox>.Instance.DynamicData.BedItems.Rows.Values.Count(e => e.BedType.Id == Element);
                     break;
-                case ShopElementSubtype.Plants:
+                case ShopElementSubtype.PLANT_SHOP_ELEMENT:
                     result = MonoSingleton<Toolbox>.Instance.DynamicData.PlantItems.Rows.Values.Count(e => e.PlantType.Id == Element);
                     break;
-                case ShopElementSubtype.Manufactures:
+                case ShopElementSubtype.MANUFACTURE_SHOP_ELEMENT:
                     result = MonoSingleton<Toolbox>.Instance.DynamicData.ManufactureItems.Rows.Values.Count(e => e.ManufactureType.Id == Element);
                     break;
-                case ShopElementSubtype.Decorations:
+                case ShopElementSubtype.DECORATION_SHOP_ELEMENT:
                     result = MonoSingleton<Toolbox>.Instance.PlayerObserverData.DecorationItems.Rows.Values.Count(e => e.DecorationType.Id == Element && (!countOnlyInStrorage || (e.IsHidedInStorage && countOnlyInStrorage)));
                     break;
             }

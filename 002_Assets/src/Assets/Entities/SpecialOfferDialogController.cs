@@ -102,7 +102,7 @@ namespace Assets.Entities
 				// Character
 				_character = _item.Offer.CharacterType.Create().CreateDialogController(this);
 				_character.Instantiate();
-				_character.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Special1], null);
+				_character.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Point], null);
 				_view.CharacterTexture.mainTexture = _character.AsTexture();
 				_view.CharacterTexture.gameObject.SetActive(true);
 				// Button
@@ -134,7 +134,7 @@ namespace Assets.Entities
 				{
 					Requirement reward = _item.Offer.Rewards[i];
 					bool additionalReward = false;
-					if (reward.Type == RequirementType.Resource)
+					if (reward.Type == RequirementType.RESOURCE)
 					{
 						if (reward.Element == rewardCrystalls.Element)
 						{
@@ -239,7 +239,7 @@ namespace Assets.Entities
 			else
 			{
 				Debug.Log("[IAP] Payed for some kind of Special Offer, that not found in admin data");
-				SystemInformationController.Error(Message.MessageModule.IAP, SystemInternalError.IAPSpecialOfferNotFound);
+				SystemInformationController.Error(Message.MessageModule.SYSTEM_INTERNAL, SystemInternalError.SYSTEM_IAP_SPECIAL_OFFER_NOT_FOUND);
 			}
 
 			Block(false);

@@ -144,7 +144,7 @@ namespace Assets.Entities
 				ComingSoonFabric.InstantiateZoneClosedPopup(list);
 			else
 			{
-				if (stallItem.State == StructureState.Completed || stallItem.State == StructureState.CompletedClothes)
+				if (stallItem.State == StructureState.COMPLETE || stallItem.State == StructureState.COMPLETED_CLOTHES)
 				{
 					if (Toolbox.Instance.isNormalModeActive)
 					{
@@ -164,15 +164,15 @@ namespace Assets.Entities
 					}
 
 				}// Completed
-				else if (stallItem.State == StructureState.Restoring && stallItem.TimeToFinishRestore <= 0)
+				else if (stallItem.State == StructureState.RESTORING && stallItem.TimeToFinishRestore <= 0)
 				{
 					stallItem.Restore();
 				}
-				else if(stallItem.State == StructureState.Dirty)
+				else if(stallItem.State == StructureState.DESTROYED)
 				{
 						MoveToAndShowRestoringToolbar();
 				}
-				else if(stallItem.State == StructureState.Restoring)
+				else if(stallItem.State == StructureState.RESTORING)
 				{
 					MoveToAndShowBoostRipeningTimer();
 				}
@@ -284,7 +284,7 @@ namespace Assets.Entities
 		{
 			StallItem stallItem = Item as StallItem; 
 
-			if (stallItem.State == StructureState.Restoring && Toolbox.Instance.UserInterfacesManager.ToolbarNotOpenedNow(typeof(StallTimerController), this))
+			if (stallItem.State == StructureState.RESTORING && Toolbox.Instance.UserInterfacesManager.ToolbarNotOpenedNow(typeof(StallTimerController), this))
 			{
 				Toolbox.Instance.UserInterfacesManager.CloseToolbar();
 				_timerNVT = new StallTimerController(stallItem, this); ;
@@ -348,13 +348,13 @@ namespace Assets.Entities
 
 			if (show && _otterFieldController == null)
 			{
-				otterType.Avaliability = CharacterState.Avaliable;
+				otterType.Avaliability = CharacterState.FREE;
 				otterType.RemoveCurrentCraft();
 				_otterFieldController = otterType.CalculateDynamicData();
 			}
 			else if (!show && _otterFieldController != null)
 			{
-				otterType.Avaliability = CharacterState.Unavaliable;
+				otterType.Avaliability = CharacterState.BLOCKED;
 				otterType.RemoveFieldController();
 				_otterFieldController = null;
 			}

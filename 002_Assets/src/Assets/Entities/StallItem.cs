@@ -58,7 +58,7 @@ namespace Assets.Entities
         {
             get
             {
-                if (State > StructureState.Restoring)
+                if (State > StructureState.RESTORING)
                     return -1;
                 else
                     return
@@ -558,7 +558,7 @@ namespace Assets.Entities
         public void StallRestoringStartedServerAnswer(int startTime)
         {
             StartTimeForRestore = startTime;
-            State = StructureState.Restoring;
+            State = StructureState.RESTORING;
 
             MakeUpdate();
             CalculateRestoringTimer();
@@ -583,7 +583,7 @@ namespace Assets.Entities
 
         public void BoostRestoring()
         {
-            if (State == StructureState.Restoring)
+            if (State == StructureState.RESTORING)
             {
                 System.Action finishCallback = () =>
                 {
@@ -625,7 +625,7 @@ namespace Assets.Entities
 
         public void StallRestoringCompleteServerAnswer( StallOrder upcomingOrder)
         {
-            State = StructureState.Finished;
+            State = StructureState.COMPLETE;
             TimerDispatcher.Instance.RemoveListener(_currentBuildingTimer);
             ReplaceOrderAndUpdateTimers(upcomingOrder);
             MakeUpdate();

@@ -71,13 +71,13 @@ namespace Assets.Entities
                 _nvtSprite.spriteName = locker;
                 _nvtButton.normalSprite = locker;
             }
-            else if (stallItem.State == Common.StructureState.Working)
+            else if (stallItem.State == Common.StructureState.PRODUCING)
             {
                 locker = "NVTLocationRestore";
                 _nvtSprite.spriteName = locker;
                 _nvtButton.normalSprite = locker;
             }
-            else if ((stallItem.State == Common.StructureState.Restored) && (stallItem.TimeToFinishRestore <= 0))
+            else if ((stallItem.State == Common.StructureState.COMPLETE) && (stallItem.TimeToFinishRestore <= 0))
             {
                 locker = "NVTAllCorrect";
                 _nvtSprite.spriteName = locker;

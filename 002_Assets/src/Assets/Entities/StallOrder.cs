@@ -212,7 +212,7 @@ namespace Assets.Entities {
           AddStackingReqs(stackTo, req);
         }
       } else {
-        SystemInformationController.Error(Message.MessageModule.Merchant34, "reqs list is null");
+        SystemInformationController.Error(Message.MessageModule.STALL, "reqs list is null");
       }
     }
 
@@ -226,7 +226,7 @@ namespace Assets.Entities {
         }
         stackTo.Add(req);
       } else {
-        SystemInformationController.Error(Message.MessageModule.Merchant34, "StackTo list is null");
+        SystemInformationController.Error(Message.MessageModule.STALL, "StackTo list is null");
       }
     }
 

@@ -296,7 +296,7 @@ namespace Assets.Entities
                     }
                     else
                     {
-                        controller.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Default]);
+                        controller.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Stand]);
                     }
 
                     if (_view.CharactersView.Length > 0)

@@ -45,7 +45,7 @@ namespace Assets.Entities
 
         public TalkItem(
             List<int> idCharacters, int indexActiveCharacter,
-            string phrase, CharacterEmotion emotion = CharacterEmotion.Default)
+            string phrase, CharacterEmotion emotion = CharacterEmotion.Stand)
         {
             Phrase = phrase;
             Emotion = emotion;
@@ -57,7 +57,7 @@ namespace Assets.Entities
             }
         }
 
-        public TalkItem(int idCharacter, string phrase, CharacterEmotion emotion = CharacterEmotion.Default)
+        public TalkItem(int idCharacter, string phrase, CharacterEmotion emotion = CharacterEmotion.Stand)
             : this (new List<int>{idCharacter}, 0, phrase, emotion)
         {
         }

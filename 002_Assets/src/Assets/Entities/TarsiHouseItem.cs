@@ -266,57 +266,57 @@ namespace Assets.Entities
         private void StartBurnChestServerQuery(int chestId)
         {
             var protoMessage = new TarsiHouseMessage_Proto();
-            protoMessage.Function = TarsiHouseFunction.StartBurnChest;
+            protoMessage.Function = TarsiHouseFunction.TARSI_HOUSE_START_BURN_CHEST;
             protoMessage.ChestId = chestId;
             UnityEngine.Debug.Log("Start send message START BURNING CHEST");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.TarsiHouse, protoMessage);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.TARSI_HOUSE, protoMessage);
         }
 
         private void FinishBurnChestServerQuery(int chestId)
         {
             var protoMessage = new TarsiHouseMessage_Proto();
-            protoMessage.Function = TarsiHouseFunction.FinishBurnChest;
+            protoMessage.Function = TarsiHouseFunction.TARSI_HOUSE_FINISH_BURN_CHEST;
             protoMessage.ChestId = chestId;
             UnityEngine.Debug.Log("Start send message FINISH BURN CHEST");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.TarsiHouse, protoMessage);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.TARSI_HOUSE, protoMessage);
         }
 
         private void TakeFromQueueChestServerQuery(int chestId, int slotId)
         {
             var protoMessage = new TarsiHouseMessage_Proto();
-            protoMessage.Function = TarsiHouseFunction.TakeFromQueueChest;
+            protoMessage.Function = TarsiHouseFunction.TARSI_HOUSE_TAKE_FROM_QUEUE_CHEST;
             protoMessage.ChestId = chestId;
             protoMessage.SlotId = slotId;
             UnityEngine.Debug.Log("Start send message TAKE CHEST FROM QUEUE");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.TarsiHouse, protoMessage);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.TARSI_HOUSE, protoMessage);
         }
 
         private void StartOpenChestServerQuery(int chestId)
         {
             var protoMessage = new TarsiHouseMessage_Proto();
-            protoMessage.Function = TarsiHouseFunction.StartOpenChest;
+            protoMessage.Function = TarsiHouseFunction.TARSI_HOUSE_START_OPEN_CHEST;
             protoMessage.ChestId = chestId;
             UnityEngine.Debug.Log("Start send message START OPEN CHEST");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.TarsiHouse, protoMessage);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.TARSI_HOUSE, protoMessage);
         }
 
         private void BoostOpenChestServerQuery(int chestId)
         {
             var protoMessage = new TarsiHouseMessage_Proto();
-            protoMessage.Function = TarsiHouseFunction.BoostOpenChest;
+            protoMessage.Function = TarsiHouseFunction.TARSI_HOUSE_BOOST_OPEN_CHEST;
             protoMessage.ChestId = chestId;
             UnityEngine.Debug.Log("Start send message BOOST OPEN CHEST");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.TarsiHouse, protoMessage);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.TARSI_HOUSE, protoMessage);
         }
 
         private void FinishOpenChestServerQuery(int chestId, int slotId)
         {
             var protoMessage = new TarsiHouseMessage_Proto();
-            protoMessage.Function = TarsiHouseFunction.FinishOpenChest;
+            protoMessage.Function = TarsiHouseFunction.TARSI_HOUSE_FINISH_OPEN_CHEST;
             protoMessage.ChestId = chestId;
             protoMessage.SlotId = slotId;
             UnityEngine.Debug.Log("Start send message FINISH OPEN CHEST");
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.TarsiHouse, protoMessage);
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.TARSI_HOUSE, protoMessage);
         }
 
         #endregion Query sending

@@ -207,7 +207,7 @@ namespace Assets.Entities
             {
                 Update();
 
-                if (item.CurrentState == StructureState.Destroyed)
+                if (item.CurrentState == StructureState.DESTROYED)
                 {
                     if (item.GarbagesAroundObject.Count == 0)
                     {
@@ -218,7 +218,7 @@ namespace Assets.Entities
                         ShowMustDestroyGarbagePopup();
                     }
                 }
-                else if (item.CurrentState == StructureState.OnRestore)
+                else if (item.CurrentState == StructureState.RESTORING)
                 {
                     ShowTimerNVT();
 
@@ -235,7 +235,7 @@ namespace Assets.Entities
                         PlayWorkEffect(true);
                     }
                 }
-                else if (item.CurrentState == StructureState.Restored)
+                else if (item.CurrentState == StructureState.COMPLETE)
                 {
                     PlayReadyEffect(false);
                     PlayWorkEffect(item.TeasQueue.Count >= 1);
@@ -252,8 +252,8 @@ namespace Assets.Entities
             base.Update();
             TeaHouseItem item = Item as TeaHouseItem;
 
-            bool isRestored = !((item.CurrentState == StructureState.Destroyed)
-                                    || (item.CurrentState == StructureState.OnRestore));
+            bool isRestored = !((item.CurrentState == StructureState.DESTROYED)
+                                    || (item.CurrentState == StructureState.RESTORING));
 
             _view.DestroyedStateAnimator.gameObject.SetActive(!isRestored);
             _view.RestoredStateAnimator.gameObject.SetActive(isRestored);
@@ -272,26 +272,26 @@ namespace Assets.Entities
 
                 if (Toolbox.Instance.DynamicData.ZoneItems.IsOnOpenedZone(positions))
                 {
-                    if (item.CurrentState == StructureState.Restored ||
-                        item.CurrentState == StructureState.OnBoost )
+                    if (item.CurrentState == StructureState.COMPLETE ||
+                        item.CurrentState == StructureState.PRODUCING )
                     {
                         ShowToolbar();
                     }
-                    else if ((item.CurrentState == StructureState.OnRestore) &&
+                    else if ((item.CurrentState == StructureState.RESTORING) &&
                                 (item.TimeToFinishRestore <= 0))
                     {
                         item.Restore();
                     }
-                    else if (item.CurrentState == StructureState.Destroyed && 
+                    else if (item.CurrentState == StructureState.DESTROYED && 
                               item.GarbagesAroundObject.Count == 0)
                     {
                         OpenStartRestoreToolbar();
                     }
-                    else if (item.CurrentState == StructureState.OnRestore)
+                    else if (item.CurrentState == StructureState.RESTORING)
                     {
                         OpenBoostRestoreToolbar();
                     }
-                    else if (item.CurrentState == StructureState.Destroyed &&
+                    else if (item.CurrentState == StructureState.DESTROYED &&
                                 item.GarbagesAroundObject.Count != 0)
                     {
                         ShowMustDestroyGarbagePopup();
@@ -399,8 +399,8 @@ namespace Assets.Entities
             TeaHouseItem item = (TeaHouseItem)Item;
             Toolbox.Instance.MusicManager.AudioController.PlaySound("Collection_room_bump");
 
-            if ((item.CurrentState == StructureState.Destroyed) ||
-                (item.CurrentState == StructureState.OnRestore))
+            if ((item.CurrentState == StructureState.DESTROYED) ||
+                (item.CurrentState == StructureState.RESTORING))
             {
                 SwitchAnimation(DeadBump);
             }
@@ -551,8 +551,8 @@ namespace Assets.Entities
                 TeaHouseView view = GameObject.GetComponent<TeaHouseView>();
                 if (view != null)
                 {
-                    if ((item.CurrentState == StructureState.Destroyed) ||
-                          (item.CurrentState == StructureState.OnRestore))
+                    if ((item.CurrentState == StructureState.DESTROYED) ||
+                          (item.CurrentState == StructureState.RESTORING))
                     {
                         animationController = view.DestroyedStateAnimator;
                     }
@@ -575,13 +575,13 @@ namespace Assets.Entities
             {
                 TeaHouseItem item = (TeaHouseItem)Item;
                 float foundCliplength = AnimationUtils.GetAnimationStateLength(animationController, DeadBump);
-                if ((item.CurrentState == StructureState.Destroyed) ||
-                    (item.CurrentState == StructureState.OnRestore))
+                if ((item.CurrentState == StructureState.DESTROYED) ||
+                    (item.CurrentState == StructureState.RESTORING))
                 {
                     foundCliplength = AnimationUtils.GetAnimationStateLength(animationController, DeadBump);
                 }
-                else if ((item.CurrentState == StructureState.Restored) ||
-                         (item.CurrentState == StructureState.Upgraded))
+                else if ((item.CurrentState == StructureState.COMPLETE) ||
+                         (item.CurrentState == StructureState.UPGRADED))
                 {
                     foundCliplength = AnimationUtils.GetAnimationStateLength(animationController, WorkBump);
                 }
@@ -593,12 +593,12 @@ namespace Assets.Entities
                 yield return new WaitForSeconds(foundCliplength);
 
                 string continiousAnimationName = string.Empty;
-                if ((item.CurrentState == StructureState.Destroyed) ||
-                     (item.CurrentState == StructureState.OnRestore))
+                if ((item.CurrentState == StructureState.DESTROYED) ||
+                     (item.CurrentState == StructureState.RESTORING))
                 {
                     continiousAnimationName = DeadIdle;
                 }
-                else if ((item.CurrentState == StructureState.Restored || item.CurrentState == StructureState.Upgraded))
+                else if ((item.CurrentState == StructureState.COMPLETE || item.CurrentState == StructureState.UPGRADED))
                 {
                     continiousAnimationName = WorkIdle;
                 }

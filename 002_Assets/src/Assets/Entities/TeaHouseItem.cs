@@ -187,7 +187,7 @@ namespace Assets.Entities
 				CalculateRestoringTimer();
 				ChangeBuildingVisualState();
 			}
-			else if (this.CurrentState == StructureState.WORKABLE || this.CurrentState == StructureState.WORKABLE_WITH_SPLASH)
+			else if (this.CurrentState == StructureState.COMPLETE || this.CurrentState == StructureState.PRODUCING)
 			{
 				CalculateProducingTimer();
 			}
@@ -215,7 +215,7 @@ namespace Assets.Entities
 
 			if (this.TimeToFinishProduce <= 0)
 			{
-				Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.TEAHOUSE_COLLECTED_PRODUCE);
+				Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_GreenTeaHouseBoostProduce);
 			}
 		}
 		
@@ -268,13 +268,13 @@ namespace Assets.Entities
 				MakeBlockProducingCell(currentTeaIndex, false);
 			}
 
-			CurrentState = StructureState.WORKABLE_WITH_SPLASH;
+			CurrentState = StructureState.PRODUCING;
 
 			if (OnBeginProduceItem != null)
 				OnBeginProduceItem(TeasQueue[currentTeaIndex].TeaProducingItem.TeaType.ProducingTea.ProducingResources);
 
 			MakeToolbarUpdate();
-			Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.TEAHOUSE_STARTPRODUCE);
+			Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_GreenTeaHouseStartProduce);
 		}
 
 		public void BoostProduction(Action callback = null)
@@ -346,7 +346,7 @@ namespace Assets.Entities
 					manufacturingTea.TeaProducingItem.StartTime -= delta;
 			}
 			if (CompletedTeas.Count == 0)
-				CurrentState = StructureState.WORKABLE;
+				CurrentState = StructureState.COMPLETE;
 			
 			if (ProducingBoosted != null)
 				ProducingBoosted(TeasQueue[0].TeaProducingItem.TeaType.ProducingTea, null);
@@ -356,7 +356,7 @@ namespace Assets.Entities
 			
 			MoveProducingQueue();
 			CalculateProducingTimer();
-			Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.TEAHOUSE_COLLECTED_PRODUCE);
+			Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_GreenTeaHouseBoostProduce);
 		}
 		
 		public void AddNewProducibleToQueue(Event obj)
@@ -401,7 +401,7 @@ namespace Assets.Entities
 		{
 			ProducibleType collectedTea = CompletedTeas[0].TeaProducingItem.TeaType.ProducingTea;
 			if (CompletedTeas.Count == 0)
-				CurrentState = StructureState.WORKABLE;
+				CurrentState = StructureState.COMPLETE;
 			int HCD = 0;
 			int SCD = 0;
 			
@@ -439,7 +439,7 @@ namespace Assets.Entities
 			if (CompletedTeas.Count == 0)
 				Toolbox.Instance.OSPSystem.RemovePosition(this.Position);
 			
-			Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.TEAHOUSE_COLLECT);
+			Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_GreenTeaHouseCollect);
 		}
 		
 		public void StartRestoring()
@@ -457,7 +457,7 @@ namespace Assets.Entities
 			this.ChangeBuildingVisualState();
 			CalculateRestoringTimer();
 			MakeBlockPlaceableController(false);
-			Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.TEAHOUSE_START_RESTORING);
+			Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_GreenTeaHouseStartRestoring);
 		}
 
 		private void CalculateRestoringTimer()
@@ -517,7 +517,7 @@ namespace Assets.Entities
 
 		public void RestoringCompleteServerAnswer()
 		{
-			CurrentState = StructureState.WORKABLE;
+			CurrentState = StructureState.COMPLETE;
 			TimerDispatcher.Instance.RemoveListener(_currentBuildingTimer);
 			ChangeBuildingVisualState();
 			
@@ -572,72 +572,72 @@ namespace Assets.Entities
 		private void StartRestoringServerQuery()
 		{
 			TeaHouseMessage_Proto message = new TeaHouseMessage_Proto();
-			message.Function = TeaHouseFunction.START_TEA_HOUSE_RESTORING;
+			message.Function = TeaHouseFunction.TEA_HOUSE_START_RESTORE;
 			message.Id = this.Id;
 			
 			UnityEngine.Debug.Log("Start send message START TEA HOUSE RESTORING");
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEAHOUSE, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEA_HOUSE, message);
 		}
 		
 		private void BoostRestoringServerQuery()
 		{
 			TeaHouseMessage_Proto message = new TeaHouseMessage_Proto();
-			message.Function = TeaHouseFunction.BOOST_TEA_HOUSE_RESTORING;
+			message.Function = TeaHouseFunction.TEA_HOUSE_ACCELERATE_RESTORE;
 			message.Id = this.Id;
 			
 			UnityEngine.Debug.Log("Start send message BOOST TEA HOUSE ACCELECRATE RESTORING");
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEAHOUSE, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEA_HOUSE, message);
 		}
 
 		private void RestoringCompleteServerQuery()
 		{
 			TeaHouseMessage_Proto message = new TeaHouseMessage_Proto();
-			message.Function = TeaHouseFunction.COMPLETED_TEA_HOUSE_RESTORING;
+			message.Function = TeaHouseFunction.TEA_HOUSE_COMPLETE_RESTORE;
 			message.Id = this.Id;
 			
 			UnityEngine.Debug.Log("Start send message COMPLETE TEA COMPLETE RESTORING");
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEAHOUSE, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEA_HOUSE, message);
 		}
 
 		private void StartTeahouseProducibleServerQuery(TeaType teaType)
 		{
 			TeaHouseMessage_Proto message = new TeaHouseMessage_Proto();
-			message.Function = TeaHouseFunction.START_TEA_HOUSE_PRODUCING;
+			message.Function = TeaHouseFunction.TEA_HOUSE_START_PRODUCE;
 			message.Id = this.Id;
 			message.Tea = teaType.Id;
 			
 			UnityEngine.Debug.Log("Start send message START TEA START PRODUCE");
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEAHOUSE, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEA_HOUSE, message);
 		}
 
 		private void BoostTeahouseProducingServerQuery()
 		{
 			TeaHouseMessage_Proto message = new TeaHouseMessage_Proto();
-			message.Function = TeaHouseFunction.BOOST_TEA_HOUSE_PRODUCING;
+			message.Function = TeaHouseFunction.TEA_HOUSE_ACCELERATE_PRODUCE;
 			message.Id = this.Id;
 			
 			UnityEngine.Debug.Log("Start send message START TEA ACCELERATE PRODUCE");
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEAHOUSE, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEA_HOUSE, message);
 		}
 
 		private void CollectTeaHouseProducibleServerQuery()
 		{
 			TeaHouseMessage_Proto message = new TeaHouseMessage_Proto();
-			message.Function = TeaHouseFunction.COLLECT_TEA_HOUSE_PRODUCIBLE;
+			message.Function = TeaHouseFunction.TEA_HOUSE_COLLECT_PRODUCE;
 			message.Id = this.Id;
 			
 			UnityEngine.Debug.Log("Start send message START TEA COLLECT PRODUCE");
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEAHOUSE, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEA_HOUSE, message);
 		}
 
 		private void BuyAdditionalCellServerQuery()
 		{
 			TeaHouseMessage_Proto message = new TeaHouseMessage_Proto();
-			message.Function = TeaHouseFunction.BUY_ADDITIONAL_CELL;
+			message.Function = TeaHouseFunction.TEA_HOUSE_BUY_CELL;
 			message.Id = this.Id;
 			
 			UnityEngine.Debug.Log("Start send message START TEA BUY CELL");
-			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEAHOUSE, message);
+			RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.TEA_HOUSE, message);
 		}
 
 		#region Make updates

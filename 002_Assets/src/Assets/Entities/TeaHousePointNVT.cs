@@ -76,13 +76,13 @@ namespace Assets.Entities
                 _nvtSprite.spriteName = spriteName;
                 _nvtButton.normalSprite = spriteName;
             }
-            else if (item.CurrentState == StructureState.Destroyed)
+            else if (item.CurrentState == StructureState.DESTROYED)
             {
                 spriteName = "NVTLocationRestore";
                 _nvtSprite.spriteName = spriteName;
                 _nvtButton.normalSprite = spriteName;
             }
-            else if ((item.CurrentState == StructureState.OnRestore) && (item.TimeToFinishRestore <= 0))
+            else if ((item.CurrentState == StructureState.RESTORING) && (item.TimeToFinishRestore <= 0))
             {
                 spriteName = "NVTAllCorrect";
                 _nvtSprite.spriteName = spriteName;
@@ -94,7 +94,7 @@ namespace Assets.Entities
             }
 
             if (!Toolbox.Instance.TutorialManager.IsTutorialStageNow &&
-                item.TimeToFinishRestore > 0 && item.CurrentState == StructureState.OnRestore)
+                item.TimeToFinishRestore > 0 && item.CurrentState == StructureState.RESTORING)
             {
                 GameObject.SetActive(false);
                 TeaHouseController parent = Parent as TeaHouseController;

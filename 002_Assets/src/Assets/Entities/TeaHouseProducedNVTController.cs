@@ -213,9 +213,9 @@ namespace Assets.Entities {
                 var indexOfLastCompletedTea = countOfCompletedTeas - 1;
                 if (countOfCompletedTeas > 0) {
                     GameObject.SetActive(true);
-                    ((Item) teaHouseItem).CurrentState = StructureState.ProducibleComplete;
+                    ((Item) teaHouseItem).CurrentState = StructureState.PRODUCED;
                 } else
-                    ((Item) teaHouseItem).CurrentState = StructureState.Active;
+                    ((Item) teaHouseItem).CurrentState = StructureState.COMPLETE;
                 
 
                 if (countOfCompletedTeas <= nvtCells.Cells.Count && indexOfLastCompletedTea >= 0) {
@@ -260,7 +260,7 @@ namespace Assets.Entities {
 
         public void CreateTouchTutorialHandle() {
             var tutorialStageData = Toolbox.Instance.PlayerObserverData.PlayerData.TutorialStageData;
-            if (tutorialStageData.Id == TutorialStageName.CollectProducedTea) {
+            if (tutorialStageData.Id == TutorialStageName.Tutorial_GreenTeaHouseCollect) {
                 Toolbox.Instance.UserInterfacesManagerController.BlockSoft(true);
                 Toolbox.Instance.UserInterfacesManager.PlaceUIAboveDialogs(this);
                 var firstNode = _view.Cells.First();
@@ -275,7 +275,7 @@ namespace Assets.Entities {
 
         private void DestroyTouchTutorialHandle() {
             var tutorialStageData = Toolbox.Instance.PlayerObserverData.PlayerData.TutorialStageData;
-            if (tutorialStageData.Id == TutorialStageName.CollectProducedTea) {
+            if (tutorialStageData.Id == TutorialStageName.Tutorial_GreenTeaHouseCollect) {
                 Toolbox.Instance.UserInterfacesManagerController.BlockSoft(false);
                 RestoreSorting();
                 if (_touchHandle != null) {

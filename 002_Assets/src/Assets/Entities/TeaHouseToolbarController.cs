@@ -376,7 +376,7 @@ namespace Assets.Entities
             if (Toolbox.Instance.TutorialManager.IsTutorialStageNow)
             {
                 AdminData.TutorialStage stage = Toolbox.Instance.PlayerObserverData.PlayerData.TutorialStageData;
-                if (stage.Id == TutorialStageName.WelcomeToTeaHouse)
+                if (stage.Id == TutorialStageName.Tutorial_GreenTeaHouseStartProduce)
                 {
                     _startProducingHandle = new MovingHandleDynamic("HandleHand", this);
                     _startProducingHandle.Instantiate();
@@ -385,7 +385,7 @@ namespace Assets.Entities
 
                     _startProducingHandle.SetSequence(new List<HandleMovingData>() { new HandleMovingData() { Point = _view.ProducingCells[0].transform.localPosition, Time = 2.5f}});
                 }
-                else if (stage.Id == TutorialStageName.ToBoostTea)
+                else if (stage.Id == TutorialStageName.Tutorial_GreenTeaHouseBoostProduce)
                 {
                     _boostHandle = new TouchingHandleStatic(2f/10, TouchingHandleStatic.HandOrientation.RightBottom, 1f);
                     _boostHandle.Instantiate();

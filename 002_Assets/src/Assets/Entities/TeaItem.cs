@@ -117,7 +117,7 @@ namespace Assets.Entities
                         KeyValuePair<TeaChipType, TeaChipItem> currentNotOpenedChip = chips[chipSearch];
                         for (Int32 dropCountSearch = 0; dropCountSearch < currentLocationPoint.LocationPointType.AwaliableDrop.Count; dropCountSearch++)
                         {
-                            if (currentLocationPoint.LocationPointType.AwaliableDrop[dropCountSearch].FindElementWithType(new Requirement(RequirementType.TeaChipType, currentNotOpenedChip.Key.Id, 0)) != null && awaliableDrops.Find(e => e.Id == currentLocationPoint.Id) == null)
+                            if (currentLocationPoint.LocationPointType.AwaliableDrop[dropCountSearch].FindElementWithType(new Requirement(RequirementType.TEA_CHIP, currentNotOpenedChip.Key.Id, 0)) != null && awaliableDrops.Find(e => e.Id == currentLocationPoint.Id) == null)
                             {
                                 awaliableDrops.Add(currentLocationPoint);
                             }

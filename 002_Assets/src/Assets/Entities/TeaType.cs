@@ -114,7 +114,7 @@ namespace Assets.Entities
             Requirement result = null;
             foreach (var resource in ProducingTea.ProducingResources)
             {
-                if (resource.ResourceType.GenesisType == ResourceSubtypes.TeaType)
+                if (resource.ResourceType.GenesisType == ResourceSubtypes.TEA_TYPE_RESOURCE)
                 {
                     result = resource;
                 }

@@ -332,7 +332,7 @@ namespace Assets.Entities
 
 		public void PlayBumpPlant(PlantSubtype treeType)
 		{
-			if (treeType == PlantSubtype.Bush)
+			if (treeType == PlantSubtype.BUSH_PLANT)
 			{
 				MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Tree_Bump");
 			}

@@ -37,7 +37,7 @@ namespace Assets.Entities
         public WheelOfFortuneCellItem_Proto GenerateItem(int id = 0)
         {
             Requirement reward = null;
-            if (Subtype == WheelOfFortuneCellSubtype.RandomReward)
+            if (Subtype == WheelOfFortuneCellSubtype.WHEEL_OF_FORTUNE_CELL_REQUIREMENT)
             {
                 double dropTotalChance = 0;
                 for (int i = 0; i < Drop.Count; i++)

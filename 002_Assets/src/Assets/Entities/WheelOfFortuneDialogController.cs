@@ -151,7 +151,7 @@ namespace Assets.Entities
             _view.CellRewardEffect.gameObject.SetActive(false);
             if (item.CellWithReward != null)
             {
-                if (item.CellWithReward.CellType.Subtype == WheelOfFortuneCellSubtype.WheelCellReward)
+                if (item.CellWithReward.CellType.Subtype == WheelOfFortuneCellSubtype.WHEEL_OF_FORTUNE_CELL_REQUIREMENT)
                 {
                     Toolbox.Instance.RequirementsManager.DropAndCollect(item.CellWithReward.Reward, _view.CollectRewardButton.transform.position, false, () =>
                     {
@@ -168,7 +168,7 @@ namespace Assets.Entities
                     Transform dropEndPosition = null;
                     Action actionOnDropEnd = null;
 
-                    if (item.CellWithReward.CellType.Subtype == WheelOfFortuneCellSubtype.WheelCellFreeSpin)
+                    if (item.CellWithReward.CellType.Subtype == WheelOfFortuneCellSubtype.WHEEL_OF_FORTUNE_CELL_ARROW)
                     {
                         item.CountOfFreeSpins++;
                         item.CountOfStars = 0;
@@ -184,7 +184,7 @@ namespace Assets.Entities
                         var toll = new List<Requirement>{_cachedLastRotateCost};
                         SendRotateAnalytics(toll, null, spendFreeSpin: _cachedLastRotateCost != null && _cachedLastRotateCost.Count == 0, gotFreeSpin: true, gotJackpot: false);
                     }
-                    else if (item.CellWithReward.CellType.Subtype == WheelOfFortuneCellSubtype.WheelCellStarBooster)
+                    else if (item.CellWithReward.CellType.Subtype == WheelOfFortuneCellSubtype.WHEEL_OF_FORTUNE_CELL_STAR)
                     {
                         item.CountOfStars = item.CountOfStars + 1 > 3 ? 3 : item.CountOfStars + 1;
                         Vector3 jackpotCoinsDropPosition = GetCurrentJackpotObject(false).transform.position;
@@ -195,7 +195,7 @@ namespace Assets.Entities
                             int count = item.GetCountOfMoneyForStar(item.CountOfStars);
                             var req = new Requirement(new Requirement_Proto
                             {
-                                Type = RequirementType.ResourceType,
+                                Type = RequirementType.RESOURCE,
                                 Element = Toolbox.Instance.AdminData.ResourceTypes.CoinsType.Id,
                                 Count = count
                             });
@@ -317,7 +317,7 @@ namespace Assets.Entities
             for(int i = 0; i < countOfCells; i++)
             {
                 WheelOfFortuneCellItem cellItem = item.Cells[i];
-                if (cellItem.Reward != null || cellItem.CellType.Subtype != WheelOfFortuneCellSubtype.WheelCellReward)
+                if (cellItem.Reward != null || cellItem.CellType.Subtype != WheelOfFortuneCellSubtype.WHEEL_OF_FORTUNE_CELL_REQUIREMENT)
                 {
                     GameObject cellGameObject = NGUITools.AddChild(_view.WheelParentForData, _prefabForCellContent);
                     cellGameObject.transform.localEulerAngles = new Vector3(0f, 0f, _oneCellOffset * i);
@@ -602,9 +602,9 @@ namespace Assets.Entities
             string icon = null;
             switch (cellItem.CellType.Subtype)
             {
-                case WheelOfFortuneCellSubtype.WheelCellReward:     icon = cellItem.Reward.GetPrefabForUIName(); break;
-                case WheelOfFortuneCellSubtype.WheelCellFreeSpin:   icon = "Arrow_fortune"; break;
-                case WheelOfFortuneCellSubtype.WheelCellStarBooster:icon = "Star"; break;
+                case WheelOfFortuneCellSubtype.WHEEL_OF_FORTUNE_CELL_REQUIREMENT:     icon = cellItem.Reward.GetPrefabForUIName(); break;
+                case WheelOfFortuneCellSubtype.WHEEL_OF_FORTUNE_CELL_ARROW:   icon = "Arrow_fortune"; break;
+                case WheelOfFortuneCellSubtype.WHEEL_OF_FORTUNE_CELL_STAR:icon = "Star"; break;
             }
             return icon;
         }

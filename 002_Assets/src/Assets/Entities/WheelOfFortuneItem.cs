@@ -308,30 +308,30 @@ namespace Assets.Entities
         private void AskForRewardServerQuery()
         {
             WheelOfFortuneMessage_Proto message = new WheelOfFortuneMessage_Proto();
-            message.Function = WheelOfFortuneFunction.AskForReward;
+            message.Function = WheelOfFortuneFunction.WHEEL_OF_FORTUNE_SPIN_THE_WHEEL;
             UnityEngine.Debug.Log("Start send message SPIN WHEEL");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.WheelOfFortune, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.WHEEL_OF_FORTUNE, message);
         }
         private void AskForNewWheelServerQuery()
         {
             WheelOfFortuneMessage_Proto message = new WheelOfFortuneMessage_Proto();
-            message.Function = WheelOfFortuneFunction.RollBackCells;
+            message.Function = WheelOfFortuneFunction.WHEEL_OF_FORTUNE_ARRIVAL;
             UnityEngine.Debug.Log("Start send message ASK FOR NEW WHEEL");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.WheelOfFortune, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.WHEEL_OF_FORTUNE, message);
         }
         private void BoostArrivalServerQuery()
         {
             WheelOfFortuneMessage_Proto message = new WheelOfFortuneMessage_Proto();
-            message.Function = WheelOfFortuneFunction.BoostArrival;
+            message.Function = WheelOfFortuneFunction.WHEEL_OF_FORTUNE_BOOST_ARRIVAL;
             UnityEngine.Debug.Log("Start send message BOOST ARRIVAL WHEEL OF FORTUNE");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.WheelOfFortune, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.WHEEL_OF_FORTUNE, message);
         }
         private void BoostArrivalWatchingAdsServerQuery()
         {
             WheelOfFortuneMessage_Proto message = new WheelOfFortuneMessage_Proto();
-            message.Function = WheelOfFortuneFunction.BoostArrivalWatchedAds;
+            message.Function = WheelOfFortuneFunction.WHEEL_OF_FORTUNE_WATCH_ADS_ARRIVAL;
             UnityEngine.Debug.Log("Start send message BOOST ARRIVAL WHEEL OF FORTUNE AFTER WATCHING ADS");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.WheelOfFortune, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.WHEEL_OF_FORTUNE, message);
         }
 
         #endregion Network

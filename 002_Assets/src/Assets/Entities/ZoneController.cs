@@ -265,7 +265,7 @@ namespace Assets.Entities
             ZoneItem zoneItem = Item as ZoneItem;
 
             CharacterType characterWithurrentZoneOpenedDialog = Toolbox.Instance.AdminData.CharacterTypes.Rows
-                .Where(elem => elem.Value.Role == CharacterRole.Neighbour && elem.Value.ZoneAvaliable == zoneItem.ZoneType.Id).DefaultIfEmpty(new KeyValuePair<int, CharacterType>(-1,null)).First().Value;
+                .Where(elem => elem.Value.Role == CharacterRole.NEIGHBOUR && elem.Value.ZoneAvaliable == zoneItem.ZoneType.Id).DefaultIfEmpty(new KeyValuePair<int, CharacterType>(-1,null)).First().Value;
 
             if (characterWithurrentZoneOpenedDialog == null && zoneItem.ZoneType.OnOpenZoneDialogs.Count > 0)
             {

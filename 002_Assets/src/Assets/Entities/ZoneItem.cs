@@ -109,7 +109,7 @@ namespace Assets.Entities
             MakeOpen();
             Toolbox.Instance.DynamicData.ZoneItems.MakeOnUpdateZones();
             Toolbox.Instance.DynamicData.ZoneItems.MakeOnOpenedZone(this);
-            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.BuyNewStall);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_ZoneOpen);
 
             // Analytics
             int valueHard = 0, valueSoft = 0;
@@ -131,7 +131,7 @@ namespace Assets.Entities
                 new KeyValuePair<string, object>(AnalyticEventParamNames.context_of_offer.ToString(), "Zone")
                 );
 
-            if (Toolbox.Instance.PlayerObserverData.PlayerData.TutorialStageData.Id == TutorialStageName.MoreContent)
+            if (Toolbox.Instance.PlayerObserverData.PlayerData.TutorialStageData.Id == TutorialStageName.Tutorial_MoreContent)
             {
                 Toolbox.Instance.TutorialManager.ExecuteCurrentStage();
             }
@@ -224,19 +224,19 @@ namespace Assets.Entities
         public void BuyLevelPermissionServerQuery()
         {
             var message = new ZoneMessage_Proto();
-            message.Function = ZoneFunction.BuyLevelPermission;
+            message.Function = ZoneFunction.ZONE_BUY_LEVEL_PERMISSION;
             message.Id = Id;
             Debug.Log("Start send message ZONE LEVEL PERMISSION BOUGHT");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Zone, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ZONE, message);
         }
 
         public void OpenZoneServerQuery()
         {
             var message = new ZoneMessage_Proto();
-            message.Function = ZoneFunction.SendOpened;
+            message.Function = ZoneFunction.ZONE_OPEN;
             message.Id = Id;
             Debug.Log("Start send message ZONE OPENED");
-            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.Zone, message);
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.ZONE, message);
         }
 
         public void MakeBlock(bool shouldBeBlocked)

@@ -4,9 +4,7 @@
  * empty object and runs Init on the parsed dictionary. ToJson starts from the base object and
  * writes the same two keys back, so both directions use one key pair.
  */
-using ELVONO.EventData;
 using ELVONO.FIZZJSON;
-using ELVONO.ELVONOMessaging.Impl;
 using ELVONO.Utils;
 
 namespace ELVONO.Actions.Impl

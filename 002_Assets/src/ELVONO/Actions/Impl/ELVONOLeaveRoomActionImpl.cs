@@ -3,9 +3,7 @@
  * after the base fields. Create is the only way to get an instance, and it returns the object
  * already initialised. ToJson returns exactly what the base class produces.
  */
-using ELVONO.EventData;
 using ELVONO.FIZZJSON;
-using ELVONO.ELVONOMessaging.Impl;
 using ELVONO.Utils;
 
 namespace ELVONO.Actions.Impl

@@ -3,9 +3,7 @@
  * action fields. Create builds the object and fills it through Init. ToJson adds the two invite
  * keys to the base JSON, using the same key names that Init reads.
  */
-using ELVONO.EventData;
 using ELVONO.FIZZJSON;
-using ELVONO.ELVONOMessaging.Impl;
 using ELVONO.Utils;
 
 namespace ELVONO.Actions.Impl

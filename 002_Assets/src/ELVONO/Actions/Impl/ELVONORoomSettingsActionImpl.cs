@@ -4,10 +4,8 @@
  * Did* method tests one bit of it. Create runs Init to read every field. ToJson writes the values
  * back but not the bitmask.
  */
-using ELVONO.EventData;
 using ELVONO.ELVONOEnum;
 using ELVONO.FIZZJSON;
-using ELVONO.ELVONOMessaging.Impl;
 using ELVONO.Models;
 using ELVONO.Models.Impl;
 using ELVONO.Utils;

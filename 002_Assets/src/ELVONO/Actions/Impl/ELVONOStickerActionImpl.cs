@@ -3,9 +3,7 @@
  * Create runs Init on the parsed dictionary. ToJson writes the id back under the same stickerId
  * key that Init reads.
  */
-using ELVONO.EventData;
 using ELVONO.FIZZJSON;
-using ELVONO.ELVONOMessaging.Impl;
 using ELVONO.Utils;
 
 namespace ELVONO.Actions.Impl

@@ -3,9 +3,7 @@
  * the userProfile key after the base fields. Create builds the instance through Init. ToJson nests
  * the profile's own JSON back under that same key.
  */
-using ELVONO.EventData;
 using ELVONO.FIZZJSON;
-using ELVONO.ELVONOMessaging.Impl;
 using ELVONO.Models;
 using ELVONO.Models.Impl;
 using ELVONO.Utils;

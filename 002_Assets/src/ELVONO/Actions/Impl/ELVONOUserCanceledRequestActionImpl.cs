@@ -2,9 +2,7 @@
  * Models an action in which a user cancels a request. It adds no fields of its own, so Init and
  * ToJson only pass through to the base action. Create remains the single way to build one.
  */
-using ELVONO.EventData;
 using ELVONO.FIZZJSON;
-using ELVONO.ELVONOMessaging.Impl;
 using ELVONO.Utils;
 
 namespace ELVONO.Actions.Impl

@@ -2,9 +2,7 @@
  * Models an action in which a user rejects a room invite. It adds no fields, so parsing and
  * serialising are handled entirely by the base action. Create is the only constructor path.
  */
-using ELVONO.EventData;
 using ELVONO.FIZZJSON;
-using ELVONO.ELVONOMessaging.Impl;
 using ELVONO.Utils;
 
 namespace ELVONO.Actions.Impl

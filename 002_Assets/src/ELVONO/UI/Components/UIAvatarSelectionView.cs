@@ -8,7 +8,6 @@
  * enable and removed on disable.
  */
 using ELVONO.UI.Core;
-using ELVONO.UI.Extensions;
 using ELVONO.UI.Config;
 using ELVONO.Models;
 using System;

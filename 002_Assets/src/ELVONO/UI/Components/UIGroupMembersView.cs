@@ -1,5 +1,4 @@
 using ELVONO.Actions;
-using ELVONO.Actions.Models;
 using ELVONO.Events;
 using ELVONO.Models;
 using ELVONO.UI.Components.Extentions;

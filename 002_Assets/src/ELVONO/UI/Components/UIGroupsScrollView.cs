@@ -172,7 +172,7 @@ namespace ELVONO.UI.Components
 			}
 		}
 
-		private void CheckForChangeInRoom(string roomId, Actions.IFIZZAction action, Models.ELVONORoom updatedRoom)
+		private void CheckForChangeInRoom(string roomId, Actions.IFIZZAction action, ELVONO.Models.ELVONORoom updatedRoom)
 		{
 			if (_data == null)
 			{
@@ -195,7 +195,7 @@ namespace ELVONO.UI.Components
 			groupJoinCellView = Utils.LoadPrefabs<UIGroupJoinCellView>("Widgets/Groups/JoinGroupCellView");
 		}
 
-		public void AddorRemoveGroup(Models.ELVONORoom room)
+		public void AddorRemoveGroup(ELVONO.Models.ELVONORoom room)
 		{
 			if (!(room == null))
 			{
@@ -322,82 +322,82 @@ namespace ELVONO.UI.Components
 			CheckForChangeInRoom(action.RoomId, action, null);
 		}
 
-		private void OnKickUserAction(Actions.IFIZZKickUserAction action, Models.ELVONORoom room)
+		private void OnKickUserAction(Actions.IFIZZKickUserAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnAppKickedUserAction(Actions.IFIZZAppKickedUserAction action, Models.ELVONORoom room)
+		private void OnAppKickedUserAction(Actions.IFIZZAppKickedUserAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnJoinRoomAction(Actions.IFIZZJoinRoomAction action, Models.ELVONORoom room)
+		private void OnJoinRoomAction(Actions.IFIZZJoinRoomAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnJoinRoomRequestAction(Actions.IFIZZJoinRequestAction action, Models.ELVONORoom room)
+		private void OnJoinRoomRequestAction(Actions.IFIZZJoinRequestAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnLeaveRoomAction(Actions.IFIZZLeaveRoomAction action, Models.ELVONORoom room)
+		private void OnLeaveRoomAction(Actions.IFIZZLeaveRoomAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnRoomDeleted(Models.ELVONORoom room)
+		private void OnRoomDeleted(ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(room.RoomId, room.LatestAction, room);
 		}
 
-		private void OnAppRemovedUserAction(Actions.IFIZZAppRemovedUserAction action, Models.ELVONORoom room)
+		private void OnAppRemovedUserAction(Actions.IFIZZAppRemovedUserAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnUpdateRoomNameAction(Actions.IFIZZRoomSettingsAction action, Models.ELVONORoom room)
+		private void OnUpdateRoomNameAction(Actions.IFIZZRoomSettingsAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnUpdateRoomSettingsAction(Actions.IFIZZRoomSettingsAction action, Models.ELVONORoom room)
+		private void OnUpdateRoomSettingsAction(Actions.IFIZZRoomSettingsAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnUpdateRoomLimitAction(Actions.IFIZZRoomSettingsAction action, Models.ELVONORoom room)
+		private void OnUpdateRoomLimitAction(Actions.IFIZZRoomSettingsAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnUpdateRoomAvatarAction(Actions.IFIZZRoomSettingsAction action, Models.ELVONORoom room)
+		private void OnUpdateRoomAvatarAction(Actions.IFIZZRoomSettingsAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnRoomInviteAction(Actions.IFIZZRoomInviteAction action, Models.ELVONORoom room)
+		private void OnRoomInviteAction(Actions.IFIZZRoomInviteAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnCancelRoomInviteAction(Actions.IFIZZCancelRoomInviteAction action, Models.ELVONORoom room)
+		private void OnCancelRoomInviteAction(Actions.IFIZZCancelRoomInviteAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnAdminRejectedRequestAction(Actions.IFIZZAdminRejectedRequestAction action, Models.ELVONORoom room)
+		private void OnAdminRejectedRequestAction(Actions.IFIZZAdminRejectedRequestAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnUserCanceledRequestAction(Actions.IFIZZUserCanceledRequestAction action, Models.ELVONORoom room)
+		private void OnUserCanceledRequestAction(Actions.IFIZZUserCanceledRequestAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
 
-		private void OnUserRejectedInviteAction(Actions.IFIZZUserRejectedInviteAction action, Models.ELVONORoom room)
+		private void OnUserRejectedInviteAction(Actions.IFIZZUserRejectedInviteAction action, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(action.RoomId, action, room);
 		}
@@ -407,7 +407,7 @@ namespace ELVONO.UI.Components
 			CheckForChangeInRoom(action.RoomId, action, null);
 		}
 
-		private void OnRoomHistoryUpdate(string roomId, Models.ELVONORoom room)
+		private void OnRoomHistoryUpdate(string roomId, ELVONO.Models.ELVONORoom room)
 		{
 			CheckForChangeInRoom(roomId, room.LatestAction, room);
 		}

@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using ELVONO.Controllers.ELVONOProfile;
 using ELVONO.Models;
 using ELVONO.Actions;
 using ELVONO.UI.Core;

@@ -8,7 +8,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using ELVONO.Controllers.ELVONOProfile;
 using ELVONO.Models;
 using ELVONO.Events;
 using ELVONO.Actions;

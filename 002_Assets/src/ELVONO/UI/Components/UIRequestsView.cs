@@ -1,12 +1,10 @@
 using System.Collections.Generic;
-using ELVONO.UI.Components.Requests.Components;
 using UnityEngine;
 using UnityEngine.UI;
 using ELVONO.Models;
 using ELVONO.Requests;
 using ELVONO.Actions;
 using ELVONO.Events;
-using ELVONO.Components;
 using ELVONO.UI.Core;
 using ELVONO.UI.Components.Extentions;
 

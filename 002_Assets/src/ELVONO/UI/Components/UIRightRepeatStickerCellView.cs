@@ -6,7 +6,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ELVONO.Models;
-using ELVONO.Controllers.ELVONOProfile;
 using ELVONO.Actions;
 using ELVONO.UI.Core;
 

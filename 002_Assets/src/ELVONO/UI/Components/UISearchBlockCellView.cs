@@ -1,7 +1,6 @@
 using ELVONO.Events;
 using ELVONO.Models;
 using ELVONO.UI.Core;
-using ELVONO.UI.Data;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -88,7 +88,7 @@ namespace ELVONO.UI.Components {
 				parent.GetProcessedModel(rowNumber, ref userModel);
 			}
 
-			if (userModel.UserStatus == ELVONORoomUserStatus.RoomUserStatusNone)
+			if (userModel.UserStatus == ELVONORoomUserStatus.RoomUserStatusNotFound)
 			{
 				rightActionButton.IsActiveAndEnabled(true);
 				leftActionButton.IsActiveAndEnabled(false);

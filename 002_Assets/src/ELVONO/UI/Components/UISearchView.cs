@@ -12,7 +12,6 @@ using ELVONO.Models;
 using ELVONO.ELVONOEnum;
 using ELVONO.Requests;
 using ELVONO.Actions;
-using ELVONO.Configurations;
 using ELVONO.Events;
 
 namespace ELVONO.UI.Components

@@ -387,7 +387,7 @@ namespace ELVONO.UI.Core
             return FIZZSDK.GetProfile(profileId);
         }
 
-        public static void FetchUserProfilesRequest(List<string> userIds, Action<IFIZZFetchUserProfilesRequest, ELVONOError> ack)
+        public static void FetchUserProfilesRequest(List<string> userIds, Action<IFIZZFetchUserProfilesRequest, ELVONOError> ack = null)
         {
             FIZZSDK.CreateFetchUserProfilesRequest(userIds, out IFIZZFetchUserProfilesRequest request);
 
@@ -473,7 +473,7 @@ namespace ELVONO.UI.Core
             });
         }
 
-        public static void KickUserRequest(string userId, string roomId, Action<IFIZZActionRequest, IFIZZKickUserAction, ELVONOError> ack)
+        public static void KickUserRequest(string userId, string roomId, Action<IFIZZActionRequest, IFIZZKickUserAction, ELVONOError> ack = null)
         {
             FIZZSDK.CreateKickUserRequest(userId, roomId, out IFIZZActionRequest request, out IFIZZKickUserAction action);
 
@@ -1038,7 +1038,7 @@ namespace ELVONO.UI.Core
             return FIZZSDK.GetUserMood();
         }
 
-        public static void UpdateProfileNickRequest(string nick, System.Action<IFIZZUpdateProfileRequest, ELVONOError> ack)
+        public static void UpdateProfileNickRequest(string nick, System.Action<IFIZZUpdateProfileRequest, ELVONOError> ack = null)
         {
             FIZZSDK.CreateUpdateProfileNickRequest(nick, out IFIZZUpdateProfileRequest request);
 

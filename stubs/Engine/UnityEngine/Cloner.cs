@@ -1,0 +1,265 @@
+// Part of the Unity engine stand-in: Instantiate's deep copy, the serializer's field defaults and
+// the placeholders that stand for prefabs and art not written (the engine is a host these machines lack).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    // Which fields Unity's serializer keeps, and their defaults.
+    internal static class SerializedFields
+    {
+        const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        internal static bool IsEngineType(Type t) { return t.Assembly == typeof(Object).Assembly; }
+
+        // The instance fields declared below the engine's base classes.
+        internal static IEnumerable<FieldInfo> FieldsOf(Type type)
+        {
+            for (var t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            {
+                foreach (var f in t.GetFields(Fields)) yield return f;
+            }
+        }
+
+        internal static bool IsSerialized(FieldInfo f)
+        {
+            if (f.IsNotSerialized || f.IsLiteral) return false;
+            if (IsEngineType(f.DeclaringType)) return !f.IsInitOnly && !typeof(Delegate).IsAssignableFrom(f.FieldType);
+            if (f.IsInitOnly || f.IsDefined(typeof(CompilerGeneratedAttribute), false)) return false;
+            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) return false;
+            return IsSerializableType(f.FieldType);
+        }
+
+        internal static bool IsSerializableType(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string)) return true;
+            if (typeof(Object).IsAssignableFrom(t)) return true;
+            if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsPointer) return false;
+            if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializableType(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(t.GetGenericArguments()[0]);
+            if (t.IsGenericType) return false;
+            return t.IsValueType || (t.IsSerializable && !t.IsAbstract);
+        }
+
+        // Null strings, arrays, lists and serializable classes get what Unity's serializer gives them.
+        internal static void ApplyDefaults(object target) { ApplyDefaults(target, 0); }
+
+        static void ApplyDefaults(object target, int depth)
+        {
+            if (depth > 6) return;
+            foreach (var f in FieldsOf(target.GetType()))
+            {
+                if (!IsSerialized(f) || IsEngineType(f.DeclaringType) || f.GetValue(target) != null) continue;
+                var value = DefaultFor(f.FieldType, depth);
+                if (value != null) f.SetValue(target, value);
+            }
+        }
+
+        static object DefaultFor(Type t, int depth)
+        {
+            if (t == typeof(string)) return "";
+            if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
+            if (t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
+            {
+                var o = Activator.CreateInstance(t);
+                ApplyDefaults(o, depth + 1);
+                return o;
+            }
+            return null;
+        }
+    }
+
+    // Marks an engine component's inspector field that a placeholder fills (the ones the game reads
+    // without a null check: an input field's text and placeholder, a scroll view's content ...).
+    [AttributeUsage(AttributeTargets.Field)]
+    internal sealed class HostPlaceholderFill : Attribute
+    {
+    }
+
+    // Placeholders stand for the prefabs and art that are not written.
+    internal static class Placeholders
+    {
+        const int MaxDepth = 4;
+
+        internal static bool CanAdd(Type t)
+        {
+            return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters;
+        }
+
+        static int Depth(GameObject go)
+        {
+            var d = 0;
+            for (var t = go.m_Transform; t.m_Parent != null && t.m_GameObject.HostIsPlaceholder; t = t.m_Parent) d++;
+            return d;
+        }
+
+        // Each null inspector field of a GameObject or Component type gets a blank child placeholder.
+        internal static void FillFields(Component c)
+        {
+            var go = c.gameObject;
+            if (Depth(go) >= MaxDepth) return;
+            foreach (var f in SerializedFields.FieldsOf(c.GetType()))
+            {
+                if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                if (f.IsNotSerialized || f.IsInitOnly) continue;
+                if (SerializedFields.IsEngineType(f.DeclaringType) && !f.IsDefined(typeof(HostPlaceholderFill), false)) continue;
+                var t = f.FieldType;
+                if (t == typeof(UI.Graphic) || t == typeof(UI.MaskableGraphic)) t = typeof(UI.Text);
+                if (t != typeof(GameObject) && !CanAdd(t)) continue;
+                if (!Object.IsNull(f.GetValue(c) as Object)) continue;
+                var child = new GameObject(f.Name, true);
+                child.m_IsAsset = false;
+                child.HostIsPlaceholder = true;
+                child.m_Transform.m_Parent = go.m_Transform;
+                go.m_Transform.m_Children.Add(child.m_Transform);
+                if (!go.IsAsset) HostLoop.RegisterObject(child);
+                if (t == typeof(GameObject)) f.SetValue(c, child);
+                else f.SetValue(c, child.FindOrMakeComponent(t));
+            }
+        }
+
+        // A blank template object named after what was asked: not in the scene until instantiated.
+        internal static GameObject Template(string name)
+        {
+            var go = new GameObject(name, true);
+            go.HostIsPlaceholder = true;
+            return go;
+        }
+    }
+
+    // Instantiate: a deep copy of the object tree and its components.
+    internal static class Cloner
+    {
+        internal static Object Clone(Object original, Transform parent, bool worldSpace, bool setPose, Vector3 pos, Quaternion rot)
+        {
+            if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            var go = original as GameObject;
+            var comp = original as Component;
+            if (go == null && comp == null) return CloneAsset(original);
+            var source = go ?? comp.gameObject;
+            var map = new Dictionary<object, object>();
+            var copy = CopyTree(source, map);
+            copy.name = source.name + "(Clone)";
+            foreach (var pair in new List<KeyValuePair<object, object>>(map))
+            {
+                var from = pair.Key as Component;
+                if (from != null) CopyFields(from, pair.Value, map);
+            }
+            var t = copy.m_Transform;
+            var src = source.m_Transform;
+            if (parent != null)
+            {
+                t.m_Parent = parent;
+                parent.m_Children.Add(t);
+                if (setPose)
+                {
+                    t.position = pos;
+                    t.rotation = rot;
+                }
+                else if (worldSpace)
+                {
+                    t.position = src.position;
+                    t.rotation = src.rotation;
+                }
+            }
+            else if (setPose)
+            {
+                t.m_LocalPosition = pos;
+                t.m_LocalRotation = rot;
+            }
+            copy.m_ActiveSelf = source.m_ActiveSelf;
+            copy.RefreshActiveState();
+            return go != null ? (Object)copy : (Object)map[comp];
+        }
+
+        static GameObject CopyTree(GameObject source, Dictionary<object, object> map)
+        {
+            var copy = new GameObject(source.name, false);
+            copy.m_ActiveSelf = false;
+            copy.layer = source.layer;
+            copy.tag = source.tag;
+            copy.HostIsPlaceholder = source.HostIsPlaceholder;
+            map[source] = copy;
+            var st = source.m_Transform;
+            if (st is RectTransform) copy.AddComponent(typeof(RectTransform));
+            map[st] = copy.m_Transform;
+            foreach (var c in source.m_Components)
+            {
+                if (c.m_Destroyed || c is Transform) continue;
+                map[c] = copy.AddComponentRaw(c.GetType());
+            }
+            foreach (var child in st.m_Children)
+            {
+                var childCopy = CopyTree(child.m_GameObject, map);
+                childCopy.m_ActiveSelf = child.m_GameObject.m_ActiveSelf;
+                childCopy.m_Transform.m_Parent = copy.m_Transform;
+                copy.m_Transform.m_Children.Add(childCopy.m_Transform);
+            }
+            return copy;
+        }
+
+        static void CopyFields(object from, object to, Dictionary<object, object> map)
+        {
+            foreach (var f in SerializedFields.FieldsOf(from.GetType()))
+            {
+                if (!SerializedFields.IsSerialized(f)) continue;
+                f.SetValue(to, CopyValue(f.GetValue(from), map, 0));
+            }
+        }
+
+        static object CopyValue(object value, Dictionary<object, object> map, int depth)
+        {
+            if (value == null) return null;
+            var obj = value as Object;
+            if (obj != null)
+            {
+                object mapped;
+                return map.TryGetValue(obj, out mapped) ? mapped : obj;
+            }
+            var type = value.GetType();
+            if (type.IsPrimitive || type.IsEnum || value is string || depth > 8) return value;
+            var array = value as Array;
+            if (array != null)
+            {
+                var copy = Array.CreateInstance(type.GetElementType(), array.Length);
+                for (var i = 0; i < array.Length; i++) copy.SetValue(CopyValue(array.GetValue(i), map, depth + 1), i);
+                return copy;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var list = (IList)Activator.CreateInstance(type);
+                foreach (var item in (IList)value) list.Add(CopyValue(item, map, depth + 1));
+                return list;
+            }
+            if (type.IsValueType || !type.IsSerializable || typeof(Delegate).IsAssignableFrom(type)) return value;
+            // A fresh instance (its own runtime state, as Unity gives) with the serialized fields copied.
+            var fresh = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+            var clone = fresh ? Activator.CreateInstance(type, true) : RuntimeHelpers.GetUninitializedObject(type);
+            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+            {
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (SerializedFields.IsSerialized(f)) f.SetValue(clone, CopyValue(f.GetValue(value), map, depth + 1));
+                    else if (!fresh) f.SetValue(clone, f.GetValue(value));
+                }
+            }
+            return clone;
+        }
+
+        static readonly MethodInfo s_MemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        // Assets (materials, scriptable objects ...) are copied field by field.
+        static Object CloneAsset(Object original)
+        {
+            var copy = (Object)s_MemberwiseClone.Invoke(original, null);
+            copy.m_InstanceId = Object.NextInstanceId();
+            copy.m_Destroyed = false;
+            copy.name = original.name + "(Clone)";
+            return copy;
+        }
+    }
+}

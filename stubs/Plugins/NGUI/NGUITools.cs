@@ -1,0 +1,66 @@
+// Stand-in for NGUI's NGUITools (the NGUI plug-in is a host these machines lack): adding
+// children made from prefabs, destroying objects and finding components up the tree.
+using UnityEngine;
+
+public static class NGUITools
+{
+    /// A copy of prefab hung under parent, at its origin, in its layer.
+    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    {
+        GameObject go = Object.Instantiate(prefab);
+        if (go != null && parent != null)
+        {
+            Transform t = go.transform;
+            t.SetParent(parent.transform, false);
+            t.localPosition = Vector3.zero;
+            t.localRotation = Quaternion.identity;
+            t.localScale = Vector3.one;
+            go.layer = parent.layer;
+        }
+        return go;
+    }
+
+    public static T AddChild<T>(GameObject parent, T prefab) where T : Component
+    {
+        GameObject go = AddChild(parent, prefab.gameObject);
+        return go != null ? go.GetComponent<T>() : null;
+    }
+
+    /// Destroys obj; a game object leaves its parent at once, so the parent's children no
+    /// longer count it.
+    public static void Destroy(Object obj)
+    {
+        if (obj == null)
+        {
+            return;
+        }
+        if (obj is Transform)
+        {
+            obj = ((Transform)obj).gameObject;
+        }
+        GameObject go = obj as GameObject;
+        if (go != null)
+        {
+            go.transform.SetParent(null, true);
+        }
+        Object.Destroy(obj);
+    }
+
+    public static T FindInParents<T>(GameObject go) where T : Component
+    {
+        return go != null ? FindInParents<T>(go.transform) : null;
+    }
+
+    public static T FindInParents<T>(Transform trans) where T : Component
+    {
+        for (Transform t = trans; t != null; t = t.parent)
+        {
+            T[] found = t.GetComponents<T>();
+            if (found.Length > 0)
+            {
+                return found[0];
+            }
+        }
+        return null;
+    }
+}

@@ -1,0 +1,62 @@
+// Stand-in for NGUI's UICamera (the NGUI plug-in is a host these machines lack): the touch in
+// progress and the messages NGUI controls get. The host has no event camera: it clicks a control
+// by sending it "OnClick", and drags one onto another with HostDragAndDrop.
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+    /// A touch: the objects it pressed, is over, drags and last touched.
+    public class MouseOrTouch
+    {
+        public Vector2 pos;
+        public Vector2 delta;
+        public GameObject last;
+        public GameObject current;
+        public GameObject pressed;
+        public GameObject dragged;
+    }
+
+    public static MouseOrTouch currentTouch;
+
+    /// The object under the touch; where a drag ends, the surface it is dropped on.
+    public static GameObject hoveredObject;
+
+    public static void Notify(GameObject go, string funcName, object obj)
+    {
+        if (go != null && go.activeInHierarchy)
+        {
+            go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+
+    /// The host's drag: press on from, drag it (or the clone it makes) and drop it on to.
+    public static void HostDragAndDrop(GameObject from, GameObject to)
+    {
+        var touch = new MouseOrTouch();
+        touch.pressed = from;
+        touch.current = from;
+        touch.dragged = from;
+        touch.last = from;
+        currentTouch = touch;
+        Notify(from, "OnPress", true);
+        Notify(from, "OnDragStart", null);
+
+        GameObject dragged = currentTouch != null && currentTouch.dragged != null ? currentTouch.dragged : from;
+        Vector2 delta = Vector2.zero;
+        if (to != null && dragged != null)
+        {
+            Vector3 d = to.transform.position - dragged.transform.position;
+            delta = new Vector2(d.x, d.y);
+        }
+        touch.delta = delta;
+        Notify(dragged, "OnDrag", delta);
+
+        hoveredObject = to;
+        touch.current = to;
+        Notify(dragged, "OnDragEnd", null);
+        Notify(to, "OnDrop", dragged);
+        Notify(from, "OnPress", false);
+        hoveredObject = null;
+        currentTouch = null;
+    }
+}

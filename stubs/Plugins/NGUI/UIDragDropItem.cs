@@ -1,0 +1,173 @@
+// Stand-in for NGUI's UIDragDropItem (the NGUI plug-in is a host these machines lack): a control
+// that can be dragged (itself, or a clone of it) and dropped. The messages OnPress, OnDragStart,
+// OnDrag and OnDragEnd drive it; on release it goes into the container under the drop surface,
+// or back where it came from (a clone is destroyed).
+using UnityEngine;
+
+public class UIDragDropItem : MonoBehaviour
+{
+    public bool cloneOnDrag;
+    public bool interactable = true;
+
+    [System.NonSerialized] protected Transform mTrans;
+    [System.NonSerialized] protected Transform mParent;
+    [System.NonSerialized] protected UICamera.MouseOrTouch mTouch;
+    [System.NonSerialized] protected bool mPressed;
+    [System.NonSerialized] protected bool mDragging;
+    [System.NonSerialized] protected UIDragScrollView mDragScrollView;
+
+    protected virtual void Start()
+    {
+        mTrans = transform;
+        UIDragScrollView[] views = GetComponents<UIDragScrollView>();
+        mDragScrollView = views.Length > 0 ? views[0] : null;
+    }
+
+    protected virtual void OnPress(bool isPressed)
+    {
+        if (!interactable)
+        {
+            return;
+        }
+        if (isPressed)
+        {
+            mTouch = UICamera.currentTouch;
+            mPressed = true;
+        }
+        else if (!mDragging)
+        {
+            mPressed = false;
+            mTouch = null;
+        }
+    }
+
+    protected virtual void OnDragStart()
+    {
+        if (!interactable || !enabled)
+        {
+            return;
+        }
+        if (mTouch == null)
+        {
+            mTouch = UICamera.currentTouch;
+        }
+        StartDragging();
+    }
+
+    /// Starts dragging this item, or a clone of it that takes the touch over.
+    public virtual void StartDragging()
+    {
+        if (!interactable || mDragging)
+        {
+            return;
+        }
+        if (!cloneOnDrag)
+        {
+            mDragging = true;
+            OnDragDropStart();
+            return;
+        }
+
+        mPressed = false;
+        GameObject clone = NGUITools.AddChild(transform.parent.gameObject, gameObject);
+        clone.transform.localPosition = transform.localPosition;
+        clone.transform.localRotation = transform.localRotation;
+        clone.transform.localScale = transform.localScale;
+
+        if (mTouch != null && mTouch.pressed == gameObject)
+        {
+            mTouch.current = clone;
+            mTouch.pressed = clone;
+            mTouch.dragged = clone;
+            mTouch.last = clone;
+        }
+
+        UIDragDropItem item = clone.GetComponent<UIDragDropItem>();
+        item.mTouch = mTouch;
+        item.mPressed = true;
+        item.mDragging = true;
+        item.Start();
+        item.OnClone(gameObject);
+        item.OnDragDropStart();
+
+        if (UICamera.currentTouch == null)
+        {
+            UICamera.currentTouch = mTouch;
+        }
+        mTouch = null;
+        UICamera.Notify(gameObject, "OnPress", false);
+        UICamera.Notify(gameObject, "OnHover", false);
+    }
+
+    protected virtual void OnDrag(Vector2 delta)
+    {
+        if (interactable && mDragging && enabled)
+        {
+            OnDragDropMove(delta);
+        }
+    }
+
+    protected virtual void OnDragEnd()
+    {
+        if (!interactable || !mDragging)
+        {
+            return;
+        }
+        mDragging = false;
+        mPressed = false;
+        mTouch = null;
+        OnDragDropRelease(UICamera.hoveredObject);
+    }
+
+    /// The item leaves its parent for the drag root while it is dragged.
+    protected virtual void OnDragDropStart()
+    {
+        if (mTrans == null)
+        {
+            mTrans = transform;
+        }
+        if (mDragScrollView != null)
+        {
+            mDragScrollView.enabled = false;
+        }
+        mDragging = true;
+        mParent = mTrans.parent;
+        if (UIDragDropRoot.root != null)
+        {
+            mTrans.SetParent(UIDragDropRoot.root, true);
+        }
+    }
+
+    protected virtual void OnDragDropMove(Vector2 delta)
+    {
+        mTrans.localPosition += new Vector3(delta.x, delta.y, 0f);
+    }
+
+    protected virtual void OnDragDropRelease(GameObject surface)
+    {
+        mDragging = false;
+        if (cloneOnDrag)
+        {
+            NGUITools.Destroy(gameObject);
+            return;
+        }
+        UIDragDropContainer container = surface != null ? NGUITools.FindInParents<UIDragDropContainer>(surface) : null;
+        if (container != null)
+        {
+            Transform target = container.reparentTarget != null ? container.reparentTarget : container.transform;
+            mTrans.SetParent(target, true);
+        }
+        else if (mParent != null)
+        {
+            mTrans.SetParent(mParent, true);
+        }
+        if (mDragScrollView != null)
+        {
+            mDragScrollView.enabled = true;
+        }
+    }
+
+    protected virtual void OnClone(GameObject original)
+    {
+    }
+}

@@ -1,0 +1,37 @@
+// Stand-in for Firebase Cloud Messaging (a push service these machines lack): no push service
+// reaches this machine, so no token and no message ever arrives.
+using System;
+
+namespace Firebase.Messaging
+{
+    public static class FirebaseMessaging
+    {
+        public static event EventHandler<TokenReceivedEventArgs> TokenReceived;
+        public static event EventHandler<MessageReceivedEventArgs> MessageReceived;
+    }
+
+    public sealed class TokenReceivedEventArgs : EventArgs
+    {
+        public TokenReceivedEventArgs(string token)
+        {
+            Token = token;
+        }
+
+        public string Token { get; private set; }
+    }
+
+    public sealed class MessageReceivedEventArgs : EventArgs
+    {
+        public MessageReceivedEventArgs(FirebaseMessage message)
+        {
+            Message = message;
+        }
+
+        public FirebaseMessage Message { get; private set; }
+    }
+
+    public sealed class FirebaseMessage
+    {
+        public string From { get; set; }
+    }
+}
