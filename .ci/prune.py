@@ -29,7 +29,7 @@ def build():
                 other.append(line)
             continue
         path = os.path.relpath(os.path.abspath(os.path.join(ROOT, "Game", m.group(1))), ROOT)
-        if path.startswith(("001_AssetsEntities/", "002_Assets/")):
+        if path.startswith(("001_AssetsEntities/", "002_Assets/", "stubs/InGame/")):
             files.add("../" + path)
         else:
             other.append(line)

@@ -19,7 +19,7 @@ namespace Start
         const int DragFrames = 6;
 
         static readonly ConcurrentQueue<string> s_Lines = new ConcurrentQueue<string>();
-        static bool s_InputClosed;
+        static volatile bool s_InputClosed;
         static bool s_Quit;
 
         #region Scene
@@ -269,6 +269,9 @@ namespace Start
                 HostLoop.SetPointer(Vector2.Lerp(start, end, (float)i / DragFrames), true);
                 yield return null;
             }
+            // NGUI's drag and drop, with the pointer held over the drop point.
+            UICamera.HostDragAndDrop(from, to);
+            yield return null;
             HostLoop.SetPointer(end, false);
             yield return null;
         }

@@ -8,6 +8,7 @@ using Assets.NGUIUtils;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class AchievementDialogView : DialogView
 {

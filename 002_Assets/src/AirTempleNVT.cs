@@ -11,8 +11,8 @@ using Assets.Common;
 using Assets.Entities;
 using Assets.Arch.Mvc;
 using Assets.Arch.Events;
-using Assets.Arch.Activity;
 using Assets.NGUIUtils;
+using Vector3 = UnityEngine.Vector3;
 
 public class AirTempleNVT : NotVanishingToolbarController
 {

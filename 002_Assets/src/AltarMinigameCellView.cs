@@ -73,7 +73,7 @@ public class AltarMinigameCellView : MonoBehaviour
                 if (_data.IsOpenable)
                 {
                     // На клетку установлен какой-то препятствие
-                    if (_data.ObstacleStatus != AltarMinigameCell.ObstacleStatusEnum.None)
+                    if (_data.ObstacleStatus != AltarMinigameCell.ObstacleStatusEnum.No)
                     {
                         backgroundSpriteName = _data.IsObstacleCleared 
                             ? _data.ObstacleType.PrefabCleaned : _data.ObstacleType.PrefabLive;

@@ -2,6 +2,7 @@ using Assets.Common;
 using Assets.Entities;
 using UnityEngine;
 using Assets.Arch.Mvc;
+using Vector3 = UnityEngine.Vector3;
 
 public class AltarNVT : NotVanishingToolbarController
 {

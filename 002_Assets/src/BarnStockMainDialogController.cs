@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Common;
 using Assets.Entities;
-using Assets.Localization;
 using Assets.NGUIUtils;
-using Assets.UI;
 using UnityEngine;
 using Type = Assets.Arch.Mvc.Type;
 

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class CommunityIconSelectionView : MonoBehaviour
 {

@@ -11,7 +11,6 @@ using UnityEngine;
 using Assets.Entities;
 using Assets.Arch.Mvc;
 using Assets.Arch.Events;
-using Assets.Arch.Activity;
 using Assets.NGUIUtils;
 
 public class CommunityNVT : NotVanishingToolbarController

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Arch.Input;
 using Assets.Entities;
 
 public class GrowingBedCollectDragDropItem : CommonUIDragDrop {

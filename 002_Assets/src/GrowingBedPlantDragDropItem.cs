@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Entities;
-using Assets.Arch.Input;
 
 public class GrowingBedPlantDragDropItem : CommonUIDragDrop {
     private GameObject _colliderUnderButton;

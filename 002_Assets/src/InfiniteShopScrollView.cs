@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using Assets.Arch.Mvc;
 using Assets.Entities;
-using Assets.Entities.Additional;
 using Assets.GUIUtils;
 using Assets.NGUIUtils;
 using UnityEngine;

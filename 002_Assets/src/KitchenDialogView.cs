@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Arch.Common;
-using Assets.Arch.Serializable;
-using Assets.Arch.Services;
 using Assets.Common;
-using Assets.Common.ServerCommands;
-using Assets.Common.ServerCommands.ServerResponses;
 using Assets.Entities;
 using Assets.NGUIUtils;
 using RPTest;

@@ -79,7 +79,7 @@ public class KitchenFriendCardView : MonoBehaviour
         _friendController.Destroy();
       }
       _friendController = new FriendAvatarController(_helper, _helpedFriendAvatar.gameObject,
-                        new FriendAvatarController.SettingsData(prefabType: FriendAvatarController.PrefabType.SimpleLine, frontLayerDepth: _helpedFriendAvatar.depth));
+                        new FriendAvatarController.SettingsData(prefabType: FriendAvatarController.PrefabType.SimpleLine, minimalSorting: _helpedFriendAvatar.depth));
       _friendController.Instantiate();
       _friendController.SetPartsVisibility(new FriendAvatarController.PartsVisibility(false, false, false, false));
     }

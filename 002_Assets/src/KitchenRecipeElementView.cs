@@ -1,5 +1,6 @@
 using System;
 using Assets.Entities;
+using Assets.NGUIUtils;
 using UnityEngine;
 
 public class KitchenRecipeElementView : MonoBehaviour

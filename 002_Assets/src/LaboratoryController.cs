@@ -4,6 +4,7 @@ using Assets.Common;
 using Assets.Entities;
 using DG.Tweening;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class LaboratoryController : PlaceableController
 {
@@ -148,7 +149,7 @@ public class LaboratoryController : PlaceableController
         for (int i = 0; i < item.LaboratoryType.RewardForRestore.Count; i++)
         {
             Requirement req = item.LaboratoryType.RewardForRestore[i];
-            Toolbox.Instance.RequirementsManager.DropAndCollect(req, GameObject.transform.position);
+            Toolbox.Instance.RequirementsManager.DropAndCollect(req, GameObject.transform.position, true);
         }
 
         InstantiateTotem(totemStartTime);

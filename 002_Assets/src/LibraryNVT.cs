@@ -79,7 +79,7 @@ public class LibraryNVT : NotVanishingToolbarController
         string spriteName = "NVTLocked";
 
         if (libraryItem.LibraryRoomType.LevelAvaliable <= Toolbox.Instance.PlayerObserverData.PlayerData.Level 
-            && Toolbox.Instance.DynamicData.ZoneItems.IsOnOpenedZone(libraryItem.LibraryRoomType.Shape.CalculatePositionWithShape(libraryItem.Position)))
+            && Toolbox.Instance.DynamicData.ZoneItems.IsOnOpenedZone(Assets.Common.GridUtils.CalculatePositionWithShape(libraryItem.LibraryRoomType.Shape, libraryItem.Position)))
         {
             if (IsCollectTeaChip)
             {
@@ -87,13 +87,13 @@ public class LibraryNVT : NotVanishingToolbarController
             }
             else
             {
-                if (libraryItem.State == StructureState.RESTORING && libraryItem.TimeToFinishRestore <= 0)
+                if (libraryItem.State == Assets.Common.StructureState.RESTORING && libraryItem.TimeToFinishRestore <= 0)
                 {
                     spriteName = "NVTAllCorrect";
                 }
                 else
                 {
-                    if (libraryItem.State == StructureState.DESTROYED)
+                    if (libraryItem.State == Assets.Common.StructureState.DESTROYED)
                     {
                         spriteName = "NVTLocationRestore";
                     }

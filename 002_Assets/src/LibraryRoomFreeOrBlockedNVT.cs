@@ -79,7 +79,7 @@ public class LibraryRoomFreeOrBlockedNVT : NotVanishingToolbarController
         string spriteName = "NVTLocationRestore";
 
         if (libraryItem.LibraryRoomType.LevelAvaliable > Toolbox.Instance.PlayerObserverData.PlayerData.Level 
-            || !Toolbox.Instance.DynamicData.ZoneItems.IsOnOpenedZone(libraryItem.LibraryRoomType.Shape.CalculatePositionWithShape(libraryItem.Position)))
+            || !Toolbox.Instance.DynamicData.ZoneItems.IsOnOpenedZone(Assets.Common.GridUtils.CalculatePositionWithShape(libraryItem.LibraryRoomType.Shape, libraryItem.Position)))
         {
             spriteName = "NVTLocked";
         }

@@ -1,11 +1,7 @@
-using Assets.Arch.Math;
 using TMPro;
-using Assets.Utils;
 using UnityEngine;
 using DG.Tweening;
-using Assets.UI;
 using System;
-using Assets.Arch.Audio;
 
 public class LocationController : Assets.Entities.PlaceableController {
     private LocationView _locationView;

@@ -1,6 +1,5 @@
 using Assets.NGUIUtils;
 using UnityEngine;
-using Assets.Arch.Audio;
 using Assets.Arch.Mvc;
 using Assets.Common;
 using Assets.Entities;

@@ -164,9 +164,9 @@ public class MailboxLetterDialogView : MonoBehaviour
         }
         var avatarController = new FriendAvatarController(friend, _friendAvatarHolder.gameObject,
             new FriendAvatarController.SettingsData(null, FriendAvatarController.PrefabType.SimpleLine, friend.Name.Length, 
-            depth: _friendAvatarHolder.depth));
+            minimalSorting: _friendAvatarHolder.depth));
         avatarController.Instantiate();
-        avatarController.SetPartsVisibility(new FriendAvatarController.PartsVisibility(false));
+        avatarController.SetPartsVisibility(new FriendAvatarController.PartsVisibility(false, true, false, false));
     }
 
     private void Awake()

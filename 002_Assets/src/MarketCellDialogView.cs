@@ -4,7 +4,6 @@ using Assets.Entities;
 using Assets.NGUIUtils;
 using Assets.GUIUtils;
 using Assets.Common;
-using Assets.Arch.Mvc.UserInterface;
 
 public class MarketCellDialogView : MonoBehaviour {
     public FriendableItem FriendItem;

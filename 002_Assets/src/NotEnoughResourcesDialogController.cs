@@ -5,6 +5,7 @@ using Assets.Common;
 using Assets.Entities;
 using Assets.NGUIUtils;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class NotEnoughResourcesDialogController : DialogController
 {

@@ -1,6 +1,3 @@
-using Screens;
-using Screens.Gameplay.UI;
-using Core;
 using UnityEngine;
 using UnityEngine.Serialization;
 

@@ -1,6 +1,7 @@
 using Assets.Arch.Mvc;
 using Assets.Common;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class PlantationPointNVT : NotVanishingToolbarController
 {

@@ -2,6 +2,7 @@ using Assets.Common;
 using Assets.Arch.Mvc;
 using UnityEngine;
 using Assets.Arch.Interop.Timers;
+using Vector3 = UnityEngine.Vector3;
 
 public class PlantationTimerController : NotVanishingToolbarController
 {

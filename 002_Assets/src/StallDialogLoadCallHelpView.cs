@@ -41,7 +41,7 @@ public class StallDialogLoadCallHelpView : MonoBehaviour {
   public void SetView(StallSlot slot) {
     _slot = slot;
     _res.SetSprite(slot.Toll.GetPrefabForUIName());
-    int have = Toolbox.Instance.RequirementsManager.CalculateOwnedCount(slot.Toll);
+    int have = Toolbox.Instance.RequirementsManager.CalculateOwnedCount(slot.Toll, true);
     _amount.SetValue(have, slot.Toll.Count);
     _title.SetKey(slot.Toll.GetName());
     _askForHelp.gameObject.SetActive(!slot.HelpRequested && Toolbox.Instance.DynamicData.StallItem.Order.CanCallHelpOnSlot(slot));

@@ -1,6 +1,5 @@
 using System;
 using Assets.Entities;
-using Tutorial;
 using UnityEngine;
 
 public class StallDialogView : DialogView

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.Common;
 using Assets.Entities;
-using Assets.Scripts.Entities;
 using Assets.Arch.Interop;
 using Assets.Arch.Interop.Timers;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.Common;
 using Assets.Entities;
-using Assets.Scripts.Entities;
 
 public class TarsiHouseDialogQueueCellView : MonoBehaviour
 {

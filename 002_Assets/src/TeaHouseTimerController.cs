@@ -31,7 +31,7 @@ public class TeaHouseTimerController : NotVanishingToolbarController
             _timerWidgets.ClockButton.onClick.Add(new EventDelegate(() =>
             {
                 Toolbox.Instance.MusicManager.AudioController.PlaySound("Click");
-                parent.Interact();
+                parent.Interact(null);
             }));
         }
 

@@ -3,6 +3,7 @@ using Assets.Common;
 using Assets.Entities;
 using DG.Tweening;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class TotemController : PlaceableController
 {

@@ -6,9 +6,9 @@ using Assets.Arch.Interop.Timers;
 using Assets.Arch.Mvc;
 using Assets.Common;
 using Assets.Entities;
-using Assets.Utils;
 using DG.Tweening;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 public class WheelOfFortuneSceneController : PlaceableController, Assets.Arch.Interop.IAnimation
 {

@@ -83,7 +83,13 @@ namespace UnityEngine
     // Placeholders stand for the prefabs and art that are not written.
     internal static class Placeholders
     {
-        const int MaxDepth = 4;
+        const int MaxDepth = 6;
+        const int MaxMade = 1000;
+
+        // The component types being filled (a type isn't filled again inside itself) and the count
+        // of objects one fill made.
+        static readonly List<Type> s_Filling = new List<Type>();
+        static int s_Made;
 
         internal static bool CanAdd(Type t)
         {
@@ -102,23 +108,33 @@ namespace UnityEngine
         {
             var go = c.gameObject;
             if (Depth(go) >= MaxDepth) return;
-            foreach (var f in SerializedFields.FieldsOf(c.GetType()))
+            if (s_Filling.Count == 0) s_Made = 0;
+            s_Filling.Add(c.GetType());
+            try
             {
-                if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-                if (f.IsNotSerialized || f.IsInitOnly) continue;
-                if (SerializedFields.IsEngineType(f.DeclaringType) && !f.IsDefined(typeof(HostPlaceholderFill), false)) continue;
-                var t = f.FieldType;
-                if (t == typeof(UI.Graphic) || t == typeof(UI.MaskableGraphic)) t = typeof(UI.Text);
-                if (t != typeof(GameObject) && !CanAdd(t)) continue;
-                if (!Object.IsNull(f.GetValue(c) as Object)) continue;
-                var child = new GameObject(f.Name, true);
-                child.m_IsAsset = false;
-                child.HostIsPlaceholder = true;
-                child.m_Transform.m_Parent = go.m_Transform;
-                go.m_Transform.m_Children.Add(child.m_Transform);
-                if (!go.IsAsset) HostLoop.RegisterObject(child);
-                if (t == typeof(GameObject)) f.SetValue(c, child);
-                else f.SetValue(c, child.FindOrMakeComponent(t));
+                foreach (var f in SerializedFields.FieldsOf(c.GetType()))
+                {
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if (SerializedFields.IsEngineType(f.DeclaringType) && !f.IsDefined(typeof(HostPlaceholderFill), false)) continue;
+                    var t = f.FieldType;
+                    if (t == typeof(UI.Graphic) || t == typeof(UI.MaskableGraphic)) t = typeof(UI.Text);
+                    if (t != typeof(GameObject) && (!CanAdd(t) || s_Filling.Contains(t))) continue;
+                    if (!Object.IsNull(f.GetValue(c) as Object) || s_Made >= MaxMade) continue;
+                    s_Made++;
+                    var child = new GameObject(f.Name, true);
+                    child.m_IsAsset = false;
+                    child.HostIsPlaceholder = true;
+                    child.m_Transform.m_Parent = go.m_Transform;
+                    go.m_Transform.m_Children.Add(child.m_Transform);
+                    if (!go.IsAsset) HostLoop.RegisterObject(child);
+                    if (t == typeof(GameObject)) f.SetValue(c, child);
+                    else f.SetValue(c, child.FindOrMakeComponent(t));
+                }
+            }
+            finally
+            {
+                s_Filling.RemoveAt(s_Filling.Count - 1);
             }
         }
 

@@ -162,6 +162,7 @@ namespace UnityEngine
         #region Frame loop
 
         static readonly Stopwatch s_Clock = Stopwatch.StartNew();
+        static float s_FixedTime;
 
         internal static float RealTime { get { return (float)s_Clock.Elapsed.TotalSeconds; } }
 
@@ -191,6 +192,14 @@ namespace UnityEngine
                 b.RunStart();
             }
 
+            // Fixed steps of Time.fixedDeltaTime game time, before Update as in Unity.
+            s_FixedTime += Time.deltaTime;
+            for (var steps = 0; s_FixedTime >= Time.fixedDeltaTime && steps < 10; steps++)
+            {
+                s_FixedTime -= Time.fixedDeltaTime;
+                CallEach("FixedUpdate");
+            }
+            if (s_FixedTime >= Time.fixedDeltaTime) s_FixedTime = 0;
             CallEach("Update");
             Coroutines.Run(false);
             RunInvokes();

@@ -206,7 +206,16 @@ namespace com.elvono.sdk.engine.unity.bridge
         public string getActionList(string roomId)
         {
             ChatRoom room = Room(roomId);
-            return room != null ? Json(new JArray(room.Actions.ToArray())) : null;
+            if (room == null)
+            {
+                return null;
+            }
+            JArray actions = new JArray();
+            for (int i = Math.Min(room.CachedFrom, room.Actions.Count); i < room.Actions.Count; i++)
+            {
+                actions.Add(room.Actions[i]);
+            }
+            return Json(actions);
         }
 
         public string getLatestAction(string roomId)
@@ -247,14 +256,16 @@ namespace com.elvono.sdk.engine.unity.bridge
         }
 
         /// <summary>
-        /// The whole history is here already, so fetching it only tells the listeners.
+        /// Puts the room's whole history back into the local cache.
         /// </summary>
         public bool fetchRoomHistory(string roomId)
         {
-            if (Room(roomId) == null)
+            ChatRoom room = Room(roomId);
+            if (room == null)
             {
                 return false;
             }
+            room.CachedFrom = 0;
             Notify(m_roomActionListeners, "onRoomHistoryUpdate", roomId);
             return true;
         }
@@ -264,8 +275,7 @@ namespace com.elvono.sdk.engine.unity.bridge
             ChatRoom room = Room(roomId);
             if (room != null)
             {
-                room.Actions.Clear();
-                room.ReadActionIds.Clear();
+                room.CachedFrom = room.Actions.Count;
             }
         }
 

@@ -19,9 +19,10 @@ namespace com.elvono.sdk.engine.unity.bridge
     public partial class ELVONOUnityBridge
     {
         /// <summary>
-        /// Highest member count of a room in this stand-in's app settings.
+        /// Highest member count of a room in this stand-in's app settings: the group create view
+        /// asks for 200 members (its GROUP_MAX_MEMBERS + 1).
         /// </summary>
-        private const int RoomUserLimit = 100;
+        private const int RoomUserLimit = 200;
 
         private static ELVONOUnityBridge s_instance;
 
@@ -58,6 +59,11 @@ namespace com.elvono.sdk.engine.unity.bridge
             public readonly Dictionary<string, RoomMember> Members = new Dictionary<string, RoomMember>();
             public readonly List<JObject> Actions = new List<JObject>();
             public readonly HashSet<string> ReadActionIds = new HashSet<string>();
+            /// <summary>
+            /// Index of the first action the local user's cache holds; purge empties the cache and
+            /// fetching the history fills it again.
+            /// </summary>
+            public int CachedFrom;
         }
 
         private readonly Dictionary<string, ChatUser> m_users = new Dictionary<string, ChatUser>();

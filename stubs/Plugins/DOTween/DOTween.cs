@@ -98,9 +98,20 @@ namespace DG.Tweening
         {
             foreach (Tween t in sActive.ToArray())
             {
-                if (t.owner == null)
+                if (t.owner != null)
+                {
+                    continue;
+                }
+                try
                 {
                     t.Advance(dt);
+                }
+                catch (System.Exception e)
+                {
+                    // As DOTween's safe mode: a tween whose target or callback fails is killed and
+                    // the frame goes on.
+                    Debug.LogWarning("DOTween: a tween failed and was killed: " + e);
+                    t.KillNow();
                 }
             }
         }

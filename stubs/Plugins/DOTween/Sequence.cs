@@ -94,6 +94,12 @@ namespace DG.Tweening
             return this;
         }
 
+        public Sequence InsertCallback(float atPosition, TweenCallback callback)
+        {
+            Insert(atPosition, new CallbackTween(callback));
+            return this;
+        }
+
         public Sequence AppendInterval(float interval)
         {
             duration += interval;

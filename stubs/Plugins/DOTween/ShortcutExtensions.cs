@@ -1,6 +1,6 @@
 // Stand-in for DOTween's shortcut methods on Unity types (the DOTween plug-in is a host these
 // machines lack): each makes a tween whose target is the object, ending at the given value.
-// Shakes end where they began; a jump ends at its end point, a path at its last point.
+// Shakes end where they began; a jump ends at its end point; a path steps from point to point.
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using UnityEngine;
@@ -77,8 +77,7 @@ namespace DG.Tweening
         public static TweenerCore<Vector3, Vector3, NoOptions> DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear,
             PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
         {
-            Vector3 end = path != null && path.Length > 0 ? path[path.Length - 1] : target.position;
-            return DOMove(target, end, duration);
+            return Target(new PathTweener(() => target.position, x => target.position = x, path, duration), target);
         }
 
         public static TweenerCore<Vector3, Vector3, NoOptions> DOShakeScale(this Transform target, float duration, float strength = 1f, int vibrato = 10,

@@ -22,6 +22,7 @@ namespace DG.Tweening
         internal TweenCallback onUpdate;
         internal TweenCallback onComplete;
         internal TweenCallback onKill;
+        internal TweenCallback<int> onWaypointChange;
 
         internal Sequence owner;
         internal float elapsed;
@@ -85,8 +86,62 @@ namespace DG.Tweening
             }
         }
 
-        /// Takes the end state at once and calls back as at the end of the run.
+        #region Control
+
+        /// Jumps to the end state and calls back as at the end.
+        public void Complete()
+        {
+            Complete(true);
+        }
+
+        public void Complete(bool withCallbacks)
+        {
+            if (!killed)
+            {
+                Finish(withCallbacks);
+            }
+        }
+
+        public void Kill(bool complete = false)
+        {
+            if (killed)
+            {
+                return;
+            }
+            if (complete)
+            {
+                Finish();
+            }
+            KillNow();
+        }
+
+        /// Back to the start state and playing again.
+        public void Restart(bool includeDelay = true)
+        {
+            if (!killed)
+            {
+                Reset(true);
+            }
+        }
+
+        /// Back to the start state and paused.
+        public void Rewind(bool includeDelay = true)
+        {
+            if (!killed)
+            {
+                Reset(false);
+            }
+        }
+
+        #endregion
+
         internal void Finish()
+        {
+            Finish(true);
+        }
+
+        /// Takes the end state at once and calls back (when asked) as at the end of the run.
+        internal void Finish(bool withCallbacks)
         {
             if (completed || killed)
             {
@@ -95,13 +150,19 @@ namespace DG.Tweening
             if (!played)
             {
                 played = true;
-                Fire(onPlay);
+                if (withCallbacks)
+                {
+                    Fire(onPlay);
+                }
             }
             if (!started)
             {
                 started = true;
                 Begin();
-                Fire(onStart);
+                if (withCallbacks)
+                {
+                    Fire(onStart);
+                }
             }
             completed = true;
             if (float.IsInfinity(FullDuration))
@@ -120,7 +181,10 @@ namespace DG.Tweening
             {
                 ApplyEnd();
             }
-            Fire(onComplete);
+            if (withCallbacks)
+            {
+                Fire(onComplete);
+            }
             if (autoKill && owner == null)
             {
                 KillNow();

@@ -9,6 +9,11 @@ namespace DG.Tweening
             return t;
         }
 
+        public static T SetEase<T>(this T t, UnityEngine.AnimationCurve animCurve) where T : Tween
+        {
+            return t;
+        }
+
         public static T SetLoops<T>(this T t, int loops) where T : Tween
         {
             return SetLoops(t, loops, LoopType.Restart);
@@ -83,6 +88,16 @@ namespace DG.Tweening
             if (t != null)
             {
                 t.onComplete = action;
+            }
+            return t;
+        }
+
+        /// Called with the index of each path point the tween reaches.
+        public static T OnWaypointChange<T>(this T t, TweenCallback<int> action) where T : Tween
+        {
+            if (t != null)
+            {
+                t.onWaypointChange = action;
             }
             return t;
         }

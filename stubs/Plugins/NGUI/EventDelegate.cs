@@ -23,11 +23,6 @@ public class EventDelegate
         Set(call);
     }
 
-    public bool isValid
-    {
-        get { return mCallback != null; }
-    }
-
     public void Set(Callback call)
     {
         mCallback = call;
@@ -70,66 +65,12 @@ public class EventDelegate
 
     public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
-        return Add(list, callback, false);
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
-    {
         if (list == null)
         {
             return null;
         }
         var del = new EventDelegate(callback);
-        del.oneShot = oneShot;
         list.Add(del);
         return del;
-    }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list != null && ev != null && !list.Contains(ev))
-        {
-            list.Add(ev);
-        }
-    }
-
-    public static void Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list != null)
-        {
-            list.Clear();
-            list.Add(new EventDelegate(callback));
-        }
-    }
-
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list != null)
-        {
-            list.Clear();
-            list.Add(del);
-        }
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null)
-        {
-            return false;
-        }
-        for (int i = 0; i < list.Count; ++i)
-        {
-            if (list[i] != null && list[i].mCallback == callback)
-            {
-                list.RemoveAt(i);
-                return true;
-            }
-        }
-        return false;
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        return list != null && list.Remove(ev);
     }
 }

@@ -51,7 +51,8 @@ public static class Localization
         }
     }
 
-    public static string Get(string key)
+    /// warnIfMissing: a key the shipped file lacks is logged.
+    public static string Get(string key, bool warnIfMissing = false)
     {
         if (key == null)
         {
@@ -63,6 +64,10 @@ public static class Localization
             && !string.IsNullOrEmpty(texts[mLanguageIndex]))
         {
             return texts[mLanguageIndex];
+        }
+        if (warnIfMissing && mLanguages.Length > 0)
+        {
+            Debug.LogWarning("Localization key not found: '" + key + "' for language " + current);
         }
         return key;
     }

@@ -5,7 +5,7 @@ using UnityEngine;
 public static class NGUITools
 {
     /// A copy of prefab hung under parent, at its origin, in its layer.
-    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    public static GameObject AddChild(this GameObject parent, GameObject prefab)
     {
         GameObject go = Object.Instantiate(prefab);
         if (go != null && parent != null)
@@ -20,7 +20,7 @@ public static class NGUITools
         return go;
     }
 
-    public static T AddChild<T>(GameObject parent, T prefab) where T : Component
+    public static T AddChild<T>(this GameObject parent, T prefab) where T : Component
     {
         GameObject go = AddChild(parent, prefab.gameObject);
         return go != null ? go.GetComponent<T>() : null;

@@ -14,17 +14,11 @@ public class UIButtonColor : MonoBehaviour
 
     public GameObject tweenTarget;
     public Color defaultColor = Color.white;
-    public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
-    public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
+    public Color hover = Color.white;
+    public Color pressed = Color.white;
     public Color disabledColor = Color.grey;
 
     [SerializeField] protected State mState = State.Normal;
-
-    public State state
-    {
-        get { return mState; }
-        set { SetState(value, false); }
-    }
 
     public virtual void SetState(State state, bool instant)
     {

@@ -8,7 +8,6 @@ public class UICamera : MonoBehaviour
     /// A touch: the objects it pressed, is over, drags and last touched.
     public class MouseOrTouch
     {
-        public Vector2 pos;
         public Vector2 delta;
         public GameObject last;
         public GameObject current;

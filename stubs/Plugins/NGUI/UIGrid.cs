@@ -88,8 +88,8 @@ public class UIGrid : MonoBehaviour
         {
             Transform t = list[i];
             Vector3 pos = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z)
-                : new Vector3(cellWidth * y, -cellHeight * x, t.localPosition.z);
+                ? new Vector3(cellWidth * x, 0f - cellHeight * y, t.localPosition.z)
+                : new Vector3(cellWidth * y, 0f - cellHeight * x, t.localPosition.z);
             t.localPosition = pos;
             maxX = Mathf.Max(maxX, x);
             maxY = Mathf.Max(maxY, y);

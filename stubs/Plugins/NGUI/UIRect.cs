@@ -37,6 +37,12 @@ public abstract class UIRect : MonoBehaviour
 
     public abstract float alpha { get; set; }
 
+    /// The nearest rectangle above this one in the tree.
+    public UIRect parent
+    {
+        get { return transform.parent != null ? NGUITools.FindInParents<UIRect>(transform.parent) : null; }
+    }
+
     /// The anchors keep their targets; a stand-in has no layout pass to redo.
     public void ResetAnchors()
     {

@@ -67,7 +67,7 @@ public class UIScrollView : MonoBehaviour
         }
     }
 
-    public void MoveRelative(Vector3 relative)
+    private void MoveRelative(Vector3 relative)
     {
         transform.localPosition += relative;
         UIPanel p = panel;

@@ -17,7 +17,7 @@ namespace Assets.Common
 
         public static float TimeForMovingToObject(GameObject goalObject)
         {
-            Vector3 goalPosition;
+            UnityEngine.Vector3 goalPosition;
 
             WindowToControllerPivotPoint wcPP = goalObject.GetComponentInChildren<WindowToControllerPivotPoint>();
             if (wcPP != null) {
@@ -28,9 +28,9 @@ namespace Assets.Common
             return TimeForMovingToObject(goalPosition);
         }
 
-        public static float TimeForMovingToObject(Vector3 position)
+        public static float TimeForMovingToObject(UnityEngine.Vector3 position)
         {
-            Vector3 deltaPosition = (Toolbox.Instance.UserInterfacesManagerController.MainCamera.WorldToScreenPoint(Camera.main.transform.position) - Camera.main.WorldToScreenPoint(position));
+            UnityEngine.Vector3 deltaPosition = (Toolbox.Instance.UserInterfacesManagerController.MainCamera.WorldToScreenPoint(Camera.main.transform.position) - Camera.main.WorldToScreenPoint(position));
             float distanceX = deltaPosition.magnitude;
 			float nearestSize = Toolbox.Instance.CameraMovementController.NearestOrtSize;
             float currentSize = Toolbox.Instance.UserInterfacesManagerController.MainCamera.orthographicSize;
@@ -51,10 +51,10 @@ namespace Assets.Common
             return time;
         }
 
-        static Vector3 GetPointToMoveTo(GameObject movingObject)
+        static UnityEngine.Vector3 GetPointToMoveTo(GameObject movingObject)
         {
             var wcPP = movingObject.GetComponent<WindowToControllerPivotPoint>();
-            Vector3 positionToMoveTo;
+            UnityEngine.Vector3 positionToMoveTo;
             if (wcPP != null)
             {
                 positionToMoveTo = wcPP.PivotPoint.position;
@@ -66,19 +66,19 @@ namespace Assets.Common
             return positionToMoveTo;
         }
 
-        static Tween ZoomToThisObjectAndShowDialog(GameObject movingObject, Vector3 delta, System.Action callbackAction = null, float timeForMove = -1, float zoom = -1)
+        static Tween ZoomToThisObjectAndShowDialog(GameObject movingObject, UnityEngine.Vector3 delta, System.Action callbackAction = null, float timeForMove = -1, float zoom = -1)
         {
             if (movingObject != null)
             {
-                Vector3 positionToMoveTo = GetPointToMoveTo(movingObject);
+                UnityEngine.Vector3 positionToMoveTo = GetPointToMoveTo(movingObject);
                 return ZoomToThisObjectAndDoAction(positionToMoveTo, delta, callbackAction, timeForMove, zoom);
             }
             return null;
         }
 
-        static Tween ZoomToThisObjectAndDoAction(Vector3 positionToMoveTo, Vector3 delta, System.Action callbackAction = null, float timeForMove = -1, float zoom = -1)
+        static Tween ZoomToThisObjectAndDoAction(UnityEngine.Vector3 positionToMoveTo, UnityEngine.Vector3 delta, System.Action callbackAction = null, float timeForMove = -1, float zoom = -1)
         {
-            Vector3 moveTo = positionToMoveTo;
+            UnityEngine.Vector3 moveTo = positionToMoveTo;
             moveTo.z = Toolbox.Instance.UserInterfacesManagerController.MainCamera.transform.position.z;
             moveTo += delta;
             Toolbox.Instance.UserInterfacesManagerController.BlockSoft(true);
@@ -96,7 +96,7 @@ namespace Assets.Common
 
             var moveToObjectTween =
                 (DOTween.To(() => Toolbox.Instance.UserInterfacesManagerController.MainCamera.transform.position,
-                            (Vector3 newPosition) => {
+                            (UnityEngine.Vector3 newPosition) => {
                                 var camera = Toolbox.Instance.UserInterfacesManagerController.MainCamera;
                                 camera.transform.position = newPosition;
                                 GlobalEventDispatcher.Instance.DispatchEvent(
@@ -130,7 +130,7 @@ namespace Assets.Common
             return moveToObjectSequence;
         }
 
-        public static void MoveToObject(GameObject movingObject, Vector3 delta, System.Action callbackAction = null, System.Action beforeMovingAction = null, float timeForMove = -1, float zoom = -1)
+        public static void MoveToObject(GameObject movingObject, UnityEngine.Vector3 delta, System.Action callbackAction = null, System.Action beforeMovingAction = null, float timeForMove = -1, float zoom = -1)
         {
             if (beforeMovingAction != null)
             {
@@ -145,7 +145,7 @@ namespace Assets.Common
             _currentMoveToObject = movingObject;
         }
 
-		public static void MoveToObject(Vector3 positionToMoveto, Vector3 delta, System.Action callbackAction = null, System.Action beforeMovingAction = null, float timeForMove = -1, float zoom = -1)
+		public static void MoveToObject(UnityEngine.Vector3 positionToMoveto, UnityEngine.Vector3 delta, System.Action callbackAction = null, System.Action beforeMovingAction = null, float timeForMove = -1, float zoom = -1)
         {
             if (beforeMovingAction != null)
             {
@@ -169,7 +169,7 @@ namespace Assets.Common
             _currentMoveToObject = null;
         }
 
-        public static void FollowObject(GameObject objectToFollow, Vector3 offsetFromObject, float followTime, float updatePositionTime = 0.2f)
+        public static void FollowObject(GameObject objectToFollow, UnityEngine.Vector3 offsetFromObject, float followTime, float updatePositionTime = 0.2f)
         {
 			Toolbox.Instance.CameraMovementController.StopCameraAnimations(false);
 
@@ -182,7 +182,7 @@ namespace Assets.Common
 
         }
 
-        static void UpdateFollowingObject(Vector3 offsetFromObject, float updatePositionTime) 
+        static void UpdateFollowingObject(UnityEngine.Vector3 offsetFromObject, float updatePositionTime) 
         {
 
             if (_currentFollowUpdateTimer != null)
@@ -190,7 +190,7 @@ namespace Assets.Common
                 TimerDispatcher.Instance.RemoveListener(_currentFollowUpdateTimer);
             }
             var mainCamera = Toolbox.Instance.UserInterfacesManagerController.MainCamera;
-            Vector3 newPosition = _currentFollowObject.transform.position + offsetFromObject;
+            UnityEngine.Vector3 newPosition = _currentFollowObject.transform.position + offsetFromObject;
             newPosition.z = mainCamera.transform.position.z;
             mainCamera.transform.position = newPosition;
 

@@ -74,7 +74,7 @@ namespace Assets.Common
                 var nguiSpacePosition = Toolbox.Instance.UserInterfacesManagerController.UICamera.ScreenToWorldPoint(position);
                 // Starting 10 units behind on z and pointing along +z makes the ray cross
                 // colliders lying on the NGUI plane.
-                ray = new Ray(nguiSpacePosition - new Vector3(0, 0, 10), new Vector3(0, 0, 1)); // Ray should start behind NGUI
+                ray = new Ray(nguiSpacePosition - new UnityEngine.Vector3(0, 0, 10), new UnityEngine.Vector3(0, 0, 1)); // Ray should start behind NGUI
                 var nguiRaycastHit = Physics2D.Raycast(ray.origin, ray.direction, 1000, _nguiLayerMask);
 
                 // Any NGUI collider under the point means the interface owns the touch, so no

@@ -1,7 +1,7 @@
 using Assets.Arch.Events;
 using Assets.Common;
-using Assets.Items.Shop;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {
@@ -128,7 +128,7 @@ namespace Assets.Entities
             for (int i = 0; i < item.AirTempleType.RecoveryReward.Count; i++)
             {
                 var req = item.AirTempleType.RecoveryReward[i];
-                Toolbox.Instance.RequirementsManager.DropAndCollect(req, GameObject.transform.position);
+                Toolbox.Instance.RequirementsManager.DropAndCollect(req, GameObject.transform.position, true);
             }
 
             InstantiateTotem(totemStartTime);

@@ -12,11 +12,7 @@ using UnityEngine;
 using Assets.Common;
 using Assets.NGUIUtils;
 using Assets.Arch.Mvc;
-using Assets.Services.Api;
 using Assets.Arch.Events;
-using Assets.Arch.Activity;
-using Assets.GameData.MasterData;
-using AppConstants;
 
 
 namespace Assets.Entities

@@ -8,7 +8,6 @@ namespace Assets.Entities
 {
     using Arch.Mvc;
     using Arch.Events;
-    using Arch.Activity;
 
     public class AirTempleRestoreToolbar : BasicActionToolbarController
     {
@@ -45,13 +44,12 @@ namespace Assets.Entities
             {
                 var _item = (Item as TempleDialogItem).TempleItem as AirTempleItem;
 
-                // freeOption is false, so the restore is always offered at the configured
-                // RestoreCost.
+                // The reward isn't secret: it is shown, as in the other restore toolbars.
                 Fill(_item.AirTempleType.Name,
                      _item.AirTempleType.RecoveryTime,
                      _item.AirTempleType.RestoreCost,
-                     freeOption: false,
-                     reward: _item.AirTempleType.RecoveryReward);
+                     isRewardSecret: false,
+                     rewards: _item.AirTempleType.RecoveryReward);
                 if (Toolbox.Instance.TutorialManager.IsTutorialStageNow)
                 {
                     _restoreHandle = new TouchingHandleStatic(0.2f, TouchingHandleStatic.HandOrientation.RightBottom, 1f);

@@ -151,7 +151,7 @@ namespace Assets.Entities
             for (int i = 0; i < rewards.Count; i++)
             {
                 MonoSingleton<Toolbox>.Instance.RequirementsManager.DropAndCollect(rewards[i],
-                    (Vector3) Assets.Common.GridUtils.CalculatePosition(altarItem.Position));
+                    (Vector3) Assets.Common.GridUtils.CalculatePosition(altarItem.Position), true);
             }
         }
 

@@ -151,6 +151,15 @@ namespace Assets.Entities
         #region Gifts
 
         /// <summary>
+        /// Доля энергии за одну единицу дара: ценность ресурса к ёмкости алтаря на уровне игрока.
+        /// </summary>
+        public double GetEnergyFromResource(ResourceType resourceType)
+        {
+            double capacity = Type.GetCurrentCapacity();
+            return capacity > 0 ? resourceType.BasicWorth / capacity : 0;
+        }
+
+        /// <summary>
         /// Дар уже оплачен диалогом; сервер возвращает новый запас энергии.
         /// </summary>
         public void OwnerMakesGift(Requirement gift)
@@ -187,8 +196,8 @@ namespace Assets.Entities
         public void MinigameGetDataServerAnswer(List<AltarMinigameCell_Proto> minigameData, string currentCellId)
         {
             bool isNewGame = !HasStartedGame;
-            FillMinigameCells(minigameData);
             MinigameCurrentCell = currentCellId;
+            FillMinigameCells(minigameData);
             MakeBlockMinigame(false);
 
             if (isNewGame)
@@ -296,7 +305,7 @@ namespace Assets.Entities
         /// </summary>
         public void MinigameFinishGameServerAnswer()
         {
-            MinigameCells = null;
+            FillMinigameCells(null);
             MinigameCurrentCell = string.Empty;
             MakeBlockMinigame(false);
 
@@ -354,7 +363,8 @@ namespace Assets.Entities
 
         private void HandleOnAdsWatchEnded(ADsManager.PlaceType placeType)
         {
-            if (placeType == ADsManager.PlaceType.AltarMinigameRestoreMinigameEnergy)
+            if (placeType == ADsManager.PlaceType.AltarMinigameRestoreMinigameEnergy
+                && !Toolbox.Instance.isFriendModeActive && Toolbox.Instance.DynamicData.AltarItem == this)
             {
                 MakeBlockMinigame(true);
                 MinigameWatchAdsServerQuery();

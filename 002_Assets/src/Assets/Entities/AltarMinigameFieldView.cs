@@ -7,6 +7,7 @@ using Assets.Common;
 using Assets.NGUIUtils;
 using DG.Tweening;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {
@@ -670,7 +671,7 @@ namespace Assets.Entities
         {
             if (this._movingCharacterController != null)
             {
-                this._movingCharacterController.PlayAnimation(CharacterType.CommonAnimationActions[isWalking ? CharacterCommonAnimationType.Walk : CharacterCommonAnimationType.Idle]);
+                this._movingCharacterController.PlayAnimation(CharacterType.CommonAnimationActions[isWalking ? CharacterCommonAnimationType.Walk : CharacterCommonAnimationType.Stand]);
             }
         }
         #endregion

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Arch.Mvc;
 using Assets.Common;
-using Assets.GameObjectSerializer;
 
 namespace Assets.Entities
 {

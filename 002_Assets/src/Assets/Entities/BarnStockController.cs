@@ -6,6 +6,8 @@ using Assets.Arch.Interop;
 using Assets.Arch.Mvc;
 using Assets.Common;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
+using Type = System.Type;
 
 namespace Assets.Entities
 {

@@ -2,13 +2,13 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Editor;
-using Common;
 using Assets.Arch.Interop.Timers;
 using UnityEngine.Purchasing;
 using Assets.Common;
 using Assets.NGUIUtils;
 using Assets.Arch.Mvc;
+using Vector3 = UnityEngine.Vector3;
+using Vector4 = UnityEngine.Vector4;
 
 namespace Assets.Entities
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Assets.Arch.Events;
 using Assets.Arch.Mvc;
 using Assets.Common;
-using Quests.ServerCommands;
 using UnityEngine;
 
 namespace Assets.Entities
@@ -110,7 +109,7 @@ namespace Assets.Entities
 										}
 										else if (MonoSingleton<Toolbox>.Instance.isFriendModeActive && !ceremonyItem.HasSlotsWithHelpRequested())
 										{
-												MonoSingleton<Toolbox>.Instance.UserInterfacesManager.PopupFlyingText.Show(Localization.Get("friends_no_help_needed"), GameObject.transform.position);
+												MonoSingleton<Toolbox>.Instance.UserInterfacesManager.PopupFlyingText.Show(Localization.Get("friends_no_help_needed"), GameObject.transform.position, true);
 										}
 										else if (ceremonyItem.State == StructureState.RESTORING &&
 												ceremonyItem.TimeToFinishRestore <= 0)
@@ -301,7 +300,7 @@ namespace Assets.Entities
 						}
 				}
 
-				public void MoveToAndInteract (InputEvent obj)
+				public void MoveToAndInteract (InputEvent obj = null)
 				{
 						CeremonyItem ceremonyItem = Item as CeremonyItem;
 

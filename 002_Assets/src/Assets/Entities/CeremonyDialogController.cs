@@ -314,7 +314,7 @@ namespace Assets.Entities
 				{
 						var controller = character.CreateDialogController(this, false, CharacterRenderToTexture.PivotType.Legs, false);
 						controller.Instantiate ();
-						controller.PlayAnimation (CharacterType.AnimationEmotions [CharacterEmotion.Happy]);
+						controller.PlayAnimation (CharacterType.AnimationEmotions [Assets.Common.CharacterEmotion.Happy]);
 						texture.mainTexture = controller.AsTexture();
 
 						if (_characterControllers == null)

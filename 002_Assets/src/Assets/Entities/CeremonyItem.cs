@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Arch.Dialogs;
 using Assets.Arch.Interop.Timers;
 using Assets.Arch.Mvc;
 using Assets.Common;
@@ -206,7 +205,7 @@ namespace Assets.Entities
             if (table != null)
             {
                 var rm = Toolbox.Instance.RequirementsManager;
-                var isFits = rm.CheckIsRequirementFitsInStorage(table.Reward);
+                var isFits = rm.CheckIsRequirementFitsInStorage(table.Reward, false);
                 if (!isFits)
                 {
                     rm.ShowDialogResourceStorageIsFull(table.Reward[0].ResourceType);
@@ -255,7 +254,7 @@ namespace Assets.Entities
 
             var rm = Toolbox.Instance.RequirementsManager;
             var resourceType = Toolbox.Instance.AdminData.ResourceTypes.CrystallsType;
-            rm.Spend(new Requirement(resourceType, Toolbox.Instance.AdminData.GameConstant.CalculateBoostCost(table.ConsumptionTimeLeft)), onSpend: onBoost);
+            rm.Spend(new Requirement(resourceType, Toolbox.Instance.AdminData.GameConstant.CalculateBoostCost(table.ConsumptionTimeLeft)), actionIfSuccess: onBoost);
         }
 
         public void CeremonyConfirmMove(Vector3 newPosition)
@@ -401,7 +400,7 @@ namespace Assets.Entities
                     servedTable.ConsumptionStartTime = consumptionStartTime;
                     servedTable.State = CeremonyTableState.CONSUMING;
                 }
-                rm.DropAndCollect(servedTable.RewardForServing, UnityEngine.Vector3.zero);
+                rm.DropAndCollect(servedTable.RewardForServing, UnityEngine.Vector3.zero, true);
 
 				int hardCurrencyChange;
 				int softCurrencyChange;
@@ -460,7 +459,7 @@ namespace Assets.Entities
 
                 Toolbox.Instance.AchievementManager.ChangeAchievementProgress
                     (
-                        Toolbox.Instance.AchievementManager.AchievementId_CompleteOrderSecondOrderBoard
+                        Toolbox.Instance.AchievementManager.AchievementId_CompleteOrderSecondOrderBoard, 1
                     );
 
 				int hardCurrencyChange;
@@ -549,7 +548,7 @@ namespace Assets.Entities
                 {
                     foreach (var req in rewardForHelpFriend)
                     {
-                        rm.DropAndCollect(req, UnityEngine.Vector3.zero);    
+                        rm.DropAndCollect(req, UnityEngine.Vector3.zero, true);    
                     }
                 }
             }
@@ -559,7 +558,7 @@ namespace Assets.Entities
 
             Toolbox.Instance.AchievementManager.ChangeAchievementProgress
                 (
-                    Toolbox.Instance.AchievementManager.AchievementId_HelpOnFriendField
+                    Toolbox.Instance.AchievementManager.AchievementId_HelpOnFriendField, 1
                 );
 
 			AnalyticManager.SendEvent(AnalyticEventTable.task_completes,
@@ -737,12 +736,12 @@ namespace Assets.Entities
         public void StartRestoring()
         {
             Toolbox.Instance.RequirementsManager.Spend(CeremonyType.TollForRestore,
-                onSpend: delegate
+                actionIfSuccess: delegate
                 {
                     MakeBlock(true);
                     CeremonyStartRestoringServerQuery();
                 },
-                onFailToSpend: () => {
+                actionAfterBuyingMissedResources: () => {
                     StartRestoring();
                 });
         }
@@ -799,7 +798,7 @@ namespace Assets.Entities
                 {
                     tm.RequirementsManager.Spend(
                         new Requirement(tm.AdminData.ResourceTypes.CrystallsType, tm.AdminData.GameConstant.CalculateBoostCost(TimeToFinishRestore)),
-                        onSpend: onBoost);
+                        actionIfSuccess: onBoost);
                 }
                 else
                 {
@@ -838,7 +837,7 @@ namespace Assets.Entities
 
             Toolbox.Instance.AchievementManager.ChangeAchievementProgress
                 (
-                    Toolbox.Instance.AchievementManager.AchievementId_RestoreSecondOrderBoard
+                    Toolbox.Instance.AchievementManager.AchievementId_RestoreSecondOrderBoard, 1
                 );
 
             AnalyticManager.SendRestoreAnalytic(AnalyticEventSubtype.Restore_SecondOrderBoard,

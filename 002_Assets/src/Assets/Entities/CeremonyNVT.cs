@@ -1,8 +1,6 @@
 using System;
 using Assets.Arch.Mvc;
 using Assets.Common;
-using Assets.Interface;
-using Quests.ServerCommands;
 using UnityEngine;
 
 namespace Assets.Entities

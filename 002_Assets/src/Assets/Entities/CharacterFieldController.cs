@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Assets.Arch.Events;
 using Assets.Arch.Mvc;
 using Assets.Common;
-using Assets.Common.Utils;
 using UnityEngine;
 using Assets.Entities;
 using Vector3 = Assets.Common.Vector3;

@@ -1,5 +1,4 @@
 using Assets.Common;
-using Assets.Common.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -544,7 +543,7 @@ namespace Assets.Entities
             return new CharacterFieldController(this, CharacterRenderToTexture.PivotType.Legs, alterParent);
         }
 
-        public CharacterBaseController CreateDialogController(Controller parent, bool needToCreateOwnGameObject, CharacterRenderToTexture.PivotType pivotType, bool isShadowVisible)
+        public CharacterBaseController CreateDialogController(Controller parent, bool needToCreateOwnGameObject = false, CharacterRenderToTexture.PivotType pivotType = CharacterRenderToTexture.PivotType.Legs, bool isShadowVisible = true)
         {
             return new CharacterBaseController(this, parent, needToCreateOwnGameObject, pivotType, isShadowVisible);
         }

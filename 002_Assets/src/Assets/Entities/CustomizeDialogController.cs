@@ -1,8 +1,6 @@
 using Assets.Arch.Mvc;
-using Assets.Arch.Utils;
 using Assets.Common;
 using UnityEngine;
-using Locksmith;
 
 namespace Assets.Entities
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Arch.Mvc;
-using Assets.Arch.Tiles;
 using UnityEngine;
 using UnityEngineInternal;
 

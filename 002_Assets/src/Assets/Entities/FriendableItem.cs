@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 using Assets.Managers.SocialNetworks.KongregateNetwork;
 using System.Collections.Generic;
-using Assets.Scripts.AssemblyCSharp.Scripts.Entities;
 
 namespace Assets.Entities
 {

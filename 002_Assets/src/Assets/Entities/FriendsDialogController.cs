@@ -9,18 +9,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Assets.Arch.Audio;
 using Assets.Arch.Interop.Timers;
-using Assets.Arch.Launcher;
-using Assets.Arch.Localization;
 using Assets.Arch.Mvc;
-using Assets.Analytics.Logics;
 using Assets.Common;
-using Assets.Interop.Analytics.Log;
-using Assets.Log;
-using DailyLoginProto;
-using Entities;
-using Globals.Quests;
 
 using UnityEngine;
 

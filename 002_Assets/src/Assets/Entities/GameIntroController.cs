@@ -1,7 +1,6 @@
 using System;
 using Assets.Arch.Mvc;
 using Assets.Entities;
-using Assets.Observers;
 using DG.Tweening;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
 using System;
-using System.Const;
-using ObririoUnityLib.UI;
 using DG.Tweening;
 using UnityEngine;
 

@@ -3,6 +3,7 @@ using Assets.Common;
 using DG.Tweening;
 using UnityEngine;
 using Assets.Arch.Events;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {

@@ -217,7 +217,7 @@ namespace Assets.Entities
 
             mStoreController = controller;
             mStoreExtensionProvider = extensions;
-            if (Toolbox.Instance.BUILD == Toolbox.BuildType.Debug)
+            if (Toolbox.Instance.BUILD == BuildMode.DEBUG)
             {
                 var products = mStoreController.products.all;
                 for (int i = 0; i < products.Length; i++)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Assets.Common;
 using Assets.NGUIUtils;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {
@@ -456,7 +457,7 @@ namespace Assets.Entities
             {
                 Toolbox.Instance.RequirementsManager.DropAndCollect(
                     itemDescription.ExperimentalDishToClaim,
-                    _view.KitchenExperimentView.DropResultPosition.position);
+                    _view.KitchenExperimentView.DropResultPosition.position, false);
             }
             itemDescription.KitchenExperimentalClaimDish();
         }
@@ -473,7 +474,7 @@ namespace Assets.Entities
             var recipeItem = itemDescription.RecipeOfTheDayItems.Find(x => x.Id == recipeId);
 
             if(recipeItem != null){
-                bool isRecipeFitsInStorage = Toolbox.Instance.RequirementsManager.CheckIsRequirementFitsInStorage(recipeItem.KitchenRecipeType.Reward);
+                bool isRecipeFitsInStorage = Toolbox.Instance.RequirementsManager.CheckIsRequirementFitsInStorage(recipeItem.KitchenRecipeType.Reward, false);
                 if (isRecipeFitsInStorage)
                 {
                     itemDescription.CollectRecipeOfTheDay(recipeId);
@@ -520,7 +521,7 @@ namespace Assets.Entities
                 Count = 1
             }));
 
-            var isRequirementFitsInStorage = Toolbox.Instance.RequirementsManager.CheckIsRequirementFitsInStorage(requirementPageCountCheck);
+            var isRequirementFitsInStorage = Toolbox.Instance.RequirementsManager.CheckIsRequirementFitsInStorage(requirementPageCountCheck, false);
             if (isRequirementFitsInStorage)
             {
                 itemDescription.ExperimentMakeDish(_view.KitchenExperimentView.GetPastedTypesCloneList());

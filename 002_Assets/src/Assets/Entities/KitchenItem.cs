@@ -217,18 +217,16 @@ namespace Assets.Entities
             StartTimeForCookExperiment = startTime;
             PastedExperimentalCellsToBeCooked = cells;
             ExperimentalDishToClaim = null;
-            CurrentStageItem = stage;
+            SetStage(stage);
             CalculateExperimentTimer();
-            CalculateStageTimer();
             MakeBlock(false);
             MakeUpdate();
         }
 
         public void KitchenExperimentalDishReadyServerAnswer(Requirement dish, KitchenStageItem stage)
         {
-            ExperimentalDishToClaim = dish;
-            CurrentStageItem = stage;
-            CalculateStageTimer();
+            ExperimentalDishToClaim = dish != null && dish.ResourceType != null ? dish : null;
+            SetStage(stage);
             MakeUpdate();
         }
 
@@ -280,10 +278,13 @@ namespace Assets.Entities
         {
             int timeBoosted = TimeLeftToCookOnExperimentalDesk;
             StartTimeForCookExperiment = newStartTime;
-            ExperimentalDishToClaim = dish;
-            CurrentStageItem = stage;
+            ExperimentalDishToClaim = dish != null && dish.ResourceType != null ? dish : null;
+            SetStage(stage);
             RemoveTimer(ref _experimentTimer);
-            CalculateStageTimer();
+            if (ExperimentalDishToClaim == null && PastedExperimentalCellsToBeCooked != null)
+            {
+                ExperimentalDishReadyServerQuery();
+            }
             MakeBlock(false);
             if (OnExperimentDeskBoosted != null)
             {
@@ -309,22 +310,20 @@ namespace Assets.Entities
 
         public void ExperimentMarkStageMessageAsReadServerAnswer(KitchenStageItem stage)
         {
-            CurrentStageItem = stage;
-            CalculateStageTimer();
+            SetStage(stage);
             MakeBlock(false);
             MakeUpdate();
         }
 
         public void RefreshCurrentStageServerAnswer(KitchenStageItem stage)
         {
-            CurrentStageItem = stage;
-            CalculateStageTimer();
+            SetStage(stage);
             MakeUpdate();
         }
 
         private void HandleOnAdsWatchEnded(ADsManager.PlaceType placeType)
         {
-            if (placeType == ADsManager.PlaceType.KitchenBoostExperimentalOrderRestoring)
+            if (placeType == ADsManager.PlaceType.KitchenBoostExperimentalOrderRestoring && IsPlayersActiveKitchen)
             {
                 MakeBlock(true);
                 WatchAdsExperimentalServerQuery();
@@ -590,7 +589,10 @@ namespace Assets.Entities
                 _experimentTimer = TimerDispatcher.Instance.AddListner(timeToFinish, () =>
                 {
                     _experimentTimer = null;
-                    ExperimentalDishReadyServerQuery();
+                    if (IsPlayersActiveKitchen)
+                    {
+                        ExperimentalDishReadyServerQuery();
+                    }
                 });
             }
         }
@@ -604,7 +606,7 @@ namespace Assets.Entities
                 _refreshTimer = TimerDispatcher.Instance.AddListner(timeToFinish, () =>
                 {
                     _refreshTimer = null;
-                    if (OnDailyTimerFinishedRefreshing != null)
+                    if (IsPlayersActiveKitchen && OnDailyTimerFinishedRefreshing != null)
                     {
                         OnDailyTimerFinishedRefreshing();
                     }
@@ -625,9 +627,20 @@ namespace Assets.Entities
                 _stageTimer = TimerDispatcher.Instance.AddListner(timeToFinish, () =>
                 {
                     _stageTimer = null;
-                    RefreshCurrentStageServerQuery();
+                    if (IsPlayersActiveKitchen)
+                    {
+                        RefreshCurrentStageServerQuery();
+                    }
                 });
             }
+        }
+
+        /// <summary>
+        /// Таймеры шлют запросы только для кухни самого игрока, пока она загружена (не у друга в гостях).
+        /// </summary>
+        private bool IsPlayersActiveKitchen
+        {
+            get { return !Toolbox.Instance.isFriendModeActive && Toolbox.Instance.DynamicData.KitchenItem == this; }
         }
 
         private void RemoveTimer(ref TimerListener timer)
@@ -641,8 +654,27 @@ namespace Assets.Entities
 
         #endregion
 
+        /// <summary>
+        /// Ответ без данных сезона сезон не меняет.
+        /// </summary>
+        private void SetStage(KitchenStageItem stage)
+        {
+            if (stage != null && stage.KitchenStageType != null)
+            {
+                CurrentStageItem = stage;
+                CalculateStageTimer();
+            }
+        }
+
+        /// <summary>
+        /// Ответ без списка рецептов дня список не меняет (карточек всегда три).
+        /// </summary>
         private void SetRecipes(List<KitchenRecipeItem_Proto> recipes)
         {
+            if (RecipeOfTheDayItems != null && (recipes == null || recipes.Count == 0))
+            {
+                return;
+            }
             RecipeOfTheDayItems = new List<KitchenRecipeItem>();
             if (recipes != null)
             {

@@ -3,6 +3,7 @@ using Assets.Arch.Events;
 using Assets.Common;
 using DG.Tweening;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {

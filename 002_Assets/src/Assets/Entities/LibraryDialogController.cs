@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Arch.Mvc;
-using Assets.Arch.Utils;
 using UnityEngine;
 using Assets.Arch.Events;
 using Assets.Common;
-using Assets.Common.LevelsController;
 using Assets.Kongregate;
-using Assets.Tutorial;
 using Assets.NGUIUtils;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {
@@ -342,7 +340,7 @@ namespace Assets.Entities
 
                 var temp = new SimpleTextTooltipController(
                     new TooltipInputTextData(teaItem.TeaType.Name, true),
-                    new TooltipInputTextData("Text_will_be_avaliable_next_level"),
+                    new TooltipInputTextData("Text_will_be_avaliable_next_level", true),
                     Toolbox.Instance.UserInterfacesManagerController);
                 temp.Instantiate();                
                 temp.SetParent(objectToLinkWith);
@@ -362,7 +360,7 @@ namespace Assets.Entities
 
                 var temp = new SimpleTextTooltipController(
                     new TooltipInputTextData(teaItem.TeaType.Name, true),
-                    new TooltipInputTextData(teaItem.IsOpened ? "Text_cook_inside_teahouse" : "Text_get_location"),
+                    new TooltipInputTextData(teaItem.IsOpened ? "Text_cook_inside_teahouse" : "Text_get_location", true),
                     Toolbox.Instance.UserInterfacesManagerController);
                 temp.Instantiate();
                 temp.SetParent(objectToLinkWith);

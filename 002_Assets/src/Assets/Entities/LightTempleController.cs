@@ -119,7 +119,7 @@ namespace Assets.Entities
       for (int i = 0; i < temple.LightTempleType.RewardForRestore.Count; i++)
       {
         Requirement requirement = temple.LightTempleType.RewardForRestore[i];
-        MonoSingleton<Toolbox>.Instance.RequirementsManager.DropAndCollect(requirement, GameObject.transform.position);
+        MonoSingleton<Toolbox>.Instance.RequirementsManager.DropAndCollect(requirement, GameObject.transform.position, true);
       }
 
       InstantiateTotem(totemStartTime);

@@ -7,6 +7,7 @@ using Assets.GUIUtils;
 using Assets.NGUIUtils;
 using DG.Tweening;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {

@@ -20,7 +20,7 @@ namespace Assets.Entities
             {
                 foreach (Common.Vector2_Proto vectorProto in typeProto.Collider2DPoints)
                 {
-                    Collider2DPoints.Add(new Vector2(vectorProto.X, vectorProto.Y));
+                    Collider2DPoints.Add(new Vector2((float)vectorProto.X, (float)vectorProto.Y));
                 }
             }
         }

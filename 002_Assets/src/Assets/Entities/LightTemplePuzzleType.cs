@@ -39,7 +39,7 @@ namespace Assets.Entities
             {
                 foreach (Common.Vector2_Proto pivot in pivots)
                 {
-                    PiecesPivotPoints.Add(new Vector2(pivot.X, pivot.Y));
+                    PiecesPivotPoints.Add(new Vector2((float)pivot.X, (float)pivot.Y));
                 }
             }
 

@@ -1,5 +1,4 @@
 using Assets.Arch.Interop.Timers;
-using Assets.UI;
 using UnityEngine;
 
 namespace Assets.Entities {

@@ -11,8 +11,8 @@ namespace Assets.Entities
     using Assets.Arch.Mvc;
     using Assets.Arch.Events;
     using Assets.Common;
-    using Assets.CommonView;
     using Assets.NGUIUtils;
+    using Vector3 = UnityEngine.Vector3;
 
     public class LocationDialogController : DialogController
     {

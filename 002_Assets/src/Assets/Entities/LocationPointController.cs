@@ -1,4 +1,3 @@
-using Assets.Arch.Audio;
 using Assets.Arch.Events;
 using Assets.Arch.Interop.Timers;
 using Assets.Arch.Mvc;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Common;
-using Assets.Scripts.Data.DataController;
 using System.Collections.Generic;
 using Vector3 = Assets.Common.Vector3;
 using Vector4 = Assets.Common.Vector4;

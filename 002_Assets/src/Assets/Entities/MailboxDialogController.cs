@@ -79,7 +79,7 @@ namespace Assets.Entities
         public override void Update()
         {
             base.Update();
-            Fill(new DialogView.Settings(true));
+            Fill(new DialogView.Settings(true, false));
         }
 
 

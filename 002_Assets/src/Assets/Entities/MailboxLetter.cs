@@ -105,7 +105,7 @@ namespace Assets.Entities
             }
             else
             {
-                clone.Sender = new FriendableItem(Sender, clone: true);
+                clone.Sender = new FriendableItem(Sender, false);
             }
             
             

@@ -6,8 +6,8 @@ using Assets.Arch.Events;
 using Assets.Arch.Interop;
 using Assets.Arch.Mvc;
 using Assets.Common;
-using Com.Zenmetor.Minionmatch;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {
@@ -34,7 +34,7 @@ namespace Assets.Entities
         private ManufactureProducedNVTController _producedNVTController;
         private ManufactureTentView _tentScript;
 
-        private Dictionary<Type, List<Action<InputEvent>>> _functionsToReassign;
+        private Dictionary<System.Type, List<Action<InputEvent>>> _functionsToReassign;
 
 
         public delegate void WearTentEvent();
@@ -51,7 +51,7 @@ namespace Assets.Entities
             _prefabTent = AssetBundleLoader.GetAsset<GameObject>("ManufactureTent");
             _sleepPrefab = AssetBundleLoader.GetAsset<GameObject>("sleep_effect");
 
-            _functionsToReassign = new Dictionary<Type, List<Action<InputEvent>>>
+            _functionsToReassign = new Dictionary<System.Type, List<Action<InputEvent>>>
             {
                 { typeof(PushEvent), new List<Action<InputEvent>> { Interact }},
             };
@@ -541,7 +541,7 @@ namespace Assets.Entities
                 {
                     Requirement requirement = boostedProducible.ProducingResources[i];
 
-                    Toolbox.Instance.RequirementsManager.DropAndCollect(requirement, GameObject.transform.position);
+                    Toolbox.Instance.RequirementsManager.DropAndCollect(requirement, GameObject.transform.position, true);
                 }
             }
         }

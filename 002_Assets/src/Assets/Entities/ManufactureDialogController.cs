@@ -8,6 +8,7 @@ using Assets.Common;
 using Assets.NGUIUtils;
 using UnityEngine;
 using DG.Tweening;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {
@@ -96,7 +97,7 @@ namespace Assets.Entities
 
 			if (instantiateSucceed)
 			{
-				Fill(new DialogView.Settings(isTitleShown: true, isCloseButtonActive: false));
+				Fill(new DialogView.Settings(true, false));
 				LinkEvents();
 			}
 
@@ -798,7 +799,7 @@ namespace Assets.Entities
 
 		private void BlockBoostButton(bool willBeBlocked)
 		{
-			_view.CurrentBoostButton.EnableButton(!willBeBlocked, makeNotTransferable: true);
+			_view.CurrentBoostButton.EnableButton(!willBeBlocked);
 		}
 
 		private void BlockBuyingNewProducingCell(bool willBeBlocked)
@@ -818,7 +819,7 @@ namespace Assets.Entities
 				{
 					firstReadyCell.AvailableView.alpha = hideNeeded ? 1f : 0.5f;
 					firstReadyCell.BuyView.alpha = hideNeeded ? 1f : 0.5f;
-					firstReadyCell.Button.EnableButton(hideNeeded, makeNotTransferable: true);
+					firstReadyCell.Button.EnableButton(hideNeeded);
 				}      
 			}
 		}
@@ -850,7 +851,7 @@ namespace Assets.Entities
 				float colorAlpha = willBeBlocked ? 0.5f : 1f;
 				_readyViewsInstanced[index].AvailableView.alpha = colorAlpha;
 				_readyViewsInstanced[index].BuyView.alpha = colorAlpha;
-				_readyViewsInstanced[index].Button.EnableButton(!willBeBlocked, makeNotTransferable: true);
+				_readyViewsInstanced[index].Button.EnableButton(!willBeBlocked);
 			}
 			else
 			{
@@ -866,7 +867,7 @@ namespace Assets.Entities
 				cell.EmptyView.alpha = colorAlpha;
 				cell.FilledView.alpha = colorAlpha;
 				cell.BuyView.alpha = colorAlpha;
-				cell.Button.EnableButton(!willBeBlocked, makeNotTransferable: true);
+				cell.Button.EnableButton(!willBeBlocked);
 			}
 			FillContainsOf();
 		}

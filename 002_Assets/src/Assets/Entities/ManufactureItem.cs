@@ -9,7 +9,6 @@
  */
 using Assets.Arch.Interop;
 using Assets.Arch.Interop.Timers;
-using Assets.Arch.Message;
 using Assets.Arch.Mvc;
 using Assets.Common;
 using Message;

@@ -55,7 +55,7 @@ namespace Assets.Entities
             item.OnUpdate += Fill;
             _view.Button.onClick.Add(new EventDelegate(() =>
             {
-                (Parent as ManufactureController).Interact();
+                (Parent as ManufactureController).Interact(null);
             }));
         }
 

@@ -1,5 +1,4 @@
 using Assets.Arch.Mvc;
-using Assets.Arch.Mvc.UserInterface;
 using Assets.Entities;
 using Assets.GUIUtils;
 using Assets.Common;

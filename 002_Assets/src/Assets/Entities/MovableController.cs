@@ -3,12 +3,12 @@ using System.Linq;
 using Assets.Arch.Events;
 using Assets.Arch.Interop;
 using Assets.Arch.Mvc;
-using Assets.Arch.MvcUI;
 using Assets.Common;
 using Assets.Common.CameraScripts;
 using UnityEngine;
 using Vector3 = UnityEngine.Vector3;
 using Event = Assets.Arch.Events.Event;
+using Vector4 = UnityEngine.Vector4;
 
 namespace Assets.Entities
 {

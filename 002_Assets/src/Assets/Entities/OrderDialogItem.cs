@@ -1,5 +1,4 @@
 using Assets.Common;
-using Assets.HUD.Popups;
 
 namespace Assets.Entities
 {

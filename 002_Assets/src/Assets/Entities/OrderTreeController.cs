@@ -1,4 +1,3 @@
-using Assets.Arch.Interop.Data;
 using Assets.Arch.Mvc;
 using Assets.NGUIUtils;
 using System;
@@ -205,7 +204,7 @@ namespace Assets.Entities
                 for (int i = 0; i < _cashedSprites.Count; ++i)
                 {
                     var element = _cashedSprites.ElementAt(i);
-                    element.Key.color = shouldBeBlocked ? UnityColorExt.BlockedColor : element.Value;
+                    element.Key.color = shouldBeBlocked ? UnityEngine.UnityColorExt.BlockedColor : element.Value;
                 }
                 UIButton[] buttons = GameObject.GetComponentsInChildren<UIButton>();
                 foreach (UIButton item in buttons)

@@ -1,13 +1,13 @@
 namespace Assets.Entities
 {
     using Arch.Interop.Timers;
-    using Assets.Factories;
     using Assets.NGUIUtils;
     using Common;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using UnityEngine;
+    using Vector3 = UnityEngine.Vector3;
 
     public class OrderTreeDialogController : DialogController
     {

@@ -138,7 +138,7 @@ namespace Assets.Entities
             }
 
 
-            if (item.CurrentState == StructureState.COMPLETE && item.TimeToFinishRestoring > 0 ||
+            if (item.CurrentState == StructureState.RESTORING && item.TimeToFinishRestoring > 0 ||
                 item.CurrentState == StructureState.PRODUCING && item.TimeToFinishGrowing > 0)
             {
                 if (_rippeningTimer != null && _rippeningTimer.GameObject != null)
@@ -221,7 +221,7 @@ namespace Assets.Entities
         {
             PlantationItem plantation = (PlantationItem)(object)Item;
 
-            if ((plantation.CurrentState == StructureState.COMPLETE && plantation.TimeToFinishRestoring > 0) ||
+            if ((plantation.CurrentState == StructureState.RESTORING && plantation.TimeToFinishRestoring > 0) ||
                 (plantation.CurrentState == StructureState.PRODUCING && plantation.TimeToFinishGrowing > 0) ||
                 Toolbox.Instance.TutorialManager.IsTutorialStageNow)
             {
@@ -242,7 +242,7 @@ namespace Assets.Entities
         {
             PlantationItem plantation = (PlantationItem)(object)Item;
 
-            if ((plantation.CurrentState == StructureState.COMPLETE && plantation.TimeToFinishRestoring > 0) ||
+            if ((plantation.CurrentState == StructureState.RESTORING && plantation.TimeToFinishRestoring > 0) ||
                 (plantation.CurrentState == StructureState.PRODUCING && plantation.TimeToFinishGrowing > 0))
             {
                 RemoveNVTTimer();
@@ -313,7 +313,7 @@ namespace Assets.Entities
 
                         if (Toolbox.Instance.DynamicData.ZoneItems.IsOnOpenedZone(plantationShapePosition))
                         {
-                            if (plantation.CurrentState == StructureState.COMPLETE && plantation.TimeToFinishRestoring <= 0)
+                            if (plantation.CurrentState == StructureState.RESTORING && plantation.TimeToFinishRestoring <= 0)
                             {
                                 MakeGradeEffect();
                                 ShowReadyEffect();
@@ -343,7 +343,7 @@ namespace Assets.Entities
                             {
                                 MoveToAndShowPlantingToolbar();
                             }
-                            else if (plantation.CurrentState == StructureState.COMPLETE && plantation.TimeToFinishRestoring > 0 ||
+                            else if (plantation.CurrentState == StructureState.RESTORING && plantation.TimeToFinishRestoring > 0 ||
                                      plantation.CurrentState == StructureState.PRODUCING && plantation.TimeToFinishGrowing > 0)
                             {
                                 MoveToAndShowRipeningTimer();
@@ -528,7 +528,7 @@ namespace Assets.Entities
                 }
             }
 
-            if (plantationItem.CurrentState == StructureState.COMPLETE && plantationItem.TimeToFinishRestoring > 0 ||
+            if (plantationItem.CurrentState == StructureState.RESTORING && plantationItem.TimeToFinishRestoring > 0 ||
                 plantationItem.CurrentState == StructureState.PRODUCING && plantationItem.TimeToFinishGrowing > 0)
             {
                 AddNVTTimer();

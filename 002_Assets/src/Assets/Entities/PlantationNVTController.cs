@@ -7,6 +7,7 @@ using Assets.NGUIUtils;
 using Assets.Common;
 using Assets.Arch.Interop;
 using Assets.Arch.Events;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {

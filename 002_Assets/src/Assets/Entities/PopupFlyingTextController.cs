@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Arch.Mvc;
-using SharedGameSources;
 using DG.Tweening;
 
 namespace Assets.Entities

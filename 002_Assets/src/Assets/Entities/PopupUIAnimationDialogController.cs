@@ -2,7 +2,6 @@ using System;
 using Assets.Arch.Interop.Timers;
 using Assets.Entities;
 using Assets.NGUIUtils;
-using Assets.StaticClasses;
 using UnityEngine;
 
 namespace Assets.Entities {

@@ -1,4 +1,3 @@
-using DevelopAssets.Entities;
 using UnityEngine;
 
 namespace Assets.Entities {

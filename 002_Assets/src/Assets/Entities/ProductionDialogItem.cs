@@ -2,7 +2,7 @@ using Assets.Entities;
 
 namespace Assets.Entities {
     public class ProductionDialogItem : DialogItem {
-        public ProductionDialogItem(ManufactureItem manufactureItem, TeaHouseItem teaHouseItem) : base(true, Background.GeneralBlack) {
+        public ProductionDialogItem(ManufactureItem manufactureItem, TeaHouseItem teaHouseItem = null) : base(true, Background.GeneralBlack) {
             ManufactureItem = manufactureItem;
             TeaHouseItem = teaHouseItem;
         }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Assets.Common;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {

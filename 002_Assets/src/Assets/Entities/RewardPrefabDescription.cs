@@ -1,4 +1,3 @@
-using Assets.Entities.PersonController;
 
 namespace Assets.Entities
 {

@@ -8,6 +8,7 @@ using System;
 using Assets.Arch.Events;
 using Vector3 = Assets.Common.Vector3;
 using Event = Assets.Arch.Events.Event;
+using Type = System.Type;
 
 namespace Assets.Entities
 {

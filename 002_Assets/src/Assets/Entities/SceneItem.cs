@@ -1,5 +1,4 @@
 using Assets.Arch.Mvc;
-using Assets.Scripts.Data.DataController;
 
 namespace Assets.Entities
 {

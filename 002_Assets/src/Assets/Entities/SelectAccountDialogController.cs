@@ -1,5 +1,4 @@
 using Assets.NGUIUtils;
-using Scenes.BalloonPuzzle;
 using UnityEngine;
 
 namespace Assets.Entities

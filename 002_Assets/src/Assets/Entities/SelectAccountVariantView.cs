@@ -118,7 +118,7 @@ namespace Assets.Entities
       {
          StopUpdateTimer();
          _updateLastLaunchTimer = MonoSingleton<TimerDispatcher>.Instance.AddListner(1, () => { FillLastLaunchTime(lastTimeLaunchedTimeStamp); });
-         LastTimeLaunchedLabel.text = String.Format(Localization.Get("switch_account_dialog_last_time_launched"),  TimeUtils.FormatTime(-TimeUtils.CalculateTimeWentFrom(lastTimeLaunchedTimeStamp), TimeUtils.MostUsedTimeParts.Minutes, true, " "));
+         LastTimeLaunchedLabel.text = String.Format(Localization.Get("switch_account_dialog_last_time_launched"),  TimeUtils.FormatTime(-TimeUtils.CalculateTimeWentFrom(lastTimeLaunchedTimeStamp), RPTest.ShowElementsForTime.Minutes, true, " "));
       }
 
       public void StopUpdateTimer()

@@ -1,5 +1,3 @@
-using Assets.Arch.Gui.Controls;
-using Assets.Arch.Gui.Tools;
 using UnityEngine;
 
 namespace Assets.Entities

@@ -1,6 +1,5 @@
 using Assets.Arch.Mvc;
 using Assets.Entities;
-using Assets.Scripts.Configs;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

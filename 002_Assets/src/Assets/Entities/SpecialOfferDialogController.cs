@@ -4,6 +4,7 @@ using Assets.Common;
 using Assets.NGUIUtils;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {

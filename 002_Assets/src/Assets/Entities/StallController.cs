@@ -227,7 +227,7 @@ namespace Assets.Entities
 			}
 		}
 
-		public void MoveToAndInteract(InputEvent obj)
+		public void MoveToAndInteract(InputEvent obj = null)
 		{
 			StallItem stallItem = Item as StallItem;
 
@@ -349,7 +349,7 @@ namespace Assets.Entities
 			if (show && _otterFieldController == null)
 			{
 				otterType.Avaliability = CharacterState.FREE;
-				otterType.RemoveCurrentCraft();
+				otterType.RemoveCurrentCraft(false);
 				_otterFieldController = otterType.CalculateDynamicData();
 			}
 			else if (!show && _otterFieldController != null)

@@ -109,7 +109,7 @@ namespace Assets.Entities
             Block(stallItem.IsBlocked);
         }
 
-        public override void Hide(Item item = null)
+        public override void Hide(Arch.Mvc.Item item = null)
         {
             base.Hide(item);
 

@@ -167,7 +167,7 @@ namespace Assets.Entities
                 {
                     MakeCloseMainDialog();
                     Toolbox.Instance.RequirementsManager.ShowDialogRewardWindow(reward,
-                        new RequirementRewardWindowDialogItem.RewardsData());
+                        new RequirementRewardWindowDialogItem.RewardsData(), null);
                 }
                 else
                 {

@@ -36,7 +36,7 @@ namespace Assets.Entities
             if (_nvtButton != null) _nvtButton.onClick.Add(new EventDelegate(() =>
             {
                 Toolbox.Instance.MusicManager.AudioController.PlaySound("Click");
-                (Parent as StallController).Interact();
+                (Parent as StallController).Interact(null);
                 item.MakeUpdate();
             }));
 

@@ -1,4 +1,3 @@
-using Assets.Arch.Data.Static;
 using Assets.Common;
 
 using System.IO;

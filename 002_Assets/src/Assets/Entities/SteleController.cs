@@ -4,8 +4,6 @@ using Assets.Entities;
 using Assets.Arch.Events;
 using Assets.Arch.Mvc;
 using Assets.NGUIUtils;
-using Assets.NGUIUtils.Containers;
-using Assets.NGUIUtils.Labels;
 
 using Assets.Trials;
 using Assets.Common;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 
 using Assets.Arch.Mvc;
-using Assets.Admin;
 using Assets.Trials;
 
 using Assets.Common;

@@ -228,7 +228,7 @@ namespace Assets.Entities
             }
 
             var rewardsData = new RequirementRewardWindowDialogItem.RewardsData {TarsiChestType = chestType};
-            MonoSingleton<Toolbox>.Instance.RequirementsManager.ShowDialogRewardWindow(resources, rewardsData);
+            MonoSingleton<Toolbox>.Instance.RequirementsManager.ShowDialogRewardWindow(resources, rewardsData, null);
 
             var deltaSC = 0;
             var deltaHC = 0;

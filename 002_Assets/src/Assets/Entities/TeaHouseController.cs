@@ -191,7 +191,7 @@ namespace Assets.Entities
             for (int i = 0; i < item.TeaHouseType.RewardForRestore.Count; i++)
             {
                 Requirement req = item.TeaHouseType.RewardForRestore[i];
-                Toolbox.Instance.RequirementsManager.DropAndCollect(req, GameObject.transform.position);
+                Toolbox.Instance.RequirementsManager.DropAndCollect(req, GameObject.transform.position, true);
             }
 
             Toolbox.Instance.MusicManager.AudioController.PlaySound("Sound_of_grade");
@@ -420,7 +420,7 @@ namespace Assets.Entities
             {
                 foreach (var resource in boostedProducible.ProducingResources)
                 {
-                    Toolbox.Instance.RequirementsManager.DropAndCollect(resource, GameObject.transform.position);
+                    Toolbox.Instance.RequirementsManager.DropAndCollect(resource, GameObject.transform.position, true);
                 }
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Assets.Arch.Interop.Timers;
 using Assets.Arch.Mvc;
-using Assets.Arch.Serialize;
 using Assets.Arch.Events;
 using Assets.Common;
 

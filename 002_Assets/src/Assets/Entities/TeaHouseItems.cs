@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.Arch.Mvc;
-using Assets.Arch.Serialize;
 
 namespace Assets.Entities
 {

@@ -4,8 +4,8 @@ using System.Linq;
 using Assets.Arch.Mvc;
 using Assets.Common;
 using Assets.NGUIUtils;
-using Tools.ObjectPool.GrisScene;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities {
     public class TeaHouseProducedNVTController : NotVanishingToolbarController {
@@ -248,7 +248,7 @@ namespace Assets.Entities {
             for (int i = 0; i < producibleToCollect.ProducingResources.Count; i++) {
                 var resource = producibleToCollect.ProducingResources[i];
                 Toolbox.Instance.RequirementsManager.DropAndCollect(resource,
-                    _view.CellsCenters[indexOfFirstFreeCell].transform.position);
+                    _view.CellsCenters[indexOfFirstFreeCell].transform.position, false);
             }
             Toolbox.Instance.MusicManager.AudioController.PlaySound("Finished_Product");
             SwitchAnimation(AnimationType.CollectProduced);

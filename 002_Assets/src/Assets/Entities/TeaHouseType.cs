@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.Arch.Mvc;
-using Assets.Arch.Serialize;
 using Assets.Common;
 
 namespace Assets.Entities

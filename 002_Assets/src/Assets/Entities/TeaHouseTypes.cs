@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Arch.Data;
 using ProtoBuf;
 
 namespace Assets.Entities

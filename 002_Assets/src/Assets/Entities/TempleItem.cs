@@ -31,12 +31,12 @@ namespace Assets.Entities
             }
         }
 
-        public void MakeBlock(bool willBeBlocked)
+        public void MakeBlock(bool block)
         {
-            IsBlocked = willBeBlocked;
+            IsBlocked = block;
             if (Block != null)
             {
-                Block(willBeBlocked);
+                Block(block);
             }
         }
     }

@@ -3,6 +3,7 @@ using Assets.Arch.Interop.Timers;
 using Assets.Common;
 using Assets.Arch.Mvc;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {

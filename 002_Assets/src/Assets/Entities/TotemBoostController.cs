@@ -42,7 +42,7 @@ namespace Assets.Entities
         {
             base.LinkEvents();
 
-            _view.Button.onClick.Add(new UnityEngine.EventDelegate(delegate
+            _view.Button.onClick.Add(new EventDelegate(delegate
             {
                 MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Click");
 

@@ -7,6 +7,7 @@ using Assets.Arch.Mvc;
 using Assets.Common;
 using Assets.NGUIUtils;
 using UnityEngine;
+using Type = System.Type;
 
 namespace Assets.Entities
 {

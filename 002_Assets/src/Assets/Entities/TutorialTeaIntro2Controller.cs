@@ -1,7 +1,6 @@
 using System;
 
 using Assets.NGUIUtils;
-using Scenes.BalloonPuzzle;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;

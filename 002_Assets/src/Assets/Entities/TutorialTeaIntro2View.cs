@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-using Scenes.BalloonPuzzle;
 
 namespace Assets.Entities
 {

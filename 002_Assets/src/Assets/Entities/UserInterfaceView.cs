@@ -1,4 +1,3 @@
-using Assets.Entities.Effects;
 using DG.Tweening;
 using UnityEngine;
 

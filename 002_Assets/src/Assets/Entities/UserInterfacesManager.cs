@@ -4,6 +4,7 @@ using Assets.Arch.Events;
 using Assets.Arch.Mvc;
 using Assets.Common.CameraScripts;
 using UnityEngine;
+using Type = System.Type;
 
 namespace Assets.Entities
 {

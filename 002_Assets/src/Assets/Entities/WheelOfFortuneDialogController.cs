@@ -7,12 +7,13 @@ using Assets.Arch.Events;
 using Assets.NGUIUtils;
 using Assets.Common;
 using Assets.Arch.Interop.Timers;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {
     public class WheelOfFortuneDialogController : DialogController
     {
-        private DialogView.Settings _dialogSettings = new DialogView.Settings(true);
+        private DialogView.Settings _dialogSettings = new DialogView.Settings(true, false);
         private const int _rewardCoordinateOffset = 180;
         private bool _isClockwiseRotateDirrection = true;
 
@@ -209,8 +210,8 @@ namespace Assets.Entities
 
                     if (dropEndPosition != null)
                     {
-                        RequirementDropController comp = Toolbox.Instance.RequirementsManager.CreateDroppingController(_view.CollectRewardButton.transform.position);
-                        comp.Fill(GetSpriteForCellReward(item.CellWithReward));
+                        RequirementDropController comp = Toolbox.Instance.RequirementsManager.CreateDroppingController(_view.CollectRewardButton.transform.position, false);
+                        comp.Fill(GetSpriteForCellReward(item.CellWithReward), null);
                         comp.DropComponent.BeginDropping(dropEndPosition, 0f, actionOnDropEnd);
                     }
                 }

@@ -3,7 +3,6 @@ using Assets.Arch.Events;
 using Assets.Arch.Interop.Timers;
 using Assets.Common;
 using Assets.NGUIUtils;
-using Assets.Utils;
 using UnityEngine;
 
 namespace Assets.Entities

@@ -33,7 +33,7 @@ namespace Assets.NGUIUtils
             }
         }
 
-        public static void EnableButton(this UIButton button, bool isEnabled, bool isColorizing = true)
+        public static void EnableButton(this UIButton button, bool isEnabled = true, bool isColorizing = true)
         {
             if (isColorizing)
             {

@@ -11,6 +11,7 @@ using System.Linq;
 using UnityEngine;
 using Assets.Arch.Mvc;
 using Assets.Entities;
+using Type = System.Type;
 
 namespace Assets.Arch.Events
 {

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using Assets.Arch.Events;
 using Assets.Entities;
-using Assets.Scripts.UIManagerTools;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

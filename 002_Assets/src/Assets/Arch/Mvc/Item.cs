@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using Assets.Arch.Common;
 using Assets.Entities;
-using Assets.Scripts.UIManagerTools;
 using UnityEngine;
 
 namespace Assets.Arch.Mvc

@@ -25,7 +25,7 @@ namespace Assets.Arch.Mvc
         /// <summary>
         /// Пересчитывает позицию NVT.
         /// </summary>        
-        public void RecalculateNVTPosition(Assets.Arch.Events.Event obj)
+        public void RecalculateNVTPosition(Assets.Arch.Events.Event obj = null)
         {
             if (GameObject != null && Parent != null && Parent.GameObject != null)
             {

@@ -8,6 +8,8 @@ using Assets.Arch.Events;
 using Event = Assets.Arch.Events.Event;
 
 namespace Assets.Common.CameraScripts {
+	using Vector3 = UnityEngine.Vector3;
+	using Vector4 = UnityEngine.Vector4;
 	public class CameraMovementController : MonoBehaviour {
 		#region General view auto mode
 

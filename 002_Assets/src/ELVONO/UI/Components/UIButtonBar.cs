@@ -38,6 +38,8 @@ namespace ELVONO.UI.Components
                 }
             }
             tabs.Clear();
+            // The prefab is the template the tabs are made from, not a tab itself.
+            tabPrefab.gameObject.SetActive(false);
             if (items == null || items.Count == 0)
             {
                 return;

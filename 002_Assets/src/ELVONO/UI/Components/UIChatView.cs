@@ -2,7 +2,8 @@
  * The message list and input of one room. SetData shows the room's actions (messages as text rows,
  * stickers as sticker rows, others of the local user on the right), keeps the list in step with the
  * room's action events and sends what is typed as a chat message. EnableActionMessages also lists
- * the room's other actions; EnableFetchHistory lets a pull at the top fetch older actions.
+ * the room's other actions; EnableFetchHistory fetches the room's history when the room is set and
+ * when the list is pulled at the top.
  */
 using System.Collections.Generic;
 using ELVONO.Actions;
@@ -50,6 +51,8 @@ namespace ELVONO.UI.Components
             base.Awake();
             leftStickerCell = Utils.LoadPrefabs<UILeftStickerCellView>("Widgets/Chat/LeftStickerCell");
             rightStickerCell = Utils.LoadPrefabs<UIRightStickerCellView>("Widgets/Chat/RightStickerCell");
+            // The message row is the template the rows are made from, not a row itself.
+            messageRowPrefab.gameObject.SetActive(false);
             scrollRect.Initialize(this);
         }
 
@@ -80,6 +83,10 @@ namespace ELVONO.UI.Components
         {
             room = data;
             ReloadActions();
+            if (EnableFetchHistory && room != null)
+            {
+                FIZZSDKWrapper.FetchRoomHistory(room.RoomId);
+            }
         }
 
         public void Reset()

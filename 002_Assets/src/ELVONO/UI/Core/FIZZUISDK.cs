@@ -24,31 +24,33 @@ namespace ELVONO.UI.Core
 
         #region Inspector
 
-        [SerializeField] private GameObject root;
+        // Screen helper and popups first: the panels below use them as soon as they wake.
+        [SerializeField] private UICanvasScaler canvasScaler;
+        [SerializeField] private UIActionMenu actionMenu;
+        [SerializeField] private UIAlertView alertView;
+        [SerializeField] private UIToastView toastView;
         [SerializeField] private UIButtonBar mainTabBar;
         [SerializeField] private Button closeButton;
-        [SerializeField] private UIMessageView messageView;
-        [SerializeField] private UIGroupsView groupsView;
-        [SerializeField] private UIFriendsView friendsView;
-        [SerializeField] private UIUserSettingsView userSettingsView;
+        [SerializeField] private UISearchView searchView;
+        [SerializeField] private UIProfile profileView;
+        [SerializeField] private UIAvatarSelectionView avatarSelectionView;
+        [SerializeField] private UIBlockedUsersView blockedUsersView;
         [SerializeField] private UIGroupChatView groupChatView;
         [SerializeField] private UIGroupCreateView groupCreateView;
         [SerializeField] private UIGroupMembersView groupMembersView;
         [SerializeField] private UIGroupPasswordView groupPasswordView;
         [SerializeField] private UIGroupRequestsView groupRequestsView;
         [SerializeField] private UIGroupSettingsView groupSettingsView;
-        [SerializeField] private UIProfile profileView;
-        [SerializeField] private UISearchView searchView;
-        [SerializeField] private UIAvatarSelectionView avatarSelectionView;
-        [SerializeField] private UIBlockedUsersView blockedUsersView;
-        [SerializeField] private UIActionMenu actionMenu;
-        [SerializeField] private UIAlertView alertView;
-        [SerializeField] private UIToastView toastView;
-        [SerializeField] private UICanvasScaler canvasScaler;
+        [SerializeField] private UIMessageView messageView;
+        [SerializeField] private UIGroupsView groupsView;
+        [SerializeField] private UIFriendsView friendsView;
+        [SerializeField] private UIUserSettingsView userSettingsView;
 
         #endregion
 
         public UnityEvent onElvonoClose = new UnityEvent();
+
+        private bool isLaunched = false;
 
         public static FIZZUISDK Instance
         {
@@ -105,6 +107,17 @@ namespace ELVONO.UI.Core
             }
         }
 
+        /// <summary>
+        /// Until the game opens the chat, nothing of it is shown.
+        /// </summary>
+        void Start()
+        {
+            if (!isLaunched)
+            {
+                SetChatShown(false);
+            }
+        }
+
         void OnDestroy()
         {
             if (s_instance == this)
@@ -115,7 +128,8 @@ namespace ELVONO.UI.Core
 
         public void LaunchElvono()
         {
-            root.SetActive(true);
+            isLaunched = true;
+            SetChatShown(true);
             closeButton.onClick.RemoveListener(CloseElvono);
             closeButton.onClick.AddListener(CloseElvono);
             mainTabBar.onBarItemPressed.RemoveListener(OnMainTabPressed);
@@ -128,10 +142,34 @@ namespace ELVONO.UI.Core
             mainTabBar.SetupTabs(tabs, TAB_MESSAGES, false);
         }
 
+        /// <summary>
+        /// Shows or hides the tab bar and the close button. Every panel and popup is hidden either
+        /// way; the router then shows the panels one by one.
+        /// </summary>
+        private void SetChatShown(bool isShown)
+        {
+            mainTabBar.gameObject.SetActive(isShown);
+            closeButton.gameObject.SetActive(isShown);
+            Component[] panels = new Component[]
+            {
+                actionMenu, alertView, toastView, searchView, profileView, avatarSelectionView, blockedUsersView,
+                groupChatView, groupCreateView, groupMembersView, groupPasswordView, groupRequestsView,
+                groupSettingsView, messageView, groupsView, friendsView, userSettingsView
+            };
+            foreach (Component panel in panels)
+            {
+                if (panel != null)
+                {
+                    panel.gameObject.SetActive(false);
+                }
+            }
+        }
+
         private void CloseElvono()
         {
             Registry.router.HideAll();
-            root.SetActive(false);
+            isLaunched = false;
+            SetChatShown(false);
             onElvonoClose.Invoke();
         }
 

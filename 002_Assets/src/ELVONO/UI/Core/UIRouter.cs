@@ -43,6 +43,13 @@ namespace ELVONO.UI.Core
             }
             history.Remove(panel);
             history.Add(panel);
+            // Panels under the one being covered (or under the new one, when it replaced the top)
+            // are out of sight already.
+            int stillShown = covered != null ? 2 : 1;
+            for (int i = 0; i < history.Count - stillShown; i++)
+            {
+                SetActive(history[i], false);
+            }
             SetActive(panel, true);
             panel.OnUIShow();
             panel.OnUIEnable();

@@ -1,0 +1,5 @@
+// LibraryDialogController imports Assets.Kongregate; it uses no type from it, so the namespace is
+// declared here with nothing in it.
+namespace Assets.Kongregate
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Полный вид тотема на сцене
+/// </summary>
+public class TotemFullView : MonoBehaviour
+{
+}
