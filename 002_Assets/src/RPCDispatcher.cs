@@ -449,6 +449,7 @@ public class RPCDispatcher
                                                 break;
                                             }
                                         case UserFunction.USER_GET_DYNAMIC_DATA:
+                                        case UserFunction.USER_GET_FRIEND_DYNAMIC_DATA:
                                             {
                                                 Toolbox.Instance.DynamicData = new DynamicData(message.DynamicData);
                                                 break;

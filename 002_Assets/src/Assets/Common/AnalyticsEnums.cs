@@ -11,6 +11,7 @@ namespace Assets.Common {
         social_actions,
         loading_ends,
         task_appears,
+        Location,
     }
 
     public enum AnalyticEventParamNames {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Assets.Arch.Mvc;
 using Assets.NGUIUtils;
 using UnityEngine;
 

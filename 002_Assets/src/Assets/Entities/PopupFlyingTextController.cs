@@ -43,7 +43,7 @@ namespace Assets.Entities
 			return canBeInstantiated;
 		}
 
-		public void Show(string localizedText, Vector2 position, bool isMainCameraDependentPosition)
+		public void Show(string localizedText, Vector2 position, bool isMainCameraDependentPosition = true)
 		{
 			var position2 = isMainCameraDependentPosition
 				? MonoSingleton<Toolbox>.Instance.UserInterfacesManagerController.MainCamera.WorldToScreenPoint(position)

@@ -306,7 +306,7 @@ namespace Assets.Entities
         /// Drop and collect prefab with sprite and count it will move and collect to player
         /// and will call callback when collection is end
         /// </summary>
-        public void DropAndCollect(Requirement requirement, Vector3 position, bool isPositionRelativeToMainCamera, Action callback = null)
+        public void DropAndCollect(Requirement requirement, Vector3 position, bool isPositionRelativeToMainCamera = false, Action callback = null)
         {
             if (CheckIsRequirementFitsInStorage(requirement, true))
             {
@@ -495,7 +495,7 @@ namespace Assets.Entities
             return result;
         }
 
-        public void ShowDialogRewardWindow(List<Requirement> rewards, RequirementRewardWindowDialogItem.RewardsData rewardsSpecialData, Action callback)
+        public void ShowDialogRewardWindow(List<Requirement> rewards, RequirementRewardWindowDialogItem.RewardsData rewardsSpecialData = null, Action callback = null)
         {
             RequirementRewardWindowDialogController dialogController = RequirementRewardWindowDialogController.CreateDialog(new RequirementRewardWindowDialogItem(rewards, rewardsSpecialData, callback), MonoSingleton<Toolbox>.Instance.UserInterfacesManagerController);
             dialogController.Instantiate();

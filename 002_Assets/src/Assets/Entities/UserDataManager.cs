@@ -11,6 +11,7 @@ using Message;
 using PlayFab;
 using PlayFab.ClientModels;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 namespace Assets.Entities
 {
