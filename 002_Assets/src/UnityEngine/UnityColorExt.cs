@@ -23,6 +23,11 @@ namespace UnityEngine
             return new Color(value, value, value, color.a);
         }
 
+        public static Color FromHex(this string hexRGBA)
+        {
+            return default(Color).FromHex(hexRGBA);
+        }
+
         public static Color FromHex(this Color color, string hexRGBA)
         {
             var r = hexRGBA.Length >= 2 ?  Convert.ToInt32(hexRGBA.Substring(0, 2), 16) : 0xff;

@@ -45,7 +45,7 @@ public static class UnityVectorExt
 		return new Vector3( thisVec.x * multVec.x, thisVec.y * multVec.y, thisVec.z * multVec.z );
 	}
 	
-	public static bool LineLineIntersection( Vector3 line1Origin, Vector3 line1Dirrection, Vector3 line2Origin, Vector3 line2Dirrection, out Vector3 intersection )
+	public static bool LineLineIntersection( this Vector3 line1Origin, Vector3 line1Dirrection, Vector3 line2Origin, Vector3 line2Dirrection, out Vector3 intersection )
 	{
 		Vector3 diff12 = line2Origin - line1Origin;
 		Vector3 cross1               = Vector3.Cross(line1Dirrection, line2Dirrection);
@@ -62,7 +62,7 @@ public static class UnityVectorExt
 		return false;
 	}
 
-	public static bool IsPointBelognsToVector( Vector3 point, Vector3 vecPoint1, Vector3 vecPoint2 )
+	public static bool IsPointBelognsToVector( this Vector3 point, Vector3 vecPoint1, Vector3 vecPoint2 )
 	{
 		float vecMagnitude1 = (vecPoint2 - vecPoint1).magnitude;
 		float vecMagnitude2 = (vecPoint2 - point).magnitude;

@@ -358,8 +358,9 @@ namespace UnityEngine
 
     public class TouchScreenKeyboard
     {
-        public static bool active { get { return false; } }
+        public static bool visible { get { return false; } }
         public static bool hideInput { get; set; }
+        public bool active { get; set; }
         public string text { get; set; }
         public bool done { get { return true; } }
 

@@ -316,15 +316,21 @@ namespace UnityEngine
         public T[] GetComponentsInParent<T>(bool includeInactive = false)
         {
             var list = new List<T>();
+            GetComponentsInParent(includeInactive, list);
+            return list.ToArray();
+        }
+
+        public void GetComponentsInParent<T>(bool includeInactive, List<T> results)
+        {
+            results.Clear();
             for (var t = m_Transform; t != null; t = t.m_Parent)
             {
                 if (!includeInactive && !t.m_GameObject.activeInHierarchy) continue;
                 foreach (var c in t.m_GameObject.m_Components)
                 {
-                    if (!c.m_Destroyed && c is T) list.Add((T)(object)c);
+                    if (!c.m_Destroyed && c is T) results.Add((T)(object)c);
                 }
             }
-            return list.ToArray();
         }
 
         #endregion

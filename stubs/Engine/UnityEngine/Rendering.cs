@@ -542,6 +542,7 @@ namespace UnityEngine
             internal ShapeModule(ParticleSystem system) { m_System = system; }
 
             public bool enabled { get; set; }
+            public Mesh mesh { get; set; }
             public float radius { get; set; }
             public Vector3 scale { get; set; }
             public Vector3 position { get; set; }

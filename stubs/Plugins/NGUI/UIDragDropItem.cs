@@ -109,14 +109,23 @@ public class UIDragDropItem : MonoBehaviour
 
     protected virtual void OnDragEnd()
     {
-        if (!interactable || !mDragging)
+        if (interactable)
+        {
+            StopDragging(UICamera.hoveredObject);
+        }
+    }
+
+    /// Ends a drag in progress as a drop on surface (null: nowhere).
+    public void StopDragging(GameObject surface)
+    {
+        if (!mDragging)
         {
             return;
         }
         mDragging = false;
         mPressed = false;
         mTouch = null;
-        OnDragDropRelease(UICamera.hoveredObject);
+        OnDragDropRelease(surface);
     }
 
     /// The item leaves its parent for the drag root while it is dragged.

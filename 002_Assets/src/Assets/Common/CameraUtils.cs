@@ -130,7 +130,7 @@ namespace Assets.Common
             return moveToObjectSequence;
         }
 
-        public static void MoveToObject(GameObject movingObject, UnityEngine.Vector3 delta, System.Action callbackAction = null, System.Action beforeMovingAction = null, float timeForMove = -1, float zoom = -1)
+        public static void MoveToObject(this GameObject movingObject, UnityEngine.Vector3 delta, System.Action callbackAction = null, System.Action beforeMovingAction = null, float timeForMove = -1, float zoom = -1)
         {
             if (beforeMovingAction != null)
             {

@@ -12,7 +12,7 @@ namespace Assets.Common
             return Convert.ToBase64String(array);
         }
 
-        public static byte[] StringToBytes(string str)
+        public static byte[] StringToBytes(this string str)
         {
             return Convert.FromBase64String(str);
         }

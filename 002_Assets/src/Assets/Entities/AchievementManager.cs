@@ -351,7 +351,7 @@ namespace Assets.Entities
 				MonoSingleton<Toolbox>.Instance.AchievementManager.ChangeAchievementProgress(achievementToProgress, 1);
 		}
 
-		public void ChangeAchievementProgress(AchievementId idAchievement, int deltaProgress)
+		public void ChangeAchievementProgress(AchievementId idAchievement, int deltaProgress = 1)
 		{
 			AchievementType achievementType = MonoSingleton<Toolbox>.Instance.AdminData.AchievementTypes.Rows.ContainsKey(idAchievement.AdminTypeId) ? MonoSingleton<Toolbox>.Instance.AdminData.AchievementTypes.Rows[idAchievement.AdminTypeId] : null;
 			if (achievementType != null && MonoSingleton<Toolbox>.Instance.PlayerObserverData.AchievementItems != null)

@@ -76,14 +76,14 @@ namespace Assets.Entities
 				_button.EnableButton(isEnabled, isColorizing);
 		}
 
-		public virtual void Fill( string text, string currencySpriteName )
+		public virtual void Fill( string text, string currencySpriteName = null )
 		{
 			if( _normalLabelForFree != null )
 				_normalLabelForFree.text = text;
 			if( _normalLabelWithCost != null )
 				_normalLabelWithCost.text = text;
 			
-			if( _currencySprite != null )
+			if( _currencySprite != null && currencySpriteName != null )
 				_currencySprite.SetSprite(currencySpriteName);
 		}
 	}

@@ -292,7 +292,7 @@ namespace Assets.Entities
             if (Toolbox.Instance.AdminData.BuyCurrencyTypes != null && Toolbox.Instance.AdminData.BuyCurrencyTypes.Rows.Count > 0)
             {
                 _view.CrystallsGrid.gameObject.SetActive(true);
-                List<Common.BuyCurrencyType> availableCurrencyTypes = new List<BuyCurrencyType>();
+                List<BuyCurrencyType> availableCurrencyTypes = new List<BuyCurrencyType>();
                 if (Toolbox.Instance.PlayerObserverData.PlayerData.Flags.FirstTimeBoughtCurrency)
                 {
                     availableCurrencyTypes.Add(Toolbox.Instance.AdminData.BuyCurrencyTypes.Rows.First().Value);

@@ -18,7 +18,8 @@ namespace Assets.Entities
         public UITexture CharacterTexture;
 
         [Header("Characters")]
-        public List<CustomizeCharacterButtonView> CharacterButtons;
+        public UIGrid CharactersGrid;
+        public GameObject CharacterButtonPrefab;
 
         [Header("Styles")]
         public UIGrid StylesGrid;
@@ -44,6 +45,7 @@ namespace Assets.Entities
         private CharacterItem _character;
         private CustomizeStyle _selectedStyle;
         private SetElementItem _selectedElement;
+        private readonly List<CustomizeCharacterButtonView> _characterButtons = new List<CustomizeCharacterButtonView>();
         private readonly List<UIButton> _styleButtons = new List<UIButton>();
         private readonly List<UIButton> _elementButtons = new List<UIButton>();
 
@@ -115,20 +117,20 @@ namespace Assets.Entities
                             && typeManager.GetSetsForCharacter(x.CharacterType.Id).Count > 0)
                 .ToList();
 
-            for (int i = 0; i < CharacterButtons.Count; i++)
+            for (int i = 0; i < _characterButtons.Count; i++)
             {
-                CustomizeCharacterButtonView button = CharacterButtons[i];
-                if (i < characters.Count)
-                {
-                    button.SetView(characters[i]);
-                    button.SetActive(true);
-                    button.OnCharacterButtonClicked = SelectCharacter;
-                }
-                else
-                {
-                    button.Clear();
-                }
+                Destroy(_characterButtons[i].gameObject);
             }
+            _characterButtons.Clear();
+            for (int i = 0; i < characters.Count; i++)
+            {
+                var button = NGUITools.AddChild(CharactersGrid.gameObject, CharacterButtonPrefab).GetComponent<CustomizeCharacterButtonView>();
+                button.SetView(characters[i]);
+                button.SetActive(true);
+                button.OnCharacterButtonClicked = SelectCharacter;
+                _characterButtons.Add(button);
+            }
+            CharactersGrid.repositionNow = true;
 
             SelectCharacter(character != null ? character : characters.FirstOrDefault());
         }
@@ -223,9 +225,9 @@ namespace Assets.Entities
             {
                 return;
             }
-            for (int i = 0; i < CharacterButtons.Count; i++)
+            for (int i = 0; i < _characterButtons.Count; i++)
             {
-                CustomizeCharacterButtonView button = CharacterButtons[i];
+                CustomizeCharacterButtonView button = _characterButtons[i];
                 if (button.Character != null)
                 {
                     button.SetActiveSelectSprite(button.Character == _character);
@@ -291,9 +293,9 @@ namespace Assets.Entities
             CollectRewardButton.EnableButton(!willBeBlocked);
             BuyWidget.Block(willBeBlocked);
             UnlockWidget.Block(willBeBlocked);
-            for (int i = 0; i < CharacterButtons.Count; i++)
+            for (int i = 0; i < _characterButtons.Count; i++)
             {
-                CharacterButtons[i].Block(willBeBlocked);
+                _characterButtons[i].Block(willBeBlocked);
             }
             for (int i = 0; i < _styleButtons.Count; i++)
             {

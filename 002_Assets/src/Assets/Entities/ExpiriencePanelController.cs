@@ -71,7 +71,7 @@ namespace Assets.Entities
             _panel.Progress.value = experienceForLevel > 0 ? Mathf.Clamp01((float)experience / experienceForLevel) : 0f;
             _panel.Avatar.mainTexture = playerData.AsFriendableItem().Avatar;
 
-            if (!Toolbox.Instance.isFriendModeActive && !_isLevelUpRequested && experienceForLevel > 0 && experience >= experienceForLevel
+            if (!Toolbox.Instance.isFriendModeActive && !_isLevelUpRequested && experience >= experienceForLevel
                 && !Toolbox.Instance.RequirementsManager.IsAdditionalQueueContainsResourceOfType(new List<ResourceSubtypes> { experienceType.GenesisType }))
             {
                 _isLevelUpRequested = true;
@@ -99,7 +99,7 @@ namespace Assets.Entities
             int passedLevelExperience = playerData.GetExpirienceForLevel(0);
 
             toolbox.RequirementsManager.Spend(new Requirement(toolbox.AdminData.ResourceTypes.ExpirienceType, passedLevelExperience));
-            playerData.LevelUp();
+            playerData.Level++;
             var levelData = toolbox.AdminData.PlayerDataType.GetLevelData(playerData.Level);
 
             if (toolbox.DynamicData.OrderCellItems != null)

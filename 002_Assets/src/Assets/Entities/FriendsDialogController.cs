@@ -216,7 +216,7 @@ namespace Assets.Entities
 
             if (result == true)
             {
-                Fill(new DialogView.Settings(isBackgroundVisible: true, isFadeable: true));
+                Fill(new DialogView.Settings(true, true));
                 LinkEvents();
             }
 

@@ -68,7 +68,7 @@ namespace Assets.Entities
             Toolbox.Instance.MusicManager.MuteMusic(false);
             Toolbox.Instance.MusicManager.MuteSounds(false);
             Toolbox.Instance.MusicManager.Pause(false);
-            Toolbox.Instance.MusicManager.ChangeBackgroundMusic((Toolbox.Instance.isTlenFarmModeActive) ? MusicManager.BackgroundSoundType.Fb_stage1_background_music : MusicManager.BackgroundSoundType.stage1_background_music, true);
+            Toolbox.Instance.MusicManager.ChangeBackgroundMusic((Toolbox.Instance.isTlenFarmModeActive) ? MusicManager.BackgroundSoundType.TlenBackgroundMusic : MusicManager.BackgroundSoundType.MainBackgroundMusic, true);
             Toolbox.Instance.MusicManager.EnableBackgroundMusicChanging(true);
 
             if (ActiveLoader != null)

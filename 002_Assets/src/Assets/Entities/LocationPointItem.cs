@@ -158,12 +158,12 @@ namespace Assets.Entities
         public void StartRestore()
         {
             Toolbox.Instance.RequirementsManager.Spend(LocationPointType.TollForRestore,
-                onSuccess: () =>
+                actionIfSuccess: () =>
                 {
                     TriggerOnLocationBlockEvent(true);
                     this.StartRestorePointServerQuery();
                 },
-                onFail: StartRestore);
+                actionAfterBuyingMissedResources: StartRestore);
         }
 
         public void StartRestorePointServerAnswer()
@@ -189,7 +189,7 @@ namespace Assets.Entities
             if (restoreTimeCost > 0)
             {
                 Requirement reqForBoost = new Requirement(Toolbox.Instance.AdminData.ResourceTypes.CrystallsType, restoreTimeCost);
-                Toolbox.Instance.RequirementsManager.Spend(reqForBoost, onSuccess: onSuccess);
+                Toolbox.Instance.RequirementsManager.Spend(reqForBoost, actionIfSuccess: onSuccess);
             }
             else
             {
@@ -241,7 +241,7 @@ namespace Assets.Entities
         public void StartResearch()
         {
             Toolbox.Instance.RequirementsManager.Spend(this.LocationPointType.ResearchRequirements,
-                onSuccess: () =>
+                actionIfSuccess: () =>
                 {
                     SendedCharactersForResearching.Clear();
                     for (int i = 0; i < this.SelectedCharacters.Count; i++)
@@ -297,7 +297,7 @@ namespace Assets.Entities
             if (!Toolbox.Instance.TutorialManager.IsTutorialStageNow && Toolbox.Instance.AdminData.GameConstant.CalculateBoostCost(ResearchTimeLeft) > 0)
             {
                 Requirement reqForBoost = new Requirement(Toolbox.Instance.AdminData.ResourceTypes.CrystallsType, Toolbox.Instance.AdminData.GameConstant.CalculateBoostCost(researchTimeLeft));
-                Toolbox.Instance.RequirementsManager.Spend(reqForBoost, onSuccess: onSuccess);
+                Toolbox.Instance.RequirementsManager.Spend(reqForBoost, actionIfSuccess: onSuccess);
             }
             else
             {

@@ -147,7 +147,7 @@ namespace Assets.Entities
                 Update();
                 if (Toolbox.Instance.TutorialManager.IsTutorialStageNow)
                 {
-                    _staticHandle = new TouchingHandleStatic(firstDelay: 0.2f, orientation: TouchingHandleStatic.HandOrientation.RightTop,delayAfterCicle:2.5f);
+                    _staticHandle = new TouchingHandleStatic(minimalTime: 0.2f, orientation: TouchingHandleStatic.HandOrientation.RightTop);
                     _staticHandle.Instantiate();
                     _staticHandle.GameObject.transform.parent = _view.OpenZoneButton.transform;
                     _staticHandle.GameObject.transform.localPosition = Vector3.zero;

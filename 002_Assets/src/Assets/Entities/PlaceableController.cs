@@ -113,7 +113,7 @@ namespace Assets.Entities
             if (reset)
             {
                 // With reset, the item's stored "Rotated" value overrides the in-memory IsRotated.
-                var rotated = Item.GetProperty("Rotated", true);
+                var rotated = Item.GetProperty<bool>("Rotated", true);
                 IsRotated = rotated;
             }
 

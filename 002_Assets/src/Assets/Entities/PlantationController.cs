@@ -296,7 +296,7 @@ namespace Assets.Entities
             return isPlantationComingSoon;
         }
 
-        public void InteractWithPlantation(InputEvent e)
+        public void InteractWithPlantation(InputEvent e = null)
         {
             if (!TempComingSoonCrutch())
             {

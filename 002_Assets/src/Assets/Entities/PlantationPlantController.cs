@@ -4,6 +4,7 @@ using Assets.Arch.Mvc;
 using UnityEngine;
 using Assets.Arch.Interop;
 using Assets.Arch.Events;
+using Assets.NGUIUtils;
 
 namespace Assets.Entities
 {

@@ -18,6 +18,9 @@ namespace Assets.Entities
 
         public List<Renderer> AllRenderers { get; private set; }
 
+        // число дочерних объектов-стадий в префабе (эффекты, добавленные позже, не стадии)
+        private int _statesCount;
+
         public PlanterableController(PlanterableItem item, Controller parent) : base(item, parent)
         {
             Prefab = AssetBundleLoader.GetAsset<GameObject>(item.PlanterableType.PrefabForSceneName);
@@ -33,6 +36,7 @@ namespace Assets.Entities
                 GameObject.transform.parent = Parent.GameObject.transform;
             }
 
+            _statesCount = GameObject.transform.childCount;
             AllRenderers = GameObject.GetComponentsInChildren<Renderer>(true).ToList();
             return true;
         }
@@ -56,7 +60,7 @@ namespace Assets.Entities
             if (GameObject == null) return;
 
             Transform root = GameObject.transform;
-            for (int i = 0; i < root.childCount; i++)
+            for (int i = 0; i < _statesCount && i < root.childCount; i++)
             {
                 root.GetChild(i).gameObject.SetActive(i == stateIndex);
             }

@@ -54,7 +54,7 @@ namespace Assets.Entities
 
 			yield return null;
 
-			QuestItems = dd.QuestItems.Clone(cloneProgress: true);
+			QuestItems = dd.QuestItems.Clone(true);
 			PlayerIdsThatLikedMe = new List<string>(dd.PlayersThatLikedMe);
 			BuyCurrencyOffers = dd.BuyCurrencyOffers.Clone();
 		}

@@ -52,11 +52,21 @@ namespace Assets.Entities
         public static bool IsSoundOn
         {
             get { return PlayerPrefs.GetInt(_soundOnKey, 1) == 1; }
+            set
+            {
+                PlayerPrefs.SetInt(_soundOnKey, value ? 1 : 0);
+                PlayerPrefs.Save();
+            }
         }
 
         public static bool IsMusicOn
         {
             get { return PlayerPrefs.GetInt(_musicOnKey, 1) == 1; }
+            set
+            {
+                PlayerPrefs.SetInt(_musicOnKey, value ? 1 : 0);
+                PlayerPrefs.Save();
+            }
         }
 
         #region Unfinished transactions

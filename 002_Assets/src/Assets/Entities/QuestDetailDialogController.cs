@@ -111,7 +111,7 @@ namespace Assets.Entities
         {
             if (task.HostQuest.Id == _quest.Id)
             {
-                FillQuest();
+                FillReward();
             }
         }
 
@@ -151,27 +151,33 @@ namespace Assets.Entities
             _view.CharacterPhraseLabel.text = Localization.Get(_quest.CharTopPhrase);
 
             var tasks = _quest.GetActualTasks();
-            for (int i = 0; i < _view.TaskViews.Count; i++)
+            ClearGrid(_view.TasksGrid);
+            for (int i = 0; i < tasks.Count; i++)
             {
-                bool isTaskHere = i < tasks.Count;
-                _view.TaskViews[i].gameObject.SetActive(isTaskHere);
-                if (isTaskHere)
-                {
-                    _view.TaskViews[i].SetTask(tasks[i]);
-                }
+                NGUITools.AddChild(_view.TasksGrid.gameObject, _view.TaskPrefab).GetComponent<QuestTaskDialogView>().SetTask(tasks[i]);
             }
+            _view.TasksGrid.repositionNow = true;
+            FillReward();
+        }
 
+        private void FillReward()
+        {
             bool allDone = _quest.IsAllTasksCompleted;
-            for (int i = 0; i < _view.RewardViews.Count; i++)
+            ClearGrid(_view.RewardsGrid);
+            for (int i = 0; _quest.Reward != null && i < _quest.Reward.Count; i++)
             {
-                bool isRewardHere = _quest.Reward != null && i < _quest.Reward.Count;
-                _view.RewardViews[i].gameObject.SetActive(isRewardHere);
-                if (isRewardHere)
-                {
-                    _view.RewardViews[i].SetView(_quest.Reward[i], allDone, i == 0);
-                }
+                NGUITools.AddChild(_view.RewardsGrid.gameObject, _view.RewardPrefab).GetComponent<QuestRewardBigCellView>().SetView(_quest.Reward[i], allDone, i == 0);
             }
+            _view.RewardsGrid.repositionNow = true;
             _view.ClaimRewardButton.gameObject.SetActive(allDone && !_quest.IsCompleted);
+        }
+
+        private static void ClearGrid(UIGrid grid)
+        {
+            for (int i = grid.transform.childCount - 1; i >= 0; i--)
+            {
+                Object.Destroy(grid.transform.GetChild(i).gameObject);
+            }
         }
 
         private void Block(bool willBeBlocked)

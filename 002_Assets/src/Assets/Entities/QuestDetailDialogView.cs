@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Assets.Entities
@@ -10,10 +9,12 @@ namespace Assets.Entities
         public UILabel CharacterPhraseLabel;
 
         [Header("Tasks")]
-        public List<QuestTaskDialogView> TaskViews;
+        public UIGrid TasksGrid;
+        public GameObject TaskPrefab;
 
         [Header("Reward")]
-        public List<QuestRewardBigCellView> RewardViews;
+        public UIGrid RewardsGrid;
+        public GameObject RewardPrefab;
         public UIButton ClaimRewardButton;
     }
 }

@@ -175,7 +175,7 @@ namespace Assets.Entities
         private void StartTimeLeftTimer()
         {
             StopTimeLeftTimer();
-            if (IsLimited && !IsCompleted)
+            if (IsLimited && !IsCompleted && TimeToFinish > 0)
             {
                 _timeLeftTimer = TimerDispatcher.Instance.AddListner(1, UpdateTimeLeft);
             }

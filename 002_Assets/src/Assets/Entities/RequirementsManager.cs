@@ -140,7 +140,7 @@ namespace Assets.Entities
             Spend(new List<Requirement>(){requirement}, flags, actionIfSuccess, actionAfterBuyingMissedResources);
         }
 
-        public bool CheckIsRequirementFitsInStorage(Requirement requirement, bool allowOverflow)
+        public bool CheckIsRequirementFitsInStorage(Requirement requirement, bool allowOverflow = false)
         {
             return CheckIsRequirementFitsInStorage(new List<Requirement>(){requirement},allowOverflow);
         }
@@ -149,7 +149,7 @@ namespace Assets.Entities
         /// allowOverflow allow to fills resources exceessively and then dialog about limit exceeded will be shown (maximum storage will expand)
         /// if we don't allow overflow dialog about resource that can`t be fully fit will shown, and player will be able to add as many resources as he can
         /// </summary>
-        public bool CheckIsRequirementFitsInStorage(List<Requirement> requirements, bool allowOverflow)
+        public bool CheckIsRequirementFitsInStorage(List<Requirement> requirements, bool allowOverflow = false)
         {
             bool result = true;
             _sortedRequirements.Clear();

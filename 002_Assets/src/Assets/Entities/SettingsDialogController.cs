@@ -164,7 +164,6 @@ namespace Assets.Entities
             _view.PlayerId.text = playerData.Id;
             _view.ProfileNicknameInput.value = playerData.Nickname;
 
-            FillAvatars();
             FillSocials();
             FillSoundOptions();
             FillLanguages();

@@ -62,7 +62,7 @@ namespace Assets.Entities
             return new ShopItem(new ShopElementItem_Proto { Reviewed = false, Type = MonoSingleton<Toolbox>.Instance.AdminData.ShopTypes.Rows.FirstOrDefault(elem => elem.Value == this).Key });
         }
 
-        public int CountExistingShopElements(bool countOnlyInStrorage)
+        public int CountExistingShopElements(bool countOnlyInStrorage = false)
         {
             int result = 0;
             switch (Subtype)

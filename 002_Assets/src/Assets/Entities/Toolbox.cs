@@ -326,10 +326,18 @@ namespace Assets.Entities
             var getController = item.GetType().GetMethod("GetController", System.Type.EmptyTypes);
             if (getController != null && typeof(Controller).IsAssignableFrom(getController.ReturnType))
             {
-                var controller = getController.Invoke(item, null) as Controller;
-                if (controller != null)
+                // One object that can't be built must not keep the rest of the farm from loading.
+                try
                 {
-                    controller.Instantiate();
+                    var controller = getController.Invoke(item, null) as Controller;
+                    if (controller != null)
+                    {
+                        controller.Instantiate();
+                    }
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
                 }
             }
         }

@@ -170,7 +170,7 @@ namespace Assets.Entities
 		public string Text;
 		public bool NeedToLocalize;
 
-		public TooltipInputTextData(string text, bool needToLocalize)
+		public TooltipInputTextData(string text, bool needToLocalize = true)
 		{
 			Text = text;
 			NeedToLocalize = needToLocalize;

@@ -645,7 +645,7 @@ namespace Assets.Entities
 
         public UserInterfacesManagerController GetController()
         {
-            return new UserInterfacesManagerController(this);
+            return new UserInterfacesManagerController(this, null);
         }
 
         public bool isUIWaitingTaskOpenedNow

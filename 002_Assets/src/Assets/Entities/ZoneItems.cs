@@ -106,7 +106,7 @@ namespace Assets.Entities
             return result;
         }
 
-        public List<Vector3> GetAllZonesCells(bool isFromOpenedZones)
+        public List<Vector3> GetAllZonesCells(bool isFromOpenedZones = false)
         {
             var list = new List<Vector3>();
             for (var i = 0; i < Rows.Count; i++)

@@ -32,7 +32,7 @@ namespace Assets.Arch.Mvc
         /// Registration with the parent happens before this controller's own Children list exists,
         /// so nothing should reach this.Children until the constructor has finished.
         /// </summary>
-        public Controller(Item item, Controller parent)
+        public Controller(Item item, Controller parent = null)
         {
             Item = item;
             Parent = parent;

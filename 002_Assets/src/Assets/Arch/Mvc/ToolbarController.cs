@@ -58,18 +58,23 @@ namespace Assets.Arch.Mvc
         }
 
         /// <summary>
-        /// Puts the toolbar's WindowPivotCenter on the parent object's pivot, carried from the main
-        /// camera to the interface camera.
+        /// Puts the toolbar's WindowPivotCenter on the pivot of the object it opens over (the
+        /// parent's object unless another is given), carried from the main camera to the interface
+        /// camera.
         /// </summary>
-        public void SetPositionUsingPivotScripts()
+        public void SetPositionUsingPivotScripts(GameObject objectToOpenOver = null)
         {
-            if (GameObject == null || Parent == null || Parent.GameObject == null)
+            if (objectToOpenOver == null && Parent != null)
+            {
+                objectToOpenOver = Parent.GameObject;
+            }
+            if (GameObject == null || objectToOpenOver == null)
             {
                 return;
             }
 
-            var parentPivot = Parent.GameObject.GetComponent<WindowToControllerPivotPoint>();
-            var pivotSource = parentPivot != null && parentPivot.PivotPoint != null ? parentPivot.PivotPoint : Parent.GameObject.transform;
+            var parentPivot = objectToOpenOver.GetComponent<WindowToControllerPivotPoint>();
+            var pivotSource = parentPivot != null && parentPivot.PivotPoint != null ? parentPivot.PivotPoint : objectToOpenOver.transform;
 
             var uimController = MonoSingleton<Toolbox>.Instance.UserInterfacesManagerController;
             var worldPosition = uimController.UICamera.ScreenToWorldPoint(uimController.MainCamera.WorldToScreenPoint(pivotSource.position));

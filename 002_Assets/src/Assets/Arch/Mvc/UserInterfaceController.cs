@@ -148,12 +148,6 @@ namespace Assets.Arch.Mvc
         {
             if (GameObject != null)
             {
-                var colliders = GameObject.GetComponentsInChildren<Collider>(true);
-                for (int i = 0; i < colliders.Length; i++)
-                {
-                    colliders[i].enabled = areCollidersOn;
-                }
-
                 var colliders2D = GameObject.GetComponentsInChildren<Collider2D>(true);
                 for (int i = 0; i < colliders2D.Length; i++)
                 {
