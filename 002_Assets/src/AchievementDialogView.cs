@@ -157,7 +157,7 @@ public class InfiniteAchievementScrollView : InfiniteScrollView
                 if (rew.ResourceType.GenesisType == ResourceSubtypes.SCORE_RESOURCE)
                 {
                     RequirementDropController dropController =
-                        Toolbox.Instance.RequirementsManager.CreateDroppingController(posClaimIcon);
+                        Toolbox.Instance.RequirementsManager.CreateDroppingController(posClaimIcon, false);
 
                     dropController.Fill(rew.GetPrefabForUIName(), rew.Count.ToString());
 

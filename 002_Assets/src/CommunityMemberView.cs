@@ -136,9 +136,9 @@ public class CommunityMemberView : MonoBehaviour
         
         this._avatarController = new FriendAvatarController(member, _avatarWidget.gameObject, settings);
         this._avatarController.Instantiate();
-        // The box part is shown only for members whose NeedsHelp is set; the pet is always hidden
-        // in this list.
-        this._avatarController.SetPartsVisibility(new FriendAvatarController.PartsVisibility(needMask: true, needCrew: true, needBox: member.NeedsHelp, needPet: false));
+        // The needs-help mark is shown only for members whose NeedsHelp is set; the community icon
+        // is always hidden in this list.
+        this._avatarController.SetPartsVisibility(new FriendAvatarController.PartsVisibility(true, true, member.NeedsHelp, false));
 
 
         MemberItem = member;

@@ -162,7 +162,7 @@ public class CommunityMessageRequestStateView : MonoBehaviour
 
         _avatarController = new FriendAvatarController(player, _avatarParent.gameObject, settings);
         _avatarController.Instantiate();
-        _avatarController.SetPartsVisibility(new FriendAvatarController.PartsVisibility(needMask: true, needCrew: true, needBox: true, needPet: true));
+        _avatarController.SetPartsVisibility(new FriendAvatarController.PartsVisibility(true, true, true, true));
     }
 
     private void DestroyAvatarController()

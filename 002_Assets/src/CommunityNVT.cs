@@ -54,7 +54,7 @@ public class CommunityNVT : NotVanishingToolbarController
                                                            Toolbox.Instance.MusicManager.AudioController.PlaySound("Click");
                                                            if (airTempleController != null)
                                                            {
-                                                               airTempleController.Interact();
+                                                               airTempleController.Interact(null);
                                                            }
                                                            }));
         }

@@ -72,6 +72,20 @@ public static class Localization
         return key;
     }
 
+    /// The entry of the named language, whatever language is selected; else the key.
+    public static string Get(string key, string inLanguage)
+    {
+        LoadIfNeeded();
+        int index = System.Array.IndexOf(mLanguages, inLanguage);
+        string[] texts;
+        if (key != null && index >= 0 && mDictionary.TryGetValue(key, out texts) && index < texts.Length
+            && !string.IsNullOrEmpty(texts[index]))
+        {
+            return texts[index];
+        }
+        return key;
+    }
+
     public static string Format(string key, params object[] parameters)
     {
         return string.Format(Get(key), parameters);

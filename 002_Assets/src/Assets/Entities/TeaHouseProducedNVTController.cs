@@ -213,9 +213,9 @@ namespace Assets.Entities {
                 var indexOfLastCompletedTea = countOfCompletedTeas - 1;
                 if (countOfCompletedTeas > 0) {
                     GameObject.SetActive(true);
-                    ((Item) teaHouseItem).CurrentState = StructureState.PRODUCED;
+                    teaHouseItem.CurrentState = StructureState.PRODUCED;
                 } else
-                    ((Item) teaHouseItem).CurrentState = StructureState.COMPLETE;
+                    teaHouseItem.CurrentState = StructureState.COMPLETE;
                 
 
                 if (countOfCompletedTeas <= nvtCells.Cells.Count && indexOfLastCompletedTea >= 0) {
