@@ -46,7 +46,7 @@ namespace Start
         };
 
         // Builds the scene's objects that are not there yet (objects kept by DontDestroyOnLoad stay).
-        static void BuildScene(string sceneName, LoadSceneMode mode)
+        public static void BuildScene(string sceneName, LoadSceneMode mode)
         {
             foreach (var spec in FirstScene)
             {

@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Assets.Entities;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    // The game as a player starts it: the server stand-in on free loopback ports, the first scene as
+    // Start builds it, and the frame loop run until the main panel is up. One boot for all tests.
+    public sealed class GameSession : IDisposable
+    {
+        public const float Frame = 1f / 30f;
+
+        public GameServer.Server Server { get; private set; }
+        public string Folder { get; private set; }
+
+        public GameSession()
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            var resources = Path.Combine(Folder, "Resources");
+            var serverData = Path.Combine(Folder, "server");
+            Directory.CreateDirectory(resources);
+            Directory.CreateDirectory(serverData);
+            var port = FreePort();
+            var httpPort = FreePort();
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources")))
+            {
+                File.Copy(file, Path.Combine(resources, Path.GetFileName(file)));
+            }
+            foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data")))
+            {
+                File.Copy(file, Path.Combine(serverData, Path.GetFileName(file)));
+            }
+            Replace(Path.Combine(resources, "ServerSettings.json"), "47801", port.ToString(), "47802", httpPort.ToString());
+            Replace(Path.Combine(serverData, "settings.json"), "47801", port.ToString(), "47802", httpPort.ToString());
+            Environment.SetEnvironmentVariable("GAME_RESOURCES", resources);
+            Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", Path.Combine(Folder, "persistent"));
+
+            Server = GameServer.Server.Start(Path.Combine(serverData, "settings.json"));
+            Start.Program.BuildScene(SceneManager.GetActiveScene().name, LoadSceneMode.Single);
+            RunUntil(() => Toolbox.Instance != null && Toolbox.Instance.ContentIsLoaded, 120);
+        }
+
+        public Toolbox Toolbox
+        {
+            get { return Toolbox.Instance; }
+        }
+
+        // Runs frames until the condition holds; fails after the given game seconds.
+        public void RunUntil(Func<bool> condition, float seconds)
+        {
+            var frames = (int)(seconds / Frame);
+            for (var i = 0; i < frames; i++)
+            {
+                if (condition()) return;
+                HostLoop.RunFrame(Frame);
+                System.Threading.Thread.Sleep(1);
+            }
+            Assert.True(condition(), "not reached in " + seconds + " s");
+        }
+
+        public void Wait(float seconds)
+        {
+            for (var i = 0; i < (int)(seconds / Frame); i++) HostLoop.RunFrame(Frame);
+        }
+
+        // The host's click on an NGUI control, as Start's click command does it.
+        public void Click(string path)
+        {
+            var go = HostLoop.FindByPath(path);
+            Assert.True(go != null, "no object " + path);
+            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            HostLoop.RunFrame(Frame);
+        }
+
+        public string Tree()
+        {
+            return HostLoop.DescribeTree(null);
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+        }
+
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        static void Replace(string path, params string[] pairs)
+        {
+            var text = File.ReadAllText(path);
+            for (var i = 0; i < pairs.Length; i += 2) text = text.Replace(pairs[i], pairs[i + 1]);
+            File.WriteAllText(path, text);
+        }
+    }
+
+    [CollectionDefinition("game")]
+    public class GameCollection : ICollectionFixture<GameSession>
+    {
+    }
+}
