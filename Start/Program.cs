@@ -216,7 +216,7 @@ namespace Start
         }
 
         // An NGUI control's click (its OnClick message) and a uGUI control's pointer click.
-        static IEnumerator Click(string path)
+        public static IEnumerator Click(string path)
         {
             var go = Find(path);
             if (go == null) yield break;
@@ -244,7 +244,7 @@ namespace Start
             return cam == null ? (Vector2)go.transform.position : (Vector2)cam.WorldToScreenPoint(go.transform.position);
         }
 
-        static IEnumerator Tap(string path)
+        public static IEnumerator Tap(string path)
         {
             var go = Find(path);
             if (go == null) yield break;
@@ -255,7 +255,7 @@ namespace Start
             yield return null;
         }
 
-        static IEnumerator Drag(string fromPath, string toPath)
+        public static IEnumerator Drag(string fromPath, string toPath)
         {
             var from = Find(fromPath);
             var to = Find(toPath);

@@ -132,6 +132,7 @@ namespace GameServer
                 case UserFunction.USER_SELECT_MAIN_DYNAMIC_DATA:
                     {
                         message.DynamicData = _server.ReadPlayerData();
+                        StartBotTimers(message.DynamicData.PlayerDataItem);
                         break;
                     }
             }
@@ -165,6 +166,30 @@ namespace GameServer
                         message.CellId = wheel.Cells[_random.Next(wheel.Cells.Count)].Id;
                         break;
                     }
+            }
+        }
+
+        /// <summary>
+        /// The bots' timers of a player that has none yet start now, as when the player's account
+        /// is made; a BOT answer restarts them at its own time.
+        /// </summary>
+        private static void StartBotTimers(PlayerDataItem_Proto player)
+        {
+            if (player == null)
+            {
+                return;
+            }
+            if (player.Timers == null)
+            {
+                player.Timers = new PlayerDataTimers_Proto();
+            }
+            if (player.Timers.BotBuysUsersRoadsideshopItemStartTime == 0)
+            {
+                player.Timers.BotBuysUsersRoadsideshopItemStartTime = Now();
+            }
+            if (player.Timers.BotRestoresUsersPlantStartTime == 0)
+            {
+                player.Timers.BotRestoresUsersPlantStartTime = Now();
             }
         }
 

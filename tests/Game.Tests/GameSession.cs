@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -44,8 +45,27 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", Path.Combine(Folder, "persistent"));
 
             Server = GameServer.Server.Start(Path.Combine(serverData, "settings.json"));
+            // As Start does: the game's assemblies loaded, so that the scene's scripts are found by name.
+            AppDomain.CurrentDomain.Load("Game");
+            AppDomain.CurrentDomain.Load("Plugins");
             Start.Program.BuildScene(SceneManager.GetActiveScene().name, LoadSceneMode.Single);
-            RunUntil(() => Toolbox.Instance != null && Toolbox.Instance.ContentIsLoaded, 120);
+            // A2: the first launch's intro, passed as a player passes it.
+            const string intro = "UI Root/GameIntro(Clone)";
+            RunUntil(() => HostLoop.FindByPath(intro + "/NewMailInteractiveButton") != null, 30);
+            Wait(2);
+            Host(Start.Program.Click(intro + "/NewMailInteractiveButton"));
+            Wait(4);
+            Host(Start.Program.Drag(intro + "/MailContentScroll", intro + "/PivotForCheckTicketScrollObject"));
+            Wait(1);
+            Host(Start.Program.Click(intro + "/ConfirmNameChangingButton"));
+            RunUntil(() => Toolbox.Instance != null && Toolbox.Instance.ContentIsLoaded, 60);
+        }
+
+        // Runs one of the host's typed commands, a step a frame, as Start does.
+        public void Host(IEnumerator command)
+        {
+            while (command.MoveNext()) HostLoop.RunFrame(Frame);
+            HostLoop.RunFrame(Frame);
         }
 
         public Toolbox Toolbox
@@ -53,31 +73,23 @@ namespace Game.Tests
             get { return Toolbox.Instance; }
         }
 
-        // Runs frames until the condition holds; fails after the given game seconds.
+        // Runs frames until the condition holds; fails after the given seconds of real time (the
+        // server stand-in answers in real time).
         public void RunUntil(Func<bool> condition, float seconds)
         {
-            var frames = (int)(seconds / Frame);
-            for (var i = 0; i < frames; i++)
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < seconds)
             {
                 if (condition()) return;
                 HostLoop.RunFrame(Frame);
-                System.Threading.Thread.Sleep(1);
+                System.Threading.Thread.Sleep(2);
             }
-            Assert.True(condition(), "not reached in " + seconds + " s");
+            Assert.True(condition(), "not reached in " + seconds + " s:\n" + HostLoop.DescribeTree(null));
         }
 
         public void Wait(float seconds)
         {
             for (var i = 0; i < (int)(seconds / Frame); i++) HostLoop.RunFrame(Frame);
-        }
-
-        // The host's click on an NGUI control, as Start's click command does it.
-        public void Click(string path)
-        {
-            var go = HostLoop.FindByPath(path);
-            Assert.True(go != null, "no object " + path);
-            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            HostLoop.RunFrame(Frame);
         }
 
         public string Tree()

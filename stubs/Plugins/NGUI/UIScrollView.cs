@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UIScrollView (the NGUI plug-in is a host these machines lack): moves its
-// content and shifts its panel's clipping the other way, so the same part stays in view.
+// content and shifts its panel's clipping the other way, so the same part stays in view; a drag on
+// it scrolls it.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -23,6 +24,7 @@ public class UIScrollView : MonoBehaviour
     private bool mStartSaved;
     private Vector3 mStartPosition;
     private Vector2 mStartClipOffset;
+    private bool mDragging;
 
     public UIPanel panel
     {
@@ -61,6 +63,48 @@ public class UIScrollView : MonoBehaviour
         }
         Vector3 relative = movement == Movement.Vertical ? new Vector3(0f, delta, 0f) : new Vector3(-delta, 0f, 0f);
         MoveRelative(relative);
+        if (onStoppedMoving != null)
+        {
+            onStoppedMoving();
+        }
+    }
+
+    // The host drags the view itself (its drag surface is not written): a drag moves the content
+    // along its axis, and once the touch lets go the view has stopped moving.
+    private void OnDragStart()
+    {
+        if (!enabled)
+        {
+            return;
+        }
+        mDragging = true;
+        if (onDragStarted != null)
+        {
+            onDragStarted();
+        }
+    }
+
+    private void OnDrag(Vector2 delta)
+    {
+        if (!enabled)
+        {
+            return;
+        }
+        Vector3 relative = transform.parent != null ? transform.parent.InverseTransformVector(delta) : (Vector3)delta;
+        MoveRelative(movement == Movement.Vertical ? new Vector3(0f, relative.y, 0f) : movement == Movement.Horizontal ? new Vector3(relative.x, 0f, 0f) : new Vector3(relative.x, relative.y, 0f));
+    }
+
+    private void OnPress(bool pressed)
+    {
+        if (pressed || !mDragging)
+        {
+            return;
+        }
+        mDragging = false;
+        if (onDragFinished != null)
+        {
+            onDragFinished();
+        }
         if (onStoppedMoving != null)
         {
             onStoppedMoving();

@@ -451,8 +451,7 @@ namespace Assets.Entities
 			List<KeyValuePair<LevelUpElementType, int>> currentElementsId = new List<KeyValuePair<LevelUpElementType, int>>();
 
 			int playerCurrentLevel = Toolbox.Instance.PlayerObserverData.PlayerData.Level;
-			int targetLevel = Toolbox.Instance.LevelUpThingsToUpdate.Keys.Max();
-			for (int i = 0; i <= targetLevel; i++)
+			foreach (int i in Toolbox.Instance.LevelUpThingsToUpdate.Keys.OrderBy(level => level))
 			{
 				if (result.Count == 0)
 				{
