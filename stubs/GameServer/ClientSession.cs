@@ -1,10 +1,15 @@
 // Stand-in for the game server (a host these machines lack): one client's connection. It speaks
 // first (CLIENT_WORKING, LOGIN_AUTHORIZE_SERVER), then answers each Message_Proto the client sends
 // with one Message_Proto on the same module and query id, stamped with the server time: login,
-// the admin-data address, the player's data, and for every other request the same module message
-// back as a correct result, with a fresh id where the client buys something new and the cell where
-// the client spins the wheel of fortune.
+// the admin-data address, the player's data (its one farm, also for a friend's visit), and for
+// every other request the same module message back as a correct result, with a fresh id where the
+// client buys something new or a shop cell, the cell where the client spins the wheel of fortune
+// and a new order where it completes or turns one down, the place of a product started in a
+// production building, the player's quests where the client fetches them, the confirmation of a
+// purchase whose store receipt matches it, and the earlier start time of a garbage's burning that
+// the client speeds up. Under technical work (Server.StartMaintenance) it answers SERVER_MAINTENANCE.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.WebSockets;
 using System.Reflection;
@@ -21,6 +26,7 @@ namespace GameServer
         private readonly Server _server;
         private readonly WebSocket _socket;
         private readonly Random _random = new Random();
+        private readonly Dictionary<string, int> _heldProducts = new Dictionary<string, int>();
 
         public ClientSession(Server server, WebSocket socket)
         {
@@ -85,6 +91,13 @@ namespace GameServer
             answer.Module = query.Module;
             answer.Result = MessageResult.OK;
             answer.QueryId = query.QueryId;
+            if (_server.TakeMaintenanceAnswer())
+            {
+                answer.Result = MessageResult.SERVER_MAINTENANCE;
+                answer.Time = Server.MaintenanceResendSeconds;
+                answer.Data = new byte[0];
+                return answer;
+            }
 
             Type messageType = ModuleMessages.TypeOf(query.Module);
             if (messageType == null)
@@ -103,6 +116,38 @@ namespace GameServer
             else if (wheelMessage != null)
             {
                 AnswerWheelOfFortune(wheelMessage);
+            }
+            else if (message is OrderMessage_Proto)
+            {
+                AnswerOrder((OrderMessage_Proto)message);
+            }
+            else if (message is RoadSideShopMessage_Proto && ((RoadSideShopMessage_Proto)message).Function == RoadSideShopFunction.ROADSIDE_SHOP_BUY_CELL)
+            {
+                ((RoadSideShopMessage_Proto)message).CellId = _server.NextId();
+            }
+            else if (message is ManufactureMessage_Proto || message is TeaHouseMessage_Proto)
+            {
+                AnswerProduction(message);
+            }
+            else if (message is GarbageMessage_Proto && ((GarbageMessage_Proto)message).Function == GarbageFunction.GARBAGE_ACCELERATE_BURN)
+            {
+                answer.Time = BurntDownStartTime(((GarbageMessage_Proto)message).Id);
+            }
+            else if (message is QuestMessage_Proto && ((QuestMessage_Proto)message).Function == QuestFunction.QUEST_FETCH_QUESTS)
+            {
+                ((QuestMessage_Proto)message).Quests = _server.ReadPlayerData().QuestItems;
+            }
+            else if (message is CustomizeMessage_Proto)
+            {
+                AnswerCustomize((CustomizeMessage_Proto)message);
+            }
+            else if (message is FriendMessage_Proto)
+            {
+                AnswerFriend((FriendMessage_Proto)message);
+            }
+            else if (message is SystemInternalMessage_Proto)
+            {
+                AnswerPurchase((SystemInternalMessage_Proto)message);
             }
             else
             {
@@ -130,6 +175,7 @@ namespace GameServer
                     }
                 case UserFunction.USER_GET_DYNAMIC_DATA:
                 case UserFunction.USER_SELECT_MAIN_DYNAMIC_DATA:
+                case UserFunction.USER_GET_FRIEND_DYNAMIC_DATA:
                     {
                         message.DynamicData = _server.ReadPlayerData();
                         StartBotTimers(message.DynamicData.PlayerDataItem);
@@ -170,6 +216,107 @@ namespace GameServer
         }
 
         /// <summary>
+        /// An order done or turned down gives way to a new one: the player's order of that id (or
+        /// the first one) again, under a fresh id.
+        /// </summary>
+        private void AnswerOrder(OrderMessage_Proto message)
+        {
+            if (message.Function != OrderFunction.ORDER_COMPLETE && message.Function != OrderFunction.ORDER_CANCEL)
+            {
+                return;
+            }
+
+            List<OrderItem_Proto> orders = _server.ReadPlayerData().OrderItems;
+            OrderItem_Proto order = orders.Find(o => o.Id == message.Id);
+            if (order == null && orders.Count > 0)
+            {
+                order = orders[0];
+            }
+            if (order != null)
+            {
+                order.Id = _server.NextId();
+                message.Order = order;
+            }
+        }
+
+        /// <summary>
+        /// A set element bought or unlocked comes back as the player's element, now received or
+        /// unlocked.
+        /// </summary>
+        private void AnswerCustomize(CustomizeMessage_Proto message)
+        {
+            if ((message.Function != CustomizeFunction.CUSTOMIZE_BUY && message.Function != CustomizeFunction.CUSTOMIZE_UNLOCK) || message.SetElementItemIds.Count == 0)
+            {
+                return;
+            }
+
+            SetElementItem_Proto element = _server.ReadPlayerData().CustomizeManagerItem.AllElements.Find(x => x.Id == message.SetElementItemIds[0]);
+            if (element != null)
+            {
+                element.Unlocked = true;
+                element.Received |= message.Function == CustomizeFunction.CUSTOMIZE_BUY;
+                message.SetElementItems.Add(element);
+            }
+        }
+
+        /// <summary>
+        /// The friends lists hold the other players by their friendship with the player; a search
+        /// finds the other players whose name holds the nickname asked for.
+        /// </summary>
+        private void AnswerFriend(FriendMessage_Proto message)
+        {
+            switch (message.Function)
+            {
+                case FriendFunction.FRIEND_GET_ALL_FRIENDS:
+                    message.ListOfFriendableData = _server.OtherPlayers.FindAll(x => x.FriendshipStatus.Type == FriendFriendshipStatusType.FRIEND_FRIEND);
+                    break;
+                case FriendFunction.FRIEND_GET_INVITATIONS:
+                    message.ListOfFriendableData = _server.OtherPlayers.FindAll(x => x.FriendshipStatus.Type == FriendFriendshipStatusType.FRIEND_INVITED);
+                    break;
+                case FriendFunction.FRIEND_GET_SUJESTING_FRIENDS:
+                    message.ListOfFriendableData = _server.OtherPlayers.FindAll(x => x.FriendshipStatus.Type == FriendFriendshipStatusType.FRIEND_UNKNOWN);
+                    break;
+                case FriendFunction.FRIEND_FIND_BY_NICKNAME:
+                    message.ListOfFriendableData = _server.OtherPlayers.FindAll(x => message.Nickname != null && x.Name.IndexOf(message.Nickname, StringComparison.OrdinalIgnoreCase) >= 0);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// A purchase that the client completes is confirmed where its store receipt is for the
+        /// product and the transaction that the purchase names.
+        /// </summary>
+        private static void AnswerPurchase(SystemInternalMessage_Proto message)
+        {
+            if (message.Function != SystemInternalFunction.SYSTEM_COMPLETE_PURCHASE || message.Purchase == null)
+            {
+                return;
+            }
+
+            message.IsSuccess = false;
+            try
+            {
+                Newtonsoft.Json.Linq.JObject payload = Newtonsoft.Json.Linq.JObject.Parse(message.Purchase.Receipt ?? string.Empty);
+                Newtonsoft.Json.Linq.JObject receipt = Newtonsoft.Json.Linq.JObject.Parse((string)payload["json"] ?? string.Empty);
+                message.IsSuccess = (string)receipt["productId"] == message.Purchase.ProductIdentifier && (string)receipt["orderId"] == message.Purchase.TransactionIdentifier;
+            }
+            catch (Newtonsoft.Json.JsonException)
+            {
+            }
+        }
+
+        /// <summary>
+        /// A garbage's burning sped up is burnt down now: its start time moves back by its type's
+        /// time to burn.
+        /// </summary>
+        private int BurntDownStartTime(int garbageId)
+        {
+            GarbageItem_Proto garbage = _server.ReadPlayerData().GarbageItems.Find(x => x.Id == garbageId);
+            GarbageType_Proto type = garbage != null ? _server.AdminData.GarbageTypes.Find(x => x.Id == garbage.Type) : null;
+            return type != null ? Now() - type.TimeForDestroy : 0;
+        }
+
+        /// <summary>
         /// The bots' timers of a player that has none yet start now, as when the player's account
         /// is made; a BOT answer restarts them at its own time.
         /// </summary>
@@ -191,6 +338,47 @@ namespace GameServer
             {
                 player.Timers.BotRestoresUsersPlantStartTime = Now();
             }
+        }
+
+        /// <summary>
+        /// A production building holds its products in order, the ready ones first: a start puts
+        /// one at the end and answers its index there in the product's field; a collect or a boost
+        /// takes one out.
+        /// </summary>
+        private void AnswerProduction(object message)
+        {
+            ManufactureMessage_Proto manufacture = message as ManufactureMessage_Proto;
+            TeaHouseMessage_Proto teaHouse = message as TeaHouseMessage_Proto;
+            string function = manufacture != null ? manufacture.Function.ToString() : teaHouse.Function.ToString();
+            int id = manufacture != null ? manufacture.Id : teaHouse.Id;
+            string key = message.GetType().Name + id;
+            int held;
+            if (!_heldProducts.TryGetValue(key, out held))
+            {
+                DynamicData_Proto player = _server.ReadPlayerData();
+                ManufactureItem_Proto manufactureItem = player.ManufactureItems.Find(x => x.Id == id);
+                TeaHouseItem_Proto teaHouseItem = player.TeaHouseItems.Find(x => x.Id == id);
+                held = manufacture != null ? (manufactureItem != null ? manufactureItem.ProducingItems.Count : 0) : (teaHouseItem != null ? teaHouseItem.ProducingTeas.Count : 0);
+            }
+
+            if (function.EndsWith("START_PRODUCE"))
+            {
+                if (manufacture != null)
+                {
+                    manufacture.Producible = held;
+                }
+                else
+                {
+                    teaHouse.Tea = held;
+                }
+                held++;
+            }
+            else if (function.EndsWith("COLLECT_PRODUCE") || function.EndsWith("ACCELERATE_PRODUCE"))
+            {
+                held = Math.Max(0, held - 1);
+            }
+            _heldProducts[key] = held;
+            HandOutNewId(message);
         }
 
         private static bool IsSameVersion(GameConstantVersion_Proto client, GameConstantVersion_Proto server)
@@ -225,8 +413,11 @@ namespace GameServer
 
         private async Task Send(Message_Proto message, CancellationToken token)
         {
-            message.Time = Now();
-            message.DepartureTime = message.Time;
+            message.DepartureTime = Now();
+            if (message.Time == 0)
+            {
+                message.Time = message.DepartureTime;
+            }
             MemoryStream bytes = new MemoryStream();
             RuntimeTypeModel.Default.Serialize(bytes, message);
             await _socket.SendAsync(new ArraySegment<byte>(bytes.ToArray()), WebSocketMessageType.Binary, true, token);

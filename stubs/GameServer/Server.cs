@@ -4,6 +4,7 @@
 // the admin data JSON (to the token handed out in the admin-data answer) and the asset bundles.
 // It keeps no game rules: those live in the client.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.WebSockets;
@@ -20,6 +21,9 @@ namespace GameServer
         private readonly HttpListener _listener;
         private readonly CancellationTokenSource _stopping = new CancellationTokenSource();
         private int _lastHandedOutId;
+        private int _maintenanceAnswersLeft;
+
+        public const int MaintenanceResendSeconds = 1;
 
         private Server(ServerSettings settings)
         {
@@ -27,6 +31,8 @@ namespace GameServer
             AdminDataJson = File.ReadAllText(settings.DataPath(settings.AdminDataFile));
             AdminData = JsonConvert.DeserializeObject<AdminData_Proto>(AdminDataJson, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
             PlayerDataJson = File.ReadAllText(settings.DataPath(settings.PlayerDataFile));
+            OtherPlayers = string.IsNullOrEmpty(settings.OtherPlayersFile) ? new List<FriendableItem_Proto>()
+                : JsonConvert.DeserializeObject<List<FriendableItem_Proto>>(File.ReadAllText(settings.DataPath(settings.OtherPlayersFile)));
             AdminDataToken = Guid.NewGuid().ToString("N");
             _lastHandedOutId = 1000000;
 
@@ -53,6 +59,11 @@ namespace GameServer
         /// </summary>
         public string PlayerDataJson { get; private set; }
 
+        /// <summary>
+        /// The other players of the game, as the player's friends lists show them.
+        /// </summary>
+        public List<FriendableItem_Proto> OtherPlayers { get; private set; }
+
         public static Server Start(string settingsPath)
         {
             Server server = new Server(ServerSettings.Load(settingsPath));
@@ -65,6 +76,35 @@ namespace GameServer
         {
             _stopping.Cancel();
             _listener.Close();
+        }
+
+        /// <summary>
+        /// The server goes under technical work for the given count of queries: each is answered
+        /// with SERVER_MAINTENANCE and, in Time, the seconds after which the client asks again.
+        /// </summary>
+        public void StartMaintenance(int queries)
+        {
+            Interlocked.Exchange(ref _maintenanceAnswersLeft, queries);
+        }
+
+        public int MaintenanceAnswersLeft
+        {
+            get { return _maintenanceAnswersLeft; }
+        }
+
+        public bool TakeMaintenanceAnswer()
+        {
+            int left = _maintenanceAnswersLeft;
+            while (left > 0)
+            {
+                int seen = Interlocked.CompareExchange(ref _maintenanceAnswersLeft, left - 1, left);
+                if (seen == left)
+                {
+                    return true;
+                }
+                left = seen;
+            }
+            return false;
         }
 
         public int NextId()

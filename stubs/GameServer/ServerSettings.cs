@@ -12,6 +12,7 @@ namespace GameServer
         public int HttpPort;
         public string AdminDataFile;
         public string PlayerDataFile;
+        public string OtherPlayersFile;
 
         [JsonIgnore]
         public string DataFolder;

@@ -1,5 +1,7 @@
 using System.Linq;
+using Assets.Common;
 using Assets.Entities;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -32,6 +34,291 @@ namespace Game.Tests
 
             Assert.NotNull(bed.CurrentPlanterable);
             Assert.Equal(before - seed.Count, toolbox.RequirementsManager.CalculateOwnedCount(seed, true));
+        }
+
+        // D2: the ripening toolbar's boost button on a growing bed (a bed is planted first where none grows).
+        [Fact]
+        public void BoostingABedSpendsCrystalsAndRipensItOnTheServersAnswer()
+        {
+            var toolbox = _game.Toolbox;
+            var bed = toolbox.DynamicData.BedItems.Rows.Values.FirstOrDefault(b => b.TimeToFinish > 10);
+            if (bed == null)
+            {
+                bed = toolbox.DynamicData.BedItems.Rows.Values.First(b => b.CurrentPlanterable == null);
+                var startTime = bed.StartTime;
+                toolbox.UserInterfacesManagerController.CurrentRecipe = bed.BedType.PlanterableTypes[0];
+                bed.Plant(null);
+                _game.RunUntil(() => bed.StartTime != startTime, 20);
+            }
+            var crystals = toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CrystallsType);
+            var before = crystals.Count;
+            var cost = toolbox.AdminData.GameConstant.CalculateBoostCost(bed.TimeToFinish);
+
+            bed.BoostProduction();
+            _game.RunUntil(() => bed.IsReadyForCollecting, 20);
+
+            Assert.True(cost > 0);
+            Assert.Equal(before - cost, crystals.Count);
+        }
+
+        // D3: the harvest toolbar's sickle on a ripe bed.
+        [Fact]
+        public void HarvestingARipeBedEmptiesItAndDropsItsCrops()
+        {
+            var toolbox = _game.Toolbox;
+            var bed = toolbox.DynamicData.BedItems.Rows.Values.First(b => b.CurrentPlanterable != null && b.IsReadyForCollecting);
+            var crop = bed.CurrentPlanterable.PlanterableType.ProducingResources[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(crop, true);
+
+            bed.Collect();
+            _game.RunUntil(() => bed.IsEmpty, 20);
+
+            Assert.Equal(before + crop.Count, toolbox.RequirementsManager.CalculateOwnedCount(crop, true));
+        }
+
+        // D3, F2: a harvest that the silo can't hold shows the storage-full dialog and keeps the crop.
+        [Fact]
+        public void HarvestingIntoAFullSiloShowsTheStorageFullDialog()
+        {
+            var toolbox = _game.Toolbox;
+            var bed = toolbox.DynamicData.BedItems.Rows.Values.First(b => b.CurrentPlanterable != null && b.IsReadyForCollecting);
+            var crop = bed.CurrentPlanterable.PlanterableType.ProducingResources[0];
+            var silo = toolbox.PlayerObserverData.ResourceItems.GetResourceHoldingStorageItem(crop.ResourceType);
+            var item = toolbox.PlayerObserverData.ResourceItems.Find(crop.ResourceType);
+            var owned = item.Count;
+            item.Count += silo.CurrentLevelCapasity - silo.CurrentOccupancy;
+            try
+            {
+                bed.Collect();
+                _game.Wait(1);
+
+                Assert.False(bed.IsEmpty);
+                Assert.Contains("PopupPanelWarning(Clone)", _game.Tree());
+            }
+            finally
+            {
+                item.Count = owned;
+                toolbox.UserInterfacesManager.CloseAll();
+                _game.Wait(1);
+            }
+        }
+
+        // F2: planting with too few seeds shows the not-enough-resources dialog; buying the rest for
+        // crystals plants the bed.
+        [Fact]
+        public void PlantingWithTooFewSeedsOffersToBuyTheMissingOnes()
+        {
+            var toolbox = _game.Toolbox;
+            var bed = toolbox.DynamicData.BedItems.Rows.Values.First(b => b.CurrentPlanterable == null);
+            var seeds = bed.BedType.PlanterableTypes[0];
+            var seed = toolbox.PlayerObserverData.ResourceItems.Find(seeds.RequiredResources[0].ResourceType);
+            var crystals = toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CrystallsType);
+            var owned = seed.Count;
+            var crystalsBefore = crystals.Count;
+            seed.Count = seeds.RequiredResources[0].Count - 1;
+            try
+            {
+                var startTime = bed.StartTime;
+                toolbox.UserInterfacesManagerController.CurrentRecipe = seeds;
+                bed.Plant(null);
+                _game.Wait(1);
+                // The placeholder keeps the cost button's UIButton in its child "_button".
+                const string buy = "UI Root/DialogsParent/RequirementNotEnoughDialog(Clone)/SimpleButtonToBuy/_button";
+                Assert.True(bed.IsEmpty);
+                Assert.NotNull(HostLoop.FindByPath(buy));
+
+                // The buy button asks to confirm, then buys the missing seed for crystals and plants.
+                _game.Host(Start.Program.Click(buy));
+                _game.Host(Start.Program.Click(buy));
+                _game.RunUntil(() => bed.StartTime != startTime, 20);
+
+                Assert.NotNull(bed.CurrentPlanterable);
+                Assert.True(crystals.Count < crystalsBefore);
+            }
+            finally
+            {
+                seed.Count = owned;
+                toolbox.UserInterfacesManager.CloseAll();
+                _game.Wait(1);
+            }
+        }
+
+        // F1: the barn's dialog (what a tap on the barn opens) and its upgrade button.
+        [Fact]
+        public void UpgradingAStorageSpendsItsTollAndRaisesItsLevelOnTheServersAnswer()
+        {
+            var toolbox = _game.Toolbox;
+            var storage = toolbox.PlayerObserverData.ResourceStorageItems.Rows.Values.First(s => s.Level == 1);
+            var toll = storage.ResourceStorageType.ResourcesForUpgrade[0];
+            var tool = toolbox.PlayerObserverData.ResourceItems.Find(toll.ResourceType);
+            var before = tool.Count;
+
+            storage.OpenMainDialog();
+            _game.Wait(1);
+            _game.Host(Start.Program.Click("UI Root/DialogsParent/BarnStock_Dialog(Clone)/UpgradeButton"));
+            _game.RunUntil(() => storage.Level == 2, 20);
+
+            Assert.Equal(before - (1 + toll.Count), tool.Count);
+            Assert.False(storage.IsBlocked);
+            var dialog = HostLoop.FindByPath("UI Root/DialogsParent/BarnStock_Dialog(Clone)");
+            _game.RunUntil(() => !dialog.activeInHierarchy, 5);
+        }
+
+        // F1: the restore toolbar's button on a storage not yet built.
+        [Fact]
+        public void RestoringAStorageBuildsItsFirstLevelOnTheServersAnswer()
+        {
+            var storage = _game.Toolbox.PlayerObserverData.ResourceStorageItems.Rows.Values.First(s => s.Level == 0);
+
+            storage.Restore();
+            _game.RunUntil(() => storage.Level == 1, 20);
+
+            Assert.False(storage.IsBlocked);
+        }
+
+        // D4: the fruit the player drags the secateurs over (what the tree's controller calls after
+        // dropping the fruit's resources): the last fruit moves the tree to its next state.
+        [Fact]
+        public void CollectingATreesLastFruitStartsItsNextStateOnTheServersAnswer()
+        {
+            var tree = _game.Toolbox.DynamicData.PlantItems.Rows.Values.First(p => p.IsReadyForCollecting && p.CurrentState == 0);
+            var state = tree.CurrentState;
+
+            tree.Collect(0);
+            _game.RunUntil(() => tree.CurrentState == state + 1, 20);
+
+            Assert.True(tree.TimeToFinish > 0);
+            Assert.NotEmpty(tree.NotCollectedFruitNumbers);
+        }
+
+        // D5: the ripening toolbar's boost button on a growing tree (a ripe one is picked first where
+        // none grows).
+        [Fact]
+        public void BoostingATreeSpendsCrystalsAndRipensItsFruitOnTheServersAnswer()
+        {
+            var toolbox = _game.Toolbox;
+            var tree = toolbox.DynamicData.PlantItems.Rows.Values.FirstOrDefault(p => p.TimeToFinish > 10);
+            if (tree == null)
+            {
+                tree = toolbox.DynamicData.PlantItems.Rows.Values.First(p => p.IsReadyForCollecting);
+                var state = tree.CurrentState;
+                tree.Collect(0);
+                _game.RunUntil(() => tree.CurrentState == state + 1, 20);
+            }
+            var crystals = toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CrystallsType);
+            var before = crystals.Count;
+            var cost = toolbox.AdminData.GameConstant.CalculateBoostCost(tree.TimeToFinish);
+
+            tree.BoostProduction();
+            _game.RunUntil(() => tree.IsReadyForCollecting, 20);
+
+            Assert.True(cost > 0);
+            Assert.Equal(before - cost, crystals.Count);
+        }
+
+        // D6: the dead tree's toolbar: calling friends for help spends one of the day's calls.
+        [Fact]
+        public void CallingHelpForADeadTreeMarksItAndSpendsACallOnTheServersAnswer()
+        {
+            var player = _game.Toolbox.PlayerObserverData.PlayerData;
+            var tree = _game.Toolbox.DynamicData.PlantItems.Rows.Values.First(p => p.IsTreeDead && !p.CalledForHelp);
+            var calls = player.CountOfCallHelpForRestorePlant;
+
+            Assert.True(tree.CanBeCalledForHelp);
+            tree.CallForHelp();
+            _game.RunUntil(() => tree.CalledForHelp, 20);
+
+            Assert.Equal(calls - 1, player.CountOfCallHelpForRestorePlant);
+        }
+
+        // D6: the dead tree's toolbar: cutting it spends the axe and removes the tree.
+        [Fact]
+        public void CuttingADeadTreeSpendsItsTollAndRemovesItOnTheServersAnswer()
+        {
+            var toolbox = _game.Toolbox;
+            var tree = toolbox.DynamicData.PlantItems.Rows.Values.Last(p => p.IsTreeDead && !p.CalledForHelp);
+            var toll = tree.PlantType.ResourcesNeededForCutting[0];
+            var tool = toolbox.PlayerObserverData.ResourceItems.Find(toll.ResourceType);
+            var before = tool.Count;
+
+            tree.CutTree();
+            _game.RunUntil(() => !toolbox.DynamicData.PlantItems.Rows.ContainsKey(tree.Id), 20);
+
+            Assert.Equal(before - toll.Count, tool.Count);
+        }
+
+        // D12: a tap on the ready totem collects its elements and starts the next cycle; its boost
+        // button then spends crystals to make it ready again.
+        [Fact]
+        public void CollectingATotemRestartsItAndBoostingItSpendsCrystals()
+        {
+            var toolbox = _game.Toolbox;
+            var totem = toolbox.DynamicData.TotemItems.Rows.Values.First();
+            var crystals = toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CrystallsType);
+
+            totem.CollectElements();
+            _game.RunUntil(() => totem.TimeToFinish > 0 && !totem.IsBlocked, 20);
+            var before = crystals.Count;
+            var cost = toolbox.AdminData.GameConstant.CalculateBoostCost(totem.TimeToFinish);
+
+            totem.BoostProduction();
+            _game.RunUntil(() => totem.TimeToFinish == 0 && !totem.IsBlocked, 20);
+
+            Assert.True(cost > 0);
+            Assert.Equal(before - cost, crystals.Count);
+        }
+
+        // D8: an hour after its last try the bot's timer asks the server to restore a plant, and the
+        // server's answer schedules the next try.
+        [Fact]
+        public void TheBotsPlantRestoringTimerAsksTheServerAndIsRescheduled()
+        {
+            var timers = _game.Toolbox.PlayerObserverData.PlayerData.Timers;
+            var due = TimeUtils.CalculateNowTime() - _game.Toolbox.AdminData.BotData.RestoresUsersPlantTime;
+            timers.BotRestoresUsersPlantStartTime = due;
+
+            timers.CalculateBotRestoresUsersPlantTimer();
+            _game.RunUntil(() => timers.BotRestoresUsersPlantStartTime != due, 20);
+
+            Assert.True(timers.TimeBeforeBotRestoresUsersPlantStartTime > 0);
+        }
+
+        // D9: the ruined plantation's recovery toolbar, its boost button, and the finished restoring.
+        [Fact]
+        public void RestoringAPlantationSpendsItsTollAndReadiesItForPlanting()
+        {
+            var toolbox = _game.Toolbox;
+            var plantation = toolbox.DynamicData.PlantationItems.Rows.Values.First(p => p.CurrentState == StructureState.DESTROYED);
+            var toll = plantation.PlantationType.TollForRestore[0];
+            var paid = toolbox.PlayerObserverData.ResourceItems.Find(toll.ResourceType);
+            var before = paid.Count;
+
+            plantation.StartRestoring();
+            _game.RunUntil(() => plantation.CurrentState == StructureState.RESTORING && !plantation.IsBlocked, 20);
+            Assert.Equal(before - toll.Count, paid.Count);
+            plantation.BoostRestoring();
+            _game.RunUntil(() => plantation.TimeToFinishRestoring == 0 && !plantation.IsBlocked, 20);
+            plantation.Restore();
+            _game.RunUntil(() => plantation.CurrentState == StructureState.NEED_TO_BE_PLANTED, 20);
+        }
+
+        // D10: the plantation's planting toolbar, then its boost button while it grows.
+        [Fact]
+        public void PlantingAPlantationAndBoostingItMakesItsCropReady()
+        {
+            var toolbox = _game.Toolbox;
+            var plantation = toolbox.DynamicData.PlantationItems.Rows.Values.First(p => p.CurrentState == StructureState.NEED_TO_BE_PLANTED);
+            var crystals = toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CrystallsType);
+
+            plantation.Plant();
+            _game.RunUntil(() => plantation.CurrentState == StructureState.PRODUCING && !plantation.IsBlocked, 20);
+            var before = crystals.Count;
+            var cost = toolbox.AdminData.GameConstant.CalculateBoostCost(plantation.TimeToFinishGrowing);
+            plantation.BoostGrowing();
+            _game.RunUntil(() => plantation.TimeToFinishGrowing == 0 && !plantation.IsBlocked, 20);
+
+            Assert.True(cost > 0);
+            Assert.Equal(before - cost, crystals.Count);
         }
     }
 }

@@ -1,11 +1,13 @@
 using System.IO;
+using System.Linq;
 using Assets.Entities;
+using Newtonsoft.Json;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    // Jobs A1-A7: from the program's start to the main panel, through the server stand-in.
+    // Jobs A1-A8: from the program's start to the main panel, through the server stand-in.
     [Collection("game")]
     public class StartJobsTests
     {
@@ -56,11 +58,57 @@ namespace Game.Tests
         [Fact]
         public void ThePlayersDataIsOnTheMainPanel()
         {
-            Assert.NotEmpty(_game.Toolbox.DynamicData.BedItems.Rows);
-            var panel = _game.Toolbox.OverlayMainPanel.View;
+            var served = JsonConvert.DeserializeObject<DynamicData_Proto>(_game.Server.PlayerDataJson);
+            var toolbox = _game.Toolbox;
+            foreach (var bed in served.BedItems)
+            {
+                Assert.True(toolbox.DynamicData.BedItems.Rows.ContainsKey(bed.Id));
+            }
+            var panel = toolbox.OverlayMainPanel.View;
             Assert.True(panel.gameObject.activeInHierarchy);
-            Assert.Equal("100", panel.MoneyPanel.CountLabel.text);
-            Assert.Equal("10", panel.CrystalsPanel.CountLabel.text);
+            var coins = toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CoinsType);
+            Assert.Equal(coins.Count.ToString(), panel.MoneyPanel.CountLabel.text);
+            Assert.Equal(toolbox.PlayerObserverData.PlayerData.Level.ToString(), HostLoop.FindByPath("UI Root/MainPanel(Clone)").GetComponentInChildren<MainPanelExpiriencePanel>().LevelLabel.text);
+        }
+
+        // A8: a friend's farm comes from the server; the visiting panel's home button loads the
+        // player's own farm again.
+        [Fact]
+        public void VisitingAFriendLoadsTheirFarmAndTheHomeButtonComesBack()
+        {
+            var toolbox = _game.Toolbox;
+            var friend = new FriendableItem(new FriendableItem_Proto { Id = new UserId_Proto { Type = UserIdType.USER_INTERNAL_ID, Value = "2" }, Level = 1, Name = "Friend" });
+
+            // What a friend card's visit button calls.
+            toolbox.VisitFriend(friend, Toolbox.ActionType.None);
+            _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.VisitingFriendPanel != null, 60);
+            Assert.True(toolbox.isFriendModeActive);
+            Assert.Same(friend, toolbox.PlayerObserverData.CurrentlyVisitingFriend);
+            Assert.Single(HostLoop.FindByPath("UI Root").transform.Cast<Transform>(), t => t.name == "MainPanel(Clone)");
+
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelVisitingFriend(Clone)/GoHomeButton"));
+            _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+            Assert.False(toolbox.isFriendModeActive);
+            Assert.Null(toolbox.PlayerObserverData.CurrentlyVisitingFriend);
+            Assert.Single(HostLoop.FindByPath("UI Root").transform.Cast<Transform>(), t => t.name == "MainPanel(Clone)");
+        }
+
+        // A5: an answer under the server's technical work holds the query back; it is sent again
+        // after the seconds the answer names, and its real answer comes then.
+        [Fact]
+        public void AQueryAnsweredWithMaintenanceIsSentAgainLater()
+        {
+            var quests = _game.Toolbox.PlayerObserverData.QuestItems;
+            var updated = false;
+            System.Action onUpdated = () => updated = true;
+            quests.OnUpdated += onUpdated;
+
+            _game.Server.StartMaintenance(1);
+            quests.Fetch();
+            _game.RunUntil(() => _game.Server.MaintenanceAnswersLeft == 0, 10);
+            Assert.False(updated);
+            _game.RunUntil(() => updated, 10);
+            quests.OnUpdated -= onUpdated;
         }
     }
 }

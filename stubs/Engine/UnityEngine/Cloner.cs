@@ -103,7 +103,8 @@ namespace UnityEngine
             return d;
         }
 
-        // Each null inspector field of a GameObject or Component type gets a blank child placeholder.
+        // Each null inspector field of a GameObject or Component type gets a blank child placeholder,
+        // and each empty inspector list of them one.
         internal static void FillFields(Component c)
         {
             var go = c.gameObject;
@@ -119,23 +120,38 @@ namespace UnityEngine
                     if (SerializedFields.IsEngineType(f.DeclaringType) && !f.IsDefined(typeof(HostPlaceholderFill), false)) continue;
                     var t = f.FieldType;
                     if (t == typeof(UI.Graphic) || t == typeof(UI.MaskableGraphic)) t = typeof(UI.Text);
+                    // A list the prefab fills in the inspector gets one blank element.
+                    var list = f.GetValue(c) as IList;
+                    if (list != null && t.IsGenericType && !f.IsDefined(typeof(HideInInspector), false))
+                    {
+                        var e = t.GetGenericArguments()[0];
+                        if (list.Count > 0 || (e != typeof(GameObject) && (!CanAdd(e) || s_Filling.Contains(e))) || s_Made >= MaxMade) continue;
+                        list.Add(MakeChild(go, f.Name, e));
+                        continue;
+                    }
                     if (t != typeof(GameObject) && (!CanAdd(t) || s_Filling.Contains(t))) continue;
                     if (!Object.IsNull(f.GetValue(c) as Object) || s_Made >= MaxMade) continue;
-                    s_Made++;
-                    var child = new GameObject(f.Name, true);
-                    child.m_IsAsset = false;
-                    child.HostIsPlaceholder = true;
-                    child.m_Transform.m_Parent = go.m_Transform;
-                    go.m_Transform.m_Children.Add(child.m_Transform);
-                    if (!go.IsAsset) HostLoop.RegisterObject(child);
-                    if (t == typeof(GameObject)) f.SetValue(c, child);
-                    else f.SetValue(c, child.FindOrMakeComponent(t));
+                    f.SetValue(c, MakeChild(go, f.Name, t));
                 }
             }
             finally
             {
                 s_Filling.RemoveAt(s_Filling.Count - 1);
             }
+        }
+
+        // A blank child placeholder under go, or the component of type t on it.
+        static object MakeChild(GameObject go, string name, Type t)
+        {
+            s_Made++;
+            var child = new GameObject(name, true);
+            child.m_IsAsset = false;
+            child.HostIsPlaceholder = true;
+            child.m_Transform.m_Parent = go.m_Transform;
+            go.m_Transform.m_Children.Add(child.m_Transform);
+            if (!go.IsAsset) HostLoop.RegisterObject(child);
+            if (t == typeof(GameObject)) return child;
+            return child.FindOrMakeComponent(t);
         }
 
         // A blank template object named after what was asked: not in the scene until instantiated.

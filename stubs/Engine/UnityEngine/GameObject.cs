@@ -278,6 +278,8 @@ namespace UnityEngine
 
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
         {
+            // No list to fill leaves the caller's null as it is (MovableController checks for it after the call).
+            if (results == null) return;
             results.Clear();
             var found = new List<Component>();
             CollectInChildren(typeof(T), includeInactive, found);

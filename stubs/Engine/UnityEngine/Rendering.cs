@@ -300,6 +300,18 @@ namespace UnityEngine
         {
             m_StateName = stateName;
             m_State = StringToHash(stateName);
+            // A placeholder's animator (its art is not written) holds each state played, as a clip of no length.
+            if (gameObject != null && gameObject.HostIsPlaceholder && stateName != null)
+            {
+                if (runtimeAnimatorController == null) runtimeAnimatorController = new RuntimeAnimatorController();
+                var clips = runtimeAnimatorController.animationClips;
+                if (Array.Find(clips, c => c.name == stateName) == null)
+                {
+                    Array.Resize(ref clips, clips.Length + 1);
+                    clips[clips.Length - 1] = new AnimationClip { name = stateName };
+                    runtimeAnimatorController.animationClips = clips;
+                }
+            }
         }
 
         public void Play(int stateNameHash) { Play(stateNameHash, -1, float.NegativeInfinity); }

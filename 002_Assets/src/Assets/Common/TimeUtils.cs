@@ -35,7 +35,7 @@ namespace Assets.Common
 
         public static int CalculateTimeToFinish(int startTime, int duration)
         {
-            return startTime + duration - CalculateNowTime();
+            return Math.Max(startTime + duration - CalculateNowTime(), 0);
         }
 
         /// <summary>

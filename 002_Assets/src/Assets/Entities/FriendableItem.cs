@@ -153,9 +153,9 @@ namespace Assets.Entities
             FriendshipStatus = itemToCopy.FriendshipStatus;
             MaskedByType = itemToCopy.MaskedByType;
 
+            OnUpdate = new List<Action>();
             if (copyEvents)
             {
-                OnUpdate = new List<Action>();
                 OnUpdate.AddRange(itemToCopy.OnUpdate);
             }
             ReloadAvatar();

@@ -149,6 +149,18 @@ namespace Assets.Entities
 
         #region Adding and spending
 
+        /// <summary>
+        /// The main panel's counter (or the panel that shows the resource) follows the new count.
+        /// </summary>
+        private static void UpdateMainPanel(ResourceType resourceType)
+        {
+            var mainPanel = MonoSingleton<Toolbox>.Instance.OverlayMainPanel;
+            if (mainPanel != null && mainPanel.View != null && mainPanel.PanelsForUpdatesData != null)
+            {
+                mainPanel.UpdateResourcePanel(resourceType);
+            }
+        }
+
         public void Add(List<Requirement> requirements)
         {
             for (int i = 0; i < requirements.Count; i++)
@@ -166,6 +178,7 @@ namespace Assets.Entities
                 {
                     OnSomeResourceAdded(requirement);
                 }
+                UpdateMainPanel(requirement.ResourceType);
             }
 
             if (OnResourcesDataChanged != null)
@@ -176,7 +189,7 @@ namespace Assets.Entities
 
         /// <summary>
         /// Spends the resources when the player has all of them; otherwise offers to buy what is
-        /// missing, and spends after the purchase.
+        /// missing, and after the purchase calls actionAfterBuyingMissedResources (the caller spends again).
         /// </summary>
         public void Spend(List<Requirement> requirements, Action actionIfSuccess, Action actionAfterBuyingMissedResources,
             NotEnoughResourcesDialogItem.NERDialogMode dialogMode)
@@ -193,10 +206,7 @@ namespace Assets.Entities
 
             if (missing.Count > 0)
             {
-                MonoSingleton<Toolbox>.Instance.RequirementsManager.ShowDialogNotEnoughResources(missing, () =>
-                {
-                    Spend(requirements, actionAfterBuyingMissedResources, null, dialogMode);
-                }, dialogMode);
+                MonoSingleton<Toolbox>.Instance.RequirementsManager.ShowDialogNotEnoughResources(missing, actionAfterBuyingMissedResources, dialogMode);
                 return;
             }
 
@@ -207,6 +217,7 @@ namespace Assets.Entities
                 {
                     OnSomeResourceSpent(requirements[i]);
                 }
+                UpdateMainPanel(requirements[i].ResourceType);
             }
 
             if (OnResourcesDataChanged != null)

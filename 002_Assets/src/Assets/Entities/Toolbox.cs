@@ -254,11 +254,11 @@ namespace Assets.Entities
                 yield return null;
             }
             DynamicData.Deploy();
-            yield return StartCoroutine(DynamicData.Calculate());
             if (isNormalModeActive)
             {
                 yield return StartCoroutine(PlayerObserverData.Deploy());
             }
+            yield return StartCoroutine(DynamicData.Calculate());
             LoadersManager.ChangeActiveLoaderProgress(0.6f);
 
             StaticData = new StaticData();
@@ -296,6 +296,11 @@ namespace Assets.Entities
                 if (value == null || value is PlayerData)
                 {
                     continue;
+                }
+                // The server's mailbox answers go to the player's own mailbox (PlayerObserverData).
+                if (value is MailboxItem && isNormalModeActive)
+                {
+                    value = PlayerObserverData.MailboxItem;
                 }
 
                 var rowsProperty = value.GetType().GetProperty("Rows");
@@ -363,8 +368,14 @@ namespace Assets.Entities
             }
             if (OverlayMainPanel != null)
             {
+                // The panel's controller destroys its resizable part; the panel's own object goes here.
+                var mainPanelObject = OverlayMainPanel.View != null ? OverlayMainPanel.View.gameObject : null;
                 OverlayMainPanel.Destroy();
                 OverlayMainPanel = null;
+                if (mainPanelObject != null)
+                {
+                    Destroy(mainPanelObject);
+                }
             }
             if (SceneController != null)
             {

@@ -1,7 +1,7 @@
 // Stand-in for the PlayFab client SDK's PlayFabClientAPI (an online service these machines lack).
 // A login makes the player's id and session ticket from the device or custom id it is given; push
-// registration is accepted and recorded nowhere; a purchase receipt cannot be validated here, so
-// ValidateGooglePlayPurchase always refuses.
+// registration is accepted and recorded nowhere; ValidateGooglePlayPurchase accepts a receipt
+// only for an order that the store (the Unity IAP stand-in) answered as paid, for that product.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -34,7 +34,22 @@ namespace PlayFab
 
         public static void ValidateGooglePlayPurchase(ValidateGooglePlayPurchaseRequest request, Action<ValidateGooglePlayPurchaseResult> resultCallback, Action<PlayFabError> errorCallback)
         {
-            errorCallback(new PlayFabError(PlayFabErrorCode.InvalidReceipt, "No store on this machine can confirm the receipt"));
+            Newtonsoft.Json.Linq.JObject receipt = null;
+            try
+            {
+                receipt = Newtonsoft.Json.Linq.JObject.Parse(request.ReceiptJson ?? string.Empty);
+            }
+            catch (Newtonsoft.Json.JsonException)
+            {
+            }
+
+            if (receipt == null || !UnityEngine.Purchasing.StoreController.IsPaid((string)receipt["orderId"], (string)receipt["productId"]))
+            {
+                errorCallback(new PlayFabError(PlayFabErrorCode.InvalidReceipt, "The store did not answer this order as paid"));
+                return;
+            }
+
+            resultCallback(new ValidateGooglePlayPurchaseResult());
         }
 
         private static void Login(string id, bool createAccount, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback)

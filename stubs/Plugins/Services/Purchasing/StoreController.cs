@@ -1,7 +1,8 @@
 // Stand-in for Unity IAP's store controller, listener and extension interfaces
 // (UnityEngine.Purchasing; the app stores are hosts these machines lack). A purchase answers unpaid
 // through OnPurchaseFailed; with StandardPurchasingModule.TestOnlyPaid (tests only) it answers paid
-// through ProcessPurchase with a receipt, and stays pending until ConfirmPendingPurchase.
+// through ProcessPurchase with a receipt, and stays pending until ConfirmPendingPurchase; the store
+// keeps the orders it answered paid, for receipt validation.
 using System;
 using System.Collections.Generic;
 
@@ -59,7 +60,8 @@ namespace UnityEngine.Purchasing
     {
         private readonly IStoreListener _listener;
         private readonly List<Product> _pending = new List<Product>();
-        private int _lastTransactionId;
+        private static readonly Dictionary<string, string> _paidOrders = new Dictionary<string, string>();
+        private static int _lastTransactionId;
 
         public StoreController(IStoreListener listener, ConfigurationBuilder builder)
         {
@@ -117,10 +119,21 @@ namespace UnityEngine.Purchasing
 
             product.transactionID = "TEST." + (++_lastTransactionId);
             product.receipt = MakeReceipt(product);
+            _paidOrders[product.transactionID] = product.definition.storeSpecificId;
             if (_listener.ProcessPurchase(new PurchaseEventArgs(product)) == PurchaseProcessingResult.Pending)
             {
                 _pending.Add(product);
             }
+        }
+
+        /// <summary>
+        /// Whether the store answered this order as paid, for this product (what a receipt
+        /// validation asks the store).
+        /// </summary>
+        internal static bool IsPaid(string orderId, string storeSpecificId)
+        {
+            string paidProduct;
+            return orderId != null && _paidOrders.TryGetValue(orderId, out paidProduct) && paidProduct == storeSpecificId;
         }
 
         public void ConfirmPendingPurchase(Product product)

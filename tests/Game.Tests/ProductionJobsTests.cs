@@ -1,0 +1,281 @@
+using System.Linq;
+using Assets.Common;
+using Assets.Entities;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Production jobs E1-E7 (manufacture and tea house), through the server stand-in and RPCDispatcher.
+    [Collection("game")]
+    public class ProductionJobsTests
+    {
+        readonly GameSession _game;
+
+        public ProductionJobsTests(GameSession game)
+        {
+            _game = game;
+        }
+
+        ManufactureItem Mill()
+        {
+            return _game.Toolbox.DynamicData.ManufactureItems.Rows.Values.First(m => m.IsBuilded);
+        }
+
+        ProducibleType Flour(ManufactureItem mill)
+        {
+            return mill.ManufactureType.ProducibleTypes.First(p => p.RequieringResources.All(r => Owned(r) >= r.Count));
+        }
+
+        int Owned(Requirement requirement)
+        {
+            return _game.Toolbox.RequirementsManager.CalculateOwnedCount(requirement, true);
+        }
+
+        int Crystals()
+        {
+            return Owned(new Requirement(_game.Toolbox.AdminData.ResourceTypes.CrystallsType, 1));
+        }
+
+        // Starts a product as the dialog's drop does and waits for the server's start time.
+        void StartAndConfirm(ManufactureItem mill, ProducibleType producible)
+        {
+            var queued = mill.ProduciblesQueue.Count;
+            mill.StartProducing(producible);
+            _game.RunUntil(() => mill.ProduciblesQueue.Count == queued + 1 && mill.ProduciblesQueue.Last().ProducibleItem.StartTime > 0 && !mill.IsBoostingBlocked, 20);
+        }
+
+        // E1: a recipe dropped into a free queue cell spends its ingredients and starts on the server's time.
+        [Fact]
+        public void StartingAManufactureSpendsTheIngredientsAndQueuesTheProduct()
+        {
+            var mill = Mill();
+            var flour = Flour(mill);
+            var ingredient = flour.RequieringResources[0];
+            var before = Owned(ingredient);
+
+            StartAndConfirm(mill, flour);
+
+            Assert.Equal(before - ingredient.Count, Owned(ingredient));
+            Assert.Equal(flour, mill.ProduciblesQueue.Last().ProducibleItem.Producible);
+        }
+
+        // E1, without the ingredients: the not-enough-resources dialog, and nothing queued.
+        [Fact]
+        public void StartingAManufactureWithoutIngredientsShowsTheNotEnoughDialog()
+        {
+            var mill = Mill();
+            var flour = mill.ManufactureType.ProducibleTypes[0];
+            var ingredient = _game.Toolbox.PlayerObserverData.ResourceItems.Find(flour.RequieringResources[0].ResourceType);
+            var owned = ingredient.Count;
+            var queued = mill.ProduciblesQueue.Count;
+            ingredient.Count = flour.RequieringResources[0].Count - 1;
+            try
+            {
+                mill.StartProducing(flour);
+                _game.Wait(1);
+
+                Assert.NotNull(HostLoop.FindByPath("UI Root/DialogsParent/RequirementNotEnoughDialog(Clone)"));
+                Assert.Equal(queued, mill.ProduciblesQueue.Count);
+            }
+            finally
+            {
+                ingredient.Count = owned;
+                _game.Toolbox.UserInterfacesManager.CloseAll();
+                _game.Wait(1);
+            }
+        }
+
+        // E2: the boost button spends crystals; the product leaves the queue for the storage.
+        [Fact]
+        public void BoostingAManufactureSpendsCrystalsAndDeliversTheProduct()
+        {
+            var mill = Mill();
+            if (mill.CurrentProducibleItem == null)
+            {
+                StartAndConfirm(mill, Flour(mill));
+            }
+            var head = mill.CurrentProducibleItem;
+            var product = head.ProducibleItem.Producible.ProducingResources[0];
+            var owned = Owned(product);
+            var crystals = Crystals();
+
+            mill.BoostProduction();
+            _game.RunUntil(() => !mill.ProduciblesQueue.Contains(head) && Owned(product) == owned + product.Count, 20);
+
+            Assert.True(Crystals() < crystals);
+        }
+
+        // E3: a ready product collected from its cell goes into the storage.
+        [Fact]
+        public void CollectingAReadyProductAddsItToTheStorage()
+        {
+            var mill = Mill();
+            Assert.NotEmpty(mill.CompletedProducibles);
+            var ready = mill.CompletedProducibles.Count;
+            var product = mill.CompletedProducibles[0].ProducibleItem.Producible.ProducingResources[0];
+            var owned = Owned(product);
+
+            mill.CollectProduced(0);
+            _game.RunUntil(() => mill.CompletedProducibles.Count == ready - 1 && Owned(product) == owned + product.Count, 20);
+        }
+
+        // E4: the buy-cell panel's confirm button buys one more queue cell and one more ready cell.
+        [Fact]
+        public void BuyingExtraCellsAddsAQueueCellAndAReadyCell()
+        {
+            var mill = Mill();
+            var cells = mill.ProducingCellsCount;
+            var readyCells = mill.ReadyCellsCount;
+            var crystals = Crystals();
+            var cost = mill.BuyAdditionalCellCost + mill.BuyAdditionalReadyCellCost;
+
+            mill.BuyAdditionalProducingCell();
+            mill.BuyingAdditionalReadyCell();
+            _game.RunUntil(() => mill.ProducingCellsCount == cells + 1 && mill.ReadyCellsCount == readyCells + 1, 20);
+
+            Assert.Equal(crystals - cost, Crystals());
+        }
+        // E5: a manufacture whose building time is over, finished: the tent comes off and it is built.
+        [Fact]
+        public void FinishingAManufacturesBuildingCompletesIt()
+        {
+            var building = _game.Toolbox.DynamicData.ManufactureItems.Rows.Values.First(m => m.State == StructureState.BUILDING && m.TimeToFinishBuild <= 0);
+            var tentOff = false;
+            building.BuildingTentPulledOff += () => tentOff = true;
+
+            building.FinishBuilding();
+            _game.RunUntil(() => building.State == StructureState.COMPLETE, 20);
+
+            Assert.True(tentOff);
+        }
+
+        TeaHouseItem TeaHouse(StructureState state)
+        {
+            return _game.Toolbox.DynamicData.TeaHouseItems.Rows.Values.First(t => t.CurrentState == state);
+        }
+
+        // E6: a destroyed tea house restored for its toll, its restoring sped up for crystals.
+        [Fact]
+        public void RestoringATeaHouseSpendsTheTollAndBoostingSpendsCrystals()
+        {
+            var house = TeaHouse(StructureState.DESTROYED);
+            var toll = house.TeaHouseType.TollForRestore[0];
+            var owned = Owned(toll);
+
+            house.StartRestoring();
+            _game.RunUntil(() => house.CurrentState == StructureState.RESTORING && house.StartTimeForRestore > 0, 20);
+            Assert.Equal(owned - toll.Count, Owned(toll));
+
+            var crystals = Crystals();
+            var blocked = false;
+            house.BlockPlaceableController += b => blocked = b;
+            house.BoostRestoring();
+            Assert.True(blocked);
+            _game.RunUntil(() => !blocked, 20);
+            Assert.True(Crystals() < crystals);
+        }
+
+        // E6: a tea house whose restoring time is over, touched, is restored.
+        [Fact]
+        public void FinishingATeaHousesRestoringCompletesIt()
+        {
+            var house = _game.Toolbox.DynamicData.TeaHouseItems.Rows.Values.First(t => t.CurrentState == StructureState.RESTORING && t.TimeToFinishRestore <= 0);
+
+            house.Restore();
+            _game.RunUntil(() => house.CurrentState == StructureState.COMPLETE, 20);
+        }
+
+        // E7: tea dragged into a free cell spends its ingredients and brews on the server's time.
+        [Fact]
+        public void BrewingTeaSpendsTheIngredientsAndQueuesTheTea()
+        {
+            var house = _game.Toolbox.DynamicData.TeaHouseItems.Rows.Values.First(t => t.CurrentState >= StructureState.COMPLETE && t.HasEmptyCells);
+            var tea = _game.Toolbox.AdminData.TeaTypes.Rows.Values.First();
+            var ingredient = tea.ProducingTea.RequieringResources[0];
+            var owned = Owned(ingredient);
+            var queued = house.TeasQueue.Count;
+
+            house.StartProducing(tea);
+            _game.RunUntil(() => house.TeasQueue.Count == queued + 1 && house.TeasQueue.Last().TeaProducingItem.StartTime > 0, 20);
+
+            Assert.Equal(owned - ingredient.Count, Owned(ingredient));
+            Assert.Equal(StructureState.PRODUCING, house.CurrentState);
+        }
+
+        // E7, without the ingredients: the not-enough-resources dialog, and nothing brewing.
+        [Fact]
+        public void BrewingTeaWithoutIngredientsShowsTheNotEnoughDialog()
+        {
+            var house = _game.Toolbox.DynamicData.TeaHouseItems.Rows.Values.First(t => t.CurrentState >= StructureState.COMPLETE && t.HasEmptyCells);
+            var tea = _game.Toolbox.AdminData.TeaTypes.Rows.Values.First();
+            var ingredient = _game.Toolbox.PlayerObserverData.ResourceItems.Find(tea.ProducingTea.RequieringResources[0].ResourceType);
+            var owned = ingredient.Count;
+            var queued = house.TeasQueue.Count;
+            ingredient.Count = tea.ProducingTea.RequieringResources[0].Count - 1;
+            try
+            {
+                house.StartProducing(tea);
+                _game.Wait(1);
+
+                Assert.NotNull(HostLoop.FindByPath("UI Root/DialogsParent/RequirementNotEnoughDialog(Clone)"));
+                Assert.Equal(queued, house.TeasQueue.Count);
+            }
+            finally
+            {
+                ingredient.Count = owned;
+                _game.Toolbox.UserInterfacesManager.CloseAll();
+                _game.Wait(1);
+            }
+        }
+
+        // E7: the brewing tea sped up for crystals; the tea goes into the storage.
+        [Fact]
+        public void BoostingTeaSpendsCrystalsAndDeliversTheTea()
+        {
+            var house = _game.Toolbox.DynamicData.TeaHouseItems.Rows.Values.First(t => t.CurrentState >= StructureState.COMPLETE && (t.TeasQueue.Count > 0 || t.HasEmptyCells));
+            if (house.TeasQueue.Count == 0)
+            {
+                house.StartProducing(_game.Toolbox.AdminData.TeaTypes.Rows.Values.First());
+                _game.RunUntil(() => house.TeasQueue.Count == 1 && house.TeasQueue[0].TeaProducingItem.StartTime > 0, 20);
+            }
+            var head = house.TeasQueue[0];
+            var product = head.TeaProducingItem.TeaType.ProducingTea.ProducingResources[0];
+            var owned = Owned(product);
+            var crystals = Crystals();
+
+            house.BoostProduction();
+            _game.RunUntil(() => !house.TeasQueue.Contains(head) && Owned(product) == owned + product.Count, 20);
+
+            Assert.True(Crystals() < crystals);
+        }
+
+        // E7: the ready tea collected from its cloud goes into the storage.
+        [Fact]
+        public void CollectingReadyTeaAddsItToTheStorage()
+        {
+            var house = _game.Toolbox.DynamicData.TeaHouseItems.Rows.Values.First(t => t.CompletedTeas.Count > 0);
+            var ready = house.CompletedTeas.Count;
+            var product = house.CompletedTeas[0].TeaProducingItem.TeaType.ProducingTea.ProducingResources[0];
+            var owned = Owned(product);
+
+            house.CollectProduced();
+            _game.RunUntil(() => house.CompletedTeas.Count == ready - 1 && Owned(product) == owned + product.Count, 20);
+        }
+
+        // E7: one more brewing cell bought for crystals.
+        [Fact]
+        public void BuyingATeaCellAddsABrewingCell()
+        {
+            var house = _game.Toolbox.DynamicData.TeaHouseItems.Rows.Values.First(t => t.CurrentState >= StructureState.COMPLETE && t.ProducingCellsCount < t.TeaHouseType.MaxProducingCellsCount);
+            var cells = house.ProducingCellsCount;
+            var crystals = Crystals();
+            var cost = house.BuyAdditionalCellCost;
+
+            house.BuyAddtionalCell();
+            _game.RunUntil(() => house.ProducingCellsCount == cells + 1, 20);
+
+            Assert.Equal(crystals - cost, Crystals());
+        }
+    }
+}

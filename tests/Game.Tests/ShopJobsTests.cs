@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Entities;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Jobs K1-K3, L1-L5, M1-M3: customisation, purchases, ads and background services, through
+    // the server stand-in and RPCDispatcher.
+    [Collection("game")]
+    public class ShopJobsTests
+    {
+        const string BuyCurrencyDialog = "UI Root/DialogsParent/BuyCurrencyDialog(Clone)";
+        const string FirstPack = BuyCurrencyDialog + "/CrystallsGrid/0000";
+
+        readonly GameSession _game;
+
+        public ShopJobsTests(GameSession game)
+        {
+            _game = game;
+        }
+
+        // L1: the first real-money pack of the currency dialog; the store answers unpaid, so the
+        // purchase is cancelled, nothing is granted and the dialog takes clicks again.
+        [Fact]
+        public void AnUnpaidPackGrantsNothing()
+        {
+            var reward = OpenCurrencyDialogAtFirstPack();
+            var before = Owned(reward);
+
+            _game.Host(Start.Program.Click(FirstPack + "/BuyForRealButton/_button"));
+            _game.Wait(1);
+
+            Assert.False(_game.Toolbox.PaymentManager.IsManuallyStartedTransactionInProcess);
+            Assert.Equal(before, Owned(reward));
+            Assert.True(Shown(BuyCurrencyDialog));
+            _game.Host(Start.Program.Click(BuyCurrencyDialog + "/TitleView/CloseButton"));
+            _game.RunUntil(() => !Shown(BuyCurrencyDialog), 10);
+        }
+
+        // L1: paid in the store, validated, confirmed by the server (COMPLETE_PURCHASE, then
+        // CLOSE_PURCHASE): the pack's reward is granted and the dialog closes.
+        [Fact]
+        public void APaidPackIsConfirmedByTheServerAndGranted()
+        {
+            var reward = OpenCurrencyDialogAtFirstPack();
+            var before = Owned(reward);
+
+            StandardPurchasingModule.TestOnlyPaid = true;
+            try
+            {
+                _game.Host(Start.Program.Click(FirstPack + "/BuyForRealButton/_button"));
+                _game.RunUntil(() => Owned(reward) == before + reward.Count, 20);
+            }
+            finally
+            {
+                StandardPurchasingModule.TestOnlyPaid = false;
+            }
+
+            Assert.False(_game.Toolbox.PaymentManager.IsManuallyStartedTransactionInProcess);
+            Assert.True(_game.Toolbox.PlayerObserverData.PlayerData.Flags.FirstTimeBoughtCurrency);
+            _game.RunUntil(() => !Shown(BuyCurrencyDialog), 10);
+        }
+
+        // K1: the outfit being viewed, saved as the dialog's save button does: the server's answer
+        // dresses the character in it.
+        [Fact]
+        public void ASavedOutfitDressesTheCharacter()
+        {
+            var character = _game.Toolbox.DynamicData.CharacterItems.Rows.Values.First();
+            var element = _game.Toolbox.AdminData.CustomizeManagerType.GetSetElementsForCharacter(character.CharacterType.Id).First();
+
+            _game.Toolbox.PlayerObserverData.CustomizeManagerItem.SaveOutfit(character.Id, new List<SetElementType> { element });
+            _game.RunUntil(() => character.GetEquippedSetElements().Contains(element), 20);
+        }
+
+        // K3: a new set element selected in the dialog is marked viewed on the server's answer.
+        [Fact]
+        public void ANewSetElementIsMarkedViewed()
+        {
+            var customize = _game.Toolbox.PlayerObserverData.CustomizeManagerItem;
+            var element = customize.RowsSetElementItems.Values.First();
+            element.Reviewed = false;
+
+            customize.ViewNewSetElement(element);
+            _game.RunUntil(() => element.Reviewed, 20);
+        }
+
+        // L5: a rewarded video watched for the altar's minigame energy (the altar dialog's watch-ad
+        // button): when it ends, the server's answer adds the altar's advertisement energy.
+        [Fact]
+        public void AWatchedVideoGivesTheAltarItsEnergy()
+        {
+            var altar = _game.Toolbox.DynamicData.AltarItem;
+            var before = altar.OwnProgressCapacityPercents;
+            Assert.True(_game.Toolbox.ADsManager.HasReadyADs(ADsManager.PlaceType.AltarMinigameRestoreMinigameEnergy));
+
+            _game.Toolbox.ADsManager.ShowADs(ADsManager.PlaceType.AltarMinigameRestoreMinigameEnergy);
+            _game.RunUntil(() => altar.OwnProgressCapacityPercents == before + altar.Type.AdvertisimentEnergyReward, 20);
+        }
+
+        // Opens the currency dialog from the HUD's crystals button; answers the reward of the pack
+        // in its first slot.
+        Requirement OpenCurrencyDialogAtFirstPack()
+        {
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/CrystalsPanel/BuyThisResource"));
+            _game.RunUntil(() => Shown(FirstPack), 10);
+            var title = HostLoop.FindByPath(FirstPack).GetComponent<BuyCurrencySlotView>().MainTitle.GetComponent<UILabel>().text;
+            return _game.Toolbox.AdminData.BuyCurrencyTypes.Rows.Values.First(x => x.Name == title).Rewards[0];
+        }
+
+        static bool Shown(string path)
+        {
+            var go = HostLoop.FindByPath(path);
+            return go != null && go.activeInHierarchy;
+        }
+
+        int Owned(Requirement requirement)
+        {
+            return (int)_game.Toolbox.RequirementsManager.CalculateOwnedCount(requirement, true);
+        }
+    }
+}
