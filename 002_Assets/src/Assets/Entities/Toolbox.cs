@@ -258,11 +258,12 @@ namespace Assets.Entities
             {
                 yield return StartCoroutine(PlayerObserverData.Deploy());
             }
+            // The static scene first: the zones' calculation looks up the scene's ZonesParent.
+            StaticData = new StaticData();
+            StaticData.LoadFromAsset(Resources.Load<TextAsset>(_staticDataAssetName));
             yield return StartCoroutine(DynamicData.Calculate());
             LoadersManager.ChangeActiveLoaderProgress(0.6f);
 
-            StaticData = new StaticData();
-            StaticData.LoadFromAsset(Resources.Load<TextAsset>(_staticDataAssetName));
             CameraMovementController = Camera.main.GetComponent<CameraMovementController>();
             yield return StartCoroutine(InstantiateSceneObjects());
             LoadersManager.ChangeActiveLoaderProgress(0.8f);
