@@ -42,7 +42,15 @@ namespace Start
             new SceneObject { Path = "UI Root/UIDragDropRoot", Scripts = new[] { "UIDragDropRoot" }, Layer = "UI" },
             new SceneObject { Path = "Main Camera", Scripts = new[] { "UnityEngine.Camera", "Assets.Common.CameraScripts.CameraMovementController" }, Tag = "MainCamera", CameraSize = 5f },
             new SceneObject { Path = "TimerDispatcher", Scripts = new[] { "Assets.Arch.Interop.Timers.TimerDispatcher" } },
-            new SceneObject { Path = "Toolbox", Scripts = new[] { "Assets.Entities.Toolbox" } }
+            new SceneObject { Path = "Toolbox", Scripts = new[] { "Assets.Entities.Toolbox" } },
+            // The closed zones' clouds (ZoneItems looks them up by the zone type's CloudsParentName).
+            new SceneObject { Path = "ZonesParent", Scripts = new string[0] },
+            new SceneObject { Path = "ZonesParent/Zone2", Scripts = new string[0] },
+            new SceneObject { Path = "ZonesParent/Zone2/BlockingZoneObjects", Scripts = new string[0] },
+            new SceneObject { Path = "ZonesParent/Zone2/Clouds", Scripts = new[] { "UnityEngine.SpriteRenderer", "UnityEngine.BoxCollider2D" } },
+            new SceneObject { Path = "ZonesParent/Zone3", Scripts = new string[0] },
+            new SceneObject { Path = "ZonesParent/Zone3/BlockingZoneObjects", Scripts = new string[0] },
+            new SceneObject { Path = "ZonesParent/Zone3/Clouds", Scripts = new[] { "UnityEngine.SpriteRenderer", "UnityEngine.BoxCollider2D" } }
         };
 
         // Builds the scene's objects that are not there yet (objects kept by DontDestroyOnLoad stay).

@@ -105,7 +105,7 @@ public class CommunityInboxView : MonoBehaviour
     {
         switch (message.MessageType)
         {
-            case CommunityMessageType.ACCEPT_JOIN_COMMUNITY_FOR_PLAYER:
+            case CommunityMessageType.WE_HAVE_BEEN_INVITED:
 
                 var myCommunity = Toolbox.Instance.PlayerObserverData.PlayerData.CurrentCommunity;
                 if (myCommunity != null)
@@ -120,7 +120,7 @@ public class CommunityInboxView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.ADMIN_NOTIFICATION_OF_USER_MOVING_IN_APPROVAL_STAGE:
+            case CommunityMessageType.PLAYER_JOIN_REQUEST:
 
                 var myCommunityInAdminApproveNotif = Toolbox.Instance.PlayerObserverData.PlayerData.CurrentCommunity;
                 if ((myCommunityInAdminApproveNotif != null) && (OnAcceptThatPlayerInMyCommunity != null))
@@ -143,7 +143,7 @@ public class CommunityInboxView : MonoBehaviour
     {
         switch (message.MessageType)
         {
-            case CommunityMessageType.ACCEPT_JOIN_COMMUNITY_FOR_PLAYER:
+            case CommunityMessageType.WE_HAVE_BEEN_INVITED:
 
                 if (OnRefuseInvitationToJoinTheirCommunityClicked != null)
                 {
@@ -151,7 +151,7 @@ public class CommunityInboxView : MonoBehaviour
                 }
                 break;
 
-            case CommunityMessageType.ADMIN_NOTIFICATION_OF_USER_MOVING_IN_APPROVAL_STAGE:
+            case CommunityMessageType.PLAYER_JOIN_REQUEST:
 
                 if (OnRefuseThatPlayerToJoinToMyCommunity != null)
                 {

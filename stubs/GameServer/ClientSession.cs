@@ -21,7 +21,7 @@ using ProtoBuf.Meta;
 
 namespace GameServer
 {
-    public class ClientSession
+    public partial class ClientSession
     {
         private readonly Server _server;
         private readonly WebSocket _socket;
@@ -116,10 +116,19 @@ namespace GameServer
             else if (wheelMessage != null)
             {
                 AnswerWheelOfFortune(wheelMessage);
+                AnswerWheelOfFortuneTimes(wheelMessage, answer);
             }
             else if (message is OrderMessage_Proto)
             {
                 AnswerOrder((OrderMessage_Proto)message);
+            }
+            else if (IsBoostOfWholeWait(message))
+            {
+                answer.Time = WaitOverStartTime(message);
+            }
+            else if (message is KitchenMessage_Proto)
+            {
+                AnswerKitchen((KitchenMessage_Proto)message);
             }
             else if (message is RoadSideShopMessage_Proto && ((RoadSideShopMessage_Proto)message).Function == RoadSideShopFunction.ROADSIDE_SHOP_BUY_CELL)
             {
@@ -133,6 +142,14 @@ namespace GameServer
             {
                 answer.Time = BurntDownStartTime(((GarbageMessage_Proto)message).Id);
             }
+            else if (message is GarbageMessage_Proto && ((GarbageMessage_Proto)message).Function == GarbageFunction.GARBAGE_GENERATE_AFTER_TIME)
+            {
+                AnswerGeneratedGarbage((GarbageMessage_Proto)message);
+            }
+            else if (message is LocationMessage_Proto)
+            {
+                AnswerLocation((LocationMessage_Proto)message, answer);
+            }
             else if (message is QuestMessage_Proto && ((QuestMessage_Proto)message).Function == QuestFunction.QUEST_FETCH_QUESTS)
             {
                 ((QuestMessage_Proto)message).Quests = _server.ReadPlayerData().QuestItems;
@@ -141,9 +158,49 @@ namespace GameServer
             {
                 AnswerCustomize((CustomizeMessage_Proto)message);
             }
+            else if (message is ChatMessage_Proto)
+            {
+                AnswerChat((ChatMessage_Proto)message);
+            }
+            else if (message is PlayerLikesDataMessage_Proto)
+            {
+                AnswerLikes((PlayerLikesDataMessage_Proto)message);
+            }
+            else if (message is AirTempleMessage_Proto)
+            {
+                AnswerCommunity((AirTempleMessage_Proto)message);
+            }
+            else if (message is CeremonyMessage_Proto)
+            {
+                AnswerCeremony((CeremonyMessage_Proto)message, answer);
+            }
+            else if (message is StallMessage_Proto)
+            {
+                AnswerStall((StallMessage_Proto)message, answer);
+            }
+            else if (message is MarketMessage_Proto)
+            {
+                AnswerMarket((MarketMessage_Proto)message);
+            }
+            else if (message is AltarMessage_Proto)
+            {
+                AnswerAltar((AltarMessage_Proto)message);
+            }
+            else if (message is TarsiHouseMessage_Proto)
+            {
+                AnswerTarsiHouse((TarsiHouseMessage_Proto)message, answer);
+            }
+            else if (message is LeaderboardMessage_Proto)
+            {
+                AnswerLeaderboard((LeaderboardMessage_Proto)message);
+            }
             else if (message is FriendMessage_Proto)
             {
                 AnswerFriend((FriendMessage_Proto)message);
+            }
+            else if (message is PlayerDataMessage_Proto)
+            {
+                AnswerPlayerData((PlayerDataMessage_Proto)message);
             }
             else if (message is SystemInternalMessage_Proto)
             {
@@ -179,9 +236,11 @@ namespace GameServer
                     {
                         message.DynamicData = _server.ReadPlayerData();
                         StartBotTimers(message.DynamicData.PlayerDataItem);
+                        message.DynamicData.BuyCurrencyOffers.ForEach(x => x.StartTimeStamp = x.StartTimeStamp == 0 ? Now() : x.StartTimeStamp);
                         break;
                     }
             }
+            AnswerOtherUsers(message);
 
             message.AdditionalLoginData = null;
             message.ServerVersion = null;
@@ -317,6 +376,7 @@ namespace GameServer
         }
 
         /// <summary>
+        /// An offer without a start time is offered now, as are the bots' timers below.
         /// The bots' timers of a player that has none yet start now, as when the player's account
         /// is made; a BOT answer restarts them at its own time.
         /// </summary>
@@ -379,6 +439,10 @@ namespace GameServer
             }
             _heldProducts[key] = held;
             HandOutNewId(message);
+            if (manufacture != null && manufacture.Function == ManufactureFunction.MANUFACTURE_BUY)
+            {
+                _boughtManufactureTypes[manufacture.Id] = manufacture.Type;
+            }
         }
 
         private static bool IsSameVersion(GameConstantVersion_Proto client, GameConstantVersion_Proto server)

@@ -5,8 +5,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Account and progress jobs (B4-B6, B8, C2, C4-C8): the settings dialog, the level up, the
-    // quests and their talk, through the server stand-in and RPCDispatcher.
+    // Account and progress jobs (B1-B6, B8, C1-C8): the settings dialog and the social link, other
+    // users' ids, the tutorial, the level up, the new item's share, the quests and their talk,
+    // through the server stand-in and RPCDispatcher.
     [Collection("game")]
     public class AccountJobsTests
     {
@@ -96,7 +97,9 @@ namespace Game.Tests
             var avatars = _game.Toolbox.AdminData.PlayerDataType.Avatars;
             var index = avatars.FindIndex(a => a != player.AvatarName);
 
-            var cell = view.ProfileAvatarsGrid.GetComponentsInChildren<SettingsAvatarView>()[index];
+            // The avatars of the social networks logged in come first.
+            var cells = view.ProfileAvatarsGrid.GetComponentsInChildren<SettingsAvatarView>();
+            var cell = cells[cells.Length - avatars.Count + index];
             // The cells share one name, so the click goes to the object itself, as the host's click does.
             cell.Button.gameObject.SendMessage("OnClick");
             _game.RunUntil(() => player.AvatarName == avatars[index], 10);
@@ -246,6 +249,136 @@ namespace Game.Tests
             _game.Host(Start.Program.Click(HostLoop.PathOf(view.NextButton.gameObject)));
             _game.RunUntil(() => !Shown(talk) && Shown(QuestDialog), 10);
             CloseQuest();
+        }
+        // B1: the profile's Facebook button logs the player in and links the account on the server;
+        // the first link's answer gives the reward the admin data sets, a later one nothing.
+        [Fact]
+        public void TheFacebookButtonLinksTheAccountAndTheFirstLinkGivesItsReward()
+        {
+            var toolbox = _game.Toolbox;
+            var flags = toolbox.PlayerObserverData.PlayerData.Flags;
+            var reward = toolbox.AdminData.PlayerDataType.RewardForAutorisingInFacebook[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
+            var first = !flags.FirstTimeAuthorisedInFacebook;
+            var view = OpenSettings();
+
+            _game.Host(Start.Program.Click(Settings + "/ProfileTabButton"));
+            _game.Host(Start.Program.Click(Settings + "/ProfileFacebookButton"));
+            Assert.True(view.ProfileFacebookDoneObject.activeSelf);
+            if (first)
+            {
+                _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 10);
+            }
+            else
+            {
+                _game.Wait(1);
+                Assert.Equal(before, toolbox.RequirementsManager.CalculateOwnedCount(reward, true));
+            }
+            Assert.True(flags.FirstTimeAuthorisedInFacebook);
+
+            toolbox.AllSocialNetworksManager.FacebookManager.LogOut();
+            Assert.False(view.ProfileFacebookDoneObject.activeSelf);
+            CloseSettings();
+        }
+
+        // B2: linking a Kongregate account that has a farm of its own asks which account to keep; the
+        // one chosen is loaded from the server, and its link then gives the first link's reward.
+        [Fact]
+        public void LinkingASocialAccountWithItsOwnFarmLetsThePlayerChooseOne()
+        {
+            const string dialog = "UI Root/DialogsParent/SelectAccountDialog(Clone)";
+            var toolbox = _game.Toolbox;
+            // The drops still flying land before the farm is loaded again.
+            _game.Wait(3);
+            OpenSettings();
+            _game.Host(Start.Program.Click(Settings + "/ProfileTabButton"));
+            _game.Host(Start.Program.Click(Settings + "/ProfileKongregateButton"));
+            _game.RunUntil(() => Shown(dialog), 10);
+            var view = HostLoop.FindByPath(dialog).GetComponent<SelectAccountDialogView>();
+            Assert.Equal(toolbox.PlayerObserverData.PlayerData.Level.ToString(), view.FirstAccount.LevelLabel.text);
+            // The level of the Kongregate account in the server's data.
+            Assert.Equal("4", view.SecondAccount.LevelLabel.text);
+
+            _game.Host(Start.Program.Click(HostLoop.PathOf(view.SecondAccount.SelectButton.gameObject)));
+            _game.RunUntil(() => !Shown(dialog) && !Shown(Settings) && toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+            _game.RunUntil(() => toolbox.PlayerObserverData.PlayerData.Flags.FirstTimeAuthorisedInKongregate, 10);
+            _game.Wait(3);
+        }
+
+        // B3: a helper known by their inner id is resolved by the server (their ids of the player's
+        // social networks, then their data) and joins the recent helpers.
+        [Fact]
+        public void AHelpersIdIsResolvedByTheServerIntoTheRecentHelpers()
+        {
+            var friends = _game.Toolbox.FriendsManager;
+            var time = Assets.Common.TimeUtils.CalculateNowTime();
+            FriendableItem added = null;
+            System.Action<FriendableItem, FriendableItem> onUpdate = (item, removed) => added = item ?? added;
+            friends.OnUpdateRecentHelpersList += onUpdate;
+
+            friends.AddToRecentHelpers("2", time, FriendHelpType.FRIEND_HELP_RESTORE_PLANT);
+            _game.RunUntil(() => added != null, 10);
+            friends.OnUpdateRecentHelpersList -= onUpdate;
+
+            Assert.Equal("Neighbour", added.Name);
+            Assert.Equal(time, ((ExtendedHelpFriendableItem)added).TimeOfHelp);
+        }
+
+        // C1: an action of the player's tutorial stage, confirmed by the server (as the zone's
+        // opening answer confirms it), moves the player to the sequence's next stage on the server's
+        // answer; an action of another stage asks nothing.
+        [Fact]
+        public void AConfirmedActionOfTheTutorialStageMovesThePlayerToTheNextStage()
+        {
+            var toolbox = _game.Toolbox;
+            var tutorial = toolbox.TutorialManager;
+            var player = toolbox.PlayerObserverData.PlayerData;
+            var sequence = toolbox.AdminData.TutorialStageSequence;
+            var done = player.TutorialStage;
+            Assert.True(tutorial.IsTutorialComplete);
+
+            // A new player's stage before the zone's opening.
+            player.TutorialStage = (int)TutorialStageName.Tutorial_ZoneOpen;
+            try
+            {
+                Assert.True(tutorial.IsTutorialStageNow);
+                tutorial.ActionConfirmedByServer(TutorialStageName.Tutorial_BedPlant_1);
+                Assert.False(tutorial.WaitingForConfirmingSwitchStage);
+
+                tutorial.ActionConfirmedByServer(TutorialStageName.Tutorial_ZoneOpen);
+                Assert.True(tutorial.WaitingForConfirmingSwitchStage);
+                _game.RunUntil(() => !tutorial.WaitingForConfirmingSwitchStage, 10);
+                var next = sequence[sequence.FindIndex(x => x.Id == TutorialStageName.Tutorial_ZoneOpen) + 1];
+                Assert.Equal(next.Id, player.TutorialStageData.Id);
+            }
+            finally
+            {
+                player.TutorialStage = done;
+                tutorial.ExecuteCurrentStage();
+            }
+        }
+
+        // C3: the dialog of a new tea recipe (as the library opens it); its share button logs in to
+        // Facebook first and then shares the news.
+        [Fact]
+        public void TheNewRecipesShareButtonLogsInToFacebookAndShares()
+        {
+            const string dialog = "UI Root/DialogsParent/NewItemOpenedDialog(Clone)";
+            var toolbox = _game.Toolbox;
+            var tea = toolbox.AdminData.TeaTypes.Rows.Values.First();
+            var finished = false;
+            NewItemOpenedDialogController.CreateDialog(new NewItemOpenedItem(NewItemOpenedItem.Type.TeaRecipe, tea.Name, tea.PrefabForUIName, () => finished = true), toolbox.UserInterfacesManagerController).Instantiate();
+            _game.RunUntil(() => Shown(dialog), 10);
+            var view = HostLoop.FindByPath(dialog).GetComponent<NewItemOpenedView>();
+            Assert.Equal(tea.Name, view.NameLabel.key);
+
+            _game.Host(Start.Program.Click(HostLoop.PathOf(view.ShareButton.gameObject)));
+            Assert.True(toolbox.AllSocialNetworksManager.FacebookManager.IsLoggedIn());
+            _game.RunUntil(() => toolbox.PlayerObserverData.PlayerData.Flags.FirstTimeAuthorisedInFacebook, 10);
+
+            toolbox.AllSocialNetworksManager.FacebookManager.LogOut();
+            _game.Host(Start.Program.Click(HostLoop.PathOf(view.DoActionButton.gameObject)));
+            _game.RunUntil(() => !Shown(dialog) && finished, 10);
         }
     }
 }

@@ -247,6 +247,49 @@ namespace Game.Tests
             Assert.Equal(before - toll.Count, tool.Count);
         }
 
+        // D7: visiting a friend (or the bot), their dead tree that they called help for (what a tap on
+        // it calls in the friend's farm) is restored on the server's answer (PLANT DONATE, or BOT_DONATE
+        // for the bot) and gives its reward; home again after.
+        [Theory]
+        [InlineData("2")]
+        [InlineData("botbot_001_001")]
+        public void RestoringAFriendsDeadTreeRevivesItAndGivesItsRewardOnTheServersAnswer(string friendId)
+        {
+            var toolbox = _game.Toolbox;
+            var friend = new FriendableItem(new FriendableItem_Proto { Id = new UserId_Proto { Type = UserIdType.USER_INTERNAL_ID, Value = friendId }, Level = 3, Name = "Neighbour" });
+            // The drops still flying land before the farm is left.
+            _game.Wait(3);
+            toolbox.VisitFriend(friend, Toolbox.ActionType.None);
+            _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.VisitingFriendPanel != null, 60);
+            Assert.Equal(friend.IsBot, toolbox.isBotFriendModeActive);
+
+            var tree = toolbox.DynamicData.PlantItems.Rows.Values.First(p => p.IsTreeDead && p.CalledForHelp);
+            var reward = tree.PlantType.RewardsForRestoring[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
+            tree.RestoreFriendTree();
+            _game.RunUntil(() => !tree.IsTreeDead, 20);
+            Assert.Equal(0, tree.CurrentState);
+            Assert.Equal(before + reward.Count, toolbox.RequirementsManager.CalculateOwnedCount(reward, true));
+
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelVisitingFriend(Clone)/GoHomeButton"));
+            _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+        }
+
+        // D7, B3: the player's tree that a friend restored shows who did it (their data from the
+        // server); the thanks (what a tap on the tree's sign calls) end the help on the server's answer.
+        [Fact]
+        public void ThankingTheFriendWhoRestoredATreeEndsItsHelpOnTheServersAnswer()
+        {
+            var tree = _game.Toolbox.DynamicData.PlantItems.Rows.Values.First(p => !p.WasRestoringConfirmed);
+            _game.RunUntil(() => tree.PlayerWhoRestoredPlant != null, 10);
+            Assert.Equal("Neighbour", tree.PlayerWhoRestoredPlant.Name);
+
+            tree.SayThanksToFriends();
+            _game.RunUntil(() => tree.WasRestoringConfirmed, 10);
+            Assert.False(tree.CalledForHelp);
+            Assert.Null(tree.PlayerWhoRestoredPlant);
+        }
+
         // D12: a tap on the ready totem collects its elements and starts the next cycle; its boost
         // button then spends crystals to make it ready again.
         [Fact]
@@ -319,6 +362,25 @@ namespace Game.Tests
 
             Assert.True(cost > 0);
             Assert.Equal(before - cost, crystals.Count);
+        }
+
+        // D11: a tap on the ripe plantation collects a bush group: its crone hides and its tea drops.
+        [Fact]
+        public void CollectingARipePlantationHidesItsCroneAndDropsItsCrop()
+        {
+            var toolbox = _game.Toolbox;
+            var plantation = toolbox.DynamicData.PlantationItems.Rows.Values.First(p => p.CurrentState == StructureState.PRODUCING && p.TimeToFinishGrowing == 0 && p.CronesLeft.Count > 0);
+            var crop = plantation.PlantationType.ProducingGatherable.ProducingResources[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(crop, true);
+            var controller = (PlantationController)Assets.Arch.Mvc.Item.FindExistingController(plantation, typeof(PlantationController));
+            var crone = controller.GameObject.GetComponent<PlantationView>().CronesGroups[plantation.CronesLeft[0] - 1].Group[0].Crone.gameObject;
+            var left = plantation.CronesLeft.Count;
+
+            controller.InteractWithPlantation();
+            _game.RunUntil(() => plantation.CronesLeft.Count == left - 1 && !plantation.IsBlocked, 20);
+            _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(crop, true) == before + crop.Count, 10);
+
+            Assert.False(crone.activeSelf);
         }
     }
 }

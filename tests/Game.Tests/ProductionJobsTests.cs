@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Assets.Common;
 using Assets.Entities;
@@ -6,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Production jobs E1-E7 (manufacture and tea house), through the server stand-in and RPCDispatcher.
+    // Production jobs E1-E13 (manufacture, tea house and kitchen), through the server stand-in and RPCDispatcher.
     [Collection("game")]
     public class ProductionJobsTests
     {
@@ -155,7 +157,7 @@ namespace Game.Tests
             return _game.Toolbox.DynamicData.TeaHouseItems.Rows.Values.First(t => t.CurrentState == state);
         }
 
-        // E6: a destroyed tea house restored for its toll, its restoring sped up for crystals.
+        // E6: a destroyed tea house restored for its toll, its restoring sped up for crystals to its end.
         [Fact]
         public void RestoringATeaHouseSpendsTheTollAndBoostingSpendsCrystals()
         {
@@ -174,6 +176,7 @@ namespace Game.Tests
             Assert.True(blocked);
             _game.RunUntil(() => !blocked, 20);
             Assert.True(Crystals() < crystals);
+            _game.RunUntil(() => house.TimeToFinishRestore == 0, 3);
         }
 
         // E6: a tea house whose restoring time is over, touched, is restored.
@@ -276,6 +279,224 @@ namespace Game.Tests
             _game.RunUntil(() => house.ProducingCellsCount == cells + 1, 20);
 
             Assert.Equal(crystals - cost, Crystals());
+        }
+
+        // Kitchen jobs E8-E13, through the kitchen's methods that its dialog's buttons call (the
+        // dialog's grids are prefab slots that a blank placeholder lacks).
+        KitchenItem Kitchen()
+        {
+            return _game.Toolbox.DynamicData.KitchenItem;
+        }
+
+        // The resources of the stage's recipe of that type id, pasted on the experimental desk.
+        List<ResourceType> RecipeResources(int recipeTypeId)
+        {
+            return _game.Toolbox.AdminData.KitchenRecipeTypes.Rows[recipeTypeId].CellTypes.Select(c => c.Toll.ResourceType).ToList();
+        }
+
+        // Cooks the recipe's resources on the experimental desk, as the desk's cook button does.
+        void CookExperiment(KitchenItem kitchen, int recipeTypeId)
+        {
+            kitchen.ExperimentMakeDish(RecipeResources(recipeTypeId));
+            _game.RunUntil(() => kitchen.TimeLeftToCookOnExperimentalDesk > 0 && !kitchen.IsDialogControllerBlocked, 20);
+        }
+
+        // E8: the resources pasted on the experimental desk are spent and cook on the server's time.
+        [Fact]
+        public void CookingAnExperimentSpendsThePastedResourcesAndStartsTheDesk()
+        {
+            var kitchen = Kitchen();
+            if (kitchen.ExperimentalDishToClaim != null || kitchen.TimeLeftToCookOnExperimentalDesk > 0)
+            {
+                kitchen.BoostExperimentRestoring();
+                _game.RunUntil(() => kitchen.ExperimentalDishToClaim != null && !kitchen.IsDialogControllerBlocked, 20);
+                kitchen.KitchenExperimentalClaimDish();
+                _game.RunUntil(() => kitchen.ExperimentalDishToClaim == null && !kitchen.IsDialogControllerBlocked, 20);
+            }
+            var rice = RecipeResources(2)[1];
+            var owned = Owned(new Requirement(rice, 1));
+
+            CookExperiment(kitchen, 2);
+
+            Assert.Equal(owned - 1, Owned(new Requirement(rice, 1)));
+            Assert.Equal(3, kitchen.PastedExperimentalCellsToBeCooked.Count);
+            Assert.True(kitchen.ElementAndResourceButtonsAtExpKitchenShouldBeBlocked);
+        }
+
+        // E8, without a pasted ingredient in the storage: the not-enough-resources dialog, and the
+        // desk stays as it was.
+        [Fact]
+        public void CookingAnExperimentWithoutTheIngredientsShowsTheNotEnoughDialog()
+        {
+            var kitchen = Kitchen();
+            var rice = _game.Toolbox.PlayerObserverData.ResourceItems.Find(RecipeResources(2)[1]);
+            var owned = rice.Count;
+            var cells = kitchen.PastedExperimentalCellsToBeCooked;
+            rice.Count = 0;
+            try
+            {
+                kitchen.ExperimentMakeDish(RecipeResources(2));
+                _game.Wait(1);
+
+                Assert.NotNull(HostLoop.FindByPath("UI Root/DialogsParent/RequirementNotEnoughDialog(Clone)"));
+                Assert.Same(cells, kitchen.PastedExperimentalCellsToBeCooked);
+                Assert.False(kitchen.IsDialogControllerBlocked);
+            }
+            finally
+            {
+                rice.Count = owned;
+                _game.Toolbox.UserInterfacesManager.CloseAll();
+                _game.Wait(1);
+            }
+        }
+
+        // E10: an advert takes the kitchen type's reward time off the cooking; the speed-up button
+        // spends crystals, and the server hands the dish the pasted resources make.
+        [Fact]
+        public void SpeedingUpAnExperimentByAnAdvertAndByCrystalsBringsTheDish()
+        {
+            var kitchen = Kitchen();
+            if (kitchen.TimeLeftToCookOnExperimentalDesk <= 0)
+            {
+                if (kitchen.ExperimentalDishToClaim != null)
+                {
+                    kitchen.KitchenExperimentalClaimDish();
+                    _game.RunUntil(() => kitchen.ExperimentalDishToClaim == null && !kitchen.IsDialogControllerBlocked, 20);
+                }
+                CookExperiment(kitchen, 2);
+            }
+            var left = kitchen.TimeLeftToCookOnExperimentalDesk;
+
+            _game.Toolbox.ADsManager.ShowADs(ADsManager.PlaceType.KitchenBoostExperimentalOrderRestoring);
+            _game.RunUntil(() => kitchen.TimeLeftToCookOnExperimentalDesk <= left - kitchen.KitchenType.RewardTimeWathingAdsExperimental + 1 && !kitchen.IsDialogControllerBlocked, 20);
+            var crystals = Crystals();
+            kitchen.BoostExperimentRestoring();
+            _game.RunUntil(() => kitchen.ExperimentalDishToClaim != null && !kitchen.IsDialogControllerBlocked, 20);
+
+            Assert.True(Crystals() < crystals);
+            _game.RunUntil(() => kitchen.TimeLeftToCookOnExperimentalDesk == 0, 3);
+            Assert.Equal(_game.Toolbox.AdminData.KitchenRecipeTypes.Rows[2].Reward[0].ResourceType, kitchen.ExperimentalDishToClaim.ResourceType);
+        }
+
+        // E9: the cooked dish claimed opens its recipe in the book; the new stage's message, read,
+        // is marked read.
+        [Fact]
+        public void ClaimingTheDishOpensItsRecipeAndTheStageMessageIsMarkedRead()
+        {
+            var kitchen = Kitchen();
+            if (kitchen.ExperimentalDishToClaim == null)
+            {
+                if (kitchen.TimeLeftToCookOnExperimentalDesk <= 0)
+                {
+                    CookExperiment(kitchen, 2);
+                }
+                kitchen.BoostExperimentRestoring();
+                _game.RunUntil(() => kitchen.ExperimentalDishToClaim != null && !kitchen.IsDialogControllerBlocked, 20);
+            }
+
+            kitchen.KitchenExperimentalClaimDish();
+            _game.RunUntil(() => kitchen.ExperimentalDishToClaim == null && !kitchen.IsDialogControllerBlocked, 20);
+            Assert.Contains(2, kitchen.OpenedRecipeTypeIds);
+            Assert.Null(kitchen.PastedExperimentalCellsToBeCooked);
+
+            kitchen.CurrentStageItem.PlayerHaveReadNewStageText = false;
+            kitchen.CloseStageMessageWindow();
+            _game.RunUntil(() => kitchen.CurrentStageItem.PlayerHaveReadNewStageText && !kitchen.IsDialogControllerBlocked, 20);
+        }
+
+        // E11: a recipe of the day cooked for its ingredients, sped up for crystals and collected:
+        // a new card takes its place and the bonus quest gains its stars.
+        [Fact]
+        public void CookingSpeedingUpAndCollectingARecipeOfTheDayGivesANewCard()
+        {
+            var kitchen = Kitchen();
+            var card = kitchen.RecipeOfTheDayItems.First(r => r.State == StructureState.COMPLETE && r.CellItems.Any(c => c.Helper == null));
+            var ingredient = card.KitchenRecipeType.GetCellTypeByNumber(card.CellItems.First(c => c.Helper == null).Number).Toll;
+            var owned = Owned(ingredient);
+
+            kitchen.MakeRecipeOfTheDay(card.Id);
+            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.Any(r => r.Id == card.Id && r.State == StructureState.PRODUCING) && !kitchen.IsDialogControllerBlocked, 20);
+            Assert.Equal(owned - ingredient.Count, Owned(ingredient));
+            card = kitchen.RecipeOfTheDayItems.First(r => r.Id == card.Id);
+            var crystals = Crystals();
+            kitchen.BoostRecipeOfTheDayCooking(card);
+            _game.RunUntil(() => card.State == StructureState.PRODUCED && !kitchen.IsDialogControllerBlocked, 20);
+            Assert.True(Crystals() < crystals);
+            var points = kitchen.BonusQuest.Points;
+            var collected = 0;
+            Action<Requirement> onCollected = r => collected++;
+            kitchen.OnRecipeOfTheDayCollected += onCollected;
+            kitchen.CollectRecipeOfTheDay(card.Id);
+            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.All(r => r.Id != card.Id) && !kitchen.IsDialogControllerBlocked, 20);
+            kitchen.OnRecipeOfTheDayCollected -= onCollected;
+
+            Assert.Equal(card.KitchenRecipeType.Reward.Count, collected);
+            Assert.True(kitchen.BonusQuest.Points > points || points == kitchen.BonusQuest.KitchenBonusQuestType.TotalPoints);
+        }
+
+        // E11: a card removed for its cost gives way to a new one; the daily refresh deals new cards.
+        [Fact]
+        public void RemovingARecipeCardAndTheDailyRefreshDealNewCards()
+        {
+            var kitchen = Kitchen();
+            var card = kitchen.RecipeOfTheDayItems[0];
+            var cost = kitchen.KitchenType.RemovingCardCost;
+            var owned = Owned(cost);
+
+            kitchen.RemoveRecipeOfTheDayCard(card.Id);
+            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.All(r => r.Id != card.Id) && !kitchen.IsDialogControllerBlocked, 20);
+            Assert.Equal(owned - cost.Count, Owned(cost));
+
+            var cards = kitchen.RecipeOfTheDayItems.Select(r => r.Id).ToList();
+            kitchen.RefreshRecipeOfTheDay();
+            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.All(r => !cards.Contains(r.Id)) && !kitchen.IsDialogControllerBlocked, 20);
+            Assert.True(kitchen.TimeLeftToRefresh > kitchen.KitchenType.TimeForRefresh - 60);
+        }
+
+        // E12: the bonus quest collected hands out its reward and a new quest starts from nothing.
+        [Fact]
+        public void CollectingTheBonusQuestGivesItsRewardAndANewQuest()
+        {
+            var kitchen = Kitchen();
+            var quest = kitchen.BonusQuest;
+            var rewards = 0;
+            Action<Requirement> onCollected = r => rewards++;
+            kitchen.OnBonusQuestCollected += onCollected;
+
+            kitchen.CollectBonusQuest();
+            _game.RunUntil(() => kitchen.BonusQuest != quest && !kitchen.IsDialogControllerBlocked, 20);
+            kitchen.OnBonusQuestCollected -= onCollected;
+
+            Assert.Equal(quest.Reward.Count, rewards);
+            Assert.Equal(0, kitchen.BonusQuest.Points);
+        }
+
+        // E13: friends called to help on a cell; an ingredient given to a friend's recipe (its cost
+        // spent, the help reward handed out, the giver in the cell); the helper thanked.
+        [Fact]
+        public void CallingGivingAndThankingForHelpOnARecipeOfTheDay()
+        {
+            var kitchen = Kitchen();
+            var card = kitchen.RecipeOfTheDayItems.First(r => r.CellItems.Count(c => c.Helper == null && !c.CalledForHelp) >= 2);
+            var called = card.CellItems.First(c => c.Helper == null && !c.CalledForHelp).Number;
+            kitchen.CallHelpRecipeOfTheDay(card.Id, called);
+            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.First(r => r.Id == card.Id).CellItems.First(c => c.Number == called).CalledForHelp && !kitchen.IsDialogControllerBlocked, 20);
+
+            card = kitchen.RecipeOfTheDayItems.First(r => r.Id == card.Id);
+            var given = card.CellItems.First(c => c.Helper == null && c.Number != called).Number;
+            var toll = card.KitchenRecipeType.GetCellTypeByNumber(given).Toll;
+            var owned = Owned(toll);
+            var rewards = 0;
+            Action<Requirement, int> onReward = (r, i) => rewards++;
+            kitchen.OnFriendRewardCollected += onReward;
+            kitchen.GiveIngredientToFriend(card.Id, given);
+            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.First(r => r.Id == card.Id).CellItems.First(c => c.Number == given).Helper != null && !kitchen.IsDialogControllerBlocked, 20);
+            kitchen.OnFriendRewardCollected -= onReward;
+            Assert.Equal(owned - toll.Count, Owned(toll));
+            Assert.Equal(card.RewardForHelp.Count, rewards);
+
+            kitchen.ThankRecipeOfTheDay(card.Id, given);
+            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.First(r => r.Id == card.Id).CellItems.First(c => c.Number == given).ThankedForHelp && !kitchen.IsDialogControllerBlocked, 20);
         }
     }
 }

@@ -14,6 +14,8 @@ namespace Game.Tests
     {
         const string BuyCurrencyDialog = "UI Root/DialogsParent/BuyCurrencyDialog(Clone)";
         const string FirstPack = BuyCurrencyDialog + "/CrystallsGrid/0000";
+        const string SpecialOfferDialog = "UI Root/DialogsParent/SpecialOfferDialog(Clone)";
+        const string HudOffer = "UI Root/MainPanel(Clone)/BuyOfferPanel/OfferViews";
 
         readonly GameSession _game;
 
@@ -101,6 +103,114 @@ namespace Game.Tests
             _game.RunUntil(() => altar.OwnProgressCapacityPercents == before + altar.Type.AdvertisimentEnergyReward, 20);
         }
 
+        // K2: a locked set element unlocked for coins, then bought for crystals, as the dialog's
+        // unlock and buy buttons do: the prices are spent and the server's answers hand it over.
+        [Fact]
+        public void ASetElementIsUnlockedAndBought()
+        {
+            var customize = _game.Toolbox.PlayerObserverData.CustomizeManagerItem;
+            var element = customize.RowsSetElementItems.Values.First(x => !x.Unlocked);
+            var unlockPrice = element.SetElementType.UnlockPrice;
+            var purchasePrice = element.SetElementType.PurchasePrice;
+            var coins = Owned(unlockPrice);
+            var crystals = Owned(purchasePrice);
+
+            customize.UnlockSetElement(element);
+            _game.RunUntil(() => element.Unlocked, 20);
+            customize.BuySetElement(element);
+            _game.RunUntil(() => element.Received, 20);
+
+            Assert.Equal(coins - unlockPrice.Count, Owned(unlockPrice));
+            Assert.Equal(crystals - purchasePrice.Count, Owned(purchasePrice));
+        }
+
+        // K2, without the crystals: the not-enough-resources dialog, and nothing is bought.
+        [Fact]
+        public void BuyingASetElementWithoutCrystalsShowsTheNotEnoughDialog()
+        {
+            var customize = _game.Toolbox.PlayerObserverData.CustomizeManagerItem;
+            var element = customize.RowsSetElementItems.Values.First(x => !x.Received);
+            var crystals = _game.Toolbox.PlayerObserverData.ResourceItems.Find(element.SetElementType.PurchasePrice.ResourceType);
+            var owned = crystals.Count;
+            crystals.Count = element.SetElementType.PurchasePrice.Count - 1;
+            try
+            {
+                customize.BuySetElement(element);
+                _game.Wait(1);
+
+                Assert.True(_game.Toolbox.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(NotEnoughResourcesDialogController)));
+                Assert.False(element.Received);
+            }
+            finally
+            {
+                crystals.Count = owned;
+                _game.Toolbox.UserInterfacesManager.CloseAll();
+                _game.Wait(1);
+            }
+        }
+
+        // L2: the HUD's special offer, paid in the store: confirmed by the server, its rewards are
+        // granted, the offer is turned off and the dialog closes.
+        [Fact]
+        public void APaidSpecialOfferIsGrantedAndTurnedOff()
+        {
+            var offer = OpenHudOffer();
+            var reward = offer.Rewards[0];
+            var before = Owned(reward);
+
+            StandardPurchasingModule.TestOnlyPaid = true;
+            try
+            {
+                _game.Host(Start.Program.Click(SpecialOfferDialog + "/BuyButton"));
+                _game.RunUntil(() => !_game.Toolbox.PlayerObserverData.BuyCurrencyOffers.Rows.Contains(offer), 20);
+            }
+            finally
+            {
+                StandardPurchasingModule.TestOnlyPaid = false;
+            }
+
+            Assert.Equal(before + reward.Count, Owned(reward));
+            _game.RunUntil(() => !Shown(SpecialOfferDialog), 10);
+        }
+
+        // L3: an open offer's expiry timer fires: the server turns it off, its dialog closes and
+        // the HUD no longer shows it.
+        [Fact]
+        public void AnExpiredOfferIsTurnedOff()
+        {
+            var offer = OpenHudOffer();
+
+            offer.MakeExpired();
+            _game.RunUntil(() => !_game.Toolbox.PlayerObserverData.BuyCurrencyOffers.Rows.Contains(offer), 20);
+
+            _game.RunUntil(() => !Shown(SpecialOfferDialog), 10);
+            Assert.False(Shown(HudOffer) && HostLoop.FindByPath(HudOffer + "/NameLabel").GetComponent<UILabel>().text == Localization.Get(offer.Name));
+        }
+
+        // M3: a crystal dropped as a reward flies into the HUD: the crystals counter flashes as it
+        // takes it, then settles, and counts it.
+        [Fact]
+        public void ADroppedCrystalFlashesItsHudCounter()
+        {
+            var crystal = new Requirement(_game.Toolbox.AdminData.ResourceTypes.CrystallsType, 1);
+            var before = Owned(crystal);
+
+            _game.Toolbox.RequirementsManager.DropAndCollect(crystal, Vector3.zero);
+            _game.RunUntil(() => Flash("CrystalsPanel") == 1f, 10);
+            _game.RunUntil(() => Flash("CrystalsPanel") == 0f, 5);
+
+            Assert.Equal(before + 1, Owned(crystal));
+        }
+
+        // Opens the first offer that the HUD shows; answers it.
+        BuyCurrencyOffer OpenHudOffer()
+        {
+            var name = HostLoop.FindByPath(HudOffer + "/NameLabel").GetComponent<UILabel>().text;
+            _game.Host(Start.Program.Click(HudOffer + "/Button"));
+            _game.RunUntil(() => Shown(SpecialOfferDialog), 10);
+            return _game.Toolbox.PlayerObserverData.BuyCurrencyOffers.Rows.First(x => Localization.Get(x.Name) == name);
+        }
+
         // Opens the currency dialog from the HUD's crystals button; answers the reward of the pack
         // in its first slot.
         Requirement OpenCurrencyDialogAtFirstPack()
@@ -109,6 +219,12 @@ namespace Game.Tests
             _game.RunUntil(() => Shown(FirstPack), 10);
             var title = HostLoop.FindByPath(FirstPack).GetComponent<BuyCurrencySlotView>().MainTitle.GetComponent<UILabel>().text;
             return _game.Toolbox.AdminData.BuyCurrencyTypes.Rows.Values.First(x => x.Name == title).Rewards[0];
+        }
+
+        static float Flash(string hudPanel)
+        {
+            var flash = HostLoop.FindByPath("UI Root/MainPanel(Clone)/" + hudPanel + "/FlyObjectInto/FlashWidget");
+            return flash == null ? -1f : flash.GetComponent<UIWidget>().alpha;
         }
 
         static bool Shown(string path)

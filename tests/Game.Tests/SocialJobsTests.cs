@@ -93,6 +93,33 @@ namespace Game.Tests
             _game.RunUntil(() => player.FriendshipStatus.Type == FriendFriendshipStatusType.FRIEND_REQUEST_ARRIVED_BY_ACTIVE_USER, 20);
         }
 
+        // J4: on a visited farm the like button likes its owner; the answer's count shows and the
+        // button gives way to the done mark.
+        [Fact]
+        public void LikingAVisitedPlayerShowsTheNewLikesCount()
+        {
+            var toolbox = _game.Toolbox;
+            var friend = new FriendableItem(new FriendableItem_Proto { Id = new UserId_Proto { Type = UserIdType.USER_INTERNAL_ID, Value = "2" }, Level = 3, Name = "Neighbour" });
+            toolbox.VisitFriend(friend, Toolbox.ActionType.None);
+            _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.VisitingFriendPanel != null, 60);
+            const string panel = "UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelVisitingFriend(Clone)";
+            var view = HostLoop.FindByPath(panel).GetComponent<MainPanelFriendsView>();
+            try
+            {
+                _game.RunUntil(() => view.LikeButton.gameObject.activeSelf, 20);
+                _game.Host(Start.Program.Click(HostLoop.PathOf(view.LikeButton.gameObject)));
+                _game.RunUntil(() => !view.LikeButton.gameObject.activeSelf, 20);
+                Assert.Equal((toolbox.DynamicData.PlayersThatLikedMe.Count + 1).ToString(), view.LikesCount.text);
+            }
+            finally
+            {
+                _game.Host(Start.Program.Click(panel + "/GoHomeButton"));
+                _game.RunUntil(() => toolbox.ContentIsLoaded && !toolbox.isFriendModeActive && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+                // The farm's load asks for the friends lists again; their answers come in first.
+                _game.Wait(1);
+            }
+        }
+
         static bool Shown(string path)
         {
             var go = HostLoop.FindByPath(path);

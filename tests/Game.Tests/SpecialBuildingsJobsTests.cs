@@ -151,5 +151,358 @@ namespace Game.Tests
             Assert.True(library.StartTimeForRestore > 0);
             Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
         }
+
+        // The ruined temple's NVT (item.OpenMainDialog) opens its restore toolbar; its button spends
+        // the toll, and the server's answer restores the temple and raises its totem.
+        void RestoreThroughToolbar(TempleItem temple, System.Func<bool> restored, Requirement toll)
+        {
+            var toolbox = _game.Toolbox;
+            Assert.False(restored());
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(toll, true);
+
+            temple.OpenMainDialog();
+            _game.RunUntil(() => toolbox.UserInterfacesManager.ActiveToolbar != null, 5);
+            Click(toolbox.UserInterfacesManager.ActiveToolbar.GameObject.transform.Find("Button"));
+            _game.RunUntil(() => restored() && !temple.IsBlocked, 10);
+
+            Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
+            Assert.Null(toolbox.UserInterfacesManager.ActiveToolbar);
+        }
+
+        // I3: the laboratory restored from its restore toolbar.
+        [Fact]
+        public void RestoringTheLaboratorySpendsItsTollAndRestoresIt()
+        {
+            var laboratory = _game.Toolbox.DynamicData.LaboratoryItem;
+            RestoreThroughToolbar(laboratory, () => laboratory.IsRestored, laboratory.LaboratoryType.TollForRestore[0]);
+            Assert.NotNull(HostLoop.FindByPath("SceneObjectsMainParent/Totem(Clone)"));
+        }
+
+        // I5: the light temple restored from its restore toolbar.
+        [Fact]
+        public void RestoringTheLightTempleSpendsItsTollAndRestoresIt()
+        {
+            var temple = _game.Toolbox.DynamicData.LightTempleItem;
+            RestoreThroughToolbar(temple, () => temple.IsRestored, temple.LightTempleType.TollForRestore[0]);
+            Assert.NotNull(HostLoop.FindByPath("SceneObjectsMainParent/Totem(Clone)"));
+        }
+
+        // I7: the air temple restored from its restore toolbar (its totem stands under the temple).
+        [Fact]
+        public void RestoringTheAirTempleSpendsItsTollAndRestoresIt()
+        {
+            var temple = _game.Toolbox.DynamicData.AirTempleItem;
+            RestoreThroughToolbar(temple, () => temple.IsRestored, temple.AirTempleType.RestoreCost[0]);
+            Assert.NotNull(HostLoop.FindByPath("SceneObjectsMainParent/AirTemple(Clone)/Totem(Clone)"));
+        }
+
+        // I2: the library's dialog: the tea chip dropped on the recipe (what the chip's drop sends) is
+        // placed on the server's answer; the learn button then assembles the tea and shows it as new.
+        [Fact]
+        public void PlacingTheRecipesChipLetsTheTeaBeLearned()
+        {
+            var toolbox = _game.Toolbox;
+            var library = toolbox.DynamicData.LibraryItem;
+            var tea = toolbox.DynamicData.TeaItems.Rows.Values.First();
+            Assert.False(tea.IsOpened);
+            var chip = toolbox.PlayerObserverData.TeaChipItems.Find(tea.TeaType.TeaChips[0]);
+
+            var dialog = LibraryDialogController.CreateDialog(library, Assets.Arch.Mvc.Item.FindExistingController(library, typeof(LibraryController)));
+            dialog.Instantiate();
+            _game.RunUntil(() => dialog.DialogNowActive, 5);
+            Assets.Arch.Events.GlobalEventDispatcher.Instance.DispatchEvent(new Assets.Arch.Events.TeaChipDroppedIntoEvent(chip));
+            _game.RunUntil(() => chip.OnCentralPanel, 10);
+            Click(dialog.GameObject.GetComponent<LibraryDialogLabels>().ClaimButton);
+            _game.RunUntil(() => tea.IsOpened, 10);
+
+            Assert.NotNull(OpenDialog<NewItemOpenedDialogController>());
+            // The learned tea hides the right panel, the recipe grid's parent's parent: with the
+            // placeholder's grid right under the dialog, that is the dialogs' parent, shown again here.
+            var dialogsParent = dialog.GameObject.transform.parent.gameObject;
+            toolbox.UserInterfacesManager.CloseAll();
+            _game.RunUntil(() => IsClosed(dialog), 5);
+            dialogsParent.SetActive(true);
+        }
+
+        // I6: the light temple's puzzle dialog: the piece dragged onto the puzzle is pasted on the
+        // server's answer, then the reward button collects the puzzle's reward.
+        [Fact]
+        public void PastingThePuzzlesLastPieceLetsItsRewardBeCollected()
+        {
+            var toolbox = _game.Toolbox;
+            var temple = toolbox.DynamicData.LightTempleItem;
+            var puzzle = toolbox.DynamicData.LightTemplePuzzleItems.Rows.Values.First(p => !p.FullyCompleted && !p.IsAllPiecesPasted);
+            var reward = puzzle.LightTemplePuzzleType.RewardForComplete[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
+
+            var dialog = LightTempleDialogController.CreateDialog(temple, Assets.Arch.Mvc.Item.FindExistingController(temple, typeof(LightTempleController)));
+            dialog.Instantiate();
+            var view = dialog.LightTempleDialogView;
+            _game.RunUntil(() => dialog.DialogNowActive, 5);
+            var piece = view.PuzzlePiecesHolder.GetComponentsInChildren<LightTemplePuzzlePieceDetailView>().First();
+            // NGUI's drag and drop of the piece onto the puzzle (the host's drag without the pointer's way).
+            UICamera.HostDragAndDrop(piece.gameObject, view.CentralDropPanel.gameObject);
+            _game.RunUntil(() => puzzle.IsAllPiecesPasted, 10);
+            Click(view.ViewCollectRewardsButton);
+            _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 10);
+
+            Assert.True(puzzle.FullyCompleted);
+            dialog.Close();
+            _game.RunUntil(() => IsClosed(dialog), 5);
+        }
+
+        AltarDialogController OpenAltarDialog(AltarItem altar)
+        {
+            var dialog = AltarDialogController.CreateDialog(altar, (AltarController)Assets.Arch.Mvc.Item.FindExistingController(altar, typeof(AltarController)));
+            dialog.Instantiate();
+            _game.RunUntil(() => dialog.DialogNowActive, 5);
+            return dialog;
+        }
+
+        void EnsureCrystals(int count)
+        {
+            var crystals = _game.Toolbox.PlayerObserverData.ResourceItems.Find(_game.Toolbox.AdminData.ResourceTypes.CrystallsType);
+            crystals.Count = System.Math.Max(crystals.Count, count);
+        }
+
+        void CloseDialogs()
+        {
+            _game.Toolbox.UserInterfacesManager.CloseAll();
+            _game.Wait(1);
+        }
+
+        // I8: the altar's restore toolbar: the toll spent, the altar restored on the server's answer.
+        [Fact]
+        public void RestoringTheAltarSpendsTheTollAndCompletesIt()
+        {
+            var toolbox = _game.Toolbox;
+            var altar = toolbox.DynamicData.AltarItem;
+            Assert.Equal(StructureState.DESTROYED, altar.State);
+            var toll = altar.Type.TollForRestore[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(toll, true);
+
+            ((AltarController)Assets.Arch.Mvc.Item.FindExistingController(altar, typeof(AltarController))).Interact(null);
+            _game.RunUntil(() => toolbox.UserInterfacesManager.IsAlreadyOpenSelectedToolbar(typeof(AltarRestoreToolbar)), 5);
+            var toolbar = (AltarRestoreToolbar)toolbox.UserInterfacesManager.FindAlreadyOpenToolbar(typeof(AltarRestoreToolbar));
+            Click(((BasicActionToolbarView)typeof(BasicActionToolbarController).GetProperty("_view", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(toolbar)).Button);
+            _game.RunUntil(() => altar.State == StructureState.COMPLETE && !altar.IsBlocked, 10);
+
+            Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
+        }
+
+        // I9: a gift of two keys from the altar's gifts panel: the keys spent, the server's new energy
+        // shown.
+        [Fact]
+        public void MakingAGiftSpendsItAndShowsTheServersEnergy()
+        {
+            var altar = _game.Toolbox.DynamicData.AltarItem;
+            var view = OpenAltarDialog(altar).GameObject.GetComponent<AltarDialogView>();
+            var keys = view.MovingSubmenu.SelectedResource;
+            var owned = keys.Count;
+            try
+            {
+                Click(view.MovingSubmenu.PlusButton);
+                Click(view.MovingSubmenu.MakeGiftButton);
+                _game.RunUntil(() => keys.Count == owned - 2 && !altar.IsGiftsPanelBlocked, 10);
+                Assert.Equal(Mathf.RoundToInt((float)altar.OwnProgressCapacityPercents * 100).ToString(), view.GiftPanelEnergyCounter.text);
+            }
+            finally
+            {
+                CloseDialogs();
+            }
+        }
+
+        // I9, without the keys: the not-enough-resources dialog, and no gift sent.
+        [Fact]
+        public void MakingAGiftWithoutItShowsTheNotEnoughDialog()
+        {
+            var altar = _game.Toolbox.DynamicData.AltarItem;
+            var view = OpenAltarDialog(altar).GameObject.GetComponent<AltarDialogView>();
+            var keys = view.MovingSubmenu.SelectedResource;
+            var owned = keys.Count;
+            var energy = altar.OwnProgressCapacityPercents;
+            keys.Count = 0;
+            try
+            {
+                Click(view.MovingSubmenu.MakeGiftButton);
+                _game.Wait(1);
+                Assert.NotNull(HostLoop.FindByPath("UI Root/DialogsParent/RequirementNotEnoughDialog(Clone)"));
+                Assert.False(altar.IsGiftsPanelBlocked);
+                Assert.Equal(energy, altar.OwnProgressCapacityPercents);
+            }
+            finally
+            {
+                keys.Count = owned;
+                CloseDialogs();
+            }
+        }
+
+        // I10: the minigame started on the server's field; a step opens a cell for energy; an obstacle
+        // removed for its requirement; the step onto a chest finishes the game, the chest to Tarsi.
+        [Fact]
+        public void PlayingTheAltarMinigameStepsRemovesAnObstacleAndFindsAChest()
+        {
+            var toolbox = _game.Toolbox;
+            var altar = toolbox.DynamicData.AltarItem;
+            var view = OpenAltarDialog(altar).GameObject.GetComponent<AltarDialogView>();
+            var grid = Field<Transform>(view.MinigameField, "_clickableGridParent");
+            try
+            {
+                Click(view.StartGameButton);
+                if (view.ChestsLimitWindowObject.activeInHierarchy)
+                {
+                    Click(view.ChestsLimitPlayAnywayButton);
+                }
+                _game.RunUntil(() => altar.HasStartedGame && !altar.IsMinigameBlocked && grid.childCount > 0, 10);
+                Assert.Equal("2_2", altar.MinigameCurrentCell);
+
+                var energy = altar.OwnProgressCapacityPercents;
+                Click(grid.Find("Collider_1_0").GetComponent<UIButton>());
+                _game.RunUntil(() => altar.MinigameCurrentCell == "3_2", 5);
+                Assert.Equal(energy - altar.Type.MinigameCellOpenCost, altar.OwnProgressCapacityPercents, 6);
+                Click(grid.Find("Collider_-1_0").GetComponent<UIButton>());
+                _game.RunUntil(() => altar.MinigameCurrentCell == "2_2", 5);
+
+                var axes = toolbox.PlayerObserverData.ResourceItems.Find(altar.MinigameCells.Get("1_2").ObstacleRequirement.ResourceType);
+                var owned = axes.Count;
+                Click(grid.Find("Collider_-1_0").GetComponent<UIButton>());
+                Assert.True(view.MinigameField.ObstacleDialogView.gameObject.activeInHierarchy);
+                UICamera.HostDragAndDrop(view.MinigameField.ObstacleDialogView.DragItem.gameObject, view.MinigameField.gameObject);
+                _game.RunUntil(() => altar.MinigameCurrentCell == "1_2", 10);
+                Assert.Equal(owned - 1, axes.Count);
+
+                var chests = toolbox.PlayerObserverData.TarsiChestItems.Rows.Count;
+                Click(grid.Find("Collider_1_-1").GetComponent<UIButton>());
+                _game.RunUntil(() => !altar.HasStartedGame && !altar.IsMinigameBlocked, 10);
+                Assert.True(view.FoundChestSubpanel.activeInHierarchy);
+                Assert.Equal(chests + 1, toolbox.PlayerObserverData.TarsiChestItems.Rows.Count);
+            }
+            finally
+            {
+                CloseDialogs();
+            }
+        }
+
+        // I11: minigame energy bought for crystals, and got by watching an ad (the ad network's
+        // stand-in plays it at once).
+        [Fact]
+        public void BuyingOrWatchingAnAdGivesMinigameEnergy()
+        {
+            var toolbox = _game.Toolbox;
+            var altar = toolbox.DynamicData.AltarItem;
+            var crystals = new Requirement(toolbox.AdminData.ResourceTypes.CrystallsType, 1);
+            var bought = altar.CurrentBuyEnergyObject;
+            EnsureCrystals(bought.Cost[0].Count);
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(crystals, true);
+            var energy = altar.OwnProgressCapacityPercents;
+
+            altar.MinigameBuyEnergy();
+            _game.RunUntil(() => !altar.IsMinigameBlocked && altar.OwnProgressCapacityPercents > energy, 10);
+            Assert.Equal(energy + bought.EnergyCount, altar.OwnProgressCapacityPercents, 6);
+            Assert.Equal(before - bought.Cost[0].Count, toolbox.RequirementsManager.CalculateOwnedCount(crystals, true));
+
+            energy = altar.OwnProgressCapacityPercents;
+            toolbox.ADsManager.ShowADs(ADsManager.PlaceType.AltarMinigameRestoreMinigameEnergy);
+            _game.RunUntil(() => !altar.IsMinigameBlocked && altar.OwnProgressCapacityPercents > energy, 10);
+            Assert.Equal(energy + altar.Type.AdvertisimentEnergyReward, altar.OwnProgressCapacityPercents, 6);
+        }
+
+        // I12: a chest from the queue to the Tarsi house's slot, opened, sped up for crystals and
+        // taken with its reward; a chest in the queue burnt when its time is up.
+        [Fact]
+        public void OpeningAChestInTheTarsiHouseAndBurningOneFromTheQueue()
+        {
+            var toolbox = _game.Toolbox;
+            var house = toolbox.DynamicData.TarsiHouseItem;
+            var chests = toolbox.PlayerObserverData.TarsiChestItems;
+            var slot = house.Slots.Keys.First();
+            if (house.Slots[slot] <= 0)
+            {
+                house.TakeFromQueueChest(chests.SelectChestsInBurningQueue().First().Id, slot);
+                _game.RunUntil(() => house.Slots[slot] > 0 && !house.IsBlocked, 10);
+            }
+            var chest = chests.Rows[house.Slots[slot]];
+            var dialog = TarsiHouseDialogController.CreateDialog(house, (TarsiHouseController)Assets.Arch.Mvc.Item.FindExistingController(house, typeof(TarsiHouseController)));
+            dialog.Instantiate();
+            var view = dialog.GameObject.GetComponent<TarsiHouseDialogView>().Slots[0];
+            try
+            {
+                Click(view.OpenButton);
+                _game.RunUntil(() => chest.StartOpeningTime > 0 && !house.IsBlocked, 10);
+                Assert.True(chest.OpeningTimeLeft > 0);
+                EnsureCrystals(toolbox.AdminData.GameConstant.CalculateBoostCost(chest.OpeningTimeLeft));
+                Click(Field<UIButton>(view.BoostButton, "_button"));
+                _game.RunUntil(() => chest.OpeningTimeLeft <= 0 && !house.IsBlocked, 10);
+                Click(view.Chest.Button);
+                _game.RunUntil(() => !chests.Rows.ContainsKey(chest.Id), 10);
+                Assert.NotNull(toolbox.UserInterfacesManager.FindAlreadyOpenDialog(typeof(RequirementRewardWindowDialogController)));
+            }
+            finally
+            {
+                CloseDialogs();
+            }
+
+            var queued = chests.SelectChestsInBurningQueue().First();
+            house.StartBurnChest(queued.Id);
+            _game.RunUntil(() => queued.StartBurnTime > 0, 10);
+            house.FinishBurnChest(queued.Id);
+            _game.RunUntil(() => !chests.Rows.ContainsKey(queued.Id) && !house.IsBlocked, 10);
+        }
+
+        // I13: the stele's dialog opens from the stele and closes by its button.
+        [Fact]
+        public void TheSteleOpensItsDialog()
+        {
+            var stele = _game.Toolbox.DynamicData.SteleItem;
+            ((SteleController)Assets.Arch.Mvc.Item.FindExistingController(stele, typeof(SteleController))).Interact(null);
+            var dialog = OpenDialog<SteleDialogController>();
+            Assert.NotNull(dialog);
+            Click(dialog.GameObject.GetComponent<SteleDialogView>().CloseButton);
+            _game.RunUntil(() => IsClosed(dialog), 5);
+        }
+
+        // I19: the server's leaderboard planks kept by their sort type.
+        [Fact]
+        public void FetchedLeaderboardPlanksAreKeptByTheirSortType()
+        {
+            var leaderboard = _game.Toolbox.DynamicData.LeaderboardItem;
+            RPCDispatcher.Instance.SendDataMessage(Message.MessageModule.LEADERBOARD, new LeaderboardMessage_Proto { Function = LeaderboardFunction.LEADERBOARD_FETCH, SortType = LeaderboardSortType.FRIEND_LIKE_SCORE });
+            _game.RunUntil(() => leaderboard.Planks.ContainsKey(LeaderboardSortType.FRIEND_LIKE_SCORE), 10);
+            Assert.Equal(_game.Server.OtherPlayers.Count, leaderboard.Planks[LeaderboardSortType.FRIEND_LIKE_SCORE].Count);
+        }
+
+        // I16: the wheel's arrival sped up by an ad (the type's skip time earlier) and for crystals
+        // (due now): the server's time taken, and a new wheel comes.
+        [Fact]
+        public void SpeedingUpTheWheelsArrivalBringsANewWheel()
+        {
+            var toolbox = _game.Toolbox;
+            var wheel = toolbox.DynamicData.WheelOfFortuneItem;
+            var arrived = 0;
+            System.Action onArrived = () => arrived++;
+            wheel.WheelIsArrived += onArrived;
+            try
+            {
+                _game.RunUntil(() => !wheel.IsBlocked, 10);
+                var start = wheel.StartTimeBetweenUse;
+                toolbox.ADsManager.ShowADs(ADsManager.PlaceType.WheelOfFortuneBoostArrive);
+                _game.RunUntil(() => wheel.StartTimeBetweenUse != start && !wheel.IsBlocked, 10);
+                Assert.True(wheel.StartTimeBetweenUse < start);
+
+                var crystals = new Requirement(toolbox.AdminData.ResourceTypes.CrystallsType, 1);
+                var cost = toolbox.AdminData.GameConstant.CalculateBoostCost(wheel.TimeBeforeNextFreeUsage);
+                EnsureCrystals(cost);
+                var before = toolbox.RequirementsManager.CalculateOwnedCount(crystals, true);
+                arrived = 0;
+                wheel.BoostArrival();
+                _game.RunUntil(() => arrived == 1 && !wheel.IsBlocked, 10);
+                Assert.True(wheel.TimeBeforeNextFreeUsage <= 0);
+                Assert.Equal(before - cost, toolbox.RequirementsManager.CalculateOwnedCount(crystals, true));
+            }
+            finally
+            {
+                wheel.WheelIsArrived -= onArrived;
+            }
+        }
     }
 }

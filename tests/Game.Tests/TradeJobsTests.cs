@@ -1,13 +1,14 @@
 using System.Linq;
 using Assets.Arch.Mvc;
+using Assets.Common;
 using Assets.Entities;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    // Trade and order jobs (roadside shop G1-G4, order board G7-G8), through the server stand-in
-    // and RPCDispatcher.
+    // Trade and order jobs (roadside shop G1-G5, world market G6, order board G7-G8, stall G9-G11),
+    // through the server stand-in and RPCDispatcher.
     [Collection("game")]
     public class TradeJobsTests
     {
@@ -278,6 +279,344 @@ namespace Game.Tests
 
             Assert.True(view.AvailableOrderStateView.activeSelf);
             CloseDialogs();
+        }
+
+        // A visit to another player's farm (the server hands it), run until it stands, and the way home.
+        void Visit(string id)
+        {
+            Toolbox.VisitFriend(new FriendableItem(new FriendableItem_Proto { Id = new UserId_Proto { Type = UserIdType.USER_INTERNAL_ID, Value = id }, Level = 3, Name = "Neighbour" }), Toolbox.ActionType.None);
+            _game.RunUntil(() => Toolbox.ContentIsLoaded && Toolbox.isFriendModeActive && Toolbox.OverlayMainPanel != null && Toolbox.OverlayMainPanel.VisitingFriendPanel != null, 60);
+        }
+
+        void GoHome()
+        {
+            CloseDialogs();
+            Toolbox.GoHome();
+            _game.RunUntil(() => Toolbox.ContentIsLoaded && Toolbox.isNormalModeActive && Toolbox.OverlayMainPanel != null && Toolbox.OverlayMainPanel.ShopPanel != null, 60);
+        }
+
+        // G5: goods on sale in a friend's (or the bot's) shop bought with a click on their cell: the
+        // price paid, the goods in the player's stock, the cell sold.
+        [Theory]
+        [InlineData("2")]
+        [InlineData("botbot_001_001")]
+        public void BuyingFromAnotherPlayersRoadsideShopPaysThePriceAndGivesTheGoods(string seller)
+        {
+            Visit(seller);
+            Assert.Equal(seller != "2", Toolbox.isBotFriendModeActive);
+            var cell = Shop.Cells.First(c => c.State == RoadsideShopCellState.FULL);
+            var coins = Toolbox.AdminData.ResourceTypes.CoinsType;
+            var goods = cell.Item.ResourceType;
+            var coinsBefore = Owned(coins);
+            var goodsBefore = Owned(goods);
+            var view = OpenShop();
+
+            Click(CellView(view, cell).FullCell.Button);
+            _game.RunUntil(() => cell.State == RoadsideShopCellState.SOLD && !cell.IsBlocked, 20);
+
+            Assert.Equal(coinsBefore - cell.CostOfItem.Count, Owned(coins));
+            Assert.Equal(goodsBefore + cell.Item.Count, Owned(goods));
+            GoHome();
+        }
+
+        MarketDialogView OpenMarket()
+        {
+            (Item.FindExistingController(Toolbox.DynamicData.MarketItem) as MarketController).Interact(null);
+            _game.RunUntil(() => Object.FindObjectOfType<MarketDialogView>() != null && Object.FindObjectOfType<MarketDialogView>().CellsGrid.GetComponentsInChildren<RoadsideShopCellView>().Length > 0, 20);
+            return Object.FindObjectOfType<MarketDialogView>();
+        }
+
+        // G6: the market lists the other players' offers that the server hands; a click on an offer
+        // visits its seller's farm.
+        [Fact]
+        public void TheWorldMarketListsOtherPlayersOffersAndVisitsTheSeller()
+        {
+            var view = OpenMarket();
+            var cells = view.CellsGrid.GetComponentsInChildren<RoadsideShopCellView>();
+
+            Assert.NotEmpty(cells);
+            Assert.Equal("8", cells[0].FullCell.Cost.text);
+            Assert.Equal("2", cells[0].FullCell.Count.text);
+            Assert.False(view.EmptyStateStuff.activeSelf);
+
+            Click(cells[0].FullCell.BackgroundForCell);
+            _game.RunUntil(() => Toolbox.ContentIsLoaded && Toolbox.isFriendModeActive && Toolbox.OverlayMainPanel != null && Toolbox.OverlayMainPanel.VisitingFriendPanel != null, 60);
+            Assert.Equal("Neighbour", Toolbox.PlayerObserverData.CurrentlyVisitingFriend.Name);
+            GoHome();
+        }
+
+        // G6: the list refreshed before its time, for crystals (boost button, confirmed) or by an advert.
+        [Fact]
+        public void RefreshingTheWorldMarketForCrystalsOrByAnAdvertRestartsItsTimer()
+        {
+            var market = Toolbox.DynamicData.MarketItem;
+            var crystals = Toolbox.AdminData.ResourceTypes.CrystallsType;
+            var view = OpenMarket();
+            _game.Wait(1.5f);
+            var cost = Toolbox.AdminData.GameConstant.CalculateBoostCost(market.TimeBeforeUpdate);
+            var before = Owned(crystals);
+
+            Click(view.BoostButton.transform.Find("_button"));
+            Click(view.BoostButton.transform.Find("_button"));
+            _game.RunUntil(() => !market.IsBlocked && market.TimeBeforeUpdate >= market.MarketType.TimeBetweenUpdate - 1, 20);
+            Assert.Equal(before - cost, Owned(crystals));
+
+            _game.Wait(1.5f);
+            Click(view.BoostByAdsButton);
+            _game.RunUntil(() => !market.IsBlocked && market.TimeBeforeUpdate >= market.MarketType.TimeBetweenUpdate - 1, 20);
+            Assert.Equal(before - cost, Owned(crystals));
+            CloseDialogs();
+        }
+
+        StallItem Stall
+        {
+            get { return Toolbox.DynamicData.StallItem; }
+        }
+
+        // The stall restored as G9 restores it, where it isn't yet, with the merchant on land.
+        void RestoredStall()
+        {
+            if (Stall.State != StructureState.COMPLETE)
+            {
+                if (Stall.State == StructureState.DESTROYED)
+                {
+                    Stall.StartRestoring();
+                    _game.RunUntil(() => Stall.State == StructureState.RESTORING && !Stall.IsBlocked, 20);
+                }
+                Stall.BoostRestoring();
+                _game.RunUntil(() => Stall.TimeToFinishRestore <= 0 && !Stall.IsBlocked, 20);
+                Stall.Restore();
+                _game.RunUntil(() => Stall.State == StructureState.COMPLETE && !Stall.IsBlocked, 20);
+            }
+            if (!Stall.Order.MerchantIsAvailable)
+            {
+                Stall.StallFetchOrder();
+                _game.RunUntil(() => Stall.Order.MerchantIsAvailable && !Stall.IsBlocked, 20);
+            }
+        }
+
+        StallDialogView OpenStall()
+        {
+            (Item.FindExistingController(Stall) as StallController).Interact(null);
+            _game.Wait(0.5f);
+            return Object.FindObjectOfType<StallDialogView>();
+        }
+
+        // G9: the stall restored: its toll paid, the restoring sped up for crystals, then a tap on
+        // it finishes the restoring and the merchant's first order comes.
+        [Fact]
+        public void RestoringTheStallBringsTheMerchantsFirstOrder()
+        {
+            if (Stall.State != StructureState.DESTROYED)
+            {
+                GoHome(); // the farm as the server holds it
+            }
+            var coins = Toolbox.AdminData.ResourceTypes.CoinsType;
+            var crystals = Toolbox.AdminData.ResourceTypes.CrystallsType;
+            var coinsBefore = Owned(coins);
+
+            Stall.StartRestoring();
+            _game.RunUntil(() => Stall.State == StructureState.RESTORING && !Stall.IsBlocked, 20);
+            Assert.Equal(coinsBefore - Stall.StallType.TollForRestore[0].Count, Owned(coins));
+            var crystalsBefore = Owned(crystals);
+            var cost = Toolbox.AdminData.GameConstant.CalculateBoostCost(Stall.TimeToFinishRestore);
+            Stall.BoostRestoring();
+            _game.RunUntil(() => Stall.TimeToFinishRestore <= 0 && !Stall.IsBlocked, 20);
+            Assert.Equal(crystalsBefore - cost, Owned(crystals));
+            OpenStall();
+            _game.RunUntil(() => Stall.State == StructureState.COMPLETE && !Stall.IsBlocked, 20);
+
+            Assert.Equal(4, Stall.Order.Line1.Count + Stall.Order.Line2.Count + Stall.Order.Line3.Count);
+            Assert.True(Stall.Order.MerchantIsAvailable);
+            CloseDialogs();
+        }
+
+        // The stall's dialog with the load window of a slot open, as a click on the slot opens it.
+        StallDialogLoadCallHelpView OpenSlot(StallSlot slot)
+        {
+            var view = Object.FindObjectOfType<StallDialogView>() ?? OpenStall();
+            var load = view.GetComponentInChildren<StallDialogLoadCallHelpView>(true);
+            load.gameObject.SetActive(true);
+            load.SetView(slot);
+            return load;
+        }
+
+        // G10: a slot loaded with the goods it asks for: they are spent, its reward comes; help
+        // called on another slot marks it; a thank-you letter to the friend that loaded a slot.
+        [Fact]
+        public void LoadingAStallSlotCallingHelpAndThankingTheHelper()
+        {
+            RestoredStall();
+            var slot = Stall.Order.Line1.Concat(Stall.Order.Line3).First(s => !s.IsLoaded && string.IsNullOrEmpty(s.Helper) && Owned(s.Toll.ResourceType) >= s.Toll.Count);
+            var coins = Toolbox.AdminData.ResourceTypes.CoinsType;
+            var goodsBefore = Owned(slot.Toll.ResourceType);
+            var coinsBefore = Owned(coins);
+
+            Click(OpenSlot(slot).transform.Find("_load"));
+            _game.RunUntil(() => slot.IsLoaded && !Stall.IsBlocked && Owned(coins) == coinsBefore + slot.Reward.First(r => r.ResourceType == coins).Count, 20);
+            Assert.Equal(goodsBefore - slot.Toll.Count, Owned(slot.Toll.ResourceType));
+
+            var asked = Stall.Order.Line2[0];
+            if (!asked.HelpRequested)
+            {
+                Click(OpenSlot(asked).transform.Find("_askForHelp"));
+                _game.RunUntil(() => asked.HelpRequested && !Stall.IsBlocked, 20);
+            }
+
+            var helped = Stall.Order.GetSlot(2);
+            Stall.StallSendThanksLetter(helped);
+            Assert.True(helped.ThankLetterSended);
+            CloseDialogs();
+        }
+
+        // G10: a slot whose goods the stock lacks shows the not-enough-resources dialog.
+        [Fact]
+        public void LoadingAStallSlotWithoutItsGoodsShowsTheNotEnoughResourcesDialog()
+        {
+            RestoredStall();
+            var slot = Stall.Order.Line2[0];
+
+            Click(OpenSlot(slot).transform.Find("_load"));
+
+            Assert.True(Toolbox.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(NotEnoughResourcesDialogController)));
+            Assert.False(slot.IsLoaded);
+            CloseDialogs();
+        }
+
+        // G11: the merchant's stay extended for crystals, then the merchant sent away (confirmed):
+        // the next order comes later; summoned now, he is back; his next order fetched.
+        [Fact]
+        public void ExtendingSendingAwaySummoningTheMerchantAndFetchingHisOrder()
+        {
+            RestoredStall();
+            var crystals = Toolbox.AdminData.ResourceTypes.CrystallsType;
+            var view = OpenStall();
+            if (!Stall.Order.DepartureTimeIncreased)
+            {
+                var departure = Stall.Order.OrderDepartureTime;
+                var before = Owned(crystals);
+                Click(view.transform.Find("_playerView/_increaseDepartureTimeButton/_button"));
+                _game.RunUntil(() => Stall.Order.DepartureTimeIncreased && !Stall.IsBlocked, 20);
+                Assert.Equal(departure + Stall.StallType.SecondsToDelayMerchantDeparture, Stall.Order.OrderDepartureTime);
+                Assert.Equal(before - Stall.StallType.TollForIncreaseMerchantStay.Count, Owned(crystals));
+            }
+
+            Click(view.transform.Find("_playerView/_sendNowButton"));
+            Click(view.transform.Find("_playerView/_confirmView/_sendButton"));
+            _game.RunUntil(() => Stall.Order.OrderArrivalTime > TimeUtils.CalculateNowTime() && !Stall.IsBlocked, 20);
+            CloseDialogs();
+
+            view = OpenStall();
+            Assert.True(view.transform.Find("_noMerchantView").gameObject.activeSelf);
+            Click(view.transform.Find("_noMerchantView/_speedUpButton/_button"));
+            _game.RunUntil(() => Stall.Order.OrderArrivalTime <= TimeUtils.CalculateNowTime() && !Stall.IsBlocked, 20);
+            CloseDialogs();
+
+            var order = Stall.Order;
+            Stall.StallFetchOrder();
+            _game.RunUntil(() => Stall.Order != order && !Stall.IsBlocked, 20);
+        }
+
+        CeremonyItem Ceremony
+        {
+            get { return Toolbox.DynamicData.CeremonyItem; }
+        }
+
+        // G12: the tea pavilion restored: its toll paid, the restoring sped up for crystals, then a
+        // tap on it finishes the restoring and its first table comes.
+        [Fact]
+        public void RestoringTheTeaPavilionBringsItsFirstTable()
+        {
+            if (Ceremony.State != StructureState.BUILDING)
+            {
+                GoHome(); // the farm as the server holds it
+            }
+            var coins = Toolbox.AdminData.ResourceTypes.CoinsType;
+            var crystals = Toolbox.AdminData.ResourceTypes.CrystallsType;
+            var coinsBefore = Owned(coins);
+
+            Ceremony.StartRestoring();
+            _game.RunUntil(() => Ceremony.State == StructureState.RESTORING && !Ceremony.IsBlocked, 20);
+            Assert.Equal(coinsBefore - Ceremony.CeremonyType.TollForRestore[0].Count, Owned(coins));
+            var crystalsBefore = Owned(crystals);
+            var cost = Toolbox.AdminData.GameConstant.CalculateBoostCost(Ceremony.TimeToFinishRestore);
+            Ceremony.BoostRestoring();
+            _game.RunUntil(() => Ceremony.TimeToFinishRestore <= 0 && !Ceremony.IsBlocked, 20);
+            Assert.Equal(crystalsBefore - cost, Owned(crystals));
+            (Item.FindExistingController(Ceremony) as CeremonyController).Interact(null);
+            _game.RunUntil(() => Ceremony.State == StructureState.COMPLETE && !Ceremony.IsBlocked, 20);
+
+            Assert.Equal(1, Ceremony.Tables.Single().CeremonyTableType.Id);
+            CloseDialogs();
+        }
+
+        // The pavilion restored as G12 restores it, where it isn't yet.
+        void RestoredCeremony()
+        {
+            if (Ceremony.State == StructureState.BUILDING)
+            {
+                Ceremony.StartRestoring();
+                _game.RunUntil(() => Ceremony.State == StructureState.RESTORING && !Ceremony.IsBlocked, 20);
+            }
+            if (Ceremony.State == StructureState.RESTORING)
+            {
+                Ceremony.BoostRestoring();
+                _game.RunUntil(() => Ceremony.TimeToFinishRestore <= 0 && !Ceremony.IsBlocked, 20);
+                Ceremony.Restore();
+                _game.RunUntil(() => Ceremony.State == StructureState.COMPLETE && !Ceremony.IsBlocked, 20);
+            }
+        }
+
+        CeremonyTableItem Table(int type)
+        {
+            return Ceremony.Tables.FirstOrDefault(t => t.CeremonyTableType.Id == type);
+        }
+
+        // G13: a second table opened for its toll; the first table served with the goods its guests
+        // ask for, until they are done; the guests of a table changed for crystals.
+        [Fact]
+        public void OpeningServingAndChangingGuestsOfCeremonyTables()
+        {
+            RestoredCeremony();
+            var coins = Toolbox.AdminData.ResourceTypes.CoinsType;
+            var crystals = Toolbox.AdminData.ResourceTypes.CrystallsType;
+            if (Table(2) == null)
+            {
+                var before = Owned(coins);
+                Ceremony.CeremonyOpenTable(2);
+                _game.RunUntil(() => Table(2) != null && !Ceremony.IsBlocked, 20);
+                Assert.Equal(before - Table(2).CeremonyTableType.TollForOpen[0].Count, Owned(coins));
+            }
+
+            var table = Table(1);
+            var toll = table.Slots[0].Toll;
+            var goodsBefore = Owned(toll.ResourceType);
+            Ceremony.CeremonyServeTable(1);
+            _game.RunUntil(() => table.State == CeremonyTableState.CONSUMING && !Ceremony.IsBlocked, 20);
+            Assert.Equal(goodsBefore - toll.Count, Owned(toll.ResourceType));
+            _game.RunUntil(() => table.State == CeremonyTableState.WAITING_TO_COLLECT_REWARD, 20);
+
+            var guests = Table(2);
+            var crystalsBefore = Owned(crystals);
+            Ceremony.CeremonyChangeGuestsOnTable(2);
+            _game.RunUntil(() => Table(2) != guests && !Ceremony.IsBlocked, 20);
+            Assert.Equal(crystalsBefore - Ceremony.CeremonyType.TollForChangeGuestsOnTable[0].Count, Owned(crystals));
+        }
+
+        // G14: friends' help called on a slot of a table: the slot shows the call.
+        [Fact]
+        public void CallingHelpForACeremonyTableSlot()
+        {
+            RestoredCeremony();
+            var table = Ceremony.Tables.First();
+            var slot = table.Slots.First();
+            if (!table.HaveAskingOrAskedHelp())
+            {
+                Ceremony.CeremonyCallHelpForSlot(slot);
+                _game.RunUntil(() => slot.HelpRequested && !Ceremony.IsBlocked, 20);
+            }
+
+            Assert.True(Ceremony.HasSlotsWithHelpRequested());
         }
     }
 }

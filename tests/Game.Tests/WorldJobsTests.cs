@@ -1,5 +1,6 @@
 using System.Linq;
 using Assets.Arch.Events;
+using Assets.Common;
 using Assets.Entities;
 using UnityEngine;
 using Xunit;
@@ -10,8 +11,6 @@ namespace Game.Tests
     [Collection("game")]
     public class WorldJobsTests
     {
-        const string Toolbar = "UI Root/DialogsParent/";
-
         readonly GameSession _game;
 
         public WorldJobsTests(GameSession game)
@@ -29,7 +28,7 @@ namespace Game.Tests
             var before = toolbox.RequirementsManager.CalculateOwnedCount(toll, true);
 
             Push(garbage.Position);
-            _game.Host(Start.Program.Click(Toolbar + "BasicActionToolbar(Clone)/Button"));
+            ClickToolbar("BasicActionToolbar(Clone)", "Button");
             _game.RunUntil(() => garbage.CurrentState == GarbageState.Burning, 20);
 
             Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
@@ -46,8 +45,8 @@ namespace Game.Tests
             var cost = toolbox.AdminData.GameConstant.CalculateBoostCost(garbage.TimeToFinish);
 
             Push(garbage.Position);
-            _game.Host(Start.Program.Click(Toolbar + "BasicBoostToolbar(Clone)/Button/_button"));
-            _game.Host(Start.Program.Click(Toolbar + "BasicBoostToolbar(Clone)/Button/_button"));
+            ClickToolbar("BasicBoostToolbar(Clone)", "Button/_button");
+            ClickToolbar("BasicBoostToolbar(Clone)", "Button/_button");
             _game.RunUntil(() => garbage.CurrentState == GarbageState.BurnedDown, 20);
 
             Assert.True(cost > 0);
@@ -125,7 +124,7 @@ namespace Game.Tests
             try
             {
                 Hold(cell);
-                _game.Host(Start.Program.Click(Toolbar + "MovingToolbar(Clone)/HideButton"));
+                ClickToolbar("MovingToolbar(Clone)", "HideButton");
                 _game.Wait(1);
 
                 Assert.True(decoration.IsHidedInStorage);
@@ -135,6 +134,137 @@ namespace Game.Tests
                 _game.Toolbox.UserInterfacesManager.CloseAll();
                 _game.Wait(1);
             }
+        }
+
+        // H1: a touch on a closed zone's clouds opens its panel; its open button spends the toll and opens the zone on the server's answer.
+        [Fact]
+        public void OpeningAZoneSpendsItsTollAndOpensIt()
+        {
+            var toolbox = _game.Toolbox;
+            var zone = toolbox.DynamicData.ZoneItems.Find(3);
+            var toll = zone.ZoneType.TollForOpen[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(toll, true);
+
+            TouchClouds("ZonesParent/Zone3/Clouds");
+            _game.Host(Start.Program.Click(HostLoop.PathOf(GameObject.Find("UnlockZone(Clone)/OpenZoneButton"))));
+            _game.RunUntil(() => zone.IsOpened, 20);
+
+            Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
+            Assert.False(HostLoop.FindByPath("ZonesParent/Zone3").activeInHierarchy);
+            Assert.Null(GameObject.Find("UnlockZone(Clone)"));
+        }
+
+        // H2: the zone panel's buy-level button, confirmed, spends the level's cost and makes the zone available on the server's answer.
+        [Fact]
+        public void BuyingAZoneLevelPermissionMakesItAvailable()
+        {
+            var toolbox = _game.Toolbox;
+            var zone = toolbox.DynamicData.ZoneItems.Find(2);
+            var cost = zone.ZoneType.NotEnoughtOfLevelCost;
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(cost, true);
+            try
+            {
+                TouchClouds("ZonesParent/Zone2/Clouds");
+                var button = HostLoop.PathOf(GameObject.Find("UnlockZone(Clone)/BuyRequiredLevelButton/_button"));
+                _game.Host(Start.Program.Click(button));
+                _game.Host(Start.Program.Click(button));
+                _game.RunUntil(() => zone.IsAvailbale && !zone.IsBuyLevelButtonBlocked, 20);
+
+                Assert.Equal(before - cost.Count, toolbox.RequirementsManager.CalculateOwnedCount(cost, true));
+                Assert.True(GameObject.Find("UnlockZone(Clone)/IsLevelCompleted").activeSelf);
+            }
+            finally
+            {
+                toolbox.UserInterfacesManager.ClosePopupPanel();
+                _game.Wait(1);
+            }
+        }
+
+        // H4: when the garbage generation's time comes the server is asked, and the garbage it generated stands on the field.
+        [Fact]
+        public void GarbageGeneratedOverTimeStandsOnTheField()
+        {
+            var place = new Assets.Common.Vector3(2, 2, 0);
+            _game.RunUntil(() => _game.Toolbox.DynamicData.GarbageItems.Rows.Values.Any(g => g.Position == place) && Object(place) != null, 20);
+
+            Assert.DoesNotContain(_game.Toolbox.DynamicData.GarbageItems.Rows.Values, g => g.Position == place && g.Id <= 3);
+        }
+
+        // H6: a blocked location point's restore toolbar spends the toll and starts the restore; sped up and touched, the point is restored and its reward drops.
+        [Fact]
+        public void RestoringALocationPointSpendsTheTollAndRestoresIt()
+        {
+            var toolbox = _game.Toolbox;
+            var point = toolbox.DynamicData.LocationPointItems.Rows[2];
+            var toll = point.LocationPointType.TollForRestore[0];
+            var reward = point.LocationPointType.RewardForRestore[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(toll, true);
+
+            TouchPoint(point);
+            ClickToolbar("BasicActionToolbar(Clone)", "Button");
+            _game.RunUntil(() => point.State == StructureState.DESTROYED && point.RestoreTimeLeft > 0, 20);
+            Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
+
+            before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
+            TouchPoint(point);
+            ClickToolbar("BasicBoostToolbar(Clone)", "Button/_button");
+            ClickToolbar("BasicBoostToolbar(Clone)", "Button/_button");
+            _game.RunUntil(() => point.RestoreTimeLeft == 0, 20);
+            TouchPoint(point);
+            _game.RunUntil(() => point.State == StructureState.COMPLETE, 20);
+            _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 20);
+        }
+
+        // H10: a held decoration dragged onto a free cell of an opened zone and accepted stands there on the server's answer.
+        [Fact]
+        public void MovingADecorationToAFreeCellPutsItThere()
+        {
+            var decoration = Decoration();
+            var from = new Assets.Common.Vector3(decoration.Position);
+            var zone = _game.Toolbox.DynamicData.ZoneItems.Find(1);
+            var to = Grid.CellCoordinates.First(c => zone.Contains(c) && Object(c) == null && !_game.Toolbox.DynamicData.GarbageItems.Rows.Values.Any(g => g.Position == c));
+
+            Move(from, to);
+            _game.RunUntil(() => decoration.Position == to && !decoration.IsBlocked, 20);
+
+            Assert.NotNull(Object(to));
+            Assert.Null(Object(from));
+        }
+
+        // H10: a decoration dropped on a cell another object stands on is refused and goes back to its own cell.
+        [Fact]
+        public void MovingADecorationOntoAnOccupiedCellIsRefused()
+        {
+            var decoration = Decoration();
+            var from = new Assets.Common.Vector3(decoration.Position);
+            var to = new Assets.Common.Vector3(_game.Toolbox.DynamicData.BedItems.Rows.Values.First().Position);
+
+            Move(from, to);
+
+            Assert.Equal(from, decoration.Position);
+            Assert.False(decoration.IsBlocked);
+        }
+
+        // H7: a touch on a point whose research is done shows its rewards; collected, they drop, the point is free again and its characters come back.
+        [Fact]
+        public void ClaimingAResearchedLocationsRewardsDropsThemAndFreesItsCharacters()
+        {
+            var toolbox = _game.Toolbox;
+            var point = toolbox.DynamicData.LocationPointItems.Rows[3];
+            var character = point.SendedCharactersForResearching[0];
+            var reward = point.Rewards[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
+
+            TouchPoint(point);
+            var dialog = toolbox.UserInterfacesManager.FindAlreadyOpenDialog(typeof(RequirementRewardWindowDialogController));
+            var view = dialog.GameObject.GetComponent<RequirementRewardWindowView>();
+            view.GetComponentInChildren<RequirementRewardDropBagBaseView>().Button.gameObject.SendMessage("OnClick");
+            _game.RunUntil(() => view.CollectRewardButton.gameObject.activeInHierarchy, 20);
+            _game.Host(Start.Program.Click(HostLoop.PathOf(view.CollectRewardButton.gameObject)));
+            _game.RunUntil(() => point.State == StructureState.COMPLETE, 20);
+
+            _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 20);
+            Assert.Equal(CharacterState.FREE, character.Avaliability);
         }
 
         LogicGrid Grid
@@ -149,10 +279,10 @@ namespace Game.Tests
             return found;
         }
 
-        // A decoration standing on the field (the field's controllers hold DynamicData's items).
+        // A decoration standing on the field (the field's controllers hold the player's own, PlayerObserverData's).
         DecorationItem Decoration()
         {
-            return _game.Toolbox.DynamicData.DecorationItems.Rows.Values.First(d => !d.IsHidedInStorage);
+            return _game.Toolbox.PlayerObserverData.DecorationItems.Rows.Values.First(d => !d.IsHidedInStorage);
         }
 
         // A long touch on the object standing on the cell: the object is held and the moving toolbar opens.
@@ -161,7 +291,7 @@ namespace Game.Tests
             var target = Object(cell);
             var camera = _game.Toolbox.UserInterfacesManagerController.MainCamera;
             Assert.True(target.GetComponentInChildren<InputListener>().InputEvent(new LongPushEvent(camera.WorldToScreenPoint(target.transform.position))));
-            _game.RunUntil(() => HostLoop.FindByPath(Toolbar + "MovingToolbar(Clone)/HideButton") != null && HostLoop.FindByPath(Toolbar + "MovingToolbar(Clone)/HideButton").activeInHierarchy, 10);
+            _game.RunUntil(() => Shown("MovingToolbar(Clone)") != null, 10);
         }
 
         // A garbage in the given state, brought there as the player does where none is.
@@ -180,6 +310,54 @@ namespace Game.Tests
                 _game.RunUntil(() => garbage.CurrentState == GarbageState.BurnedDown, 20);
             }
             return garbage;
+        }
+
+        // A touch on a zone's clouds, as the input source hands it to their listener; the zone's panel opens.
+        void TouchClouds(string path)
+        {
+            var clouds = HostLoop.FindByPath(path);
+            Assert.True(clouds.GetComponent<InputListener>().InputEvent(new PushEvent(Camera.main.WorldToScreenPoint(clouds.transform.position))));
+            _game.RunUntil(() => GameObject.Find("UnlockZone(Clone)") != null, 10);
+        }
+
+
+        // A touch on a location point, as the input source hands it to the point's listener.
+        void TouchPoint(LocationPointItem point)
+        {
+            var target = Assets.Arch.Mvc.Item.FindExistingController(point, typeof(LocationPointController)).GameObject;
+            Assert.True(target.GetComponent<InputListener>().InputEvent(new PushEvent(Camera.main.WorldToScreenPoint(target.transform.position))));
+            _game.Wait(2);
+        }
+
+        // Held, dragged from one cell to another and accepted on the moving toolbar.
+        void Move(Assets.Common.Vector3 from, Assets.Common.Vector3 to)
+        {
+            Hold(from);
+            var camera = _game.Toolbox.UserInterfacesManagerController.MainCamera;
+            GlobalEventDispatcher.Instance.DispatchEvent(new EndPushEvent(camera.WorldToScreenPoint(Object(from).transform.position + (to.ToWorld() - from.ToWorld()))));
+            _game.Wait(1);
+            ClickToolbar("MovingToolbar(Clone)", "AcceptButton");
+            _game.Wait(1);
+        }
+
+        // The toolbar shown of that name (toolbars closed before stay hidden under the same name).
+        static Transform Shown(string toolbar)
+        {
+            foreach (Transform t in HostLoop.FindByPath("UI Root/DialogsParent").transform)
+            {
+                if (t.name == toolbar && t.gameObject.activeInHierarchy)
+                {
+                    return t;
+                }
+            }
+            return null;
+        }
+
+        // A click on a control of the toolbar shown.
+        void ClickToolbar(string toolbar, string control)
+        {
+            Shown(toolbar).Find(control).gameObject.SendMessage("OnClick");
+            _game.Wait(0.2f);
         }
 
         // A touch on the object standing on the cell, as the input source hands it to the object's listener.

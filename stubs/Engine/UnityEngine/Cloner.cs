@@ -104,7 +104,7 @@ namespace UnityEngine
         }
 
         // Each null inspector field of a GameObject or Component type gets a blank child placeholder,
-        // and each empty inspector list of them one.
+        // and each empty inspector list of them, or of a serializable class, one.
         internal static void FillFields(Component c)
         {
             var go = c.gameObject;
@@ -113,30 +113,47 @@ namespace UnityEngine
             s_Filling.Add(c.GetType());
             try
             {
-                foreach (var f in SerializedFields.FieldsOf(c.GetType()))
-                {
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
-                    if (SerializedFields.IsEngineType(f.DeclaringType) && !f.IsDefined(typeof(HostPlaceholderFill), false)) continue;
-                    var t = f.FieldType;
-                    if (t == typeof(UI.Graphic) || t == typeof(UI.MaskableGraphic)) t = typeof(UI.Text);
-                    // A list the prefab fills in the inspector gets one blank element.
-                    var list = f.GetValue(c) as IList;
-                    if (list != null && t.IsGenericType && !f.IsDefined(typeof(HideInInspector), false))
-                    {
-                        var e = t.GetGenericArguments()[0];
-                        if (list.Count > 0 || (e != typeof(GameObject) && (!CanAdd(e) || s_Filling.Contains(e))) || s_Made >= MaxMade) continue;
-                        list.Add(MakeChild(go, f.Name, e));
-                        continue;
-                    }
-                    if (t != typeof(GameObject) && (!CanAdd(t) || s_Filling.Contains(t))) continue;
-                    if (!Object.IsNull(f.GetValue(c) as Object) || s_Made >= MaxMade) continue;
-                    f.SetValue(c, MakeChild(go, f.Name, t));
-                }
+                FillFields(go, c);
             }
             finally
             {
                 s_Filling.RemoveAt(s_Filling.Count - 1);
+            }
+        }
+
+        // The fields of a component, or of a serializable element of one of its inspector lists.
+        static void FillFields(GameObject go, object target)
+        {
+            foreach (var f in SerializedFields.FieldsOf(target.GetType()))
+            {
+                if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                if (f.IsNotSerialized || f.IsInitOnly) continue;
+                if (SerializedFields.IsEngineType(f.DeclaringType) && !f.IsDefined(typeof(HostPlaceholderFill), false)) continue;
+                var t = f.FieldType;
+                if (t == typeof(UI.Graphic) || t == typeof(UI.MaskableGraphic)) t = typeof(UI.Text);
+                // A list the prefab fills in the inspector gets one blank element.
+                var list = f.GetValue(target) as IList;
+                if (list != null && t.IsGenericType && !f.IsDefined(typeof(HideInInspector), false))
+                {
+                    var e = t.GetGenericArguments()[0];
+                    if (list.Count > 0 || s_Made >= MaxMade || s_Filling.Contains(e)) continue;
+                    if (e.IsClass && e != typeof(string) && !typeof(Object).IsAssignableFrom(e) && SerializedFields.IsSerializableType(e) && e.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        var element = Activator.CreateInstance(e);
+                        SerializedFields.ApplyDefaults(element);
+                        s_Filling.Add(e);
+                        FillFields(go, element);
+                        s_Filling.RemoveAt(s_Filling.Count - 1);
+                        list.Add(element);
+                        continue;
+                    }
+                    if (e != typeof(GameObject) && !CanAdd(e)) continue;
+                    list.Add(MakeChild(go, f.Name, e));
+                    continue;
+                }
+                if (t != typeof(GameObject) && (!CanAdd(t) || s_Filling.Contains(t))) continue;
+                if (!Object.IsNull(f.GetValue(target) as Object) || s_Made >= MaxMade) continue;
+                f.SetValue(target, MakeChild(go, f.Name, t));
             }
         }
 
@@ -154,11 +171,13 @@ namespace UnityEngine
             return child.FindOrMakeComponent(t);
         }
 
-        // A blank template object named after what was asked: not in the scene until instantiated.
+        // A blank template object named after what was asked: not in the scene until instantiated. It
+        // holds a unit-size collider, as the missing art's would, so that a touch where it stands finds it.
         internal static GameObject Template(string name)
         {
             var go = new GameObject(name, true);
             go.HostIsPlaceholder = true;
+            go.AddComponent(typeof(BoxCollider2D));
             return go;
         }
     }

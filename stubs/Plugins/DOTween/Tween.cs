@@ -102,19 +102,6 @@ namespace DG.Tweening
             }
         }
 
-        public void Kill(bool complete = false)
-        {
-            if (killed)
-            {
-                return;
-            }
-            if (complete)
-            {
-                Finish();
-            }
-            KillNow();
-        }
-
         /// Back to the start state and playing again.
         public void Restart(bool includeDelay = true)
         {

@@ -1,4 +1,5 @@
-// Stand-in for DOTween's play and pause methods (the DOTween plug-in is a host these machines lack).
+// Stand-in for DOTween's play, pause and kill methods (the DOTween plug-in is a host these machines
+// lack). As there, a kill of no tween does nothing.
 namespace DG.Tweening
 {
     public static class TweenExtensions
@@ -19,6 +20,19 @@ namespace DG.Tweening
                 t.isPlaying = false;
             }
             return t;
+        }
+
+        public static void Kill(this Tween t, bool complete = false)
+        {
+            if (t == null || t.killed)
+            {
+                return;
+            }
+            if (complete)
+            {
+                t.Finish();
+            }
+            t.KillNow();
         }
     }
 }

@@ -81,7 +81,7 @@ namespace Assets.Entities
         {
             get
             {
-                if ((int)State > (int)StructureState.BUILDING)
+                if ((int)State > (int)StructureState.RESTORING)
                 {
                     return -1;
                 }
@@ -749,7 +749,7 @@ namespace Assets.Entities
         public void CeremonyRestoringStartedServerAnswer(int startTime)
         {
             StartTimeForRestore = startTime;
-            State = StructureState.BUILDING;
+            State = StructureState.RESTORING;
             MakeUpdate();
             CalculateRestoringTimer();
 
@@ -784,7 +784,7 @@ namespace Assets.Entities
 
         public void BoostRestoring()
         {
-            if (State == StructureState.BUILDING)
+            if (State == StructureState.RESTORING)
             {
                 Action onBoost = delegate
                 {

@@ -163,11 +163,10 @@ namespace Assets.Entities
         }
 
         /// <summary>
-        /// Undoes what the dialog filled in and linked, so the kept object can be opened again.
+        /// Undoes what the dialog filled in, so the kept object can be opened again.
         /// </summary>
         protected virtual void ClearDialog()
         {
-            UnLinkEvents();
             RestoreSorting();
         }
 
@@ -198,6 +197,7 @@ namespace Assets.Entities
         {
             UnLinkItem();
             PlaySound(_closeInterfaceSoundName);
+            UnLinkEvents();
             ClearDialog();
             Hide(item);
             RunCloseCallbacks();

@@ -101,6 +101,7 @@ namespace Assets.Entities
 			DecorationItems = _proto.DecorationItems == null ? null : new DecorationItems(_proto.DecorationItems);
 			LeaderboardItem = _proto.LeaderboardItem == null ? null : new LeaderboardItem(_proto.LeaderboardItem);
 			LibraryItem = _proto.LibraryItem == null ? null : new LibraryItem(_proto.LibraryItem);
+			LaboratoryItem = _proto.LaboratoryItem == null ? null : new LaboratoryItem(_proto.LaboratoryItem);
 			ChestItems = _proto.ChestItems == null ? null : new ChestItems(_proto.ChestItems);
 			CustomizeManagerItem = _proto.CustomizeManagerItem == null ? null : new CustomizeManagerItem(_proto.CustomizeManagerItem);
 			CharacterItems = _proto.CharacterItems == null ? null : new CharacterItems(_proto.CharacterItems);

@@ -587,8 +587,8 @@ namespace Assets.Entities
                 { "context_of_offer", "Currency Store" },
                 { "name_of_offer", productName },
                 { "resources_change", internalReward },
-                { "hard_currency_change", softCount },
-                { "soft_currency_change", hardCount }
+                { "hard_currency_change", hardCount },
+                { "soft_currency_change", softCount }
             };
 
             AnalyticManager.AddCommonFields(ref purchaseFields);

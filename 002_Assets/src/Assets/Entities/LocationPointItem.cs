@@ -168,7 +168,7 @@ namespace Assets.Entities
 
         public void StartRestorePointServerAnswer()
         {
-            this.State = StructureState.RESTORING;
+            this.State = StructureState.DESTROYED;
 
             StartTimeForRestore = TimeUtils.CalculateNowTime();
             this.TriggerOnUpdateControllerEvent();
@@ -251,7 +251,7 @@ namespace Assets.Entities
                         charItem.RemoveFieldController();
                         SendedCharactersForResearching.Add(charItem);
                     }
-                    this.State = StructureState.PRODUCED;
+                    this.State = StructureState.PRODUCING;
 
                     TriggerOnLocationBlockEvent(true);
                     this.StartResearchServerQuery(this.SelectedCharacters);
@@ -386,7 +386,7 @@ namespace Assets.Entities
             {
                 TimerDispatcher.Instance.RemoveListener(_locationTimer);
             }
-            this.State = StructureState.PRODUCED;
+            this.State = StructureState.PRODUCING;
             this.TriggerOnUpdateControllerEvent();
             Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_LocationResearchBoost);
         }

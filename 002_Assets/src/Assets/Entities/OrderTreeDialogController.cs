@@ -406,7 +406,7 @@ namespace Assets.Entities
         {
             var stage = Toolbox.Instance.PlayerObserverData.PlayerData.TutorialStageData;
 
-            if (stage != null && stage.Id == TutorialStageName.Tutorial_OrderTreeCompleteOrder)
+            if (stage.Id == TutorialStageName.Tutorial_OrderTreeCompleteOrder)
             {
                 // Static
                 if (this._staticHandle != null)
@@ -522,7 +522,7 @@ namespace Assets.Entities
         private void BlockCloseButton()
         {
             var stage = Toolbox.Instance.PlayerObserverData.PlayerData.TutorialStageData;
-            this._view.CloseButton.EnableButton(stage == null || stage.Id != TutorialStageName.Tutorial_OrderTreeCompleteOrder);
+            this._view.CloseButton.EnableButton(stage.Id != TutorialStageName.Tutorial_OrderTreeCompleteOrder);
         }
 
         #region Fields

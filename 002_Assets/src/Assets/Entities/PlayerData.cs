@@ -15,6 +15,7 @@ namespace Assets.Entities
 
         private PlayerDataItem_Proto _proto;
         private CommunityItem _currentCommunity;
+        private Assets.Arch.Interop.Timers.TimerListener _garbageGenerationTimer;
 
         public event Action<CommunityItem> OnCurrentCommunityWasSet;
 
@@ -71,7 +72,7 @@ namespace Assets.Entities
         }
 
         /// <summary>
-        /// The tutorial stage the player is at; null once the sequence is passed.
+        /// The tutorial stage the player is at, from the admin data's sequence of stages.
         /// </summary>
         public AdminData.TutorialStage TutorialStageData
         {
@@ -165,6 +166,7 @@ namespace Assets.Entities
         {
             Timers.CalculateTimers();
             CalculateUpdateSujestingFriendsTimer();
+            CalculateGarbageGenerationTimer(false);
         }
 
         public void CalculateUpdateSujestingFriendsTimer()
@@ -178,16 +180,24 @@ namespace Assets.Entities
         }
 
         /// <summary>
-        /// Starts counting the garbage generation anew from now when asked to restart.
+        /// Starts counting the garbage generation anew from now when asked to restart; when the
+        /// next generation's time comes the server is asked for the garbage generated.
         /// </summary>
         public void CalculateGarbageGenerationTimer(bool isRestarting)
         {
-            if (isRestarting && _proto.GarbageGenerator != null)
+            if (_proto.GarbageGenerator != null && _proto.GarbageGenerator.Count > 0)
             {
+                var timeLeft = int.MaxValue;
                 for (int i = 0; i < _proto.GarbageGenerator.Count; i++)
                 {
-                    _proto.GarbageGenerator[i].TimeOfLastGenerate = TimeUtils.CalculateNowTime();
+                    if (isRestarting)
+                    {
+                        _proto.GarbageGenerator[i].TimeOfLastGenerate = TimeUtils.CalculateNowTime();
+                    }
+                    timeLeft = Math.Min(timeLeft, TimeUtils.CalculateTimeToFinish(_proto.GarbageGenerator[i].TimeOfLastGenerate, MonoSingleton<Toolbox>.Instance.AdminData.GameConstant.GarbageGenerationTime));
                 }
+                Assets.Arch.Interop.Timers.TimerDispatcher.Instance.RemoveListener(_garbageGenerationTimer);
+                _garbageGenerationTimer = Assets.Arch.Interop.Timers.TimerDispatcher.Instance.AddListner(Math.Max(timeLeft, 1), MonoSingleton<Toolbox>.Instance.DynamicData.GarbageItems.GetGarbagesGeneratedByTimeServerQuery);
             }
         }
 

@@ -6,7 +6,7 @@ namespace Assets.Entities
 {
     /// <summary>
     /// Dialog of a new player level: the level, its coins and crystals reward, the things opened
-    /// on it (page by page) and the share of the event.
+    /// on it (page by page).
     /// </summary>
     public class PlayerLevelUpDialogController : DialogController
     {
@@ -117,22 +117,12 @@ namespace Assets.Entities
                     _animation.MakeGongsMoving(_panel.UnblockedItemsGrid);
                 });
             }));
-            _panel.ShareButton.onClick.Add(new EventDelegate(() =>
-            {
-                Toolbox.Instance.MusicManager.AudioController.PlaySound("Click");
-                string level = Toolbox.Instance.PlayerObserverData.PlayerData.Level.ToString();
-                Toolbox.Instance.AllSocialNetworksManager.FacebookManager.API_ShareEvent(
-                    string.Format(Localization.Get("share_new_level_name"), level),
-                    string.Format(Localization.Get("share_new_level_description"), level),
-                    "http://share-host.example/share/new_level.jpg");
-            }));
         }
 
         public override void UnLinkEvents()
         {
             _panel.ConfirmButton.onClick.Clear();
             _panel.NextButton.onClick.Clear();
-            _panel.ShareButton.onClick.Clear();
             base.UnLinkEvents();
         }
 

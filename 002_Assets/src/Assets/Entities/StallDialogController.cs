@@ -23,6 +23,10 @@ namespace Assets.Entities
             if (Toolbox.Instance.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(StallDialogController)))
             {
                 result = Toolbox.Instance.UserInterfacesManager.FindAlreadyOpenDialog(typeof(StallDialogController)) as StallDialogController;
+                if ((result.Item as StallDialogItem).StallItem != item)
+                {
+                    result.Item = new StallDialogItem(item);
+                }
             }
             else
             {

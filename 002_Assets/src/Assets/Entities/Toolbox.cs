@@ -170,6 +170,8 @@ namespace Assets.Entities
             ADsManager = new ADsManager();
             FriendsManager = new FriendsManager();
             PaymentManager = new IAPPaymentManager();
+            Assets.Extensions.GlobalNotification.Init();
+            Assets.Extensions.LocalNotification.Init();
             AllSocialNetworksManager = new AllSocialNetworksManager();
             AllSocialNetworksManager.Initialise(UserIdType.USER_FACEBOOK_ID, UserIdType.USER_KONGREGATE_ID);
             ChatManager = new ChatManager();
@@ -266,6 +268,7 @@ namespace Assets.Entities
 
             CameraMovementController = Camera.main.GetComponent<CameraMovementController>();
             yield return StartCoroutine(InstantiateSceneObjects());
+            DynamicData.CharacterItems.CalculateItemsData();
             LoadersManager.ChangeActiveLoaderProgress(0.8f);
 
             OverlayMainPanel = new MainPanelItem().GetController();
@@ -298,10 +301,14 @@ namespace Assets.Entities
                 {
                     continue;
                 }
-                // The server's mailbox answers go to the player's own mailbox (PlayerObserverData).
+                // The server's mailbox and decoration answers go to the player's own (PlayerObserverData).
                 if (value is MailboxItem && isNormalModeActive)
                 {
                     value = PlayerObserverData.MailboxItem;
+                }
+                if (value is DecorationItems && isNormalModeActive)
+                {
+                    value = PlayerObserverData.DecorationItems;
                 }
 
                 var rowsProperty = value.GetType().GetProperty("Rows");
@@ -358,6 +365,12 @@ namespace Assets.Entities
                     packs.Add(currency.CostPackId);
                 }
             }
+            // The offers are bought as store products too; their old price is shown from the store.
+            foreach (var offer in PlayerObserverData.BuyCurrencyOffers.Rows)
+            {
+                packs.Add(offer.NewCost);
+                packs.Add(offer.OldCost);
+            }
             return packs;
         }
 
@@ -395,6 +408,7 @@ namespace Assets.Entities
             PlayerObserverData.CurrentlyVisitingFriend = friend;
             isNormalModeActive = false;
             isFriendModeActive = true;
+            isBotFriendModeActive = friend.IsBot;
             LoadScene(LoadersManager.LoaderType.Friends);
         }
 

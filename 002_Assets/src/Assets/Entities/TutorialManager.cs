@@ -72,12 +72,15 @@ namespace Assets.Entities
 
         public bool IsTutorialStageNow
         {
-            get { return MonoSingleton<Toolbox>.Instance.isNormalModeActive && CurrentStage != null; }
+            get { return MonoSingleton<Toolbox>.Instance.isNormalModeActive && CurrentStage != null && !IsTutorialComplete; }
         }
 
+        /// <summary>
+        /// The player's stage is the tutorial's last one or a stage after it.
+        /// </summary>
         public bool IsTutorialComplete
         {
-            get { return CurrentStage == null; }
+            get { return CurrentStage != null && CurrentStage.Id >= TutorialStageName.Tutorial_TutorialComplete; }
         }
 
         /// <summary>
@@ -121,9 +124,9 @@ namespace Assets.Entities
             var userInterfacesManager = MonoSingleton<Toolbox>.Instance.UserInterfacesManager;
             if (userInterfacesManager != null)
             {
-                userInterfacesManager.NextRegistratedUIWillBeTaskAccomplishWaiting = stage != null;
+                userInterfacesManager.NextRegistratedUIWillBeTaskAccomplishWaiting = stage != null && !IsTutorialComplete;
             }
-            SystemInformationController.Debug("Tutorial stage: " + (stage != null ? stage.Id.ToString() : "complete"), false);
+            SystemInformationController.Debug("Tutorial stage: " + (stage != null ? stage.Id.ToString() : "none"), false);
         }
     }
 }

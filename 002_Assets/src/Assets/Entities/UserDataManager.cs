@@ -128,11 +128,16 @@ namespace Assets.Entities
         {
             var toolbox = MonoSingleton<Toolbox>.Instance;
             var playerData = toolbox.PlayerObserverData.PlayerData;
+            var resources = toolbox.PlayerObserverData.ResourceItems;
+            var resourceTypes = toolbox.AdminData.ResourceTypes;
             var currentAccountData = new UserLinkedAccountData_Proto
             {
                 TypeOfUserId = UserIdType.USER_PLAYFAB_DEVICE_ID,
                 Level = playerData.Level,
-                LastPlayedTime = TimeUtils.CalculateNowTime()
+                LastPlayedTime = TimeUtils.CalculateNowTime(),
+                ExpirienceCount = resources.Find(resourceTypes.ExpirienceType).Count,
+                CoinsCount = resources.Find(resourceTypes.CoinsType).Count,
+                CrystallsCount = resources.Find(resourceTypes.CrystallsType).Count
             };
 
             var dialog = SelectAccountDialogController.CreateDialog(new SelectAccountDialogItem(new UserId_Proto { Type = UserIdType.USER_INTERNAL_ID, Value = playerData.Id }, currentAccountData, linkedAccountId, linkedAccountData));

@@ -258,6 +258,7 @@ namespace Assets.Entities
             {
                 TimerDispatcher.Instance.RemoveListener(_timerBeforeFlyAway);
             }
+            SetWheelTimer();
             MakeControllerUpdate();
             AnalyticManager.SendAccelerateAnalytic(AnalyticEventSubtype.Accelerate_WheelOfFortuneArrival, costTime, "Wheel of Fortune");
         }

@@ -85,6 +85,7 @@ namespace Facebook.Unity
             FacebookResult result = IsLoggedIn
                 ? new FacebookResult(null, null, AccessToken.CurrentAccessToken.UserId + "_" + (++_lastPostId))
                 : new FacebookResult("Not logged in", null);
+            Debug.Log("Facebook: shared " + contentURL + " \"" + contentTitle + "\" " + (result.PostId ?? result.Error));
             if (callback != null)
             {
                 callback(result);

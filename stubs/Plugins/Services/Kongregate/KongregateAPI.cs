@@ -1,6 +1,6 @@
 // Stand-in for the Kongregate mobile SDK (namespace Kongregate; an online service these machines
-// lack). The player is a guest; analytics events and purchase reports are recorded nowhere; the
-// Kongregate window cannot open here.
+// lack). The player is a guest until the Kongregate window is opened, where the player signs in as
+// the one Kongregate user (1001); analytics events and purchase reports are recorded nowhere.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -58,25 +58,32 @@ namespace Kongregate
     {
         public void OpenKongregateWindow()
         {
-            Debug.Log("Kongregate: the Kongregate window is not available on this machine");
+            KongregateAPI.GetAPI().Services.SignIn();
         }
     }
 
     public class UserServices
     {
+        private long _userId;
+
+        internal void SignIn()
+        {
+            _userId = 1001;
+        }
+
         public bool IsGuest()
         {
-            return true;
+            return _userId == 0;
         }
 
         public long GetUserId()
         {
-            return 0;
+            return _userId;
         }
 
         public string GetUsername()
         {
-            return "Guest";
+            return IsGuest() ? "Guest" : "Kongregate user " + _userId;
         }
     }
 }
