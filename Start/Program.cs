@@ -33,6 +33,7 @@ namespace Start
             public string Tag;
             public string Layer;
             public float CameraSize;
+            public Vector3 Position;
         }
 
         static readonly SceneObject[] FirstScene =
@@ -43,14 +44,15 @@ namespace Start
             new SceneObject { Path = "Main Camera", Scripts = new[] { "UnityEngine.Camera", "Assets.Common.CameraScripts.CameraMovementController" }, Tag = "MainCamera", CameraSize = 5f },
             new SceneObject { Path = "TimerDispatcher", Scripts = new[] { "Assets.Arch.Interop.Timers.TimerDispatcher" } },
             new SceneObject { Path = "Toolbox", Scripts = new[] { "Assets.Entities.Toolbox" } },
-            // The closed zones' clouds (ZoneItems looks them up by the zone type's CloudsParentName).
+            // The closed zones' clouds (ZoneItems looks them up by the zone type's CloudsParentName), each
+            // over the middle of its zone's cells.
             new SceneObject { Path = "ZonesParent", Scripts = new string[0] },
             new SceneObject { Path = "ZonesParent/Zone2", Scripts = new string[0] },
             new SceneObject { Path = "ZonesParent/Zone2/BlockingZoneObjects", Scripts = new string[0] },
-            new SceneObject { Path = "ZonesParent/Zone2/Clouds", Scripts = new[] { "UnityEngine.SpriteRenderer", "UnityEngine.BoxCollider2D" } },
+            new SceneObject { Path = "ZonesParent/Zone2/Clouds", Scripts = new[] { "UnityEngine.SpriteRenderer", "UnityEngine.BoxCollider2D" }, Position = new Vector3(12.8f, -7.2f, 0) },
             new SceneObject { Path = "ZonesParent/Zone3", Scripts = new string[0] },
             new SceneObject { Path = "ZonesParent/Zone3/BlockingZoneObjects", Scripts = new string[0] },
-            new SceneObject { Path = "ZonesParent/Zone3/Clouds", Scripts = new[] { "UnityEngine.SpriteRenderer", "UnityEngine.BoxCollider2D" } }
+            new SceneObject { Path = "ZonesParent/Zone3/Clouds", Scripts = new[] { "UnityEngine.SpriteRenderer", "UnityEngine.BoxCollider2D" }, Position = new Vector3(12.8f, 5.6f, 0) }
         };
 
         // Builds the scene's objects that are not there yet (objects kept by DontDestroyOnLoad stay).
@@ -62,6 +64,7 @@ namespace Start
                 var slash = spec.Path.LastIndexOf('/');
                 var go = new GameObject(slash < 0 ? spec.Path : spec.Path.Substring(slash + 1));
                 if (slash >= 0) go.transform.SetParent(HostLoop.FindByPath(spec.Path.Substring(0, slash)).transform, false);
+                go.transform.localPosition = spec.Position;
                 if (spec.Tag != null) go.tag = spec.Tag;
                 if (spec.Layer != null) go.layer = LayerMask.NameToLayer(spec.Layer);
                 foreach (var script in spec.Scripts)
@@ -239,8 +242,8 @@ namespace Start
             foreach (var handler in handlers) handler.OnPointerClick(data);
         }
 
-        // The object's place on the screen, seen by the camera under the same root (the UI camera
-        // for the UI), else the main camera.
+        // The object's place on the screen (the middle of its collider where it holds one), seen by the
+        // camera under the same root (the UI camera for the UI), else the main camera.
         static Vector2 ScreenPoint(GameObject go)
         {
             Camera cam = null;
@@ -249,7 +252,10 @@ namespace Start
                 if (c.transform.root == go.transform.root) cam = c;
             }
             if (cam == null) cam = Camera.main;
-            return cam == null ? (Vector2)go.transform.position : (Vector2)cam.WorldToScreenPoint(go.transform.position);
+            var at = go.transform.position;
+            Collider2D collider;
+            if (go.TryGetComponent(out collider)) at = collider.bounds.center;
+            return cam == null ? (Vector2)at : (Vector2)cam.WorldToScreenPoint(at);
         }
 
         public static IEnumerator Tap(string path)

@@ -1,7 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Entities;
+using ELVONO.ELVONOEnum;
+using ELVONO.Models;
+using ELVONO.UI.Core;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -118,6 +122,327 @@ namespace Game.Tests
                 // The farm's load asks for the friends lists again; their answers come in first.
                 _game.Wait(1);
             }
+        }
+
+        // J5: the communities list of the player's language, a search by title and a community's
+        // page, as the air temple's search tab asks them; the server's answers come through the item.
+        [Fact]
+        public void TheCommunitiesAreListedAndSearchedByTitle()
+        {
+            var temple = _game.Toolbox.DynamicData.AirTempleItem;
+            Assert.Subset(new HashSet<string>(Communities(temple.CommunityList).Select(x => x.Title)), new HashSet<string> { "Green Valley", "Hill Garden" });
+            var found = Communities(() => temple.CommunitySearch("hill"));
+            Assert.Equal(new[] { "Hill Garden" }, found.Select(x => x.Title));
+
+            CommunityItem info = null;
+            System.Action<CommunityItem> listener = x => info = x;
+            temple.OnCommunityInfoConfirmed += listener;
+            try
+            {
+                temple.CommunityInfo(found[0].Id);
+                _game.RunUntil(() => info != null, 20);
+            }
+            finally
+            {
+                temple.OnCommunityInfoConfirmed -= listener;
+            }
+            Assert.Equal("Hill Garden", info.Title);
+        }
+
+        // J6: a community made with the create form's fields costs its toll and is headed by the
+        // player; the head's edit changes its title.
+        [Fact]
+        public void CreatingACommunitySpendsTheTollAndItsHeadEditsIt()
+        {
+            var toolbox = _game.Toolbox;
+            var temple = toolbox.DynamicData.AirTempleItem;
+            var player = toolbox.PlayerObserverData.PlayerData;
+            LeaveCommunity();
+            var toll = toolbox.AdminData.GameConstant.CommunityCreateToll[0];
+            var paid = toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CoinsType);
+            paid.Count += toll.Count;
+            var before = paid.Count;
+            var community = new CommunityItem(new CommunityItem_Proto { ClosureDegree = ClosureDegree.OPEN, Language = 10, MaxPlayersCount = toolbox.AdminData.GameConstant.CommunityMaxSize, MinLevelToJoin = 1, Title = "Meadow", Description = "Our farms" });
+            temple.TryToCreateCommunity(community);
+            _game.RunUntil(() => player.CurrentCommunity != null && !temple.IsBlocked, 20);
+            Assert.Equal(before - toll.Count, paid.Count);
+            Assert.Equal(CommunityRole.HEADMASTER, player.CommunityRole);
+            Assert.Equal("Meadow", player.CurrentCommunity.Title);
+
+            var edited = new CommunityItem(player.CurrentCommunity.ToProtoExceptMembers()) { Title = "Meadow Farms" };
+            temple.CommunityEdit(edited);
+            _game.RunUntil(() => !temple.IsBlocked, 20);
+            Assert.Equal("Meadow Farms", player.CurrentCommunity.Title);
+            LeaveCommunity();
+        }
+
+        // J7: an open community is joined at once; a switch to a closed one leaves it and sends that
+        // one a request to join, which the player then waits on outside any community.
+        [Fact]
+        public void JoiningAnOpenCommunityAndSwitchingToAClosedOne()
+        {
+            var temple = _game.Toolbox.DynamicData.AirTempleItem;
+            var player = _game.Toolbox.PlayerObserverData.PlayerData;
+            LeaveCommunity();
+            var all = Communities(temple.CommunityList);
+            temple.CommunityJoin(all.First(x => x.Title == "Green Valley"));
+            _game.RunUntil(() => player.CurrentCommunity != null && !temple.IsBlocked, 20);
+            Assert.Equal("Green Valley", player.CurrentCommunity.Title);
+            Assert.Contains(player.CurrentCommunity.Members, m => m.Id.Value == player.Id);
+
+            temple.CommunityLeaveAndJoinNew(all.First(x => x.Title == "Hill Garden"));
+            _game.RunUntil(() => player.CurrentCommunity == null && !temple.IsBlocked, 20);
+            var request = player.CommunityMessages.Last();
+            Assert.Equal(CommunityMessageType.WE_JOIN_REQUEST, request.MessageType);
+            Assert.Equal("Hill Garden", request.Community.Title);
+        }
+
+        List<CommunityItem> Communities(System.Action ask)
+        {
+            var temple = _game.Toolbox.DynamicData.AirTempleItem;
+            List<CommunityItem> found = null;
+            System.Action<List<CommunityItem>, bool> listener = (list, _) => found = list;
+            temple.OnCommunitySearchConfirmed += listener;
+            try
+            {
+                ask();
+                _game.RunUntil(() => found != null, 20);
+            }
+            finally
+            {
+                temple.OnCommunitySearchConfirmed -= listener;
+            }
+            return found;
+        }
+
+        void LeaveCommunity()
+        {
+            var temple = _game.Toolbox.DynamicData.AirTempleItem;
+            if (_game.Toolbox.PlayerObserverData.PlayerData.CurrentCommunity != null)
+            {
+                temple.CommunityLeave();
+                _game.RunUntil(() => _game.Toolbox.PlayerObserverData.PlayerData.CurrentCommunity == null && !temple.IsBlocked, 20);
+            }
+        }
+
+        // J9: at the chat's level, reached through the game's level-ups, the chat starts with the
+        // server's token; the main panel's chat button opens it on its messages tab.
+        [Fact]
+        public void AtTheChatsLevelTheChatButtonOpensTheChat()
+        {
+            OpenChat(true);
+            try
+            {
+                Assert.True(Shown(ChatPath + "/messageView"));
+                Assert.False(HostLoop.FindByPath(ChatPath + "/mainTabBar/Messages").GetComponent<Button>().interactable);
+            }
+            finally
+            {
+                CloseChat();
+            }
+        }
+
+        // J10: the groups tab's create form makes a room of the typed name, owned by the player;
+        // the new room's members view lists the player as its owner.
+        [Fact]
+        public void TheGroupFormCreatesARoomThePlayerOwns()
+        {
+            OpenChat(false);
+            try
+            {
+                var room = CreateGroup("Farmers");
+                Assert.Equal(FIZZSDKWrapper.GetUserId(), room.OwnerId);
+                Assert.True(Shown(ChatPath + "/groupMembersView"));
+                Assert.Equal("Role_Owner", HostLoop.FindByPath(ChatPath + "/groupMembersView/scrollrect/m_Content/GroupMemberCellView(Clone)/roleLabel").GetComponent<Text>().text);
+            }
+            finally
+            {
+                CloseChat();
+            }
+        }
+
+        // J11: a room picked in the groups list opens its chat; a typed message is sent and shown.
+        [Fact]
+        public void AMessageSentInAGroupChatIsShown()
+        {
+            var chat = OpenChat(false);
+            try
+            {
+                var room = CreateGroup("Talk");
+                _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Messages"));
+                _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Groups"));
+                _game.Wait(0.3f);
+                var title = chat.GetComponentsInChildren<Text>().First(t => t.text == room.Name && t.transform.parent.name == "GroupCellView(Clone)");
+                _game.Host(Start.Program.Click(HostLoop.PathOf(title.transform.parent.gameObject)));
+                _game.Wait(0.5f);
+                HostLoop.FindByPath(ChatPath + "/groupChatView/chatView/inputField").GetComponent<InputField>().text = "Hello farmers";
+                _game.Host(Start.Program.Click(ChatPath + "/groupChatView/chatView/sendButton"));
+                _game.Wait(0.5f);
+                var rows = HostLoop.FindByPath(ChatPath + "/groupChatView/chatView/scrollRect/m_Content").GetComponentsInChildren<Text>();
+                Assert.Equal(new[] { FIZZSDKWrapper.GetUserNick() + ": Hello farmers" }, rows.Select(x => x.text));
+            }
+            finally
+            {
+                CloseChat();
+            }
+        }
+
+        // J12: the friends tab's add button searches the chat's users by nick; the found user's
+        // button sends a friend request, and the button then offers to cancel it.
+        [Fact]
+        public void AChatUserFoundByNickGetsAFriendRequest()
+        {
+            OpenChat(false);
+            try
+            {
+                _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Friends"));
+                _game.Wait(0.3f);
+                _game.Host(Start.Program.Click(ChatPath + "/friendsView/addFriendButton"));
+                _game.Wait(0.3f);
+                var input = HostLoop.FindByPath(ChatPath + "/searchView/inputField").GetComponent<InputField>();
+                input.text = "neigh";
+                input.onEndEdit.Invoke(input.text);
+                _game.Wait(0.5f);
+                const string cell = ChatPath + "/searchView/scrollrect/m_Content/FriendSearchCell(Clone)";
+                Assert.Equal("Neighbour", HostLoop.FindByPath(cell + "/titleLabel").GetComponent<Text>().text);
+                var label = HostLoop.FindByPath(cell + "/rightButtonLabel").GetComponent<Text>();
+                if (label.text == "SearchFriend_Cancel")
+                {
+                    // Sent by an earlier run of this test in the same game: cancelled first.
+                    _game.Host(Start.Program.Click(cell + "/rightButton"));
+                    _game.RunUntil(() => label.text == "SearchFriend_AddFriend", 5);
+                }
+                _game.Host(Start.Program.Click(cell + "/rightButton"));
+                _game.RunUntil(() => label.text == "SearchFriend_Cancel", 5);
+                Assert.Contains(FIZZSDKWrapper.GetRelationshipList(ELVONORelationshipListType.RelationshipListTypeSentFriendRequests).Users, id => FIZZSDKWrapper.GetProfile(id).Nick == "Neighbour");
+            }
+            finally
+            {
+                CloseChat();
+            }
+        }
+
+        // J13: the settings tab's mood field changes the chat profile's mood.
+        [Fact]
+        public void TheSettingsMoodFieldChangesTheChatMood()
+        {
+            OpenChat(false);
+            try
+            {
+                var mood = "Harvest " + (FIZZSDKWrapper.GetUserMood() == "Harvest time" ? "day" : "time");
+                Submit(ChatPath + "/userSettingsView/userMoodSettings/inputField", mood);
+                Assert.Equal(mood, FIZZSDKWrapper.GetUserMood());
+            }
+            finally
+            {
+                CloseChat();
+            }
+        }
+
+        // J13: a nick typed in the chat gives way to the player's game nickname: the game keeps the
+        // chat nick in step with its own.
+        [Fact]
+        public void TheChatNickStaysThePlayersNickname()
+        {
+            OpenChat(false);
+            try
+            {
+                var nick = Submit(ChatPath + "/userSettingsView/userNickSettings/inputField", "Farmer Joe");
+                Assert.Equal(FIZZSDKWrapper.GetUserNick(), nick.text);
+                Assert.NotEqual("Farmer Joe", nick.text);
+            }
+            finally
+            {
+                CloseChat();
+            }
+        }
+
+        const string ChatPath = "FIZZUISDK";
+
+        readonly List<GameObject> _levelUpDialogs = new List<GameObject>();
+
+        // The settings tab, a field's text typed and its edit ended.
+        InputField Submit(string field, string text)
+        {
+            _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Settings"));
+            _game.Wait(0.3f);
+            var input = HostLoop.FindByPath(field).GetComponent<InputField>();
+            input.text = text;
+            input.onEndEdit.Invoke(text);
+            _game.Wait(0.5f);
+            return input;
+        }
+
+        // The groups tab's create form filled with the name and sent; the SDK's room of that name.
+        ELVONORoom CreateGroup(string name)
+        {
+            name += " " + FIZZSDKWrapper.GetRooms().Count;
+            _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Groups"));
+            _game.Wait(0.3f);
+            _game.Host(Start.Program.Click(ChatPath + "/groupsView/createButton"));
+            _game.Wait(0.3f);
+            var input = HostLoop.FindByPath(ChatPath + "/groupCreateView/nameSettingsInput/inputField").GetComponent<InputField>();
+            input.text = name;
+            input.onEndEdit.Invoke(name);
+            _game.Host(Start.Program.Click(ChatPath + "/groupCreateView/createButton"));
+            _game.Wait(0.5f);
+            return FIZZSDKWrapper.GetRooms().Single(r => r.Name == name);
+        }
+
+        // Raises the level through the game's level-ups until the chat starts, then opens it by the
+        // main panel's chat button or the method the button calls.
+        FIZZUISDK OpenChat(bool byButton)
+        {
+            var toolbox = _game.Toolbox;
+            var player = toolbox.PlayerObserverData.PlayerData;
+            var experience = toolbox.AdminData.ResourceTypes.ExpirienceType;
+            while (player.Level < ChatManager.AvailabilityLevel && (byButton || !toolbox.ChatManager.IsAvailable))
+            {
+                var level = player.Level;
+                var missing = player.GetExpirienceForLevel(0) - toolbox.PlayerObserverData.ResourceItems.Find(experience).Count;
+                toolbox.RequirementsManager.DropAndCollect(new Requirement(experience, missing), Vector3.zero, false);
+                LevelUpDialogPanel panel = null;
+                _game.RunUntil(() => player.Level == level + 1 && (panel = HostLoop.FindByPath("UI Root/DialogsParent").GetComponentsInChildren<LevelUpDialogPanel>().FirstOrDefault(x => x.ConfirmButton.gameObject.activeInHierarchy)) != null, 10);
+                // A click on this dialog's button: closed level-up dialogs are kept under the same name.
+                panel.ConfirmButton.gameObject.SendMessage("OnClick");
+                _game.RunUntil(() => !panel.gameObject.activeInHierarchy, 10);
+                var dialog = panel.transform;
+                while (dialog.parent.name != "DialogsParent") dialog = dialog.parent;
+                _levelUpDialogs.Add(dialog.gameObject);
+            }
+            _game.RunUntil(() => toolbox.ChatManager.IsAvailable, 20);
+            if (byButton)
+            {
+                _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/ChatButton"));
+            }
+            else
+            {
+                toolbox.ChatManager.Show();
+            }
+            _game.Wait(0.3f);
+            return FIZZUISDK.Instance;
+        }
+
+        // Closes the chat; where the level was raised for it, the farm's reload (a visit and the way
+        // home) brings the player's data, and so the level, back from the server.
+        void CloseChat()
+        {
+            var toolbox = _game.Toolbox;
+            _game.Host(Start.Program.Click(ChatPath + "/closeButton"));
+            _game.Wait(0.3f);
+            Assert.False(Shown(ChatPath + "/mainTabBar"));
+            if (toolbox.PlayerObserverData.PlayerData.Level < ChatManager.AvailabilityLevel)
+            {
+                return;
+            }
+            toolbox.VisitFriend(new FriendableItem(new FriendableItem_Proto { Id = new UserId_Proto { Type = UserIdType.USER_INTERNAL_ID, Value = "2" }, Level = 3, Name = "Neighbour" }), Toolbox.ActionType.None);
+            _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.isFriendModeActive && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.VisitingFriendPanel != null, 60);
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelVisitingFriend(Clone)/GoHomeButton"));
+            _game.RunUntil(() => toolbox.ContentIsLoaded && !toolbox.isFriendModeActive && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+            _game.Wait(1);
+            Assert.True(toolbox.PlayerObserverData.PlayerData.Level < ChatManager.AvailabilityLevel);
+            // The closed level-up dialogs are kept under one name: those of these level-ups go.
+            _levelUpDialogs.ForEach(Object.Destroy);
         }
 
         static bool Shown(string path)

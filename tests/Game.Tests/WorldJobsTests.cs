@@ -136,7 +136,7 @@ namespace Game.Tests
             }
         }
 
-        // H1: a touch on a closed zone's clouds opens its panel; its open button spends the toll and opens the zone on the server's answer.
+        // H1: a tap on a closed zone's clouds opens its panel; its open button spends the toll and opens the zone on the server's answer.
         [Fact]
         public void OpeningAZoneSpendsItsTollAndOpensIt()
         {
@@ -145,7 +145,8 @@ namespace Game.Tests
             var toll = zone.ZoneType.TollForOpen[0];
             var before = toolbox.RequirementsManager.CalculateOwnedCount(toll, true);
 
-            TouchClouds("ZonesParent/Zone3/Clouds");
+            _game.Host(Start.Program.Tap("ZonesParent/Zone3/Clouds"));
+            _game.RunUntil(() => GameObject.Find("UnlockZone(Clone)") != null, 10);
             _game.Host(Start.Program.Click(HostLoop.PathOf(GameObject.Find("UnlockZone(Clone)/OpenZoneButton"))));
             _game.RunUntil(() => zone.IsOpened, 20);
 
@@ -267,6 +268,45 @@ namespace Game.Tests
             Assert.Equal(CharacterState.FREE, character.Avaliability);
         }
 
+        // H9: a shop bed tapped with the view on a free cell stands there; accepted, it is bought: the cost is spent and it keeps the server's id.
+        [Fact]
+        public void BuyingABedInTheShopPlacesItWithTheServersId()
+        {
+            var toolbox = _game.Toolbox;
+            var zone = toolbox.DynamicData.ZoneItems.Find(1);
+            var to = Grid.CellCoordinates.First(c => zone.Contains(c) && Object(c) == null && !toolbox.DynamicData.GarbageItems.Rows.Values.Any(g => g.Position == c));
+            var cost = ShopItem("GardenBed").GetComponent<ShopItemForBuying>().BuyingShopType.Cost;
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(cost, true);
+
+            var bed = (BedItem)BuyAt(to, "GardenBed");
+            _game.RunUntil(() => bed.Id > 0 && toolbox.DynamicData.BedItems.Rows[bed.Id] == bed, 20);
+
+            Assert.Equal(to, bed.Position);
+            Assert.NotNull(Object(to));
+            Assert.Equal(before - cost.Count, toolbox.RequirementsManager.CalculateOwnedCount(cost, true));
+            ShopItem(null, false);
+        }
+
+        // H9: a shop bed accepted on a cell another bed stands on is not bought: it goes, nothing is spent and the shop opens again.
+        [Fact]
+        public void BuyingABedOntoAnOccupiedCellIsRefused()
+        {
+            var toolbox = _game.Toolbox;
+            var to = new Assets.Common.Vector3(toolbox.DynamicData.BedItems.Rows.Values.First().Position);
+            var cost = ShopItem("GardenBed").GetComponent<ShopItemForBuying>().BuyingShopType.Cost;
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(cost, true);
+            var beds = toolbox.DynamicData.BedItems.Rows.Count;
+
+            var bed = (BedItem)BuyAt(to, "GardenBed");
+            _game.Wait(1);
+
+            Assert.True(bed.Id < 0);
+            Assert.Equal(beds, toolbox.DynamicData.BedItems.Rows.Count);
+            Assert.Equal(before, toolbox.RequirementsManager.CalculateOwnedCount(cost, true));
+            Assert.True(toolbox.OverlayMainPanel.ShopPanel.IsOpen);
+            ShopItem(null, false);
+        }
+
         LogicGrid Grid
         {
             get { return (_game.Toolbox.SceneController.Item as SceneItem).Type.BuildingsGrid; }
@@ -283,6 +323,39 @@ namespace Game.Tests
         DecorationItem Decoration()
         {
             return _game.Toolbox.PlayerObserverData.DecorationItems.Rows.Values.First(d => !d.IsHidedInStorage);
+        }
+
+        // The shop's item of that title, the shop opened (or closed) with the main panel's shop button.
+        ShopDragDropItem ShopItem(string title, bool open = true)
+        {
+            var shop = "UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelShop(Clone)";
+            if (_game.Toolbox.OverlayMainPanel.ShopPanel.IsOpen != open)
+            {
+                _game.Host(Start.Program.Click(shop + "/Button"));
+                _game.Wait(2);
+            }
+            if (!open)
+            {
+                return null;
+            }
+            return HostLoop.FindByPath(shop).GetComponentsInChildren<ShopElementParts>().First(p => p.Title.key == title).ItemToBuy.GetComponent<ShopDragDropItem>();
+        }
+
+        // The view moved onto the cell, the shop's item tapped (it is put in the middle of the view) and
+        // accepted as the moving toolbar's accept button does; the item being bought.
+        Assets.Arch.Mvc.Item BuyAt(Assets.Common.Vector3 cell, string title)
+        {
+            var camera = Camera.main.transform;
+            var view = camera.position;
+            camera.position = new UnityEngine.Vector3(cell.ToWorld().x, cell.ToWorld().y, view.z);
+            var item = ShopItem(title);
+            item.gameObject.SendMessage("OnClick");
+            var bought = item.BuyingItem;
+            var mover = (MovableController)item.BuyingController;
+            _game.Wait(1);
+            mover.FinishMovingObject(new PushEventWithData(Vector2.zero, new PushEventWithData.q() { MovingShouldBeAccepted = true }));
+            camera.position = view;
+            return bought;
         }
 
         // A long touch on the object standing on the cell: the object is held and the moving toolbar opens.

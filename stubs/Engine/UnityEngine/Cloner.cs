@@ -157,6 +157,20 @@ namespace UnityEngine
             }
         }
 
+        // A prefab keeps a component beside the ones its inspector fields refer to: the object under go
+        // holding one of those, or null.
+        internal static GameObject BesideReferenced(GameObject go, Type t, bool includeInactive)
+        {
+            foreach (var f in SerializedFields.FieldsOf(t))
+            {
+                if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                if (f.FieldType == typeof(Transform) || !CanAdd(f.FieldType)) continue;
+                var c = go.FindInChildren(f.FieldType, includeInactive);
+                if (c != null) return c.gameObject;
+            }
+            return null;
+        }
+
         // A blank child placeholder under go, or the component of type t on it.
         static object MakeChild(GameObject go, string name, Type t)
         {

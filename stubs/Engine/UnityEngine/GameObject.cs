@@ -247,11 +247,11 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             var found = FindInChildren(type, includeInactive);
-            if (found == null && HostIsPlaceholder && Placeholders.CanAdd(type)) found = AddComponent(type);
+            if (found == null && HostIsPlaceholder && Placeholders.CanAdd(type)) found = (Placeholders.BesideReferenced(this, type, includeInactive) ?? this).AddComponent(type);
             return found;
         }
 
-        Component FindInChildren(Type type, bool includeInactive)
+        internal Component FindInChildren(Type type, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy && !IsAsset) return null;
             var c = FindComponent(type);

@@ -92,6 +92,8 @@ namespace com.elvono.sdk.engine.unity.bridge
             if (s_instance == null)
             {
                 s_instance = new ELVONOUnityBridge();
+                // A player of the game's other players already on the chat service.
+                s_instance.NewUser(s_instance.NewId("token"), "2").Nick = "Neighbour";
             }
             return s_instance;
         }

@@ -116,6 +116,7 @@ namespace Assets.Entities
             dialog.Instantiate();
 
             toolbox.OverlayMainPanel.SetChatButtonState();
+            toolbox.ChatManager.TryToInit();
             Update();
         }
     }

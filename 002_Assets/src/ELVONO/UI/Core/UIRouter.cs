@@ -51,8 +51,8 @@ namespace ELVONO.UI.Core
                 SetActive(history[i], false);
             }
             SetActive(panel, true);
-            panel.OnUIShow();
             panel.OnUIEnable();
+            panel.OnUIShow();
             bool keepCovered = config is UITransitionSlideOnTop.Config;
             PlayTransition(panel, config, () =>
             {
