@@ -334,7 +334,7 @@ namespace Game.Tests
             var view = OpenMarket();
             var cells = view.CellsGrid.GetComponentsInChildren<RoadsideShopCellView>();
 
-            Assert.NotEmpty(cells);
+            Assert.Equal(2, cells.Count(x => x.FullCell.gameObject.activeSelf));
             Assert.Equal("8", cells[0].FullCell.Cost.text);
             Assert.Equal("2", cells[0].FullCell.Count.text);
             Assert.False(view.EmptyStateStuff.activeSelf);

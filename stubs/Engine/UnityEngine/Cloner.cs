@@ -99,12 +99,13 @@ namespace UnityEngine
         static int Depth(GameObject go)
         {
             var d = 0;
-            for (var t = go.m_Transform; t.m_Parent != null && t.m_GameObject.HostIsPlaceholder; t = t.m_Parent) d++;
+            for (var t = go.m_Transform; t.m_Parent != null && t.m_GameObject.HostIsPlaceholder && !t.m_GameObject.m_HostInstanceRoot; t = t.m_Parent) d++;
             return d;
         }
 
         // Each null inspector field of a GameObject or Component type gets a blank child placeholder,
-        // and each empty inspector list of them, or of a serializable class, one.
+        // and each empty inspector list of them, or of a serializable class, one (to MaxDepth below
+        // the object's prefab instance root).
         internal static void FillFields(Component c)
         {
             var go = c.gameObject;
@@ -209,6 +210,7 @@ namespace UnityEngine
             var map = new Dictionary<object, object>();
             var copy = CopyTree(source, map);
             copy.name = source.name + "(Clone)";
+            copy.m_HostInstanceRoot = source.HostIsPlaceholder;
             foreach (var pair in new List<KeyValuePair<object, object>>(map))
             {
                 var from = pair.Key as Component;

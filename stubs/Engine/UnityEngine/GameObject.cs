@@ -18,6 +18,9 @@ namespace UnityEngine
         // for a component it lacks by adding one.
         public bool HostIsPlaceholder { get; set; }
 
+        // The root of a placeholder's instance (Instantiate's copy): placeholder depth counts from here.
+        internal bool m_HostInstanceRoot;
+
         public int layer { get; set; }
         public string tag { get; set; }
         public bool isStatic { get; set; }

@@ -923,6 +923,26 @@ namespace Assets.Entities
             Resources.UnloadUnusedAssets();
         }
 
+        public override void LinkEvents()
+        {
+            base.LinkEvents();
+
+            FriendsManager f_manager = Toolbox.Instance.FriendsManager;
+            f_manager.OnUpdateFriendsList += UpdateFriendsList;
+            f_manager.OnUpdateInvitationsList += UpdateInvitationsList;
+            f_manager.OnUpdateSujestingFriendsList += UpdateSujestingFriendsList;
+            f_manager.OnUpdateCommunityMembersList += UpdateCommunityMembersList;
+            f_manager.OnUpdateRecentHelpersList += UpdateRecentHelpersList;
+            f_manager.OnNotifyFriendsLimitReached += ShowReachedFriendsLimitPanel;
+            f_manager.OnSetSearchResults += UpdateSearchByNicknameResults;
+
+            _view.TabCommunity.Button.onClick.Add(new EventDelegate(() => SelectTab(TabType.Community)));
+            _view.TabInvitations.Button.onClick.Add(new EventDelegate(() => SelectTab(TabType.Invitations)));
+            _view.TabFriendsList.Button.onClick.Add(new EventDelegate(() => SelectTab(TabType.FriendsList)));
+            _view.TabRecentHelpers.Button.onClick.Add(new EventDelegate(() => SelectTab(TabType.RecentHelpers)));
+            _view.TabSujestingFriends.Button.onClick.Add(new EventDelegate(() => SelectTab(TabType.SujestingFriends)));
+        }
+
         /// <summary>
         /// Отвязать события
         /// </summary>
