@@ -197,6 +197,25 @@ namespace Game.Tests
             Assert.Equal("Hill Garden", request.Community.Title);
         }
 
+        // J8: the inbox lists a community's invitation; accepting it makes the player a member of
+        // that community and takes the invitation out of the inbox.
+        [Fact]
+        public void AcceptingTheInboxInvitationJoinsItsCommunity()
+        {
+            var temple = _game.Toolbox.DynamicData.AirTempleItem;
+            var player = _game.Toolbox.PlayerObserverData.PlayerData;
+            LeaveCommunity();
+            temple.CommunityListMessages();
+            _game.RunUntil(() => !temple.IsBlocked, 20);
+            var invitation = player.CommunityMessages.Single(x => x.MessageType == CommunityMessageType.WE_HAVE_BEEN_INVITED);
+            temple.CommunityAcceptInvitationToJoinTheirCommunity(invitation);
+            _game.RunUntil(() => player.CurrentCommunity != null && !temple.IsBlocked, 20);
+            Assert.Equal("Green Valley", player.CurrentCommunity.Title);
+            Assert.Contains(player.CurrentCommunity.Members, m => m.Id.Value == player.Id);
+            Assert.DoesNotContain(player.CommunityMessages, x => x.Id == invitation.Id);
+            LeaveCommunity();
+        }
+
         List<CommunityItem> Communities(System.Action ask)
         {
             var temple = _game.Toolbox.DynamicData.AirTempleItem;

@@ -573,7 +573,8 @@ namespace Game.Tests
         }
 
         // G13: a second table opened for its toll; the first table served with the goods its guests
-        // ask for, until they are done; the guests of a table changed for crystals.
+        // ask for, until they are done; its reward collected from the reward window, new guests come;
+        // the guests of a table changed for crystals.
         [Fact]
         public void OpeningServingAndChangingGuestsOfCeremonyTables()
         {
@@ -595,6 +596,19 @@ namespace Game.Tests
             _game.RunUntil(() => table.State == CeremonyTableState.CONSUMING && !Ceremony.IsBlocked, 20);
             Assert.Equal(goodsBefore - toll.Count, Owned(toll.ResourceType));
             _game.RunUntil(() => table.State == CeremonyTableState.WAITING_TO_COLLECT_REWARD, 20);
+
+            var reward = table.Reward[0];
+            var rewardBefore = Owned(reward.ResourceType);
+            Ceremony.CeremonyCollectRewardFromTable(1);
+            var dialogs = Toolbox.UserInterfacesManager.OpenedDialogs;
+            _game.RunUntil(() => dialogs.Any(d => d is RequirementRewardWindowDialogController), 20);
+            var window = dialogs.OfType<RequirementRewardWindowDialogController>().First().GameObject.GetComponent<RequirementRewardWindowView>();
+            Click(window.GetComponentInChildren<RequirementRewardDropBagBaseView>().Button);
+            _game.RunUntil(() => window.CollectRewardButton.gameObject.activeInHierarchy, 20);
+            Click(window.CollectRewardButton);
+            _game.RunUntil(() => Table(1) != table && !Ceremony.IsBlocked, 20);
+            _game.RunUntil(() => Owned(reward.ResourceType) == rewardBefore + reward.Count, 20);
+            Assert.DoesNotContain(dialogs, d => d is RequirementRewardWindowDialogController);
 
             var guests = Table(2);
             var crystalsBefore = Owned(crystals);
