@@ -85,6 +85,9 @@ namespace UnityEngine
     {
         const int MaxDepth = 6;
         const int MaxMade = 1000;
+        // The most elements of an art-filled array that the code indexes (a row of three stars, three
+        // characters in the craft dialog).
+        const int ArrayLength = 3;
 
         // The component types being filled (a type isn't filled again inside itself) and the count
         // of objects one fill made.
@@ -150,6 +153,17 @@ namespace UnityEngine
                     }
                     if (e != typeof(GameObject) && !CanAdd(e)) continue;
                     list.Add(MakeChild(go, f.Name, e));
+                    continue;
+                }
+                // An array the prefab fills in the inspector (a row of tabs, stars, slots) gets ArrayLength
+                // blank elements, named as the editor names duplicates: "Tabs", "Tabs (1)" ...
+                if (t.IsArray && !f.IsDefined(typeof(HideInInspector), false))
+                {
+                    var e = t.GetElementType();
+                    if ((list != null && list.Count > 0) || s_Made >= MaxMade || s_Filling.Contains(e) || (e != typeof(GameObject) && !CanAdd(e))) continue;
+                    var array = Array.CreateInstance(e, ArrayLength);
+                    for (var i = 0; i < ArrayLength; i++) array.SetValue(MakeChild(go, i == 0 ? f.Name : f.Name + " (" + i + ")", e), i);
+                    f.SetValue(target, array);
                     continue;
                 }
                 if (t != typeof(GameObject) && (!CanAdd(t) || s_Filling.Contains(t))) continue;
