@@ -40,7 +40,8 @@ namespace Start
         {
             new SceneObject { Path = "UI Root", Scripts = new[] { "UIRoot", "UIRootDontDestroyOnLoad" }, Layer = "UI" },
             new SceneObject { Path = "UI Root/Camera", Scripts = new[] { "UnityEngine.Camera", "UICamera" }, Layer = "UI", CameraSize = 1f },
-            new SceneObject { Path = "UI Root/UIDragDropRoot", Scripts = new[] { "UIDragDropRoot" }, Layer = "UI" },
+            // The drag root carries a kinematic body, so that what a dragged item carries touches the field's triggers.
+            new SceneObject { Path = "UI Root/UIDragDropRoot", Scripts = new[] { "UIDragDropRoot", "UnityEngine.Rigidbody2D" }, Layer = "UI" },
             new SceneObject { Path = "Main Camera", Scripts = new[] { "UnityEngine.Camera", "Assets.Common.CameraScripts.CameraMovementController" }, Tag = "MainCamera", CameraSize = 5f },
             new SceneObject { Path = "TimerDispatcher", Scripts = new[] { "Assets.Arch.Interop.Timers.TimerDispatcher" } },
             new SceneObject { Path = "Toolbox", Scripts = new[] { "Assets.Entities.Toolbox" } },
@@ -76,6 +77,8 @@ namespace Start
                         continue;
                     }
                     var c = go.AddComponent(type);
+                    var body = c as Rigidbody2D;
+                    if (body != null) body.bodyType = RigidbodyType2D.Kinematic;
                     var cam = c as Camera;
                     if (cam == null) continue;
                     cam.orthographicSize = spec.CameraSize;
@@ -171,6 +174,8 @@ namespace Start
                     case "click":
                         return Click(rest);
                     case "tap":
+                        float held;
+                        if (words.Count == 3 && float.TryParse(words[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out held)) return Tap(words[1], held);
                         return Tap(rest);
                     case "drag":
                         if (words.Count != 3) break;
@@ -183,7 +188,7 @@ namespace Start
                         s_Quit = true;
                         return null;
                 }
-                Console.WriteLine("host: commands are: tree [path] | click <path> | tap <path> | drag <from> <to> | wait <seconds> | quit");
+                Console.WriteLine("host: commands are: tree [path] | click <path> | tap <path> [seconds] | drag <from> <to> | wait <seconds> | quit");
             }
             return null;
         }
@@ -258,13 +263,15 @@ namespace Start
             return cam == null ? (Vector2)at : (Vector2)cam.WorldToScreenPoint(at);
         }
 
-        public static IEnumerator Tap(string path)
+        // A touch, held there for the seconds given (a long press).
+        public static IEnumerator Tap(string path, float seconds = 0)
         {
             var go = Find(path);
             if (go == null) yield break;
             var point = ScreenPoint(go);
             HostLoop.SetPointer(point, true);
             yield return null;
+            for (var until = Time.unscaledTime + seconds; Time.unscaledTime < until; ) yield return null;
             HostLoop.SetPointer(point, false);
             yield return null;
         }
@@ -273,18 +280,26 @@ namespace Start
         {
             var from = Find(fromPath);
             var to = Find(toPath);
-            if (from == null || to == null) yield break;
+            return from == null || to == null ? Wait(0) : Drag(from, to);
+        }
+
+        public static IEnumerator Drag(GameObject from, GameObject to)
+        {
             var start = ScreenPoint(from);
             var end = ScreenPoint(to);
+            // NGUI's drag and drop: the item is taken on the press and follows the pointer a frame at a
+            // time (so that what it carries touches the field's triggers on the way), then drops there.
             HostLoop.SetPointer(start, true);
+            var dragged = UICamera.HostDragStart(from);
             yield return null;
-            for (var i = 1; i <= DragFrames; i++)
+            Vector3 d = to.transform.position - dragged.transform.position;
+            for (var i = 1; i <= DragFrames + 1; i++)
             {
                 HostLoop.SetPointer(Vector2.Lerp(start, end, (float)i / DragFrames), true);
+                UICamera.HostDrag(new Vector2(d.x, d.y) / (DragFrames + 1));
                 yield return null;
             }
-            // NGUI's drag and drop, with the pointer held over the drop point.
-            UICamera.HostDragAndDrop(from, to);
+            UICamera.HostDrop(to);
             yield return null;
             HostLoop.SetPointer(end, false);
             yield return null;

@@ -1,6 +1,7 @@
 // Stand-in for the game server: the CEREMONY answers. A restoring sped up is done now; a restored
 // pavilion gets its first table with guests (Data/ceremony_table.json); a table opened, served out,
-// sped up or given other guests gets new guests: that table again, of the type asked, under a new id.
+// sped up or given other guests gets new guests (new ids): that table again, of the type asked,
+// under its type's id.
 using System.IO;
 using Assets.Entities;
 using Message;
@@ -26,7 +27,8 @@ namespace GameServer
                 case CeremonyFunction.CEREMONY_ACCELERATE_CONSUMPTION:
                     message.Table = JsonConvert.DeserializeObject<CeremonyTableItem_Proto>(File.ReadAllText(_server.Settings.DataPath("ceremony_table.json")));
                     message.Table.TypeId = message.Id;
-                    message.Table.Id = _server.NextId();
+                    message.Table.Id = message.Id;
+                    message.Table.Guests.ForEach(g => g.Id = _server.NextId());
                     break;
             }
         }

@@ -1,7 +1,7 @@
 // Stand-in for the game server (a host these machines lack): one client's connection. It speaks
 // first (CLIENT_WORKING, LOGIN_AUTHORIZE_SERVER), then answers each Message_Proto the client sends
 // with one Message_Proto on the same module and query id, stamped with the server time: login,
-// the admin-data address, the player's data (its one farm, also for a friend's visit), and for
+// the admin-data address, the player's data (a friend's visit: the friend's farm), and for
 // every other request the same module message back as a correct result, with a fresh id where the
 // client buys something new or a shop cell, the cell where the client spins the wheel of fortune
 // and a new order where it completes or turns one down, the place of a product started in a
@@ -170,6 +170,10 @@ namespace GameServer
             {
                 AnswerCommunity((AirTempleMessage_Proto)message);
             }
+            else if (IsHelpOnFriendFarm(message))
+            {
+                AnswerHelpOnFriendFarm(message);
+            }
             else if (message is CeremonyMessage_Proto)
             {
                 AnswerCeremony((CeremonyMessage_Proto)message, answer);
@@ -234,7 +238,7 @@ namespace GameServer
                 case UserFunction.USER_SELECT_MAIN_DYNAMIC_DATA:
                 case UserFunction.USER_GET_FRIEND_DYNAMIC_DATA:
                     {
-                        message.DynamicData = _server.ReadPlayerData();
+                        message.DynamicData = message.Function == UserFunction.USER_GET_FRIEND_DYNAMIC_DATA ? ReadFriendData() : _server.ReadPlayerData();
                         StartBotTimers(message.DynamicData.PlayerDataItem);
                         message.DynamicData.BuyCurrencyOffers.ForEach(x => x.StartTimeStamp = x.StartTimeStamp == 0 ? Now() : x.StartTimeStamp);
                         break;

@@ -27,9 +27,11 @@ namespace Game.Tests
             var seed = seeds.RequiredResources[0];
             var before = toolbox.RequirementsManager.CalculateOwnedCount(seed, true);
 
-            // What the dragged seed sets, then what the bed's trigger calls.
-            toolbox.UserInterfacesManagerController.CurrentRecipe = seeds;
-            bed.Plant(null);
+            // The bed touched (as the input source hands it to its listener), its toolbar's seed dragged onto it.
+            var target = Assets.Arch.Mvc.Item.FindExistingController(bed, typeof(GrowingBedController)).GameObject;
+            Assert.True(target.GetComponent<Assets.Arch.Events.InputListener>().InputEvent(new Assets.Arch.Events.PushEvent(Camera.main.WorldToScreenPoint(target.transform.position))));
+            _game.Wait(1);
+            _game.Host(Start.Program.Drag(GameObject.Find("GrowingBed_PlantingToolbar(Clone)/PlantingGrid/a0000"), target));
             _game.RunUntil(() => bed.StartTime > 0, 20);
 
             Assert.NotNull(bed.CurrentPlanterable);

@@ -120,7 +120,7 @@ namespace Game.Tests
         // I18: an achievement's level reached by the progress the game's actions add: the level is
         // marked for its reward and reported to the server (ACHIEVEMENT/COMPLETE_LEVEL).
         [Fact]
-        public void ReachingAnAchievementLevelMakesItsRewardClaimable()
+        public void ReachingAnAchievementLevelLetsItsRewardBeClaimedAndShared()
         {
             var toolbox = _game.Toolbox;
             var manager = toolbox.AchievementManager;
@@ -132,6 +132,61 @@ namespace Game.Tests
             _game.Wait(1);
 
             Assert.True(achievement.CurrentLevelCanBeRewarded);
+
+            // Claimed from the achievements dialog that the main panel's button opens; then shared.
+            var reward = level.RewardResources[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelExpirience(Clone)/Button/AchievementsButton"));
+            var dialog = OpenDialog<AchievementDialogController>();
+            try
+            {
+                var widget = dialog.GameObject.GetComponentsInChildren<AchievementDialogItemView>().First();
+                Click(widget.ClaimButton);
+                _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 10);
+                Assert.True(achievement.Completed);
+                Assert.True(widget.ShareButton.gameObject.activeInHierarchy);
+                Click(widget.ShareButton);
+            }
+            finally
+            {
+                CloseDialogs();
+            }
+        }
+
+        // I4: the laboratory's craft tab: the claim assembles the amulet from its element on the server's
+        // answer; the amulet dropped on the character (what the cell's drop sends: a blank cell has no drag
+        // script) is put on, and the character's delete button takes it off again.
+        [Fact]
+        public void CraftingAnAmuletAndPuttingItOnAndOffACharacter()
+        {
+            var toolbox = _game.Toolbox;
+            var laboratory = toolbox.DynamicData.LaboratoryItem;
+            var amulet = toolbox.AdminData.CraftTypes.Rows.Values.First(c => c.ElementLevel == 2);
+            var guard = toolbox.DynamicData.CharacterItems.Rows.Values.First(c => c.CharacterType.Role == CharacterRole.BLOCK);
+            var dialog = LaboratoryDialogController.CreateDialog(laboratory, Assets.Arch.Mvc.Item.FindExistingController(laboratory, typeof(LaboratoryController)));
+            dialog.Instantiate();
+            _game.RunUntil(() => dialog.DialogNowActive, 5);
+            var view = dialog.GameObject.GetComponent<CraftDialogView>();
+            try
+            {
+                Click(view.Tabs[1]);
+                Click(view.Claim);
+                _game.RunUntil(() => amulet.FindItem().Count == 1, 10);
+                Assert.Equal(0, amulet.CraftRequirement[0].CraftType.FindItem().Count);
+                Click(OpenDialog<NewItemOpenedDialogController>().GameObject.GetComponent<NewItemOpenedView>().DoActionButton);
+
+                Assets.Arch.Events.GlobalEventDispatcher.Instance.DispatchEvent(new Assets.Arch.Events.CraftDroppedIntoEvent(amulet.Id, guard));
+                _game.RunUntil(() => guard.WearedCraft == amulet, 10);
+                Assert.Equal(0, amulet.FindItem().Count);
+                Assert.Equal(amulet.PrefabForUIName, view.CraftIcon.spriteName);
+                Click(view.DeleteCraftFromCharacterButton);
+                _game.RunUntil(() => guard.WearedCraft == null, 10);
+                Assert.Equal(1, amulet.FindItem().Count);
+            }
+            finally
+            {
+                CloseDialogs();
+            }
         }
 
         // I1: the library's restore toolbar button: the toll spent, the restoring started at the
@@ -141,7 +196,7 @@ namespace Game.Tests
         {
             var toolbox = _game.Toolbox;
             var library = toolbox.DynamicData.LibraryItem;
-            Assert.Equal(StructureState.DESTROYED, library.State);
+            Assert.Equal(StructureState.RESTORE_NODES, library.State);
             var toll = library.LibraryRoomType.TollForRestore[0];
             var before = toolbox.RequirementsManager.CalculateOwnedCount(toll, true);
 

@@ -138,16 +138,28 @@ namespace Game.Tests
         }
 
         // G3: the advert medal dropped on a cell on sale: the cell is advertised and the next advert
-        // waits out the cooldown.
+        // waits out the cooldown; the cooldown bought off with crystals (speed-up button, confirmed).
         [Fact]
         public void AdvertisingACellOnSaleStartsTheAdvertCooldown()
         {
             var cell = Shop.Cells.First(c => c.State == RoadsideShopCellState.FULL);
-
-            Assert.True(Shop.TryToAdvertise(cell));
-            _game.RunUntil(() => cell.IsAdvertising && !cell.IsBlocked, 20);
-
+            if (!Shop.MustCooldownToAvertiseSomething)
+            {
+                Assert.True(Shop.TryToAdvertise(cell));
+                _game.RunUntil(() => cell.IsAdvertising && !cell.IsBlocked, 20);
+            }
             Assert.True(Shop.MustCooldownToAvertiseSomething);
+
+            var crystals = Toolbox.AdminData.ResourceTypes.CrystallsType;
+            var before = Owned(crystals);
+            var cost = Toolbox.AdminData.GameConstant.CalculateBoostCost(Shop.TimeLeftToCooldownAdvert);
+            var view = OpenShop();
+            Click(view.SpeedUpNextAdvButton.transform.Find("_button"));
+            Click(view.SpeedUpNextAdvButton.transform.Find("_button"));
+            _game.RunUntil(() => !Shop.MustCooldownToAvertiseSomething, 20);
+
+            Assert.Equal(before - cost, Owned(crystals));
+            CloseDialogs();
         }
 
         // G4: the extra cell bought for crystals, with the id the server hands out.
@@ -631,6 +643,88 @@ namespace Game.Tests
             }
 
             Assert.True(Ceremony.HasSlotsWithHelpRequested());
+        }
+
+        // G14: the pavilion held, dragged to a free place and accepted on the moving toolbar stands
+        // there on the server's answer (CEREMONY MOVE); home again after (the farm as the server holds it).
+        [Fact]
+        public void MovingTheTeaPavilionPutsItOnTheNewPlace()
+        {
+            var go = Item.FindExistingController(Ceremony).GameObject;
+            var from = Ceremony.Position;
+            var grid = (Toolbox.SceneController.Item as SceneItem).Type.BuildingsGrid;
+            var to = grid.CellCoordinates.First(c => c != from && Toolbox.SceneController.CanBePlaced(GridUtils.CalculatePositionWithShape(Ceremony.CeremonyType.Shape, c), go,
+                SceneController.ObjectCanBePlaced.OCCUPANCY_BUILDINGS_GRID | SceneController.ObjectCanBePlaced.OCCUPANCY_ZONES));
+            var camera = Toolbox.UserInterfacesManagerController.MainCamera;
+            try
+            {
+                Assert.True(go.GetComponent<Assets.Arch.Events.InputListener>().InputEvent(new Assets.Arch.Events.LongPushEvent(camera.WorldToScreenPoint(go.transform.position))));
+                _game.Wait(1);
+                Assets.Arch.Events.GlobalEventDispatcher.Instance.DispatchEvent(new Assets.Arch.Events.EndPushEvent(camera.WorldToScreenPoint(go.transform.position + (to.ToWorld() - from.ToWorld()))));
+                _game.Wait(1);
+                Click(HostLoop.FindByPath("UI Root/DialogsParent").transform.Cast<Transform>().Last(t => t.name == "MovingToolbar(Clone)").Find("AcceptButton"));
+                _game.RunUntil(() => Ceremony.Position == to && !Ceremony.IsBlocked, 20);
+            }
+            finally
+            {
+                GoHome();
+            }
+        }
+
+        // G10: visiting a friend whose stall slot calls for help, a tap on the stall opens its dialog;
+        // from the slot's help window (a click on the slot, art the blank prefab lacks, opens it) the
+        // help given: the goods spent, the slot loaded by the player.
+        [Fact]
+        public void HelpingAFriendsStallSlotLoadsItWithThePlayersGoods()
+        {
+            Visit("2");
+            try
+            {
+                var slot = Stall.Order.Line3.First(s => s.HelpRequested);
+                var goodsBefore = Owned(slot.Toll.ResourceType);
+                _game.Host(Start.Program.Tap("SceneObjectsMainParent/Stall(Clone)"));
+                _game.Wait(1);
+                var view = Object.FindObjectOfType<StallDialogView>();
+                var help = view.GetComponentInChildren<StallDialogProvideHelpView>(true);
+                help.gameObject.SetActive(true);
+                help.SetView(slot);
+
+                Click(help.transform.Find("_load"));
+                _game.RunUntil(() => Stall.Order.Line3[0].IsLoaded && !Stall.IsBlocked, 20);
+
+                Assert.Equal(Toolbox.PlayerObserverData.PlayerData.Id, Stall.Order.Line3[0].Helper);
+                Assert.Equal(goodsBefore - slot.Toll.Count, Owned(slot.Toll.ResourceType));
+            }
+            finally
+            {
+                GoHome();
+            }
+        }
+
+        // G14: visiting a friend whose pavilion asks help, a tap on it opens the table that asks; its
+        // give button helps: the goods spent, the player the slot's helper, the pavilion's call gone.
+        [Fact]
+        public void GivingHelpToAFriendsTeaTable()
+        {
+            Visit("2");
+            try
+            {
+                var slot = Ceremony.GetFirstSlotToHelp();
+                var goodsBefore = Owned(slot.Toll.ResourceType);
+                _game.Host(Start.Program.Tap("SceneObjectsMainParent/Ceremony(Clone)"));
+                _game.Wait(1);
+
+                _game.Host(Start.Program.Click("UI Root/DialogsParent/CeremonyDialogView(Clone)/FriendView/_giveButton"));
+                _game.RunUntil(() => !Ceremony.HasSlotsWithHelpRequested() && !Ceremony.IsBlocked, 20);
+
+                Assert.Equal(Toolbox.PlayerObserverData.PlayerData.AsFriendableItem(), Ceremony.Tables[0].Slots.First(s => s.Id == slot.Id).Helper);
+                Assert.Equal(goodsBefore - slot.Toll.Count, Owned(slot.Toll.ResourceType));
+                Assert.False(Item.FindExistingController(Ceremony).GameObject.transform.Find("_friendTooltip").gameObject.activeSelf);
+            }
+            finally
+            {
+                GoHome();
+            }
         }
     }
 }

@@ -114,16 +114,17 @@ namespace Game.Tests
             }
         }
 
-        // H11: the moving toolbar's hide button puts a decoration into the storage.
+        // H11: a long press on a decoration opens the moving toolbar; its hide button puts the decoration into the storage.
         [Fact]
         public void HidingADecorationPutsItIntoTheStorage()
         {
-            var decoration = Decoration();
-            var cell = new Assets.Common.Vector3(decoration.Position);
+            var target = HostLoop.FindByPath("SceneObjectsMainParent/tf_decor_palmtree(Clone)");
+            var decoration = _game.Toolbox.PlayerObserverData.DecorationItems.Rows.Values.First(d => Object(new Assets.Common.Vector3(d.Position)) == target);
 
             try
             {
-                Hold(cell);
+                _game.Host(Start.Program.Tap(HostLoop.PathOf(target), 1.5f));
+                _game.RunUntil(() => Shown("MovingToolbar(Clone)") != null, 10);
                 ClickToolbar("MovingToolbar(Clone)", "HideButton");
                 _game.Wait(1);
 
@@ -268,6 +269,34 @@ namespace Game.Tests
             Assert.Equal(CharacterState.FREE, character.Avaliability);
         }
 
+        // H8: the shop's decoration tab shows its decorations and filter; filtered by crystals, those bought with coins go.
+        [Fact]
+        public void BrowsingTheShopsTabsAndFilterShowsTheirItems()
+        {
+            var shop = "UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelShop(Clone)";
+            var filter = HostLoop.FindByPath(shop + "/Filter");
+            System.Func<string[]> titles = () => HostLoop.FindByPath(shop).GetComponentsInChildren<ShopElementParts>().Select(p => p.Title.key).ToArray();
+            ShopItem(null, false);
+            _game.Host(Start.Program.Click(shop + "/Button"));
+            _game.Wait(2);
+
+            _game.Host(Start.Program.Click(shop + "/TabsAndContent (2)/Button"));
+            _game.Wait(1);
+            Assert.True(filter.activeSelf);
+            Assert.Contains("Bench", titles());
+            _game.Host(Start.Program.Click(shop + "/Filter/RightFilterButton"));
+            _game.Host(Start.Program.Click(shop + "/Filter/RightFilterButton"));
+            _game.Wait(1);
+            Assert.DoesNotContain("Bench", titles());
+
+            _game.Host(Start.Program.Click(shop + "/Filter/LeftFilterButton"));
+            _game.Host(Start.Program.Click(shop + "/Filter/LeftFilterButton"));
+            _game.Host(Start.Program.Click(shop + "/TabsAndContent/Button"));
+            _game.Wait(1);
+            Assert.False(filter.activeSelf);
+            ShopItem(null, false);
+        }
+
         // H9: a shop bed tapped with the view on a free cell stands there; accepted, it is bought: the cost is spent and it keeps the server's id.
         [Fact]
         public void BuyingABedInTheShopPlacesItWithTheServersId()
@@ -285,6 +314,26 @@ namespace Game.Tests
             Assert.NotNull(Object(to));
             Assert.Equal(before - cost.Count, toolbox.RequirementsManager.CalculateOwnedCount(cost, true));
             ShopItem(null, false);
+        }
+
+        // H9: a shop tree placed on a free cell and accepted is bought: the cost is spent and it keeps the server's id.
+        [Fact]
+        public void BuyingATreeInTheShopPlacesItWithTheServersId()
+        {
+            var toolbox = _game.Toolbox;
+            var zone = toolbox.DynamicData.ZoneItems.Find(1);
+            var to = Grid.CellCoordinates.First(c => zone.Contains(c) && Object(c) == null && !toolbox.DynamicData.GarbageItems.Rows.Values.Any(g => g.Position == c));
+            var cost = ShopItem("AppleTree").GetComponent<ShopItemForBuying>().BuyingShopType.Cost;
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(cost, true);
+
+            var tree = (PlantItem)BuyAt(to, "AppleTree");
+            _game.RunUntil(() => tree.Id > 0 && toolbox.DynamicData.PlantItems.Rows[tree.Id] == tree, 20);
+
+            Assert.Equal(to, tree.Position);
+            Assert.NotNull(Object(to));
+            Assert.Equal(before - cost.Count, toolbox.RequirementsManager.CalculateOwnedCount(cost, true));
+            ShopItem(null, false);
+            toolbox.PlayerObserverData.ResourceItems.Find(cost.ResourceType).Count += cost.Count; // given back: the tests share one purse
         }
 
         // H9: a shop bed accepted on a cell another bed stands on is not bought: it goes, nothing is spent and the shop opens again.

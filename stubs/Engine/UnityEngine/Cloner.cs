@@ -80,6 +80,13 @@ namespace UnityEngine
     {
     }
 
+    // Marks a plug-in component that a tab's page lays out (a grid): an element of an art-filled array
+    // of it stands in a scroll view in a page of its own, so its parent's parent is that page.
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class HostPlaceholderInPage : Attribute
+    {
+    }
+
     // Placeholders stand for the prefabs and art that are not written.
     internal static class Placeholders
     {
@@ -107,7 +114,7 @@ namespace UnityEngine
         }
 
         // Each null inspector field of a GameObject or Component type gets a blank child placeholder,
-        // and each empty inspector list of them, or of a serializable class, one (to MaxDepth below
+        // and each empty inspector list of them, or of a serializable class, ArrayLength (to MaxDepth below
         // the object's prefab instance root).
         internal static void FillFields(Component c)
         {
@@ -135,7 +142,7 @@ namespace UnityEngine
                 if (SerializedFields.IsEngineType(f.DeclaringType) && !f.IsDefined(typeof(HostPlaceholderFill), false)) continue;
                 var t = f.FieldType;
                 if (t == typeof(UI.Graphic) || t == typeof(UI.MaskableGraphic)) t = typeof(UI.Text);
-                // A list the prefab fills in the inspector gets one blank element.
+                // A list the prefab fills in the inspector gets ArrayLength blank elements, as an array does.
                 var list = f.GetValue(target) as IList;
                 if (list != null && t.IsGenericType && !f.IsDefined(typeof(HideInInspector), false))
                 {
@@ -143,16 +150,19 @@ namespace UnityEngine
                     if (list.Count > 0 || s_Made >= MaxMade || s_Filling.Contains(e)) continue;
                     if (e.IsClass && e != typeof(string) && !typeof(Object).IsAssignableFrom(e) && SerializedFields.IsSerializableType(e) && e.GetConstructor(Type.EmptyTypes) != null)
                     {
-                        var element = Activator.CreateInstance(e);
-                        SerializedFields.ApplyDefaults(element);
                         s_Filling.Add(e);
-                        FillFields(go, element);
+                        for (var i = 0; i < ArrayLength; i++)
+                        {
+                            var element = Activator.CreateInstance(e);
+                            SerializedFields.ApplyDefaults(element);
+                            FillFields(go, element);
+                            list.Add(element);
+                        }
                         s_Filling.RemoveAt(s_Filling.Count - 1);
-                        list.Add(element);
                         continue;
                     }
                     if (e != typeof(GameObject) && !CanAdd(e)) continue;
-                    list.Add(MakeChild(go, f.Name, e));
+                    for (var i = 0; i < ArrayLength; i++) list.Add(MakeChild(go, i == 0 ? f.Name : f.Name + " (" + i + ")", e));
                     continue;
                 }
                 // An array the prefab fills in the inspector (a row of tabs, stars, slots) gets ArrayLength
@@ -162,7 +172,12 @@ namespace UnityEngine
                     var e = t.GetElementType();
                     if ((list != null && list.Count > 0) || s_Made >= MaxMade || s_Filling.Contains(e) || (e != typeof(GameObject) && !CanAdd(e))) continue;
                     var array = Array.CreateInstance(e, ArrayLength);
-                    for (var i = 0; i < ArrayLength; i++) array.SetValue(MakeChild(go, i == 0 ? f.Name : f.Name + " (" + i + ")", e), i);
+                    for (var i = 0; i < ArrayLength; i++)
+                    {
+                        var name = i == 0 ? f.Name : f.Name + " (" + i + ")";
+                        var parent = e.IsDefined(typeof(HostPlaceholderInPage), true) ? (GameObject)MakeChild((GameObject)MakeChild(go, name, typeof(GameObject)), "ScrollView", typeof(GameObject)) : go;
+                        array.SetValue(MakeChild(parent, name, e), i);
+                    }
                     f.SetValue(target, array);
                     continue;
                 }

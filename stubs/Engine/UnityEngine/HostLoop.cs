@@ -83,19 +83,29 @@ namespace UnityEngine
             }
         }
 
-        // The object at a path of names from a root, joined by '/' (inactive objects included).
+        // The object at a path of names from a root, joined by '/' (inactive objects included). A name
+        // shared by several siblings reaches the first that holds the rest of the path; "name#2" the second
+        // of them that `tree` shows (active ones).
         public static GameObject FindByPath(string path)
         {
             if (string.IsNullOrEmpty(path)) return null;
-            path = path.Trim('/');
-            var slash = path.IndexOf('/');
-            var first = slash < 0 ? path : path.Substring(0, slash);
-            foreach (var root in RootObjects)
+            var roots = new List<Transform>();
+            foreach (var root in RootObjects) roots.Add(root.m_Transform);
+            return Find(roots, path.Trim('/').Split('/'), 0);
+        }
+
+        static GameObject Find(List<Transform> candidates, string[] names, int index)
+        {
+            var name = names[index];
+            var nth = 0;
+            var hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash);
+            var seen = 0;
+            foreach (var t in candidates)
             {
-                if (root.name != first) continue;
-                if (slash < 0) return root;
-                var t = root.m_Transform.Find(path.Substring(slash + 1));
-                if (t != null) return t.gameObject;
+                if (t.name != name || (nth > 0 && (!t.m_GameObject.activeSelf || ++seen != nth))) continue;
+                var found = index == names.Length - 1 ? t.gameObject : Find(t.m_Children, names, index + 1);
+                if (found != null || nth > 0) return found;
             }
             return null;
         }
@@ -200,6 +210,7 @@ namespace UnityEngine
                 CallEach("FixedUpdate");
             }
             if (s_FixedTime >= Time.fixedDeltaTime) s_FixedTime = 0;
+            Physics2D.HostSimulate();
             CallEach("Update");
             Coroutines.Run(false);
             RunInvokes();

@@ -315,5 +315,56 @@ namespace UnityEngine
         public static RaycastHit2D GetRayIntersection(Ray ray) { return Raycast(ray.origin, Vector2.zero); }
 
         public static RaycastHit2D[] GetRayIntersectionAll(Ray ray) { return RaycastAll(ray.origin, Vector2.zero); }
+
+        #region Trigger contacts
+
+        static List<KeyValuePair<Collider2D, Collider2D>> s_Contacts = new List<KeyValuePair<Collider2D, Collider2D>>();
+
+        // The step's trigger contacts, as Unity's 2D physics gives them: enabled colliders whose bounds
+        // overlap, one a trigger and one attached to a Rigidbody2D (not the same one), get
+        // OnTriggerEnter2D, then OnTriggerStay2D each step, then OnTriggerExit2D, sent to both objects.
+        internal static void HostSimulate()
+        {
+            var all = new List<Collider2D>();
+            foreach (Collider2D c in Object.FindObjectsOfType(typeof(Collider2D))) all.Add(c);
+            var now = new List<KeyValuePair<Collider2D, Collider2D>>();
+            for (var i = 0; i < all.Count; i++)
+            {
+                var a = all[i];
+                if (!a.isTrigger) continue;
+                var ra = a.gameObject.GetComponentInParent(typeof(Rigidbody2D));
+                for (var j = 0; j < all.Count; j++)
+                {
+                    var b = all[j];
+                    if (i == j || (b.isTrigger && j < i)) continue;
+                    var rb = b.gameObject.GetComponentInParent(typeof(Rigidbody2D));
+                    if ((ra == null && rb == null) || ra == rb || !Overlap(a.bounds, b.bounds)) continue;
+                    now.Add(new KeyValuePair<Collider2D, Collider2D>(a, b));
+                }
+            }
+            var before = s_Contacts;
+            s_Contacts = now;
+            foreach (var pair in before)
+            {
+                if (!now.Contains(pair)) SendContact(pair, "OnTriggerExit2D");
+            }
+            foreach (var pair in now)
+            {
+                SendContact(pair, before.Contains(pair) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
+            }
+        }
+
+        static bool Overlap(Bounds a, Bounds b)
+        {
+            return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y;
+        }
+
+        static void SendContact(KeyValuePair<Collider2D, Collider2D> pair, string message)
+        {
+            if (!Object.IsNull(pair.Key)) pair.Key.gameObject.SendMessage(message, pair.Value, SendMessageOptions.DontRequireReceiver);
+            if (!Object.IsNull(pair.Value)) pair.Value.gameObject.SendMessage(message, pair.Key, SendMessageOptions.DontRequireReceiver);
+        }
+
+        #endregion
     }
 }

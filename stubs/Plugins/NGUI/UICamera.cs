@@ -20,6 +20,8 @@ public class UICamera : MonoBehaviour
     /// The object under the touch; where a drag ends, the surface it is dropped on.
     public static GameObject hoveredObject;
 
+    static GameObject mHostPressed;
+
     public static void Notify(GameObject go, string funcName, object obj)
     {
         if (go != null && go.activeInHierarchy)
@@ -31,6 +33,21 @@ public class UICamera : MonoBehaviour
     /// The host's drag: press on from, drag it (or the clone it makes) and drop it on to.
     public static void HostDragAndDrop(GameObject from, GameObject to)
     {
+        GameObject dragged = HostDragStart(from);
+        Vector2 delta = Vector2.zero;
+        if (to != null && dragged != null)
+        {
+            Vector3 d = to.transform.position - dragged.transform.position;
+            delta = new Vector2(d.x, d.y);
+        }
+        HostDrag(delta);
+        HostDrop(to);
+    }
+
+    /// The touch presses on from and starts dragging it; returns what is dragged (from, or its clone).
+    public static GameObject HostDragStart(GameObject from)
+    {
+        mHostPressed = from;
         var touch = new MouseOrTouch();
         touch.pressed = from;
         touch.current = from;
@@ -39,22 +56,32 @@ public class UICamera : MonoBehaviour
         currentTouch = touch;
         Notify(from, "OnPress", true);
         Notify(from, "OnDragStart", null);
+        return currentTouch != null && currentTouch.dragged != null ? currentTouch.dragged : from;
+    }
 
-        GameObject dragged = currentTouch != null && currentTouch.dragged != null ? currentTouch.dragged : from;
-        Vector2 delta = Vector2.zero;
-        if (to != null && dragged != null)
+    /// The dragged object moves by delta.
+    public static void HostDrag(Vector2 delta)
+    {
+        if (currentTouch == null)
         {
-            Vector3 d = to.transform.position - dragged.transform.position;
-            delta = new Vector2(d.x, d.y);
+            return;
         }
-        touch.delta = delta;
-        Notify(dragged, "OnDrag", delta);
+        currentTouch.delta = delta;
+        Notify(currentTouch.dragged, "OnDrag", delta);
+    }
 
+    /// The touch is released over to: the drag ends there.
+    public static void HostDrop(GameObject to)
+    {
+        if (currentTouch == null)
+        {
+            return;
+        }
         hoveredObject = to;
-        touch.current = to;
-        Notify(dragged, "OnDragEnd", null);
-        Notify(to, "OnDrop", dragged);
-        Notify(from, "OnPress", false);
+        currentTouch.current = to;
+        Notify(currentTouch.dragged, "OnDragEnd", null);
+        Notify(to, "OnDrop", currentTouch.dragged);
+        Notify(mHostPressed, "OnPress", false);
         hoveredObject = null;
         currentTouch = null;
     }

@@ -15,12 +15,14 @@ public class UIDragDropItem : MonoBehaviour
     [System.NonSerialized] protected bool mPressed;
     [System.NonSerialized] protected bool mDragging;
     [System.NonSerialized] protected UIDragScrollView mDragScrollView;
+    [System.NonSerialized] protected Collider2D mCollider2D;
 
     protected virtual void Start()
     {
         mTrans = transform;
         UIDragScrollView[] views = GetComponents<UIDragScrollView>();
         mDragScrollView = views.Length > 0 ? views[0] : null;
+        TryGetComponent(out mCollider2D);
     }
 
     protected virtual void OnPress(bool isPressed)
@@ -139,6 +141,11 @@ public class UIDragDropItem : MonoBehaviour
         {
             mDragScrollView.enabled = false;
         }
+        // The collider is off while dragged, so that it doesn't intercept events.
+        if (mCollider2D != null)
+        {
+            mCollider2D.enabled = false;
+        }
         mDragging = true;
         mParent = mTrans.parent;
         if (UIDragDropRoot.root != null)
@@ -173,6 +180,10 @@ public class UIDragDropItem : MonoBehaviour
         if (mDragScrollView != null)
         {
             mDragScrollView.enabled = true;
+        }
+        if (mCollider2D != null)
+        {
+            mCollider2D.enabled = true;
         }
     }
 

@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+[HostPlaceholderInPage]
 public class UIGrid : MonoBehaviour
 {
     public enum Arrangement

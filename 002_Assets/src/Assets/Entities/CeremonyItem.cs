@@ -539,7 +539,7 @@ namespace Assets.Entities
         public void CeremonyProvideHelpForSlotServerAnswer(CeremonyTableTollSlot slot)
         {
             ReplaceSlot(slot);
-            if (slot.Helper.Equals(Toolbox.Instance.PlayerObserverData.PlayerData.Id))
+            if (slot.Helper.Equals(Toolbox.Instance.PlayerObserverData.PlayerData.AsFriendableItem()))
             {
                 var rm = Toolbox.Instance.RequirementsManager;
                 rm.Spend(slot.Toll);

@@ -98,11 +98,11 @@ namespace Assets.Entities
             {
                 OnOrderCompletedDetailed(oldOrder);
             }
+            MakeUpdate();
             if (OrderHasBeenCompleted != null)
             {
                 OrderHasBeenCompleted(Id, newOrder);
             }
-            MakeUpdate();
             Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_OrderTreeCompleteOrder);
         }
 

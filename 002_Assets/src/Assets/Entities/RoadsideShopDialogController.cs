@@ -197,6 +197,7 @@ namespace Assets.Entities
         {
             RoadsideShopItem shop = GetShopItem();
             GameObject go = NGUITools.AddChild(_view.ResourceGrid.gameObject, _cellPrefab);
+            go.name = cell.Id.ToString("D4") + "_" + go.name;
             RoadsideShopCellView cellView = go.GetComponent<RoadsideShopCellView>();
             cellView.GetComponentInChildren<RoadsideShopCellDropContainer>().CellItem = cell;
 

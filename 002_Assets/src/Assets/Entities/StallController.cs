@@ -146,7 +146,7 @@ namespace Assets.Entities
 			{
 				if (stallItem.State == StructureState.COMPLETE || stallItem.State == StructureState.COMPLETED_CLOTHES)
 				{
-					if (Toolbox.Instance.isNormalModeActive)
+					if (Toolbox.Instance.isNormalModeActive || (Toolbox.Instance.isFriendModeActive && stallItem.Order.HaveCalledHelpOnSlot()))
 					{
 						bool isHelpTime = (stallItem.Order.OrderArrivalTime <= TimeUtils.CalculateNowTime()) &&
 						                  !stallItem.Order.MerchantIsAvailable;

@@ -60,11 +60,6 @@ namespace Assets.Entities
 			}
 		}
 
-		~TreeBushController()
-		{
-			Destroy();
-		}
-
 		public override void Destroy(Arch.Mvc.Item item = null)
 		{
 			PlantItem plantItem = (PlantItem) Item;
