@@ -1,7 +1,12 @@
-// Stand-in for the game server: a friend's farm (Data/friend_data.json, the farm of every friend
-// and bot visited) and the help the player gives there: the friend's stall slot or pavilion table
-// slot helped comes back with the player as its helper.
+// Stand-in for the game server: a friend's farm (the farm of every friend and bot visited: the
+// player's farm under the neighbour's id and name, its stall restored with the merchant's order and
+// help called on a slot, its tea pavilion restored with its first table and help asked on a slot) and
+// the help the player gives there: the friend's stall slot or pavilion table slot helped comes back
+// with the player as its helper.
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Assets.Common;
 using Assets.Entities;
 using Newtonsoft.Json;
 
@@ -11,7 +16,25 @@ namespace GameServer
     {
         private DynamicData_Proto ReadFriendData()
         {
-            return JsonConvert.DeserializeObject<DynamicData_Proto>(File.ReadAllText(_server.Settings.DataPath("friend_data.json")), new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
+            DynamicData_Proto farm = _server.ReadPlayerData();
+            farm.PlayerDataItem.Id = "2";
+            farm.PlayerDataItem.PublicId = "2";
+            farm.PlayerDataItem.PlayerNickName = "Neighbour";
+            StallOrder_Proto order = JsonConvert.DeserializeObject<StallOrder_Proto>(File.ReadAllText(_server.Settings.DataPath("stall_order.json")));
+            foreach (StallSlot_Proto slot in order.Line1.Concat(order.Line2).Concat(order.Line3))
+            {
+                slot.Helper = "";
+                slot.IsLoaded = false;
+            }
+            order.Line3[0].HelpRequested = true;
+            farm.StallItem.State = StructureState.COMPLETE;
+            farm.StallItem.Order = order;
+            CeremonyTableItem_Proto table = JsonConvert.DeserializeObject<CeremonyTableItem_Proto>(File.ReadAllText(_server.Settings.DataPath("ceremony_table.json")));
+            table.Toll[0].HelpRequested = true;
+            farm.CeremonyItem.State = StructureState.COMPLETE;
+            farm.CeremonyItem.Tables = new List<CeremonyTableItem_Proto> { table };
+            farm.CeremonyItem.LastTimeHelpWasAsked = 1700000000;
+            return farm;
         }
 
         private static bool IsHelpOnFriendFarm(object message)

@@ -162,7 +162,7 @@ namespace UnityEngine
                         continue;
                     }
                     if (e != typeof(GameObject) && !CanAdd(e)) continue;
-                    for (var i = 0; i < ArrayLength; i++) list.Add(MakeChild(go, i == 0 ? f.Name : f.Name + " (" + i + ")", e));
+                    for (var i = 0; i < ArrayLength; i++) list.Add(MakeChild(go, DuplicateName(f.Name, i), e));
                     continue;
                 }
                 // An array the prefab fills in the inspector (a row of tabs, stars, slots) gets ArrayLength
@@ -174,7 +174,7 @@ namespace UnityEngine
                     var array = Array.CreateInstance(e, ArrayLength);
                     for (var i = 0; i < ArrayLength; i++)
                     {
-                        var name = i == 0 ? f.Name : f.Name + " (" + i + ")";
+                        var name = DuplicateName(f.Name, i);
                         var parent = e.IsDefined(typeof(HostPlaceholderInPage), true) ? (GameObject)MakeChild((GameObject)MakeChild(go, name, typeof(GameObject)), "ScrollView", typeof(GameObject)) : go;
                         array.SetValue(MakeChild(parent, name, e), i);
                     }
@@ -185,6 +185,12 @@ namespace UnityEngine
                 if (!Object.IsNull(f.GetValue(target) as Object) || s_Made >= MaxMade) continue;
                 f.SetValue(target, MakeChild(go, f.Name, t));
             }
+        }
+
+        // The name the editor gives the i-th copy of an object: "Tabs", "Tabs (1)" ...
+        static string DuplicateName(string name, int i)
+        {
+            return i == 0 ? name : name + " (" + i + ")";
         }
 
         // A prefab keeps a component beside the ones its inspector fields refer to: the object under go

@@ -354,6 +354,7 @@ namespace UnityEngine
             }
         }
 
+        // 2D physics: the bounds' z is not looked at.
         static bool Overlap(Bounds a, Bounds b)
         {
             return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y;
