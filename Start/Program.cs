@@ -38,7 +38,7 @@ namespace Start
 
         static readonly SceneObject[] FirstScene =
         {
-            new SceneObject { Path = "UI Root", Scripts = new[] { "UIRoot", "UIRootDontDestroyOnLoad" }, Layer = "UI" },
+            new SceneObject { Path = "UI Root", Scripts = new[] { "UIRoot", "UIPanel", "UIRootDontDestroyOnLoad" }, Layer = "UI" },
             new SceneObject { Path = "UI Root/Camera", Scripts = new[] { "UnityEngine.Camera", "UICamera" }, Layer = "UI", CameraSize = 1f },
             // The drag root carries a kinematic body, so that what a dragged item carries touches the field's triggers.
             new SceneObject { Path = "UI Root/UIDragDropRoot", Scripts = new[] { "UIDragDropRoot", "UnityEngine.Rigidbody2D" }, Layer = "UI" },

@@ -1,7 +1,8 @@
 // Stand-in for the game server: the CEREMONY answers. A restoring sped up is done now; a restored
-// pavilion gets its first table with guests (Data/ceremony_table.json); a table opened, served out,
-// sped up or given other guests gets new guests (new ids): that table again, of the type asked,
-// under its type's id.
+// pavilion gets its first table with guests (Data/ceremony_table.json, a slot helped by the
+// neighbour); a table opened, served out, sped up or given other guests gets new guests (new ids,
+// no help yet): that table again, of the type asked, under its type's id. A thank-you letter comes
+// back as its slot, thanked.
 using System.IO;
 using Assets.Entities;
 using Message;
@@ -29,6 +30,11 @@ namespace GameServer
                     message.Table.TypeId = message.Id;
                     message.Table.Id = message.Id;
                     message.Table.Guests.ForEach(g => g.Id = _server.NextId());
+                    message.Table.Toll.ForEach(x => x.Helper = null);
+                    break;
+                case CeremonyFunction.CEREMONY_THANK_LETTER:
+                    message.TollSlot = JsonConvert.DeserializeObject<CeremonyTableItem_Proto>(File.ReadAllText(_server.Settings.DataPath("ceremony_table.json"))).Toll.Find(x => x.Id == message.SlotId);
+                    message.TollSlot.ThankLetterSended = true;
                     break;
             }
         }

@@ -20,7 +20,7 @@ namespace GameServer
             farm.PlayerDataItem.Id = "2";
             farm.PlayerDataItem.PublicId = "2";
             farm.PlayerDataItem.PlayerNickName = "Neighbour";
-            StallOrder_Proto order = JsonConvert.DeserializeObject<StallOrder_Proto>(File.ReadAllText(_server.Settings.DataPath("stall_order.json")));
+            StallOrder_Proto order = ReadStallOrder(0);
             foreach (StallSlot_Proto slot in order.Line1.Concat(order.Line2).Concat(order.Line3))
             {
                 slot.Helper = "";
@@ -30,6 +30,7 @@ namespace GameServer
             farm.StallItem.State = StructureState.COMPLETE;
             farm.StallItem.Order = order;
             CeremonyTableItem_Proto table = JsonConvert.DeserializeObject<CeremonyTableItem_Proto>(File.ReadAllText(_server.Settings.DataPath("ceremony_table.json")));
+            table.Toll.ForEach(x => x.Helper = null);
             table.Toll[0].HelpRequested = true;
             farm.CeremonyItem.State = StructureState.COMPLETE;
             farm.CeremonyItem.Tables = new List<CeremonyTableItem_Proto> { table };

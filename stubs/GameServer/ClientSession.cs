@@ -198,6 +198,10 @@ namespace GameServer
             {
                 AnswerLeaderboard((LeaderboardMessage_Proto)message);
             }
+            else if (message is ChestMessage_Proto)
+            {
+                AnswerChest((ChestMessage_Proto)message, answer);
+            }
             else if (message is FriendMessage_Proto)
             {
                 AnswerFriend((FriendMessage_Proto)message);

@@ -218,7 +218,7 @@ namespace Game.Tests
             Assert.Equal(before - cost, crystals.Count);
         }
 
-        // D6: the dead tree's toolbar: calling friends for help spends one of the day's calls.
+        // D6: a tap on a dead tree opens its toolbar; calling friends for help spends one of the day's calls.
         [Fact]
         public void CallingHelpForADeadTreeMarksItAndSpendsACallOnTheServersAnswer()
         {
@@ -227,13 +227,13 @@ namespace Game.Tests
             var calls = player.CountOfCallHelpForRestorePlant;
 
             Assert.True(tree.CanBeCalledForHelp);
-            tree.CallForHelp();
+            TapTreeAndClick(tree, "CallHelpButton");
             _game.RunUntil(() => tree.CalledForHelp, 20);
 
             Assert.Equal(calls - 1, player.CountOfCallHelpForRestorePlant);
         }
 
-        // D6: the dead tree's toolbar: cutting it spends the axe and removes the tree.
+        // D6: a tap on a dead tree opens its toolbar; cutting it spends the axe and removes the tree.
         [Fact]
         public void CuttingADeadTreeSpendsItsTollAndRemovesItOnTheServersAnswer()
         {
@@ -243,7 +243,7 @@ namespace Game.Tests
             var tool = toolbox.PlayerObserverData.ResourceItems.Find(toll.ResourceType);
             var before = tool.Count;
 
-            tree.CutTree();
+            TapTreeAndClick(tree, tree.CanBeCalledForHelp ? "CutTreeButtonTB" : "CutTreeButtonOB");
             _game.RunUntil(() => !toolbox.DynamicData.PlantItems.Rows.ContainsKey(tree.Id), 20);
 
             Assert.Equal(before - toll.Count, tool.Count);
@@ -278,7 +278,7 @@ namespace Game.Tests
         }
 
         // D7, B3: the player's tree that a friend restored shows who did it (their data from the
-        // server); the thanks (what a tap on the tree's sign calls) end the help on the server's answer.
+        // server); a tap on the tree's sign thanks them and ends the help on the server's answer.
         [Fact]
         public void ThankingTheFriendWhoRestoredATreeEndsItsHelpOnTheServersAnswer()
         {
@@ -286,7 +286,7 @@ namespace Game.Tests
             _game.RunUntil(() => tree.PlayerWhoRestoredPlant != null, 10);
             Assert.Equal("Neighbour", tree.PlayerWhoRestoredPlant.Name);
 
-            tree.SayThanksToFriends();
+            TapTree(tree, "/TreeBushSign(Clone)");
             _game.RunUntil(() => tree.WasRestoringConfirmed, 10);
             Assert.False(tree.CalledForHelp);
             Assert.Null(tree.PlayerWhoRestoredPlant);
@@ -383,6 +383,31 @@ namespace Game.Tests
             _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(crop, true) == before + crop.Count, 10);
 
             Assert.False(crone.activeSelf);
+        }
+
+        // The view moved onto the tree (as the player pans it), then the tree (or what is below it,
+        // by its path as tree shows it: the n-th tree of that name) tapped.
+        void TapTree(PlantItem tree, string below)
+        {
+            var go = Assets.Arch.Mvc.Item.FindExistingController(tree, typeof(TreeBushController)).GameObject;
+            var camera = Camera.main.transform;
+            camera.position = new UnityEngine.Vector3(go.transform.position.x + 1, go.transform.position.y + 1, camera.position.z);
+            var parent = go.transform.parent;
+            var n = 1;
+            for (var i = 0; parent.GetChild(i) != go.transform; i++)
+            {
+                if (parent.GetChild(i).name == go.name && parent.GetChild(i).gameObject.activeSelf) n++;
+            }
+            _game.Host(Start.Program.Tap(HostLoop.PathOf(go) + "#" + n + below));
+        }
+
+        // A tap on the tree opens its toolbar; the toolbar's button clicked.
+        void TapTreeAndClick(PlantItem tree, string button)
+        {
+            var path = "UI Root/DialogsParent/TreeBushCutOrCallHelpToolbar(Clone)/" + button;
+            TapTree(tree, "");
+            _game.RunUntil(() => HostLoop.FindByPath(path) != null && HostLoop.FindByPath(path).activeInHierarchy, 10);
+            _game.Host(Start.Program.Click(path));
         }
     }
 }

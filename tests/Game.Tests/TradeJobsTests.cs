@@ -605,7 +605,7 @@ namespace Game.Tests
             var toll = table.Slots[0].Toll;
             var goodsBefore = Owned(toll.ResourceType);
             Ceremony.CeremonyServeTable(1);
-            _game.RunUntil(() => table.State == CeremonyTableState.CONSUMING && !Ceremony.IsBlocked, 20);
+            _game.RunUntil(() => (table.State == CeremonyTableState.CONSUMING || table.State == CeremonyTableState.WAITING_TO_COLLECT_REWARD) && !Ceremony.IsBlocked, 20);
             Assert.Equal(goodsBefore - toll.Count, Owned(toll.ResourceType));
             _game.RunUntil(() => table.State == CeremonyTableState.WAITING_TO_COLLECT_REWARD, 20);
 
@@ -629,12 +629,19 @@ namespace Game.Tests
             Assert.Equal(crystalsBefore - Ceremony.CeremonyType.TollForChangeGuestsOnTable[0].Count, Owned(crystals));
         }
 
-        // G14: friends' help called on a slot of a table: the slot shows the call.
+        // G14: friends' help called on a slot of a table (where the first table was helped already,
+        // on its new guests' order): the slot shows the call.
         [Fact]
         public void CallingHelpForACeremonyTableSlot()
         {
             RestoredCeremony();
             var table = Ceremony.Tables.First();
+            if (table.Slots.Any(s => s.Helper != null))
+            {
+                Ceremony.CeremonyChangeGuestsOnTable(table.TypeId);
+                _game.RunUntil(() => Ceremony.Tables.First() != table && !Ceremony.IsBlocked, 20);
+                table = Ceremony.Tables.First();
+            }
             var slot = table.Slots.First();
             if (!table.HaveAskingOrAskedHelp())
             {
@@ -643,6 +650,30 @@ namespace Game.Tests
             }
 
             Assert.True(Ceremony.HasSlotsWithHelpRequested());
+        }
+
+        // G14: the restored pavilion's first table comes with a slot the neighbour helped; its thank
+        // button sends him a letter: the slot comes back thanked and the button hides.
+        [Fact]
+        public void ThankingTheNeighbourThatHelpedACeremonyTableSlot()
+        {
+            if (Table(1) == null || !Table(1).Slots.Any(s => s.Helper != null && !s.ThankLetterSended))
+            {
+                GoHome(); // the pavilion as the server holds it, to be restored
+            }
+            RestoredCeremony();
+            (Item.FindExistingController(Ceremony) as CeremonyController).Interact(null);
+            _game.Wait(1);
+            const string thank = "UI Root/DialogsParent/CeremonyDialogView(Clone)/PlayerView/_serveOrderState/_slotThankButtons (1)";
+            Assert.True(HostLoop.FindByPath(thank).activeSelf);
+
+            _game.Host(Start.Program.Click(thank));
+            _game.RunUntil(() => Table(1).Slots[1].ThankLetterSended && !Ceremony.IsBlocked, 20);
+            _game.Wait(1);
+
+            Assert.Equal("Neighbour", Table(1).Slots[1].Helper.Name);
+            Assert.False(HostLoop.FindByPath(thank).activeSelf);
+            CloseDialogs();
         }
 
         // G14: the pavilion held, dragged to a free place and accepted on the moving toolbar stands

@@ -67,12 +67,16 @@ namespace Game.Tests
             _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 20);
         }
 
-        // H5: a touch on a field chest opens it on the server's answer: it goes and its reward drops.
+        // H5: a daily chest due arrives from the server on a free cell; a touch opens it on the server's
+        // answer: it goes and its reward drops.
         [Fact]
-        public void TouchingAFieldChestOpensItAndDropsItsReward()
+        public void ADailyChestArrivesAndATouchOpensItAndDropsItsReward()
         {
             var toolbox = _game.Toolbox;
-            var chest = toolbox.DynamicData.ChestItems.Rows.Values.First();
+            var given = _game.Server.ReadPlayerData().ChestItems.Select(c => c.Id).ToList();
+            _game.RunUntil(() => toolbox.DynamicData.ChestItems.Rows.Values.Any(c => !given.Contains(c.Id)), 20);
+            var chest = toolbox.DynamicData.ChestItems.Rows.Values.First(c => !given.Contains(c.Id));
+            Assert.Equal(ChestSubtype.DAILY_CHEST, chest.Type.Subtype);
             var reward = chest.RewardResources[0];
             var before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
             try

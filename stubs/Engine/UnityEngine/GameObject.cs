@@ -284,15 +284,15 @@ namespace UnityEngine
             // No list to fill leaves the caller's null as it is (MovableController checks for it after the call).
             if (results == null) return;
             results.Clear();
-            var found = new List<Component>();
-            CollectInChildren(typeof(T), includeInactive, found);
-            foreach (var c in found) results.Add((T)(object)c);
+            foreach (var c in GetComponentsInChildren(typeof(T), includeInactive)) results.Add((T)(object)c);
         }
 
+        // A placeholder's instance root that finds none adds one, as GetComponentInChildren does.
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
             var found = new List<Component>();
             CollectInChildren(type, includeInactive, found);
+            if (found.Count == 0 && m_HostInstanceRoot && Placeholders.CanAdd(type)) found.Add(GetComponentInChildren(type, includeInactive));
             return found.ToArray();
         }
 

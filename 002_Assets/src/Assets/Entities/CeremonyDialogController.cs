@@ -61,6 +61,10 @@ namespace Assets.Entities
 					if (MonoSingleton<Toolbox>.Instance.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(CeremonyDialogController)))
 					{
 						ceremonyDialog = MonoSingleton<Toolbox>.Instance.UserInterfacesManager.FindAlreadyOpenDialog(typeof(CeremonyDialogController)) as CeremonyDialogController;
+						if ((ceremonyDialog.Item as CeremonyDialogItem).CeremonyItem != item)
+						{
+							ceremonyDialog.Item = new CeremonyDialogItem(item);
+						}
 						ceremonyDialog.CurrentTableIndex = tableIndexToShow;
 					}
 					else 

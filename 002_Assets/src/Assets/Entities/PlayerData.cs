@@ -16,6 +16,7 @@ namespace Assets.Entities
         private PlayerDataItem_Proto _proto;
         private CommunityItem _currentCommunity;
         private Assets.Arch.Interop.Timers.TimerListener _garbageGenerationTimer;
+        private Assets.Arch.Interop.Timers.TimerListener _dailyChestGenerationTimer;
 
         public event Action<CommunityItem> OnCurrentCommunityWasSet;
 
@@ -167,6 +168,7 @@ namespace Assets.Entities
             Timers.CalculateTimers();
             CalculateUpdateSujestingFriendsTimer();
             CalculateGarbageGenerationTimer(false);
+            CalculateDailyChestGenerationTimer();
         }
 
         public void CalculateUpdateSujestingFriendsTimer()
@@ -202,16 +204,24 @@ namespace Assets.Entities
         }
 
         /// <summary>
-        /// Starts counting the daily chest generation anew from now when asked to restart.
+        /// Starts counting the daily chest generation anew from now when asked to restart; when the
+        /// next generation's time comes the server is asked for the daily chests.
         /// </summary>
         public void CalculateDailyChestGenerationTimer(bool isRestarting = false)
         {
-            if (isRestarting && _proto.DailyChestGenerator != null)
+            if (_proto.DailyChestGenerator != null && _proto.DailyChestGenerator.Count > 0)
             {
+                var timeLeft = int.MaxValue;
                 for (int i = 0; i < _proto.DailyChestGenerator.Count; i++)
                 {
-                    _proto.DailyChestGenerator[i].TimeOfLastGenerate = TimeUtils.CalculateNowTime();
+                    if (isRestarting)
+                    {
+                        _proto.DailyChestGenerator[i].TimeOfLastGenerate = TimeUtils.CalculateNowTime();
+                    }
+                    timeLeft = Math.Min(timeLeft, TimeUtils.CalculateTimeToFinish(_proto.DailyChestGenerator[i].TimeOfLastGenerate, MonoSingleton<Toolbox>.Instance.AdminData.GameConstant.DailyChestGenerationTime));
                 }
+                Assets.Arch.Interop.Timers.TimerDispatcher.Instance.RemoveListener(_dailyChestGenerationTimer);
+                _dailyChestGenerationTimer = Assets.Arch.Interop.Timers.TimerDispatcher.Instance.AddListner(Math.Max(timeLeft, 1), MonoSingleton<Toolbox>.Instance.DynamicData.ChestItems.GetDailyChestsServerQuery);
             }
         }
 
