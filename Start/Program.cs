@@ -38,10 +38,10 @@ namespace Start
 
         static readonly SceneObject[] FirstScene =
         {
-            new SceneObject { Path = "UI Root", Scripts = new[] { "UIRoot", "UIPanel", "UIRootDontDestroyOnLoad" }, Layer = "UI" },
-            new SceneObject { Path = "UI Root/Camera", Scripts = new[] { "UnityEngine.Camera", "UICamera" }, Layer = "UI", CameraSize = 1f },
+            new SceneObject { Path = "UI Root", Scripts = new[] { "UIRoot", "UIPanel", "UIRootDontDestroyOnLoad" }, Layer = "NGUI" },
+            new SceneObject { Path = "UI Root/Camera", Scripts = new[] { "UnityEngine.Camera", "UICamera" }, Layer = "NGUI", CameraSize = 1f },
             // The drag root carries a kinematic body, so that what a dragged item carries touches the field's triggers.
-            new SceneObject { Path = "UI Root/UIDragDropRoot", Scripts = new[] { "UIDragDropRoot", "UnityEngine.Rigidbody2D" }, Layer = "UI" },
+            new SceneObject { Path = "UI Root/UIDragDropRoot", Scripts = new[] { "UIDragDropRoot", "UnityEngine.Rigidbody2D" }, Layer = "NGUI" },
             new SceneObject { Path = "Main Camera", Scripts = new[] { "UnityEngine.Camera", "Assets.Common.CameraScripts.CameraMovementController" }, Tag = "MainCamera", CameraSize = 5f },
             new SceneObject { Path = "TimerDispatcher", Scripts = new[] { "Assets.Arch.Interop.Timers.TimerDispatcher" } },
             new SceneObject { Path = "Toolbox", Scripts = new[] { "Assets.Entities.Toolbox" } },

@@ -87,6 +87,19 @@ namespace UnityEngine
     {
     }
 
+    // Marks an abstract component type with the concrete one a blank placeholder holds in an inspector
+    // field of that type (the art holds some concrete one there; the type's own stand-in names which).
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class HostPlaceholderAs : Attribute
+    {
+        public readonly Type Type;
+
+        public HostPlaceholderAs(Type type)
+        {
+            Type = type;
+        }
+    }
+
     // Placeholders stand for the prefabs and art that are not written.
     internal static class Placeholders
     {
@@ -141,7 +154,7 @@ namespace UnityEngine
                 if (f.IsNotSerialized || f.IsInitOnly) continue;
                 if (SerializedFields.IsEngineType(f.DeclaringType) && !f.IsDefined(typeof(HostPlaceholderFill), false)) continue;
                 var t = f.FieldType;
-                if (t == typeof(UI.Graphic) || t == typeof(UI.MaskableGraphic)) t = typeof(UI.Text);
+                if (t.IsAbstract && t.IsDefined(typeof(HostPlaceholderAs), true)) t = ((HostPlaceholderAs)Attribute.GetCustomAttribute(t, typeof(HostPlaceholderAs))).Type;
                 // A list the prefab fills in the inspector gets ArrayLength blank elements, as an array does.
                 var list = f.GetValue(target) as IList;
                 if (list != null && t.IsGenericType && !f.IsDefined(typeof(HideInInspector), false))

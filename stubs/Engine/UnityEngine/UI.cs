@@ -120,7 +120,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    [RequireComponent(typeof(RectTransform))]
+    [RequireComponent(typeof(RectTransform)), HostPlaceholderAs(typeof(Text))]
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] protected Color m_Color = Color.white;

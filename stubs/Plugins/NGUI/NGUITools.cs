@@ -16,6 +16,10 @@ public static class NGUITools
             t.localRotation = Quaternion.identity;
             t.localScale = Vector3.one;
             go.layer = parent.layer;
+            // A blank prefab hung into the UI holds no collider: the colliders of a UI prefab's art are
+            // sized to its controls, not a unit square where it stands (over the field object it shows).
+            GameObject root = parent.transform.root.gameObject;
+            if (go.HostIsPlaceholder && !root.HostIsPlaceholder && root.GetComponent<UIRoot>() != null) Object.DestroyImmediate(go.GetComponent<Collider2D>());
         }
         return go;
     }

@@ -3,6 +3,7 @@
 using System;
 using UnityEngine;
 
+[HostPlaceholderAs(typeof(UIWidget))]
 public abstract class UIRect : MonoBehaviour
 {
     /// An edge's tie to a target: a point of the target (relative 0..1) plus pixels (absolute).
