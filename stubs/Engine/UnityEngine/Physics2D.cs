@@ -18,10 +18,11 @@ namespace UnityEngine
             get { return new Bounds(transform.TransformPoint(offset), Vector3.zero); }
         }
 
+        // A shape of no area (what a blank placeholder asked for a collider gets) holds no point.
         public virtual bool OverlapPoint(Vector2 point)
         {
             var b = bounds;
-            return point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y;
+            return b.size.x > 0 && b.size.y > 0 && point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y;
         }
     }
 
