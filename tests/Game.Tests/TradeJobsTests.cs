@@ -308,7 +308,7 @@ namespace Game.Tests
         }
 
         // G5: goods on sale in a friend's (or the bot's) shop bought with a click on their cell: the
-        // price paid, the goods in the player's stock, the cell sold.
+        // price paid, the goods in the player's stock, the cell shown sold.
         [Theory]
         [InlineData("2")]
         [InlineData("botbot_001_001")]
@@ -328,6 +328,7 @@ namespace Game.Tests
 
             Assert.Equal(coinsBefore - cell.CostOfItem.Count, Owned(coins));
             Assert.Equal(goodsBefore + cell.Item.Count, Owned(goods));
+            Assert.True(CellView(view, cell).RewardCellFriend.gameObject.activeSelf);
             GoHome();
         }
 

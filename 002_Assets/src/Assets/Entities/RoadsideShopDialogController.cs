@@ -17,6 +17,8 @@ namespace Assets.Entities
 
         private List<FriendAvatarController> _avatarControllers;
 
+        private List<RoadsideShopCellItem> _shownCells;
+
         private RoadsideShopCellItem _selectedCell;
 
         private ResourceType _saleResourceType;
@@ -32,6 +34,7 @@ namespace Assets.Entities
             _cellPrefab = Resources.Load<GameObject>(RoadsideShopDialogItem.PrefabForCell);
             _resourcePrefab = Resources.Load<GameObject>("BarnStock_GridItem");
             _avatarControllers = new List<FriendAvatarController>();
+            _shownCells = new List<RoadsideShopCellItem>();
         }
 
         private RoadsideShopDialogView _view
@@ -164,6 +167,7 @@ namespace Assets.Entities
             bool friendModeActive = Toolbox.Instance.isFriendModeActive;
 
             ClearAvatarControllers();
+            UnLinkCells();
             RemoveGridChildren(_view.ResourceGrid);
 
             for (int i = 0; i < shop.Cells.Count; i++)
@@ -200,6 +204,8 @@ namespace Assets.Entities
             go.name = cell.Id.ToString("D4") + "_" + go.name;
             RoadsideShopCellView cellView = go.GetComponent<RoadsideShopCellView>();
             cellView.GetComponentInChildren<RoadsideShopCellDropContainer>().CellItem = cell;
+            cell.Block += HandleOnCellBlock;
+            _shownCells.Add(cell);
 
             RoadsideShopDialogCellView subView = null;
             EventDelegate.Callback onClick = null;
@@ -548,6 +554,21 @@ namespace Assets.Entities
             }
         }
 
+        /// <summary>A cell blocked while its request goes, or freed by the answer, is shown anew.</summary>
+        private void HandleOnCellBlock(bool willBeBlocked)
+        {
+            FillCells();
+        }
+
+        private void UnLinkCells()
+        {
+            for (int i = 0; i < _shownCells.Count; i++)
+            {
+                _shownCells[i].Block -= HandleOnCellBlock;
+            }
+            _shownCells.Clear();
+        }
+
         private void BlockMenues(bool willBeBlocked)
         {
             if (_view != null)
@@ -591,6 +612,7 @@ namespace Assets.Entities
         protected override void ClearDialog()
         {
             ClearAvatarControllers();
+            UnLinkCells();
             RemoveGridChildren(_view.ResourceGrid);
             base.ClearDialog();
         }
