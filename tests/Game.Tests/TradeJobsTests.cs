@@ -329,6 +329,7 @@ namespace Game.Tests
             Assert.Equal(coinsBefore - cell.CostOfItem.Count, Owned(coins));
             Assert.Equal(goodsBefore + cell.Item.Count, Owned(goods));
             Assert.True(CellView(view, cell).RewardCellFriend.gameObject.activeSelf);
+            Assert.Equal(1, view.ShopOwnerFriendAvatarPivot.transform.childCount);
             GoHome();
         }
 

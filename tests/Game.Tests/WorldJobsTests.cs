@@ -79,14 +79,23 @@ namespace Game.Tests
             Assert.Equal(ChestSubtype.DAILY_CHEST, chest.Type.Subtype);
             var reward = chest.RewardResources[0];
             var before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
+            var crop = chest.RewardResources.First(r => r.ResourceType.WeightInStock > 0);
+            var storage = toolbox.PlayerObserverData.ResourceItems.GetResourceHoldingStorageItem(crop.ResourceType);
+            var stored = toolbox.PlayerObserverData.ResourceItems.Find(crop.ResourceType);
+            var extra = (storage.CurrentLevelCapasity - storage.CurrentOccupancy) / crop.ResourceType.WeightInStock - crop.Count;
+            var fullness = Assets.Arch.Mvc.Item.FindExistingController(storage, typeof(BarnStockController)).GameObject.GetComponent<BarnStockViewStates>().ViewStates[storage.Level].Substates;
+            stored.Count += extra;
             try
             {
                 Push(chest.Position);
                 _game.RunUntil(() => !toolbox.DynamicData.ChestItems.Rows.ContainsKey(chest.Id), 20);
                 _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 20);
+                Assert.True(fullness[fullness.Count - 1].activeSelf); // the silo filled by the drop shows full
             }
             finally
             {
+                stored.Count -= extra;
+                storage.ChangeSubstate();
                 toolbox.UserInterfacesManager.CloseAll();
                 _game.Wait(1);
             }

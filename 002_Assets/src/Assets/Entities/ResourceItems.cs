@@ -161,6 +161,18 @@ namespace Assets.Entities
             }
         }
 
+        /// <summary>
+        /// The storage that keeps the resource shows how full it is now.
+        /// </summary>
+        private void UpdateStorageView(ResourceType resourceType)
+        {
+            var storage = GetResourceHoldingStorageItem(resourceType);
+            if (storage != null)
+            {
+                storage.ChangeSubstate();
+            }
+        }
+
         public void Add(List<Requirement> requirements)
         {
             for (int i = 0; i < requirements.Count; i++)
@@ -179,6 +191,7 @@ namespace Assets.Entities
                     OnSomeResourceAdded(requirement);
                 }
                 UpdateMainPanel(requirement.ResourceType);
+                UpdateStorageView(requirement.ResourceType);
             }
 
             if (OnResourcesDataChanged != null)
@@ -218,6 +231,7 @@ namespace Assets.Entities
                     OnSomeResourceSpent(requirements[i]);
                 }
                 UpdateMainPanel(requirements[i].ResourceType);
+                UpdateStorageView(requirements[i].ResourceType);
             }
 
             if (OnResourcesDataChanged != null)

@@ -144,10 +144,6 @@ namespace Assets.Entities
             bool friendModeActive = Toolbox.Instance.isFriendModeActive;
             _view.AdvertStuffParent.SetActive(!friendModeActive);
             _view.ShopOwnerFriendObject.SetActive(friendModeActive);
-            if (friendModeActive)
-            {
-                AddAvatar(Toolbox.Instance.DynamicData.PlayerData.AsFriendableItem(), _view.ShopOwnerFriendAvatarPivot, true);
-            }
 
             ShowPopUpPanel(false);
             ShowSettingsPanel(false);
@@ -167,6 +163,10 @@ namespace Assets.Entities
             bool friendModeActive = Toolbox.Instance.isFriendModeActive;
 
             ClearAvatarControllers();
+            if (friendModeActive)
+            {
+                AddAvatar(Toolbox.Instance.DynamicData.PlayerData.AsFriendableItem(), _view.ShopOwnerFriendAvatarPivot, true);
+            }
             UnLinkCells();
             RemoveGridChildren(_view.ResourceGrid);
 

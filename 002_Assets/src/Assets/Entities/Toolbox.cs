@@ -301,7 +301,7 @@ namespace Assets.Entities
                 {
                     continue;
                 }
-                // The server's mailbox and decoration answers go to the player's own (PlayerObserverData).
+                // The server's mailbox, decoration and storage answers go to the player's own (PlayerObserverData).
                 if (value is MailboxItem && isNormalModeActive)
                 {
                     value = PlayerObserverData.MailboxItem;
@@ -309,6 +309,10 @@ namespace Assets.Entities
                 if (value is DecorationItems && isNormalModeActive)
                 {
                     value = PlayerObserverData.DecorationItems;
+                }
+                if (value is ResourceStorageItems && isNormalModeActive)
+                {
+                    value = PlayerObserverData.ResourceStorageItems;
                 }
 
                 var rowsProperty = value.GetType().GetProperty("Rows");
