@@ -295,8 +295,10 @@ namespace Game.Tests
             var view = dialog.LightTempleDialogView;
             _game.RunUntil(() => dialog.DialogNowActive, 5);
             var piece = view.PuzzlePiecesHolder.GetComponentsInChildren<LightTemplePuzzlePieceDetailView>().First();
-            // NGUI's drag and drop of the piece onto the puzzle (the host's drag without the pointer's way).
-            UICamera.HostDragAndDrop(piece.gameObject, view.CentralDropPanel.gameObject);
+            // NGUI's drag and drop of the piece onto the puzzle, without the pointer's way (the blank
+            // dialog blocks no touch, so a typed drag's press would reach the field behind it).
+            UICamera.HostDragStart(piece.gameObject);
+            UICamera.HostDrop(view.CentralDropPanel.gameObject);
             _game.RunUntil(() => puzzle.IsAllPiecesPasted, 10);
             Click(view.ViewCollectRewardsButton);
             _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 10);
@@ -422,7 +424,7 @@ namespace Game.Tests
                 var owned = axes.Count;
                 Click(grid.Find("Collider_-1_0").GetComponent<UIButton>());
                 Assert.True(view.MinigameField.ObstacleDialogView.gameObject.activeInHierarchy);
-                UICamera.HostDragAndDrop(view.MinigameField.ObstacleDialogView.DragItem.gameObject, view.MinigameField.gameObject);
+                _game.Host(Start.Program.Drag(view.MinigameField.ObstacleDialogView.DragItem.gameObject, view.MinigameField.gameObject));
                 _game.RunUntil(() => altar.MinigameCurrentCell == "1_2", 10);
                 Assert.Equal(owned - 1, axes.Count);
 

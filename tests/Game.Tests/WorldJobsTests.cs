@@ -314,39 +314,42 @@ namespace Game.Tests
         [Fact]
         public void BuyingABedInTheShopPlacesItWithTheServersId()
         {
-            var toolbox = _game.Toolbox;
-            var zone = toolbox.DynamicData.ZoneItems.Find(1);
-            var to = Grid.CellCoordinates.First(c => zone.Contains(c) && Object(c) == null && !toolbox.DynamicData.GarbageItems.Rows.Values.Any(g => g.Position == c));
-            var cost = ShopItem("GardenBed").GetComponent<ShopItemForBuying>().BuyingShopType.Cost;
-            var before = toolbox.RequirementsManager.CalculateOwnedCount(cost, true);
-
-            var bed = (BedItem)BuyAt(to, "GardenBed");
-            _game.RunUntil(() => bed.Id > 0 && toolbox.DynamicData.BedItems.Rows[bed.Id] == bed, 20);
-
-            Assert.Equal(to, bed.Position);
-            Assert.NotNull(Object(to));
-            Assert.Equal(before - cost.Count, toolbox.RequirementsManager.CalculateOwnedCount(cost, true));
-            ShopItem(null, false);
+            BuyOnAFreeCell("GardenBed", (item, to) =>
+            {
+                var bed = (BedItem)item;
+                return bed.Id > 0 && _game.Toolbox.DynamicData.BedItems.Rows[bed.Id] == bed && bed.Position == to;
+            });
         }
 
-        // H9: a shop tree placed on a free cell and accepted is bought: the cost is spent and it keeps the server's id.
+        // H9: a shop tree placed on a free cell and accepted is bought (PLANT answer): the cost is spent and it keeps the server's id.
         [Fact]
         public void BuyingATreeInTheShopPlacesItWithTheServersId()
+        {
+            var cost = BuyOnAFreeCell("AppleTree", (item, to) =>
+            {
+                var tree = (PlantItem)item;
+                return tree.Id > 0 && _game.Toolbox.DynamicData.PlantItems.Rows[tree.Id] == tree && tree.Position == to;
+            });
+            _game.Toolbox.PlayerObserverData.ResourceItems.Find(cost.ResourceType).Count += cost.Count; // given back: the tests share one purse
+        }
+
+        // Buys the shop's item on the first free cell of the first zone; kept tells when the item stands
+        // there under the server's id.
+        Requirement BuyOnAFreeCell(string title, System.Func<Assets.Arch.Mvc.Item, Assets.Common.Vector3, bool> kept)
         {
             var toolbox = _game.Toolbox;
             var zone = toolbox.DynamicData.ZoneItems.Find(1);
             var to = Grid.CellCoordinates.First(c => zone.Contains(c) && Object(c) == null && !toolbox.DynamicData.GarbageItems.Rows.Values.Any(g => g.Position == c));
-            var cost = ShopItem("AppleTree").GetComponent<ShopItemForBuying>().BuyingShopType.Cost;
+            var cost = ShopItem(title).GetComponent<ShopItemForBuying>().BuyingShopType.Cost;
             var before = toolbox.RequirementsManager.CalculateOwnedCount(cost, true);
 
-            var tree = (PlantItem)BuyAt(to, "AppleTree");
-            _game.RunUntil(() => tree.Id > 0 && toolbox.DynamicData.PlantItems.Rows[tree.Id] == tree, 20);
+            var item = BuyAt(to, title);
+            _game.RunUntil(() => kept(item, to), 20);
 
-            Assert.Equal(to, tree.Position);
             Assert.NotNull(Object(to));
             Assert.Equal(before - cost.Count, toolbox.RequirementsManager.CalculateOwnedCount(cost, true));
             ShopItem(null, false);
-            toolbox.PlayerObserverData.ResourceItems.Find(cost.ResourceType).Count += cost.Count; // given back: the tests share one purse
+            return cost;
         }
 
         // H9: a shop bed accepted on a cell another bed stands on is not bought: it goes, nothing is spent and the shop opens again.

@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UICamera (the NGUI plug-in is a host these machines lack): the touch in
 // progress and the messages NGUI controls get. The host has no event camera: it clicks a control
-// by sending it "OnClick", and drags one onto another with HostDragAndDrop.
+// by sending it "OnClick", and drags one onto another with HostDragStart, HostDrag and HostDrop.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -28,20 +28,6 @@ public class UICamera : MonoBehaviour
         {
             go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
         }
-    }
-
-    /// The host's drag: press on from, drag it (or the clone it makes) and drop it on to.
-    public static void HostDragAndDrop(GameObject from, GameObject to)
-    {
-        GameObject dragged = HostDragStart(from);
-        Vector2 delta = Vector2.zero;
-        if (to != null && dragged != null)
-        {
-            Vector3 d = to.transform.position - dragged.transform.position;
-            delta = new Vector2(d.x, d.y);
-        }
-        HostDrag(delta);
-        HostDrop(to);
     }
 
     /// The touch presses on from and starts dragging it; returns what is dragged (from, or its clone).
