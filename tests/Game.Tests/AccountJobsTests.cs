@@ -324,37 +324,53 @@ namespace Game.Tests
             Assert.Equal(time, ((ExtendedHelpFriendableItem)added).TimeOfHelp);
         }
 
-        // C1: an action of the player's tutorial stage, confirmed by the server (as the zone's
-        // opening answer confirms it), moves the player to the sequence's next stage on the server's
-        // answer; an action of another stage asks nothing.
+        // C1: an action of the player's stage, confirmed by the server (as the zone's opening answer
+        // confirms it), moves the player to the sequence's next stage, an action of another stage asks
+        // nothing; a stage that only tells something shows its talk (the tea's intro with its dialog)
+        // and moves on when the talk's next button closes it; the last stage leaves the tutorial.
         [Fact]
-        public void AConfirmedActionOfTheTutorialStageMovesThePlayerToTheNextStage()
+        public void TheTutorialsStagesAreConfirmedUpToItsEnd()
         {
-            var toolbox = _game.Toolbox;
-            var tutorial = toolbox.TutorialManager;
-            var player = toolbox.PlayerObserverData.PlayerData;
-            var sequence = toolbox.AdminData.TutorialStageSequence;
+            const string talk = "UI Root/DialogsParent/CharacterTalkDialog(Clone)";
+            var tutorial = _game.Toolbox.TutorialManager;
+            var player = _game.Toolbox.PlayerObserverData.PlayerData;
             var done = player.TutorialStage;
             Assert.True(tutorial.IsTutorialComplete);
-
-            // A new player's stage before the zone's opening.
-            player.TutorialStage = (int)TutorialStageName.Tutorial_ZoneOpen;
+            System.Action<TutorialStageName, TutorialStageName> confirmed = (stage, next) =>
+            {
+                player.TutorialStage = (int)stage;
+                Assert.True(tutorial.IsTutorialStageNow);
+                tutorial.ActionConfirmedByServer(stage);
+                _game.RunUntil(() => player.TutorialStageData.Id == next, 10);
+            };
+            System.Action<TutorialStageName> told = next =>
+            {
+                _game.RunUntil(() => Shown(talk) && HostLoop.FindByPath(talk + "/Phrase").GetComponent<UILabel>().text == player.TutorialStageData.Id.ToString(), 10);
+                _game.Host(Start.Program.Click(talk + "/NextButton"));
+                _game.RunUntil(() => player.TutorialStageData.Id == next, 10);
+            };
             try
             {
-                Assert.True(tutorial.IsTutorialStageNow);
+                player.TutorialStage = (int)TutorialStageName.Tutorial_ZoneOpen;
                 tutorial.ActionConfirmedByServer(TutorialStageName.Tutorial_BedPlant_1);
                 Assert.False(tutorial.WaitingForConfirmingSwitchStage);
+                confirmed(TutorialStageName.Tutorial_ZoneOpen, TutorialStageName.Tutorial_CoreTutorialComplete);
+                told(TutorialStageName.Tutorial_LocationResearchStart);
 
-                tutorial.ActionConfirmedByServer(TutorialStageName.Tutorial_ZoneOpen);
-                Assert.True(tutorial.WaitingForConfirmingSwitchStage);
-                _game.RunUntil(() => !tutorial.WaitingForConfirmingSwitchStage, 10);
-                var next = sequence[sequence.FindIndex(x => x.Id == TutorialStageName.Tutorial_ZoneOpen) + 1];
-                Assert.Equal(next.Id, player.TutorialStageData.Id);
+                confirmed(TutorialStageName.Tutorial_QuestComplete_1, TutorialStageName.Tutorial_ThereIsTheKitchen);
+                told(TutorialStageName.Tutorial_TeaIntro_2);
+                Assert.True(Shown("UI Root/DialogsParent/TutorialTeaIntro_2(Clone)"));
+                told(TutorialStageName.Tutorial_LibraryRestore);
+                Assert.False(Shown("UI Root/DialogsParent/TutorialTeaIntro_2(Clone)"));
+
+                confirmed(TutorialStageName.Tutorial_RoadsideshopSellItem, TutorialStageName.Tutorial_ThereIsTheMarket);
+                told(TutorialStageName.Tutorial_TutorialComplete);
+                _game.RunUntil(() => !Shown(talk), 10);
+                Assert.False(tutorial.IsTutorialStageNow);
             }
             finally
             {
                 player.TutorialStage = done;
-                tutorial.ExecuteCurrentStage();
             }
         }
 

@@ -261,6 +261,7 @@ namespace Assets.Entities
             {
                 OnPlantationWasCharged(this);
             }
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_GreenPlantationPlant);
         }
 
         public void BoostGrowing()
@@ -334,6 +335,7 @@ namespace Assets.Entities
             {
                 OnPlantationCollected(PlantationType.ProducingGatherable.ProducingResources);
             }
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_GreenPlantationCollect);
 
             if (CronesLeft.Count == 0)
             {

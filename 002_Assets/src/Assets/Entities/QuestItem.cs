@@ -319,6 +319,10 @@ namespace Assets.Entities
                 TalkController talk = TalkController.CreateDialog(new TalkDialogItem(QuestType.TalkAfter));
                 talk.Instantiate();
             }
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_QuestComplete_1);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_QuestComplete_2);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_QuestComplete_3);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_QuestComplete_4);
             Toolbox.Instance.PlayerObserverData.QuestItems.Fetch();
         }
         #endregion

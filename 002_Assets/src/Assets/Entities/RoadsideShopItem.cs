@@ -206,6 +206,7 @@ namespace Assets.Entities
             MakeDialogUpdate();
 
             cellItem.MakeBlock(false);
+            Toolbox.Instance.TutorialManager.ActionConfirmedByServer(TutorialStageName.Tutorial_RoadsideshopSellItem);
         }
 
         public bool TryToAdvertise(RoadsideShopCellItem cell)

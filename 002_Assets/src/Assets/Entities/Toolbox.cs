@@ -284,7 +284,7 @@ namespace Assets.Entities
 
             ContentIsLoaded = true;
             LoadersManager.ChangeActiveLoaderProgress(1f);
-            LoadersManager.HideLoader();
+            LoadersManager.HideLoader(TutorialManager.ExecuteCurrentStage);
         }
 
         /// <summary>

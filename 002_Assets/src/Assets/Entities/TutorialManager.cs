@@ -2,7 +2,8 @@
  * Follows the player through the tutorial: the stage the player is at comes from the player's
  * data and the order of stages from the admin data. An action of the current stage that the
  * server confirmed asks the server to move the player to the next stage; its answer switches the
- * stage. While a stage runs, the interface lets through what the stage needs.
+ * stage. While a stage runs, the interface lets through what the stage needs; a stage that only
+ * tells the player something is shown as a talk and is done when the talk is closed.
  */
 using System;
 using System.Collections.Generic;
@@ -37,6 +38,22 @@ namespace Assets.Entities
             { SpecialData.ManufactureMill, new SpecialBuildingData(1) },
             { SpecialData.ManufacturedProducibleStarch, new SpecialBuildingData(1) }
         };
+
+        /// <summary>
+        /// Stages that only tell the player something, and the character who tells it.
+        /// </summary>
+        private static readonly List<TutorialStageName> TellingStages = new List<TutorialStageName>
+        {
+            TutorialStageName.Tutorial_CoreTutorialComplete,
+            TutorialStageName.Tutorial_ThereIsTheKitchen,
+            TutorialStageName.Tutorial_TeaIntro_2,
+            TutorialStageName.Tutorial_ThereIsTheCeremony,
+            TutorialStageName.Tutorial_ThereIsTheRoadsideshop,
+            TutorialStageName.Tutorial_ThereIsTheMarket
+        };
+        private const int TellingCharacterId = 1;
+
+        private bool _stageTold;
 
         public event Action StageSwitchedSuccessfully;
 
@@ -116,17 +133,37 @@ namespace Assets.Entities
         }
 
         /// <summary>
-        /// Lets the interface follow the stage the player is at.
+        /// Shows the stage the player is at where it only tells something; the player does the
+        /// others' actions, which confirm them.
         /// </summary>
         public void ExecuteCurrentStage()
         {
             var stage = CurrentStage;
-            var userInterfacesManager = MonoSingleton<Toolbox>.Instance.UserInterfacesManager;
-            if (userInterfacesManager != null)
+            if (IsTutorialStageNow && TellingStages.Contains(stage.Id) && !_stageTold && !WaitingForConfirmingSwitchStage)
             {
-                userInterfacesManager.NextRegistratedUIWillBeTaskAccomplishWaiting = stage != null && !IsTutorialComplete;
+                TellStage(stage.Id);
             }
             SystemInformationController.Debug("Tutorial stage: " + (stage != null ? stage.Id.ToString() : "none"), false);
+        }
+
+        private void TellStage(TutorialStageName stageName)
+        {
+            var phrase = new TalkItem(TellingCharacterId, stageName.ToString());
+            DialogController dialog;
+            if (stageName == TutorialStageName.Tutorial_TeaIntro_2)
+            {
+                dialog = TutorialTeaIntro2Controller.CreateDialog(new TeaIntro2Item(phrase));
+            }
+            else
+            {
+                dialog = TalkController.CreateDialog(new TalkDialogItem(phrase));
+            }
+            dialog.AddCloseCallback(() =>
+            {
+                _stageTold = false;
+                ActionConfirmedByServer(stageName);
+            });
+            _stageTold = dialog.Instantiate();
         }
     }
 }
