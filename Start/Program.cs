@@ -177,6 +177,9 @@ namespace Start
                         float held;
                         if (words.Count == 3 && float.TryParse(words[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out held)) return Tap(words[1], held);
                         return Tap(rest);
+                    case "type":
+                        if (words.Count < 3) break;
+                        return Type(words[1], string.Join(" ", words.GetRange(2, words.Count - 2).ToArray()));
                     case "drag":
                         if (words.Count != 3) break;
                         return Drag(words[1], words[2]);
@@ -188,7 +191,7 @@ namespace Start
                         s_Quit = true;
                         return null;
                 }
-                Console.WriteLine("host: commands are: tree [path] | click <path> | tap <path> [seconds] | drag <from> <to> | wait <seconds> | quit");
+                Console.WriteLine("host: commands are: tree [path] | click <path> | tap <path> [seconds] | type <path> <text> | drag <from> <to> | wait <seconds> | quit");
             }
             return null;
         }
@@ -273,6 +276,41 @@ namespace Start
             yield return null;
             for (var until = Time.unscaledTime + seconds; Time.unscaledTime < until; ) yield return null;
             HostLoop.SetPointer(point, false);
+            yield return null;
+        }
+
+        // Typing into a text field as the keyboard does: the touch selects it, its text becomes the text
+        // typed (its change), and the keyboard's done submits it.
+        public static IEnumerator Type(string path, string text)
+        {
+            var go = Find(path);
+            if (go == null) yield break;
+            if (!go.activeInHierarchy)
+            {
+                Console.WriteLine("host: " + path + " is inactive");
+                yield break;
+            }
+            UIInput input;
+            UnityEngine.UI.InputField field;
+            if (go.TryGetComponent(out input))
+            {
+                input.isSelected = true;
+                TouchScreenKeyboard.HostType(text);
+            }
+            else if (go.TryGetComponent(out field))
+            {
+                var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, position = ScreenPoint(go), pointerPress = go, clickCount = 1 };
+                field.OnSelect(data);
+                field.OnPointerClick(data);
+                field.text = string.Empty;
+                field.HostType(text);
+                field.OnSubmit(data);
+            }
+            else
+            {
+                Console.WriteLine("host: " + path + " takes no text");
+                yield break;
+            }
             yield return null;
         }
 

@@ -364,9 +364,18 @@ namespace UnityEngine
         public string text { get; set; }
         public bool done { get { return true; } }
 
+        // The keyboard opened last, which the host types on.
+        static TouchScreenKeyboard s_Shown;
+
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default, bool autocorrection = true, bool multiline = false, bool secure = false)
         {
-            return new TouchScreenKeyboard { text = text };
+            return s_Shown = new TouchScreenKeyboard { text = text };
+        }
+
+        // The host's typing: the shown keyboard's text becomes the text typed (it is done at once).
+        public static void HostType(string typed)
+        {
+            if (s_Shown != null) s_Shown.text = typed;
         }
     }
 

@@ -81,7 +81,8 @@ namespace UnityEngine
     }
 
     // Marks a plug-in component that a tab's page lays out (a grid): an element of an art-filled array
-    // of it stands in a scroll view in a page of its own, so its parent's parent is that page.
+    // of it stands in a scroll view in a page of its own, so its parent's parent is that page. A blank
+    // one holds the children the art lays out in it (Placeholders.GridChildren).
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class HostPlaceholderInPage : Attribute
     {
@@ -204,6 +205,57 @@ namespace UnityEngine
         static string DuplicateName(string name, int i)
         {
             return i == 0 ? name : name + " (" + i + ")";
+        }
+
+        // A script that takes the 2D physics' trigger messages lives on a collider: a blank child of a field
+        // prefab (its instance root holds the unit collider) given one gets a unit collider too, so that a
+        // touch where it stands finds the object the code listens on.
+        internal static void MakeTouchable(GameObject go, Component c)
+        {
+            if (go.m_HostInstanceRoot || go.FindComponent(typeof(Collider2D)) != null || !TakesTriggers(c.GetType())) return;
+            var root = go.m_Transform;
+            while (root.m_Parent != null && !root.m_GameObject.m_HostInstanceRoot) root = root.m_Parent;
+            if (!root.m_GameObject.m_HostInstanceRoot || root.m_GameObject.FindComponent(typeof(Collider2D)) == null) return;
+            go.AddComponent(typeof(BoxCollider2D));
+        }
+
+        static bool TakesTriggers(Type t)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (; t != null && !SerializedFields.IsEngineType(t); t = t.BaseType)
+            {
+                foreach (var name in new[] { "OnTriggerEnter2D", "OnTriggerStay2D", "OnTriggerExit2D" })
+                {
+                    if (t.GetMethod(name, flags) != null) return true;
+                }
+            }
+            return false;
+        }
+
+        // A blank placeholder below its instance root, holding a grid and no children yet.
+        internal static bool IsBlankGrid(GameObject go)
+        {
+            if (!go.HostIsPlaceholder || go.m_HostInstanceRoot || go.m_Transform.m_Children.Count > 0) return false;
+            foreach (var c in go.m_Components)
+            {
+                if (!c.m_Destroyed && c.GetType().IsDefined(typeof(HostPlaceholderInPage), true)) return true;
+            }
+            return false;
+        }
+
+        // The art's elements of a blank grid that the code reads: ArrayLength blank children holding a t,
+        // named as the editor names duplicates, each an element prefab's instance (placeholder depth counts
+        // from it).
+        internal static Component[] GridChildren(GameObject grid, Type t)
+        {
+            var made = new Component[ArrayLength];
+            for (var i = 0; i < ArrayLength; i++)
+            {
+                var element = (GameObject)MakeChild(grid, DuplicateName(t.Name, i), typeof(GameObject));
+                element.m_HostInstanceRoot = true;
+                made[i] = element.FindOrMakeComponent(t);
+            }
+            return made;
         }
 
         // A prefab keeps a component beside the ones its inspector fields refer to: the object under go

@@ -148,6 +148,7 @@ namespace UnityEngine
             var c = AddComponentRaw(componentType);
             SerializedFields.ApplyDefaults(c);
             if (HostIsPlaceholder) Placeholders.FillFields(c);
+            if (HostIsPlaceholder) Placeholders.MakeTouchable(this, c);
             var b = c as Behaviour;
             if (b != null) b.UpdateLifeState(activeInHierarchy);
             return c;
@@ -287,12 +288,15 @@ namespace UnityEngine
             foreach (var c in GetComponentsInChildren(typeof(T), includeInactive)) results.Add((T)(object)c);
         }
 
-        // A placeholder's instance root that finds none adds one, as GetComponentInChildren does.
+        // A placeholder's instance root that finds none adds one, as GetComponentInChildren does; a blank
+        // grid asked for its children, hidden ones included (the art's elements, which the code shows or
+        // hides), gets blank children holding one.
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
             var found = new List<Component>();
             CollectInChildren(type, includeInactive, found);
             if (found.Count == 0 && m_HostInstanceRoot && Placeholders.CanAdd(type)) found.Add(GetComponentInChildren(type, includeInactive));
+            else if (found.Count == 0 && includeInactive && Placeholders.IsBlankGrid(this) && Placeholders.CanAdd(type)) found.AddRange(Placeholders.GridChildren(this, type));
             return found.ToArray();
         }
 

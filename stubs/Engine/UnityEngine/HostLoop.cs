@@ -84,8 +84,8 @@ namespace UnityEngine
         }
 
         // The object at a path of names from a root, joined by '/' (inactive objects included). A name
-        // shared by several siblings reaches the first that holds the rest of the path; "name#2" the second
-        // of them that `tree` shows (active ones).
+        // shared by several siblings reaches the first active one that holds the rest of the path (else the
+        // first inactive one); "name#2" the second of them that `tree` shows (active ones).
         public static GameObject FindByPath(string path)
         {
             if (string.IsNullOrEmpty(path)) return null;
@@ -101,13 +101,15 @@ namespace UnityEngine
             var hash = name.LastIndexOf('#');
             if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash);
             var seen = 0;
+            GameObject inactive = null;
             foreach (var t in candidates)
             {
                 if (t.name != name || (nth > 0 && (!t.m_GameObject.activeSelf || ++seen != nth))) continue;
                 var found = index == names.Length - 1 ? t.gameObject : Find(t.m_Children, names, index + 1);
-                if (found != null || nth > 0) return found;
+                if (nth > 0 || (found != null && found.activeInHierarchy)) return found;
+                if (inactive == null) inactive = found;
             }
-            return null;
+            return inactive;
         }
 
         // The path of names from the root to the object, joined by '/'.

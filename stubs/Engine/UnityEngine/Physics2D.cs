@@ -224,7 +224,7 @@ namespace UnityEngine
             {
                 if (c.OverlapPoint(point)) found.Add(c);
             }
-            found.Sort((a, b) => a.transform.position.z.CompareTo(b.transform.position.z));
+            found.Sort((a, b) => a.transform.position.z != b.transform.position.z ? a.transform.position.z.CompareTo(b.transform.position.z) : Below(a, b));
             return found.ToArray();
         }
 
@@ -279,8 +279,17 @@ namespace UnityEngine
                 }
                 hits.Add(new RaycastHit2D { collider = c, point = origin + dir * t, distance = t, fraction = float.IsInfinity(distance) ? 0 : t / distance, normal = -dir });
             }
-            hits.Sort((a, b) => a.distance != b.distance ? a.distance.CompareTo(b.distance) : a.collider.transform.position.z.CompareTo(b.collider.transform.position.z));
+            hits.Sort((a, b) => a.distance != b.distance ? a.distance.CompareTo(b.distance) : a.collider.transform.position.z != b.collider.transform.position.z ? a.collider.transform.position.z.CompareTo(b.collider.transform.position.z) : Below(a.collider, b.collider));
             return hits.ToArray();
+        }
+
+        // Of two colliders at one depth, one on an object below the other's is met first (the art draws a
+        // child over its parent).
+        static int Below(Collider2D a, Collider2D b)
+        {
+            if (a.transform != b.transform && a.transform.IsChildOf(b.transform)) return -1;
+            if (a.transform != b.transform && b.transform.IsChildOf(a.transform)) return 1;
+            return 0;
         }
 
         static bool Enter(Bounds b, Vector2 o, Vector2 d, float max, out float t)

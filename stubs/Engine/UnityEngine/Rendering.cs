@@ -289,7 +289,16 @@ namespace UnityEngine
             }
         }
 
-        public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
+        // The names hashed, so that a state played by its hash is known by name.
+        static readonly Dictionary<int, string> s_HashedNames = new Dictionary<int, string>();
+
+        public static int StringToHash(string name)
+        {
+            if (name == null) return 0;
+            var hash = name.GetHashCode();
+            s_HashedNames[hash] = name;
+            return hash;
+        }
 
         public bool isInitialized { get { return true; } }
 
@@ -319,6 +328,12 @@ namespace UnityEngine
 
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
+            string stateName;
+            if (s_HashedNames.TryGetValue(stateNameHash, out stateName))
+            {
+                Play(stateName, layer, normalizedTime);
+                return;
+            }
             m_State = stateNameHash;
             m_StateName = null;
         }

@@ -1,5 +1,6 @@
 // Stand-in for the asset-loading step of Unity's asset-bundle sample (a plug-in): once its bundle
 // is loaded it takes from it every asset the bundle holds, as the type asked for.
+using Assets.Entities;
 using UnityEngine;
 
 namespace AssetBundles
@@ -58,13 +59,24 @@ namespace AssetBundles
                 Object[] assets = new Object[names.Length];
                 for (int i = 0; i < names.Length; i++)
                 {
-                    assets[i] = bundle.m_AssetBundle.LoadAsset(names[i], m_Type);
+                    assets[i] = bundle.m_AssetBundle.LoadAsset(names[i], AssetType(names[i]));
                 }
                 m_Request = new LoadedAssetsRequest(assets);
                 return false;
             }
 
             return m_DownloadingError == null;
+        }
+
+        // A bundle asked for as Object holds each asset as its own type: the players' avatars are
+        // textures, the rest prefabs.
+        private System.Type AssetType(string name)
+        {
+            if (m_Type != typeof(Object))
+            {
+                return m_Type;
+            }
+            return name == FriendableItem.AvatarInnerDefault || name == FriendableItem.AvatarInnerBot_001_001 ? typeof(Texture2D) : typeof(GameObject);
         }
 
         public override bool IsDone()
