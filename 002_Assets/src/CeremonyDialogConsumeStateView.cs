@@ -8,6 +8,8 @@ using UnityEngine;
 
 public class CeremonyDialogConsumeStateView : MonoBehaviour, ICeremonyShowHideAnimation
 {
+    public event Action OnBoostButtonClicked;
+
     [SerializeField]
     private Transform _animationPartParent;
     [SerializeField]
@@ -21,9 +23,17 @@ public class CeremonyDialogConsumeStateView : MonoBehaviour, ICeremonyShowHideAn
     private UILabel _timerLabel;
     [SerializeField]
     private UISlider _timeSlider;
+    [SerializeField]
+    private UIButton _boostButton;
 
     private CeremonyTableItem _table;
     private Coroutine _timerRoutine;
+
+    private void Awake()
+    {
+        _boostButton.onClick.Clear();
+        _boostButton.onClick.Add(new EventDelegate(HandleOnBoostButtonClicked));
+    }
 
     private void OnDisable()
     {
@@ -48,7 +58,7 @@ public class CeremonyDialogConsumeStateView : MonoBehaviour, ICeremonyShowHideAn
 
     public void Block(bool shouldBeBlocked)
     {
-        // В состоянии чаепития нет кнопок, которые нужно блокировать.
+        _boostButton.EnableButton(!shouldBeBlocked);
     }
 
     private IEnumerator TimerRoutine()
@@ -67,6 +77,12 @@ public class CeremonyDialogConsumeStateView : MonoBehaviour, ICeremonyShowHideAn
         int timeLeft = Mathf.Max(0, _table.ConsumptionTimeLeft);
         _timerLabel.text = TimeUtils.FormatTime(timeLeft, 2, true, " ");
         _timeSlider.value = _table.ConsumingDuration > 0 ? 1.0f - (float)timeLeft / _table.ConsumingDuration : 1.0f;
+    }
+
+    private void HandleOnBoostButtonClicked()
+    {
+        if (OnBoostButtonClicked != null)
+            OnBoostButtonClicked();
     }
 
     void ICeremonyShowHideAnimation.PlayShowInAnimation(float duration, Action callback)

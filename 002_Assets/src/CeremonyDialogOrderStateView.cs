@@ -109,7 +109,7 @@ public class CeremonyDialogOrderStateView : MonoBehaviour, ICeremonyShowHideAnim
             if (i < _slotCounts.Length)
                 _slotCounts[i].text = helped ? slot.Toll.Count.ToString() : owned + "/" + slot.Toll.Count;
             if (i < _slotHelpButtons.Length)
-                _slotHelpButtons[i].gameObject.SetActive(!helped && !slot.HelpRequested && owned < slot.Toll.Count);
+                _slotHelpButtons[i].gameObject.SetActive(!table.HaveAskingOrAskedHelp());
             if (i < _slotHelpRequestedObjects.Length)
                 _slotHelpRequestedObjects[i].SetActive(!helped && slot.HelpRequested);
             if (i < _slotThankButtons.Length)

@@ -11,6 +11,7 @@ public class CeremonyDialogPlayerView : MonoBehaviour
     public event Action OnServeTableButtonClicked;
     public event Action OnOrderWindowChangeGuestsConfirmed;
     public event Action OnCollectRewardButtonClicked;
+    public event Action OnBoostConsumptionButtonClicked;
     public event Action<CeremonyTableTollSlot> OnHelpButtonClicked;
     public event Action<CeremonyTableTollSlot> OnThankButtonClicked;
 
@@ -80,6 +81,8 @@ public class CeremonyDialogPlayerView : MonoBehaviour
 
         _collectState.OnCollectRewardButtonClicked -= HandleOnCollectRewardButtonClicked;
         _collectState.OnCollectRewardButtonClicked += HandleOnCollectRewardButtonClicked;
+        _consumeState.OnBoostButtonClicked -= HandleOnBoostConsumptionButtonClicked;
+        _consumeState.OnBoostButtonClicked += HandleOnBoostConsumptionButtonClicked;
 
     }
 
@@ -453,6 +456,14 @@ public class CeremonyDialogPlayerView : MonoBehaviour
         if (OnCollectRewardButtonClicked != null)
         {
             OnCollectRewardButtonClicked();
+        }
+    }
+
+    private void HandleOnBoostConsumptionButtonClicked()
+    {
+        if (OnBoostConsumptionButtonClicked != null)
+        {
+            OnBoostConsumptionButtonClicked();
         }
     }
 

@@ -38,7 +38,8 @@ namespace Game.Tests
             Assert.Equal(before - seed.Count, toolbox.RequirementsManager.CalculateOwnedCount(seed, true));
         }
 
-        // D2: the ripening toolbar's boost button on a growing bed (a bed is planted first where none grows).
+        // D2: a growing bed's crop touched opens its ripening toolbar; its boost button, confirmed,
+        // speeds it up (a bed is planted first where none grows).
         [Fact]
         public void BoostingABedSpendsCrystalsAndRipensItOnTheServersAnswer()
         {
@@ -55,8 +56,13 @@ namespace Game.Tests
             var crystals = toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CrystallsType);
             var before = crystals.Count;
             var cost = toolbox.AdminData.GameConstant.CalculateBoostCost(bed.TimeToFinish);
+            var crop = Assets.Arch.Mvc.Item.FindExistingController(bed.CurrentPlanterable, typeof(PlanterableController)).GameObject;
+            const string boost = "UI Root/DialogsParent/BasicBoostToolbar(Clone)#1/Button/_button";
 
-            bed.BoostProduction();
+            Assert.True(crop.GetComponent<Assets.Arch.Events.InputListener>().InputEvent(new Assets.Arch.Events.PushEvent(Camera.main.WorldToScreenPoint(crop.transform.position))));
+            _game.RunUntil(() => HostLoop.FindByPath(boost) != null && HostLoop.FindByPath(boost).activeInHierarchy, 10);
+            _game.Host(Start.Program.Click(boost));
+            _game.Host(Start.Program.Click(boost));
             _game.RunUntil(() => bed.IsReadyForCollecting, 20);
 
             Assert.True(cost > 0);

@@ -108,18 +108,31 @@ namespace Game.Tests
             Assert.True(Crystals() < crystals);
         }
 
-        // E3: a ready product collected from its cell goes into the storage.
+        // E3: the mill touched opens its dialog; a click on its last ready cell collects that product
+        // into the storage.
         [Fact]
         public void CollectingAReadyProductAddsItToTheStorage()
         {
             var mill = Mill();
             Assert.NotEmpty(mill.CompletedProducibles);
             var ready = mill.CompletedProducibles.Count;
-            var product = mill.CompletedProducibles[0].ProducibleItem.Producible.ProducingResources[0];
+            var product = mill.CompletedProducibles[ready - 1].ProducibleItem.Producible.ProducingResources[0];
             var owned = Owned(product);
+            var go = Assets.Arch.Mvc.Item.FindExistingController(mill, typeof(ManufactureController)).GameObject;
 
-            mill.CollectProduced(0);
-            _game.RunUntil(() => mill.CompletedProducibles.Count == ready - 1 && Owned(product) == owned + product.Count, 20);
+            Assert.True(go.GetComponentInChildren<Assets.Arch.Events.InputListener>().InputEvent(new Assets.Arch.Events.PushEvent(Camera.main.WorldToScreenPoint(go.transform.position))));
+            _game.Wait(1);
+            var cells = GameObject.Find("_ProductionDialog(Clone)/ReadyGrid").GetComponentsInChildren<ProductionReadyView>();
+            try
+            {
+                cells.Last().Button.gameObject.SendMessage("OnClick");
+                _game.RunUntil(() => mill.CompletedProducibles.Count == ready - 1 && Owned(product) == owned + product.Count, 20);
+            }
+            finally
+            {
+                _game.Toolbox.UserInterfacesManager.CloseAll();
+                _game.Wait(1);
+            }
         }
 
         // E4: the buy-cell panel's confirm button buys one more queue cell and one more ready cell.
@@ -138,18 +151,18 @@ namespace Game.Tests
 
             Assert.Equal(crystals - cost, Crystals());
         }
-        // E5: a manufacture whose building time is over, finished: the tent comes off and it is built.
+        // E5: the tent of a manufacture whose building time is over, touched: the building is
+        // finished, the tent comes off and the built manufacture can be touched.
         [Fact]
         public void FinishingAManufacturesBuildingCompletesIt()
         {
             var building = _game.Toolbox.DynamicData.ManufactureItems.Rows.Values.First(m => m.State == StructureState.BUILDING && m.TimeToFinishBuild <= 0);
-            var tentOff = false;
-            building.BuildingTentPulledOff += () => tentOff = true;
+            var go = Assets.Arch.Mvc.Item.FindExistingController(building, typeof(ManufactureController)).GameObject;
 
-            building.FinishBuilding();
-            _game.RunUntil(() => building.State == StructureState.COMPLETE, 20);
+            _game.Host(Start.Program.Tap(HostLoop.PathOf(go.transform.Find("ManufactureTent(Clone)").gameObject)));
+            _game.RunUntil(() => building.State == StructureState.COMPLETE && go.transform.Find("ManufactureTent(Clone)") == null, 20);
 
-            Assert.True(tentOff);
+            Assert.True(go.GetComponent<Collider2D>().enabled);
         }
 
         TeaHouseItem TeaHouse(StructureState state)

@@ -233,13 +233,19 @@ namespace Game.Tests
             Assert.NotNull(HostLoop.FindByPath("SceneObjectsMainParent/Totem(Clone)"));
         }
 
-        // I5: the light temple restored from its restore toolbar.
+        // I5: the light temple restored from its restore toolbar; touched then, it opens its puzzle
+        // dialog (I6).
         [Fact]
         public void RestoringTheLightTempleSpendsItsTollAndRestoresIt()
         {
             var temple = _game.Toolbox.DynamicData.LightTempleItem;
             RestoreThroughToolbar(temple, () => temple.IsRestored, temple.LightTempleType.TollForRestore[0]);
             Assert.NotNull(HostLoop.FindByPath("SceneObjectsMainParent/Totem(Clone)"));
+
+            _game.Host(Start.Program.Tap("SceneObjectsMainParent/LightTemple(Clone)"));
+            _game.Wait(1);
+            Assert.NotNull(OpenDialog<LightTempleDialogController>());
+            CloseDialogs();
         }
 
         // I7: the air temple restored from its restore toolbar (its totem stands under the temple).

@@ -631,27 +631,59 @@ namespace Game.Tests
             Assert.Equal(crystalsBefore - Ceremony.CeremonyType.TollForChangeGuestsOnTable[0].Count, Owned(crystals));
         }
 
-        // G14: friends' help called on a slot of a table (where the first table was helped already,
-        // on its new guests' order): the slot shows the call.
+        // G13: a served table's tea drinking sped up from the pavilion's dialog: the consume state's
+        // boost button asks the server, whose answer ends the drinking (the next guests come).
+        [Fact]
+        public void SpeedingUpATablesTeaDrinkingEndsIt()
+        {
+            RestoredCeremony();
+            var table = Table(1);
+            (Item.FindExistingController(Ceremony) as CeremonyController).Interact(null);
+            _game.Wait(1);
+            const string player = "UI Root/DialogsParent/CeremonyDialogView(Clone)#1/PlayerView";
+            try
+            {
+                _game.Host(Start.Program.Click(player + "/_serveOrderState/_serveButton"));
+                _game.RunUntil(() => table.State == CeremonyTableState.CONSUMING && !Ceremony.IsBlocked, 20);
+                _game.Wait(1);
+                _game.Host(Start.Program.Click(player + "/_consumeState/_boostButton"));
+                _game.RunUntil(() => Table(1) != table && !Ceremony.IsBlocked, 20);
+            }
+            finally
+            {
+                CloseDialogs();
+            }
+        }
+
+        // G14: friends' help called from the ask button of a slot of a table without help (the first
+        // table gets new guests where it has help): the slot shows the call, and no slot of the table
+        // offers to ask again.
         [Fact]
         public void CallingHelpForACeremonyTableSlot()
         {
             RestoredCeremony();
-            var table = Ceremony.Tables.First();
-            if (table.Slots.Any(s => s.Helper != null))
+            var table = Table(1);
+            if (table.HaveAskingOrAskedHelp())
             {
-                Ceremony.CeremonyChangeGuestsOnTable(table.TypeId);
-                _game.RunUntil(() => Ceremony.Tables.First() != table && !Ceremony.IsBlocked, 20);
-                table = Ceremony.Tables.First();
+                Ceremony.CeremonyChangeGuestsOnTable(1);
+                _game.RunUntil(() => Table(1) != table && !Ceremony.IsBlocked, 20);
+                table = Table(1);
             }
-            var slot = table.Slots.First();
-            if (!table.HaveAskingOrAskedHelp())
+            (Item.FindExistingController(Ceremony) as CeremonyController).Interact(null);
+            _game.Wait(1);
+            const string order = "UI Root/DialogsParent/CeremonyDialogView(Clone)#1/PlayerView/_serveOrderState";
+            try
             {
-                Ceremony.CeremonyCallHelpForSlot(slot);
-                _game.RunUntil(() => slot.HelpRequested && !Ceremony.IsBlocked, 20);
-            }
+                _game.Host(Start.Program.Click(order + "/_slotHelpButtons (1)"));
+                _game.RunUntil(() => table.Slots[1].HelpRequested && !Ceremony.IsBlocked, 20);
+                _game.Wait(1);
 
-            Assert.True(Ceremony.HasSlotsWithHelpRequested());
+                Assert.False(HostLoop.FindByPath(order + "/_slotHelpButtons").activeSelf);
+            }
+            finally
+            {
+                CloseDialogs();
+            }
         }
 
         // G14: the restored pavilion's first table comes with a slot the neighbour helped; its thank

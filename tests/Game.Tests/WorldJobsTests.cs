@@ -260,6 +260,32 @@ namespace Game.Tests
             Assert.False(decoration.IsBlocked);
         }
 
+        // H7: a free character dragged from a location point's dialog into a research slot (the
+        // slot's container type is art the blank prefab lacks, so it is set as the art sets it); the
+        // start button spends the toll and sends the character to research on the server's time.
+        [Fact]
+        public void SendingACharacterToResearchStartsThePointsResearch()
+        {
+            var toolbox = _game.Toolbox;
+            var point = toolbox.DynamicData.LocationPointItems.Rows[1];
+            var toll = point.LocationPointType.ResearchRequirements[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(toll, true);
+
+            TouchPoint(point);
+            var view = UnityEngine.Object.FindObjectOfType<LocationResearchDialogView>();
+            var character = view.Charaсters.GetComponentsInChildren<LocationDragDropItem>().First(d => d.enabled);
+            var slot = view.SelectedCharacters.GetComponentInChildren<LocationSelectedCharacterView>().gameObject.GetComponent<LocationCharacterDropContainer>();
+            slot.ContainerType = ContainerType.SelectedCharacterDropContainer;
+            UICamera.HostDragStart(character.gameObject);
+            UICamera.HostDrop(slot.gameObject);
+            _game.RunUntil(() => point.SelectedCharacters.Count == 1, 5);
+            view.StartResearch.GetComponent<BuyMissingButtonLocation>().DoActionButton.gameObject.SendMessage("OnClick");
+            _game.RunUntil(() => point.State == StructureState.PRODUCING && point.StartTimeForResearch > 0 && point.ResearchTimeLeft > 0, 20);
+
+            Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
+            Assert.Equal(CharacterState.BUSY, point.SendedCharactersForResearching.Single().Avaliability);
+        }
+
         // H7: a touch on a point whose research is done shows its rewards; collected, they drop, the point is free again and its characters come back.
         [Fact]
         public void ClaimingAResearchedLocationsRewardsDropsThemAndFreesItsCharacters()

@@ -289,7 +289,15 @@ namespace UnityEngine
             }
         }
 
-        public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
+        // The names hashed, so that a placeholder's state played by its hash is held as played by name.
+        static readonly Dictionary<int, string> s_HashedNames = new Dictionary<int, string>();
+
+        public static int StringToHash(string name)
+        {
+            if (name == null) return 0;
+            lock (s_HashedNames) s_HashedNames[name.GetHashCode()] = name;
+            return name.GetHashCode();
+        }
 
         public bool isInitialized { get { return true; } }
 
@@ -319,6 +327,13 @@ namespace UnityEngine
 
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
+            string stateName;
+            lock (s_HashedNames) s_HashedNames.TryGetValue(stateNameHash, out stateName);
+            if (gameObject != null && gameObject.HostIsPlaceholder && stateName != null)
+            {
+                Play(stateName, layer, normalizedTime);
+                return;
+            }
             m_State = stateNameHash;
             m_StateName = null;
         }

@@ -106,6 +106,7 @@ namespace Assets.Entities
 
 						_view.PlayerView.OnOrderWindowChangeGuestsConfirmed += HandleOnOrderWindowCloseButtonClicked;
 						_view.PlayerView.OnCollectRewardButtonClicked += HandleOnCollectRewardButtonClicked;
+						_view.PlayerView.OnBoostConsumptionButtonClicked += HandleOnBoostConsumptionButtonClicked;
 						_view.PlayerView.OnHelpButtonClicked += HandleOnHelpButtonClicked;
 						_view.PlayerView.OnThankButtonClicked += HandleOnThankButtonClicked;
 
@@ -131,6 +132,7 @@ namespace Assets.Entities
 
 						_view.PlayerView.OnOrderWindowChangeGuestsConfirmed -= HandleOnOrderWindowCloseButtonClicked;
 						_view.PlayerView.OnCollectRewardButtonClicked -= HandleOnCollectRewardButtonClicked;
+						_view.PlayerView.OnBoostConsumptionButtonClicked -= HandleOnBoostConsumptionButtonClicked;
 						_view.PlayerView.OnHelpButtonClicked -= HandleOnHelpButtonClicked;
 						_view.PlayerView.OnThankButtonClicked -= HandleOnThankButtonClicked;
 						_view.PlayerView.SetCharacterToTexture -= HandleSetCharacterToTexture;
@@ -276,6 +278,13 @@ namespace Assets.Entities
 						MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Click");
 						CeremonyItem ceremonyItem = (Item as CeremonyDialogItem).CeremonyItem;
 						ceremonyItem.CeremonyCollectRewardFromTable(CurrentTable.CeremonyTableType.Id);
+				}
+
+				private void HandleOnBoostConsumptionButtonClicked()
+				{
+						MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Click");
+						CeremonyItem ceremonyItem = (Item as CeremonyDialogItem).CeremonyItem;
+						ceremonyItem.CeremonyAccelerateConsumption(CurrentTable);
 				}
 
 				private void HandleOnHelpButtonClicked(CeremonyTableTollSlot slot)

@@ -26,6 +26,7 @@ namespace Assets.Entities
             _needToCreateOwnGameObject = needToCreateOwnGameObject;
             _pivotType = pivotType;
             _isShadowVisible = isShadowVisible;
+            Prefab = AssetBundleLoader.GetAsset<GameObject>(item.CharacterType.PrefabForSceneName);
         }
 
         protected CharacterItem CharacterItem

@@ -184,6 +184,10 @@ namespace Assets.Entities
 							});
 					}
 				}
+				else
+				{
+					MoveToAndShowBoostToolbar();
+				}
 			}
 		}
 

@@ -162,7 +162,7 @@ namespace Assets.Entities
 
             if (temple.IsRestored)
             {
-              CustomizeDialogController dialog = CustomizeDialogController.CreateDialog(temple, this);
+              LightTempleDialogController dialog = LightTempleDialogController.CreateDialog(temple, this);
               dialog.Instantiate();
             }
             else

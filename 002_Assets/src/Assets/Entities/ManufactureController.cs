@@ -94,7 +94,7 @@ namespace Assets.Entities
                 {
                     LinkNoBuildedListeners();
 
-                    if (manufactureItem.State != StructureState.COMPLETE && manufactureItem.State != StructureState.BUILDING)
+                    if (manufactureItem.State != StructureState.COMPLETE && manufactureItem.State != StructureState.BOUGHT)
                     {
                         if (_tentScript == null && !manufactureItem.IsBuilded)
                         {

@@ -182,7 +182,7 @@ namespace Assets.Entities
 			for(int i = 0; i < opened.Count; i++)
 			{
 				ProducibleType producible = opened[i];
-				Requirement mainResource = producible.ProducingResources.Find(x => x.Type == RequirementType.RESOURCE && x.ResourceType.GenesisType == ResourceSubtypes.MAIN_RESOURCE);
+				Requirement mainResource = producible.ProducingResources.Find(x => x.Type == RequirementType.RESOURCE && x.ResourceType.GenesisType == ResourceSubtypes.MANUFACTURED_RESOURCE);
 				bool opened_ = producible.IsOpened;			
 				GameObject itemInst = _view.RecipesGrid.gameObject.AddChild(_recipeItemPrefab);
 				itemInst.name = i.ToString("D2");
