@@ -1,7 +1,8 @@
 // Stand-in for the game server: the CHEST answers. The ask for the daily chests gets a new chest of the
 // player's daily chest generator's type, under a fresh id, with the elements of its type's drops as the
-// reward, on the first place for chests of an opened zone where no daily chest stands; while
-// GameConstants.DailyChestMaxCount daily chests stand on the field it is refused. A chest opened goes.
+// reward, on the first place for chests of an opened zone where nothing stands; while
+// GameConstants.DailyChestMaxCount daily chests stand on the field it is refused. The chests handed
+// out stand in the farm the session serves; a chest opened goes.
 using System.Collections.Generic;
 using Assets.Common;
 using Assets.Entities;
@@ -11,37 +12,26 @@ namespace GameServer
 {
     public partial class ClientSession
     {
-        private Dictionary<int, Vector3_Proto> _dailyChests;
+        private List<ChestItem_Proto> _chests;
+        private int _dailyChestTime;
 
         private void AnswerChest(ChestMessage_Proto message, Message_Proto answer)
         {
-            DynamicData_Proto player = _server.ReadPlayerData();
-            if (_dailyChests == null)
-            {
-                _dailyChests = new Dictionary<int, Vector3_Proto>();
-                foreach (ChestItem_Proto chest in player.ChestItems)
-                {
-                    ChestType_Proto chestType = _server.AdminData.ChestTypes.Find(x => x.Id == chest.Type);
-                    if (chestType != null && chestType.Subtype == ChestSubtype.DAILY_CHEST)
-                    {
-                        _dailyChests[chest.Id] = chest.Position;
-                    }
-                }
-            }
-
+            DynamicData_Proto farm = ReadPlayerFarm();
             if (message.Function == ChestFunction.CHEST_OPEN)
             {
-                _dailyChests.Remove(message.Id);
+                _chests.RemoveAll(x => x.Id == message.Id);
                 return;
             }
-            if (message.Function != ChestFunction.CHEST_GENERATE_DAILY_CHESTS || player.PlayerDataItem.DailyChestGenerator.Count == 0)
+            if (message.Function != ChestFunction.CHEST_GENERATE_DAILY_CHESTS || farm.PlayerDataItem.DailyChestGenerator.Count == 0)
             {
                 return;
             }
 
-            ChestType_Proto type = _server.AdminData.ChestTypes.Find(x => x.Id == player.PlayerDataItem.DailyChestGenerator[0].Chest);
-            Vector3_Proto place = FreePlaceForChest(player);
-            if (type == null || place == null || _dailyChests.Count >= _server.AdminData.GameConstants.DailyChestMaxCount)
+            ChestType_Proto type = _server.AdminData.ChestTypes.Find(x => x.Id == farm.PlayerDataItem.DailyChestGenerator[0].Chest);
+            Vector3_Proto place = FreePlaceForChest(farm);
+            int standing = _chests.FindAll(c => _server.AdminData.ChestTypes.Exists(x => x.Id == c.Type && x.Subtype == ChestSubtype.DAILY_CHEST)).Count;
+            if (type == null || place == null || standing >= _server.AdminData.GameConstants.DailyChestMaxCount)
             {
                 answer.Result = MessageResult.ERROR;
                 message.Error = ChestError.CHEST_IMPOSSIBLE_REQUIREMENT;
@@ -59,22 +49,21 @@ namespace GameServer
                     message.Chest.RewardForOpen.Add(element.Element);
                 }
             }
-            _dailyChests[message.Chest.Id] = place;
+            _chests.Add(message.Chest);
+            _dailyChestTime = Now();
         }
 
-        private Vector3_Proto FreePlaceForChest(DynamicData_Proto player)
+        private Vector3_Proto FreePlaceForChest(DynamicData_Proto farm)
         {
-            foreach (ZoneItem_Proto zone in player.ZoneItems)
+            foreach (ZoneItem_Proto zone in farm.ZoneItems)
             {
                 ZoneType_Proto type = _server.AdminData.ZoneTypes.Find(x => x.Id == zone.Type);
                 if (zone.Opened && type != null)
                 {
-                    foreach (Vector3_Proto place in type.PositionsForChest)
+                    Vector3_Proto place = type.PositionsForChest.Find(x => IsFreePlace(farm, x));
+                    if (place != null)
                     {
-                        if (!new List<Vector3_Proto>(_dailyChests.Values).Exists(x => x.X == place.X && x.Y == place.Y))
-                        {
-                            return place;
-                        }
+                        return place;
                     }
                 }
             }

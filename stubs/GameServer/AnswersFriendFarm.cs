@@ -14,11 +14,16 @@ namespace GameServer
 {
     public partial class ClientSession
     {
+        /// <summary>
+        /// The neighbour's inner id (Data/other_players.json).
+        /// </summary>
+        private const string NeighbourId = "2";
+
         private DynamicData_Proto ReadFriendData()
         {
             DynamicData_Proto farm = _server.ReadPlayerData();
-            farm.PlayerDataItem.Id = "2";
-            farm.PlayerDataItem.PublicId = "2";
+            farm.PlayerDataItem.Id = NeighbourId;
+            farm.PlayerDataItem.PublicId = NeighbourId;
             farm.PlayerDataItem.PlayerNickName = "Neighbour";
             StallOrder_Proto order = ReadStallOrder(0);
             foreach (StallSlot_Proto slot in order.Line1.Concat(order.Line2).Concat(order.Line3))

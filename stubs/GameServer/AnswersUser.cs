@@ -2,7 +2,8 @@
 // are the other players' that the asked ids name; a user's id of another type is the one the server
 // knows. A social account that has its own game account (Data/linked_accounts.json) is answered with
 // that account's data for the player to choose one; once chosen, or once linked, the social account
-// is the player's, and the player's data say it was linked.
+// is the player's, and the player's data say it was linked. The farm served after the social account's
+// own is chosen has that account's level, coins, crystals and experience.
 using System.Collections.Generic;
 using System.IO;
 using Assets.Entities;
@@ -19,6 +20,7 @@ namespace GameServer
         }
 
         private List<LinkedAccount> _linkedAccounts;
+        private LinkedAccount _chosenAccount;
         private readonly HashSet<UserIdType> _linkedSocialTypes = new HashSet<UserIdType>();
 
         private void AnswerOtherUsers(UserMessage_Proto message)
@@ -55,6 +57,7 @@ namespace GameServer
                     }
                     break;
                 case UserFunction.USER_SELECT_ONE_OF_LINKED_ACCOUNTS:
+                    _chosenAccount = _linkedAccounts.Find(x => SameId(x.Id, message.UserId)) ?? _chosenAccount;
                     _linkedAccounts.RemoveAll(x => SameId(x.Id, message.UserId) || SameId(x.Id, message.IdOfUserToDelete));
                     break;
                 case UserFunction.USER_GET_DYNAMIC_DATA:
@@ -63,6 +66,31 @@ namespace GameServer
                     flags.FirstTimeAuthorisedInFacebook |= _linkedSocialTypes.Contains(UserIdType.USER_FACEBOOK_ID);
                     flags.FirstTimeAuthorisedInKongregate |= _linkedSocialTypes.Contains(UserIdType.USER_KONGREGATE_ID);
                     break;
+            }
+        }
+
+        private void ServeChosenAccount(DynamicData_Proto farm)
+        {
+            if (_chosenAccount == null)
+            {
+                return;
+            }
+            farm.PlayerDataItem.Level = _chosenAccount.Data.Level;
+            foreach (ResourceItem_Proto resource in farm.ResourceItems)
+            {
+                ResourceType_Proto type = _server.AdminData.ResourceTypes.Find(x => x.Id == resource.Type);
+                switch (type != null ? type.Subtype : 0)
+                {
+                    case ResourceSubtypes.MONEY_RESOURCE:
+                        resource.Count = _chosenAccount.Data.CoinsCount;
+                        break;
+                    case ResourceSubtypes.CRYSTAL_RESOURCE:
+                        resource.Count = _chosenAccount.Data.CrystallsCount;
+                        break;
+                    case ResourceSubtypes.EXPERIENCE_RESOURCE:
+                        resource.Count = _chosenAccount.Data.ExpirienceCount;
+                        break;
+                }
             }
         }
 

@@ -8,13 +8,18 @@
 // production building, the player's quests where the client fetches them, the confirmation of a
 // purchase whose store receipt matches it, and the earlier start time of a garbage's burning that
 // the client speeds up. Under technical work (Server.StartMaintenance) it answers SERVER_MAINTENANCE.
+// A log-in of another client version is answered as a new version (CLIENT_WORKING, NONE_WRONG_VERSION);
+// a player logged in on a second connection closes the first (USER, FORCE_CLOSE_SESSION). The farm
+// it serves holds what its answers changed (ReadPlayerFarm).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.WebSockets;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using Assets.Common;
 using Assets.Entities;
 using Message;
 using ProtoBuf.Meta;
@@ -27,6 +32,8 @@ namespace GameServer
         private readonly WebSocket _socket;
         private readonly Random _random = new Random();
         private readonly Dictionary<string, int> _heldProducts = new Dictionary<string, int>();
+        private readonly SemaphoreSlim _sending = new SemaphoreSlim(1, 1);
+        private CancellationToken _token;
 
         public ClientSession(Server server, WebSocket socket)
         {
@@ -41,6 +48,7 @@ namespace GameServer
 
         public async Task Run(CancellationToken token)
         {
+            _token = token;
             Message_Proto hello = new Message_Proto();
             hello.Module = MessageModule.CLIENT_WORKING;
             hello.Result = MessageResult.LOGIN_AUTHORIZE_SERVER;
@@ -91,10 +99,11 @@ namespace GameServer
             answer.Module = query.Module;
             answer.Result = MessageResult.OK;
             answer.QueryId = query.QueryId;
-            if (_server.TakeMaintenanceAnswer())
+            int maintenanceSeconds = _server.MaintenanceSecondsLeft();
+            if (maintenanceSeconds > 0)
             {
                 answer.Result = MessageResult.SERVER_MAINTENANCE;
-                answer.Time = Server.MaintenanceResendSeconds;
+                answer.Time = maintenanceSeconds;
                 answer.Data = new byte[0];
                 return answer;
             }
@@ -109,6 +118,18 @@ namespace GameServer
             object message = RuntimeTypeModel.Default.Deserialize(new MemoryStream(query.Data ?? new byte[0]), null, messageType);
             UserMessage_Proto userMessage = message as UserMessage_Proto;
             WheelOfFortuneMessage_Proto wheelMessage = message as WheelOfFortuneMessage_Proto;
+            if (userMessage != null && userMessage.Function == UserFunction.USER_LOG_IN && userMessage.ClientVersion != _server.Settings.ClientVersion)
+            {
+                MemoryStream error = new MemoryStream();
+                RuntimeTypeModel.Default.Serialize(error, new NoneMessage_Proto { Error = NoneError.NONE_WRONG_VERSION });
+                answer.Module = MessageModule.CLIENT_WORKING;
+                answer.Result = MessageResult.ERROR;
+                answer.Data = error.ToArray();
+                return answer;
+            }
+
+            SeeQuestTargetsDone(message);
+            LetNeighbourAct(message);
             if (userMessage != null)
             {
                 AnswerUser(userMessage);
@@ -142,17 +163,17 @@ namespace GameServer
             {
                 answer.Time = BurntDownStartTime(((GarbageMessage_Proto)message).Id);
             }
-            else if (message is GarbageMessage_Proto && ((GarbageMessage_Proto)message).Function == GarbageFunction.GARBAGE_GENERATE_AFTER_TIME)
+            else if (message is GarbageMessage_Proto)
             {
-                AnswerGeneratedGarbage((GarbageMessage_Proto)message);
+                AnswerGarbage((GarbageMessage_Proto)message, answer);
             }
             else if (message is LocationMessage_Proto)
             {
                 AnswerLocation((LocationMessage_Proto)message, answer);
             }
-            else if (message is QuestMessage_Proto && ((QuestMessage_Proto)message).Function == QuestFunction.QUEST_FETCH_QUESTS)
+            else if (message is QuestMessage_Proto)
             {
-                ((QuestMessage_Proto)message).Quests = _server.ReadPlayerData().QuestItems;
+                AnswerQuest((QuestMessage_Proto)message);
             }
             else if (message is CustomizeMessage_Proto)
             {
@@ -229,6 +250,15 @@ namespace GameServer
         {
             switch (message.Function)
             {
+                case UserFunction.USER_LOG_IN:
+                    {
+                        ClientSession other = message.UserId != null ? _server.LogIn(message.UserId.Value, this) : null;
+                        if (other != null)
+                        {
+                            other.Push(MessageModule.USER, new UserMessage_Proto { Function = UserFunction.USER_ACCOUNT_FORCE_CLOSING_SESSION });
+                        }
+                        break;
+                    }
                 case UserFunction.USER_GET_ADMIN_DATA:
                     {
                         UserAdminDataInformation_Proto information = new UserAdminDataInformation_Proto();
@@ -242,7 +272,7 @@ namespace GameServer
                 case UserFunction.USER_SELECT_MAIN_DYNAMIC_DATA:
                 case UserFunction.USER_GET_FRIEND_DYNAMIC_DATA:
                     {
-                        message.DynamicData = message.Function == UserFunction.USER_GET_FRIEND_DYNAMIC_DATA ? ReadFriendData() : _server.ReadPlayerData();
+                        message.DynamicData = message.Function == UserFunction.USER_GET_FRIEND_DYNAMIC_DATA ? ReadFriendData() : ReadPlayerFarm();
                         StartBotTimers(message.DynamicData.PlayerDataItem);
                         message.DynamicData.BuyCurrencyOffers.ForEach(x => x.StartTimeStamp = x.StartTimeStamp == 0 ? Now() : x.StartTimeStamp);
                         break;
@@ -308,16 +338,23 @@ namespace GameServer
 
         /// <summary>
         /// A set element bought or unlocked comes back as the player's element, now received or
-        /// unlocked.
+        /// unlocked; a full set's reward collected comes back as the player's set, its reward received.
         /// </summary>
         private void AnswerCustomize(CustomizeMessage_Proto message)
         {
+            CustomizeManagerItem_Proto customize = _server.ReadPlayerData().CustomizeManagerItem;
+            if (message.Function == CustomizeFunction.CUSTOMIZE_COLLECT_REWARD_FOR_FULL_SET && message.SetIds.Count > 0)
+            {
+                message.SetItem = customize.CustomizeSetItems.Find(x => x.SetTypeId == message.SetIds[0]) ?? new CustomizeSetItem_Proto { SetTypeId = message.SetIds[0] };
+                message.SetItem.RewardForSetReceived = true;
+                return;
+            }
             if ((message.Function != CustomizeFunction.CUSTOMIZE_BUY && message.Function != CustomizeFunction.CUSTOMIZE_UNLOCK) || message.SetElementItemIds.Count == 0)
             {
                 return;
             }
 
-            SetElementItem_Proto element = _server.ReadPlayerData().CustomizeManagerItem.AllElements.Find(x => x.Id == message.SetElementItemIds[0]);
+            SetElementItem_Proto element = customize.AllElements.Find(x => x.Id == message.SetElementItemIds[0]);
             if (element != null)
             {
                 element.Unlocked = true;
@@ -378,7 +415,7 @@ namespace GameServer
         /// </summary>
         private int BurntDownStartTime(int garbageId)
         {
-            GarbageItem_Proto garbage = _server.ReadPlayerData().GarbageItems.Find(x => x.Id == garbageId);
+            GarbageItem_Proto garbage = ReadPlayerFarm().GarbageItems.Find(x => x.Id == garbageId);
             GarbageType_Proto type = garbage != null ? _server.AdminData.GarbageTypes.Find(x => x.Id == garbage.Type) : null;
             return type != null ? Now() - type.TimeForDestroy : 0;
         }
@@ -483,6 +520,61 @@ namespace GameServer
 
         #endregion
 
+        #region Farm
+
+        /// <summary>
+        /// The player's farm as this session serves it: the data file's farm, holding the quests,
+        /// chests and garbage as the session's answers changed them and the times it last handed out
+        /// a daily chest and a garbage, under the linked account the player chose.
+        /// </summary>
+        private DynamicData_Proto ReadPlayerFarm()
+        {
+            DynamicData_Proto farm = _server.ReadPlayerData();
+            if (_quests == null)
+            {
+                _quests = farm.QuestItems;
+                _chests = farm.ChestItems;
+                _garbage = farm.GarbageItems;
+            }
+            farm.QuestItems = _quests;
+            farm.ChestItems = _chests;
+            farm.GarbageItems = _garbage;
+            if (_dailyChestTime != 0)
+            {
+                farm.PlayerDataItem.DailyChestGenerator.ForEach(x => x.TimeOfLastGenerate = _dailyChestTime);
+            }
+            if (_garbageTime != 0)
+            {
+                farm.PlayerDataItem.GarbageGenerator.ForEach(x => x.TimeOfLastGenerate = _garbageTime);
+            }
+            ServeChosenAccount(farm);
+            return farm;
+        }
+
+        /// <summary>
+        /// No object of the farm stands at the place.
+        /// </summary>
+        private static bool IsFreePlace(DynamicData_Proto farm, Vector3_Proto place)
+        {
+            foreach (PropertyInfo property in typeof(DynamicData_Proto).GetProperties())
+            {
+                object value = property.GetValue(farm);
+                IEnumerable items = value as IList ?? new[] { value };
+                foreach (object item in items)
+                {
+                    PropertyInfo position = item != null ? item.GetType().GetProperty("Position") : null;
+                    Vector3_Proto standing = position != null ? position.GetValue(item) as Vector3_Proto : null;
+                    if (standing != null && standing.X == place.X && standing.Y == place.Y)
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
+        }
+
+        #endregion
+
         private async Task Send(Message_Proto message, CancellationToken token)
         {
             message.DepartureTime = Now();
@@ -492,7 +584,29 @@ namespace GameServer
             }
             MemoryStream bytes = new MemoryStream();
             RuntimeTypeModel.Default.Serialize(bytes, message);
-            await _socket.SendAsync(new ArraySegment<byte>(bytes.ToArray()), WebSocketMessageType.Binary, true, token);
+            await _sending.WaitAsync(token);
+            try
+            {
+                await _socket.SendAsync(new ArraySegment<byte>(bytes.ToArray()), WebSocketMessageType.Binary, true, token);
+            }
+            finally
+            {
+                _sending.Release();
+            }
+        }
+
+        /// <summary>
+        /// Sends the client a module message it didn't ask for (a push), stamped with the server time.
+        /// </summary>
+        private void Push(MessageModule module, object message)
+        {
+            MemoryStream data = new MemoryStream();
+            RuntimeTypeModel.Default.Serialize(data, message);
+            Message_Proto push = new Message_Proto();
+            push.Module = module;
+            push.Result = MessageResult.OK;
+            push.Data = data.ToArray();
+            Task.Run(() => Send(push, _token));
         }
     }
 }

@@ -21,9 +21,8 @@ namespace GameServer
         private readonly HttpListener _listener;
         private readonly CancellationTokenSource _stopping = new CancellationTokenSource();
         private int _lastHandedOutId;
-        private int _maintenanceAnswersLeft;
-
-        public const int MaintenanceResendSeconds = 1;
+        private long _maintenanceEndTicks;
+        private readonly Dictionary<string, ClientSession> _sessionsByPlayer = new Dictionary<string, ClientSession>();
 
         private Server(ServerSettings settings)
         {
@@ -79,32 +78,36 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The server goes under technical work for the given count of queries: each is answered
-        /// with SERVER_MAINTENANCE and, in Time, the seconds after which the client asks again.
+        /// The server goes under technical work for the given seconds: each query in that time is
+        /// answered with SERVER_MAINTENANCE and, in Time, the seconds after which the client asks again.
         /// </summary>
-        public void StartMaintenance(int queries)
+        public void StartMaintenance(int seconds)
         {
-            Interlocked.Exchange(ref _maintenanceAnswersLeft, queries);
+            Interlocked.Exchange(ref _maintenanceEndTicks, DateTime.UtcNow.AddSeconds(seconds).Ticks);
         }
 
-        public int MaintenanceAnswersLeft
+        /// <summary>
+        /// The whole seconds left of the technical work; 0 where there is none.
+        /// </summary>
+        public int MaintenanceSecondsLeft()
         {
-            get { return _maintenanceAnswersLeft; }
+            double left = (new DateTime(Interlocked.Read(ref _maintenanceEndTicks)) - DateTime.UtcNow).TotalSeconds;
+            return left > 0 ? (int)Math.Ceiling(left) : 0;
         }
 
-        public bool TakeMaintenanceAnswer()
+        /// <summary>
+        /// The session logs in as the player: the session that logged in as the player before is
+        /// handed back, for it to be closed.
+        /// </summary>
+        public ClientSession LogIn(string playerId, ClientSession session)
         {
-            int left = _maintenanceAnswersLeft;
-            while (left > 0)
+            lock (_sessionsByPlayer)
             {
-                int seen = Interlocked.CompareExchange(ref _maintenanceAnswersLeft, left - 1, left);
-                if (seen == left)
-                {
-                    return true;
-                }
-                left = seen;
+                ClientSession other;
+                _sessionsByPlayer.TryGetValue(playerId, out other);
+                _sessionsByPlayer[playerId] = session;
+                return other != session ? other : null;
             }
-            return false;
         }
 
         public int NextId()

@@ -1,5 +1,7 @@
 // Stand-in for the game server (a host these machines lack): its settings, read from a JSON file.
-// Data file paths are relative to the settings file's folder.
+// Data file paths are relative to the settings file's folder. ClientVersion is the version a client
+// logs in with; NeighbourActsAfterSeconds the seconds after which the neighbour answers the player's
+// call for help on a tree and buys what the player put on sale (0: never).
 using System.IO;
 using Newtonsoft.Json;
 
@@ -13,6 +15,8 @@ namespace GameServer
         public string AdminDataFile;
         public string PlayerDataFile;
         public string OtherPlayersFile;
+        public string ClientVersion;
+        public int NeighbourActsAfterSeconds;
 
         [JsonIgnore]
         public string DataFolder;

@@ -146,7 +146,8 @@ namespace Game.Tests
         }
 
         // C5, C7: a quest's icon on the main panel marks it watched and opens its dialog; the claim
-        // button of a quest whose tasks are done drops its reward and closes the dialog.
+        // button of a quest whose tasks are done drops its reward and closes the dialog; the quests
+        // fetched after the claim keep it claimed.
         [Fact]
         public void ClaimingADoneQuestDropsItsReward()
         {
@@ -157,10 +158,15 @@ namespace Game.Tests
 
             toolbox.OverlayMainPanel.QuestPanel.HandleOnCharIconClicked(quest);
             _game.RunUntil(() => quest.IsReviewed && Shown(QuestDialog + "/ClaimRewardButton"), 10);
+            var fetched = false;
+            System.Action onFetched = () => fetched = true;
+            toolbox.PlayerObserverData.QuestItems.OnUpdated += onFetched;
             _game.Host(Start.Program.Click(QuestDialog + "/ClaimRewardButton"));
-            _game.RunUntil(() => !Shown(QuestDialog), 10);
+            _game.RunUntil(() => !Shown(QuestDialog) && fetched, 10);
+            toolbox.PlayerObserverData.QuestItems.OnUpdated -= onFetched;
 
             Assert.Equal(before + reward.Count, toolbox.RequirementsManager.CalculateOwnedCount(reward, true));
+            Assert.True(quest.IsCompleted);
         }
 
         QuestItem OpenQuestWithPayTask(System.Func<int, int, bool> tollAgainstOwned)
@@ -282,7 +288,9 @@ namespace Game.Tests
         }
 
         // B2: linking a Kongregate account that has a farm of its own asks which account to keep; the
-        // one chosen is loaded from the server, and its link then gives the first link's reward.
+        // one chosen is loaded from the server (its level and coins), and its link then gives the
+        // first link's reward. A new connection (a new session of the server) brings the player's own
+        // farm back.
         [Fact]
         public void LinkingASocialAccountWithItsOwnFarmLetsThePlayerChooseOne()
         {
@@ -302,7 +310,15 @@ namespace Game.Tests
             _game.Host(Start.Program.Click(HostLoop.PathOf(view.SecondAccount.SelectButton.gameObject)));
             _game.RunUntil(() => !Shown(dialog) && !Shown(Settings) && toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
             _game.RunUntil(() => toolbox.PlayerObserverData.PlayerData.Flags.FirstTimeAuthorisedInKongregate, 10);
+            Assert.Equal(4, toolbox.PlayerObserverData.PlayerData.Level);
+            Assert.Equal("700", toolbox.OverlayMainPanel.View.MoneyPanel.CountLabel.text);
             _game.Wait(3);
+
+            RPCDispatcher.Instance.Stop();
+            toolbox.CloseCurrentConnection();
+            toolbox.GoHome();
+            _game.RunUntil(() => toolbox.IsAutorisedOnServer && toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+            Assert.Equal(_game.Server.ReadPlayerData().PlayerDataItem.Level, toolbox.PlayerObserverData.PlayerData.Level);
         }
 
         // B3: a helper known by their inner id is resolved by the server (their ids of the player's

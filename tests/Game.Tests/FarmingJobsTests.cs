@@ -292,6 +292,41 @@ namespace Game.Tests
             Assert.Null(tree.PlayerWhoRestoredPlant);
         }
 
+        // D7, B3: the neighbour answers the player's call for help on a dead tree after the seconds the
+        // server's settings give (the server's push): the tree revives with him as its helper, his
+        // data from the server. The farm as the server holds it is loaded before where no dead tree
+        // waits for a call, and again after.
+        [Fact]
+        public void TheNeighbourAnswersACallForHelpOnADeadTree()
+        {
+            var toolbox = _game.Toolbox;
+            if (!toolbox.DynamicData.PlantItems.Rows.Values.Any(p => p.IsTreeDead && !p.CalledForHelp))
+            {
+                LoadFarmAgain();
+            }
+            var tree = toolbox.DynamicData.PlantItems.Rows.Values.First(p => p.IsTreeDead && !p.CalledForHelp);
+            _game.Server.Settings.NeighbourActsAfterSeconds = 1;
+            try
+            {
+                TapTreeAndClick(tree, "CallHelpButton");
+                _game.RunUntil(() => !tree.IsTreeDead && tree.PlayerWhoRestoredPlant != null, 20);
+                Assert.Equal("Neighbour", tree.PlayerWhoRestoredPlant.Name);
+            }
+            finally
+            {
+                _game.Server.Settings.NeighbourActsAfterSeconds = 0;
+                toolbox.UserInterfacesManager.CloseAll();
+                LoadFarmAgain();
+            }
+        }
+
+        void LoadFarmAgain()
+        {
+            var toolbox = _game.Toolbox;
+            toolbox.GoHome();
+            _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+        }
+
         // D12: a tap on the ready totem collects its elements and starts the next cycle; its boost
         // button then spends crystals to make it ready again.
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -22,8 +23,15 @@ namespace Game.Tests
         public GameServer.Server Server { get; private set; }
         public string Folder { get; private set; }
 
+        // What the game and its stand-ins logged since the boot began.
+        readonly List<string> _log = new List<string>();
+
         public GameSession()
         {
+            Application.logMessageReceived += (message, stackTrace, type) =>
+            {
+                lock (_log) _log.Add(message);
+            };
             Folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             var resources = Path.Combine(Folder, "Resources");
             var serverData = Path.Combine(Folder, "server");
@@ -45,6 +53,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", Path.Combine(Folder, "persistent"));
 
             Server = GameServer.Server.Start(Path.Combine(serverData, "settings.json"));
+            // The tests share one farm: the neighbour acts on it only where a test asks him to.
+            Server.Settings.NeighbourActsAfterSeconds = 0;
             // As Start does: the game's assemblies loaded, so that the scene's scripts are found by name.
             AppDomain.CurrentDomain.Load("Game");
             AppDomain.CurrentDomain.Load("Plugins");
@@ -95,6 +105,17 @@ namespace Game.Tests
         public string Tree()
         {
             return HostLoop.DescribeTree(null);
+        }
+
+        // Whether a line logged (since the given count of lines) is such.
+        public bool Logged(Func<string, bool> line, int since = 0)
+        {
+            lock (_log) return _log.Skip(since).Any(line);
+        }
+
+        public int LogCount
+        {
+            get { lock (_log) return _log.Count; }
         }
 
         public void Dispose()

@@ -90,6 +90,30 @@ namespace Game.Tests
             _game.RunUntil(() => element.Reviewed, 20);
         }
 
+        // K3: a set whose elements are all the player's: its reward collected, as the dialog's collect
+        // button does, is marked received on the server's answer and shown in the reward window. The
+        // farm as the server holds it is loaded again after.
+        [Fact]
+        public void CollectingAFullSetsRewardShowsItsRewardWindow()
+        {
+            var toolbox = _game.Toolbox;
+            var customize = toolbox.PlayerObserverData.CustomizeManagerItem;
+            var set = customize.RowsSetItems.Values.First(x => !x.RewardForSetReceived);
+            set.CustomizeSetType.SetElements.ForEach(x => customize.GetSetElementItem(x).Receive());
+            try
+            {
+                customize.CollectReward(set);
+                _game.RunUntil(() => customize.RowsSetItems[set.CustomizeSetType.Id].RewardForSetReceived, 20);
+                Assert.True(toolbox.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(RequirementRewardWindowDialogController)));
+            }
+            finally
+            {
+                toolbox.UserInterfacesManager.CloseAll();
+                toolbox.GoHome();
+                _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+            }
+        }
+
         // L5: a rewarded video watched for the altar's minigame energy (the altar dialog's watch-ad
         // button): when it ends, the server's answer adds the altar's advertisement energy.
         [Fact]
@@ -200,6 +224,28 @@ namespace Game.Tests
             _game.RunUntil(() => Flash("CrystalsPanel") == 0f, 5);
 
             Assert.Equal(before + 1, Owned(crystal));
+        }
+
+        // M1: at the start the push service's token is registered with PlayFab.
+        [Fact]
+        public void ThePushTokenIsRegisteredAtTheStart()
+        {
+            Assert.True(_game.Logged(x => x == "PlayFab: Push Registration Successful"));
+        }
+
+        // M2: a pack's purchase started is reported to the analytics.
+        [Fact]
+        public void AStartedPurchaseIsReportedToTheAnalytics()
+        {
+            OpenCurrencyDialogAtFirstPack();
+            var since = _game.LogCount;
+
+            _game.Host(Start.Program.Click(FirstPack + "/BuyForRealButton/_button"));
+            _game.Wait(1);
+
+            Assert.True(_game.Logged(x => x.StartsWith("[Kongregate analytics] StartPurchase "), since));
+            _game.Host(Start.Program.Click(BuyCurrencyDialog + "/TitleView/CloseButton"));
+            _game.RunUntil(() => !Shown(BuyCurrencyDialog), 10);
         }
 
         // Opens the first offer that the HUD shows; answers it.

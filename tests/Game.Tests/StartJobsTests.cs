@@ -93,8 +93,8 @@ namespace Game.Tests
             Assert.Single(HostLoop.FindByPath("UI Root").transform.Cast<Transform>(), t => t.name == "MainPanel(Clone)");
         }
 
-        // A5: an answer under the server's technical work holds the query back; it is sent again
-        // after the seconds the answer names, and its real answer comes then.
+        // A5: a query answered under the server's technical work is held back and sent again after
+        // the seconds the answer names, until the work is over; its real answer comes then.
         [Fact]
         public void AQueryAnsweredWithMaintenanceIsSentAgainLater()
         {
@@ -102,13 +102,14 @@ namespace Game.Tests
             var updated = false;
             System.Action onUpdated = () => updated = true;
             quests.OnUpdated += onUpdated;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
 
-            _game.Server.StartMaintenance(1);
+            _game.Server.StartMaintenance(2);
             quests.Fetch();
-            _game.RunUntil(() => _game.Server.MaintenanceAnswersLeft == 0, 10);
-            Assert.False(updated);
-            _game.RunUntil(() => updated, 10);
+            _game.RunUntil(() => updated, 15);
             quests.OnUpdated -= onUpdated;
+
+            Assert.True(clock.Elapsed.TotalSeconds >= 2);
         }
     }
 }

@@ -137,6 +137,33 @@ namespace Game.Tests
             CloseDialogs();
         }
 
+        // G5 (the seller's side), G2: goods put on sale are bought by the neighbour after the seconds
+        // the server's settings give (the server's push): the cell shows them sold to him; a click on
+        // it collects its coins and empties it.
+        [Fact]
+        public void TheNeighbourBuysGoodsOnSaleAndTheirCoinsAreCollected()
+        {
+            var coins = Toolbox.AdminData.ResourceTypes.CoinsType;
+            var cell = Shop.Cells.First(c => c.State == RoadsideShopCellState.EMPTY);
+            _game.Server.Settings.NeighbourActsAfterSeconds = 1;
+            try
+            {
+                Shop.SellItem(new Requirement(Resource("Apple"), 1), 5, cell);
+                _game.RunUntil(() => cell.State == RoadsideShopCellState.SOLD, 20);
+            }
+            finally
+            {
+                _game.Server.Settings.NeighbourActsAfterSeconds = 0;
+            }
+            Assert.Equal("2", cell.BuyerId.Value);
+
+            var before = Owned(coins);
+            var view = OpenShop();
+            Click(CellView(view, cell).RewardCell.Button);
+            _game.RunUntil(() => cell.State == RoadsideShopCellState.EMPTY && Owned(coins) == before + 5, 20);
+            CloseDialogs();
+        }
+
         // G3: the advert medal dropped on a cell on sale: the cell is advertised and the next advert
         // waits out the cooldown; the cooldown bought off with crystals (speed-up button, confirmed).
         [Fact]

@@ -161,12 +161,19 @@ namespace Game.Tests
 
             _game.Host(Start.Program.Tap("ZonesParent/Zone3/Clouds"));
             _game.RunUntil(() => GameObject.Find("UnlockZone(Clone)") != null, 10);
+            var zoneTask = toolbox.PlayerObserverData.QuestItems.Rows.Values.SelectMany(q => q.GetActualTasks()).First(t => t.TargetType == QuestTaskTarget.ZoneOpen);
+            var fetched = false;
+            System.Action onFetched = () => fetched = true;
+            toolbox.PlayerObserverData.QuestItems.OnUpdated += onFetched;
             _game.Host(Start.Program.Click(HostLoop.PathOf(GameObject.Find("UnlockZone(Clone)/OpenZoneButton"))));
-            _game.RunUntil(() => zone.IsOpened, 20);
+            _game.RunUntil(() => zone.IsOpened && fetched, 20);
+            toolbox.PlayerObserverData.QuestItems.OnUpdated -= onFetched;
 
             Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
             Assert.False(HostLoop.FindByPath("ZonesParent/Zone3").activeInHierarchy);
             Assert.Null(GameObject.Find("UnlockZone(Clone)"));
+            // C6: the quest task of opening a zone is done, and the quests fetched after it keep it done.
+            Assert.True(zoneTask.IsCompleted);
         }
 
         // H2: the zone panel's buy-level button, confirmed, spends the level's cost and makes the zone available on the server's answer.
@@ -195,14 +202,15 @@ namespace Game.Tests
             }
         }
 
-        // H4: when the garbage generation's time comes the server is asked, and the garbage it generated stands on the field.
+        // H4: when the garbage generation's time comes the server is asked, and the garbage it generated stands on a free place of the field, where a touch reaches it.
         [Fact]
-        public void GarbageGeneratedOverTimeStandsOnTheField()
+        public void GarbageGeneratedOverTimeStandsOnAFreePlace()
         {
-            var place = new Assets.Common.Vector3(2, 2, 0);
-            _game.RunUntil(() => _game.Toolbox.DynamicData.GarbageItems.Rows.Values.Any(g => g.Position == place) && Object(place) != null, 20);
+            var given = _game.Server.ReadPlayerData().GarbageItems.Select(g => g.Id).ToList();
+            GarbageItem garbage = null;
+            _game.RunUntil(() => (garbage = _game.Toolbox.DynamicData.GarbageItems.Rows.Values.FirstOrDefault(g => !given.Contains(g.Id))) != null, 20);
 
-            Assert.DoesNotContain(_game.Toolbox.DynamicData.GarbageItems.Rows.Values, g => g.Position == place && g.Id <= 3);
+            Assert.Same(Assets.Arch.Mvc.Item.FindExistingController(garbage, typeof(GarbageController)).GameObject, Object(garbage.Position));
         }
 
         // H6: a blocked location point's restore toolbar spends the toll and starts the restore; sped up and touched, the point is restored and its reward drops.

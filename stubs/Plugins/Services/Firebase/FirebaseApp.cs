@@ -1,5 +1,5 @@
 // Stand-in for the Firebase SDK's app object (a Google service these machines lack): there is
-// nothing to fix, so the dependency check answers Available at once.
+// nothing to fix, so the dependency check answers Available at once, and Messaging starts.
 using System.Threading.Tasks;
 
 namespace Firebase
@@ -14,6 +14,7 @@ namespace Firebase
     {
         public static Task<DependencyStatus> CheckAndFixDependenciesAsync()
         {
+            Messaging.FirebaseMessaging.Start();
             return Task.FromResult(DependencyStatus.Available);
         }
     }

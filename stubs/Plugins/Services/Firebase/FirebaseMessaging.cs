@@ -1,5 +1,6 @@
-// Stand-in for Firebase Cloud Messaging (a push service these machines lack): no push service
-// reaches this machine, so no token and no message ever arrives.
+// Stand-in for Firebase Cloud Messaging (a push service these machines lack): when it starts it
+// issues this device's registration token; no push service reaches this machine, so no message
+// ever arrives.
 using System;
 
 namespace Firebase.Messaging
@@ -8,6 +9,14 @@ namespace Firebase.Messaging
     {
         public static event EventHandler<TokenReceivedEventArgs> TokenReceived;
         public static event EventHandler<MessageReceivedEventArgs> MessageReceived;
+
+        internal static void Start()
+        {
+            if (TokenReceived != null)
+            {
+                TokenReceived(null, new TokenReceivedEventArgs("device-token-" + Environment.MachineName));
+            }
+        }
     }
 
     public sealed class TokenReceivedEventArgs : EventArgs

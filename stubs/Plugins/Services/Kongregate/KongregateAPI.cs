@@ -1,7 +1,9 @@
 // Stand-in for the Kongregate mobile SDK (namespace Kongregate; an online service these machines
 // lack). The player is a guest until the Kongregate window is opened, where the player signs in as
-// the one Kongregate user (1001); analytics events and purchase reports are recorded nowhere.
+// the one Kongregate user (1001); analytics events and purchase reports are printed to the log.
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Kongregate
@@ -43,14 +45,28 @@ namespace Kongregate
     {
         public void AddEvent(string name, Dictionary<string, object> fields)
         {
+            Debug.Log("[Kongregate analytics] AddEvent " + name + " " + Describe(fields));
         }
 
         public void StartPurchase(string productId, int quantity, Dictionary<string, object> fields)
         {
+            Debug.Log("[Kongregate analytics] StartPurchase " + productId + " x" + quantity + " " + Describe(fields));
         }
 
         public void FinishPurchase(string resultCode, string transactionId, Dictionary<string, object> fields, string dataSignature = null)
         {
+            Debug.Log("[Kongregate analytics] FinishPurchase " + resultCode + " " + transactionId + " " + Describe(fields) + (dataSignature != null ? " signature " + dataSignature : string.Empty));
+        }
+
+        private static string Describe(Dictionary<string, object> fields)
+        {
+            List<string> pairs = new List<string>();
+            foreach (KeyValuePair<string, object> pair in fields ?? new Dictionary<string, object>())
+            {
+                IEnumerable elements = pair.Value is string ? null : pair.Value as IEnumerable;
+                pairs.Add(pair.Key + "=" + (elements != null ? "[" + string.Join(", ", elements.Cast<object>()) + "]" : pair.Value));
+            }
+            return "{" + string.Join(", ", pairs.ToArray()) + "}";
         }
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for Stan's Assets Android native notification types (a device service these machines
-// lack): this machine is no Android device, so channels and scheduled notifications are recorded
-// nowhere.
+// lack): this machine is no Android device, so channels are recorded nowhere and a notification
+// scheduled is printed to the log.
 using System;
 
 namespace SA.Android.OS
@@ -73,6 +73,7 @@ namespace SA.Android.App
 
         public static void Schedule(AN_NotificationRequest request)
         {
+            UnityEngine.Debug.Log("[Notification] Schedule " + request.Identifier + " in " + request.Trigger.Delay.TotalSeconds + " s: " + request.Content.ContentTitle + ": " + request.Content.ContentText);
         }
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for Stan's Assets iOS native notification types (a device service these machines lack):
-// permission requests, badges and notifications are recorded nowhere and nothing is ever received.
+// permission requests and badges are recorded nowhere, cancelling every notification is printed to
+// the log, and nothing is ever received.
 using System;
 using UnityEngine;
 
@@ -27,6 +28,7 @@ public class ISN_LocalNotificationsController
 
     public void CancelAllLocalNotifications()
     {
+        Debug.Log("[Notification] CancelAll");
     }
 
     public void ApplicationIconBadgeNumber(int badges)
