@@ -38,7 +38,8 @@ namespace Game.Tests
             Assert.Equal(before - seed.Count, toolbox.RequirementsManager.CalculateOwnedCount(seed, true));
         }
 
-        // D2: the ripening toolbar's boost button on a growing bed (a bed is planted first where none grows).
+        // D2: a growing bed's crop touched opens its ripening toolbar; its boost button, confirmed,
+        // speeds it up (a bed is planted first where none grows).
         [Fact]
         public void BoostingABedSpendsCrystalsAndRipensItOnTheServersAnswer()
         {
@@ -55,8 +56,13 @@ namespace Game.Tests
             var crystals = toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CrystallsType);
             var before = crystals.Count;
             var cost = toolbox.AdminData.GameConstant.CalculateBoostCost(bed.TimeToFinish);
+            var crop = Assets.Arch.Mvc.Item.FindExistingController(bed.CurrentPlanterable, typeof(PlanterableController)).GameObject;
+            const string boost = "UI Root/DialogsParent/BasicBoostToolbar(Clone)#1/Button/_button";
 
-            bed.BoostProduction();
+            Assert.True(crop.GetComponent<Assets.Arch.Events.InputListener>().InputEvent(new Assets.Arch.Events.PushEvent(Camera.main.WorldToScreenPoint(crop.transform.position))));
+            _game.RunUntil(() => HostLoop.FindByPath(boost) != null && HostLoop.FindByPath(boost).activeInHierarchy, 10);
+            _game.Host(Start.Program.Click(boost));
+            _game.Host(Start.Program.Click(boost));
             _game.RunUntil(() => bed.IsReadyForCollecting, 20);
 
             Assert.True(cost > 0);
@@ -290,6 +296,41 @@ namespace Game.Tests
             _game.RunUntil(() => tree.WasRestoringConfirmed, 10);
             Assert.False(tree.CalledForHelp);
             Assert.Null(tree.PlayerWhoRestoredPlant);
+        }
+
+        // D7, B3: the neighbour answers the player's call for help on a dead tree after the seconds the
+        // server's settings give (the server's push): the tree revives with him as its helper, his
+        // data from the server. The farm as the server holds it is loaded before where no dead tree
+        // waits for a call, and again after.
+        [Fact]
+        public void TheNeighbourAnswersACallForHelpOnADeadTree()
+        {
+            var toolbox = _game.Toolbox;
+            if (!toolbox.DynamicData.PlantItems.Rows.Values.Any(p => p.IsTreeDead && !p.CalledForHelp))
+            {
+                LoadFarmAgain();
+            }
+            var tree = toolbox.DynamicData.PlantItems.Rows.Values.First(p => p.IsTreeDead && !p.CalledForHelp);
+            _game.Server.Settings.NeighbourActsAfterSeconds = 1;
+            try
+            {
+                TapTreeAndClick(tree, "CallHelpButton");
+                _game.RunUntil(() => !tree.IsTreeDead && tree.PlayerWhoRestoredPlant != null, 20);
+                Assert.Equal("Neighbour", tree.PlayerWhoRestoredPlant.Name);
+            }
+            finally
+            {
+                _game.Server.Settings.NeighbourActsAfterSeconds = 0;
+                toolbox.UserInterfacesManager.CloseAll();
+                LoadFarmAgain();
+            }
+        }
+
+        void LoadFarmAgain()
+        {
+            var toolbox = _game.Toolbox;
+            toolbox.GoHome();
+            _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
         }
 
         // D12: a tap on the ready totem collects its elements and starts the next cycle; its boost

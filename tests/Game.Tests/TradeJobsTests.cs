@@ -137,6 +137,33 @@ namespace Game.Tests
             CloseDialogs();
         }
 
+        // G5 (the seller's side), G2: goods put on sale are bought by the neighbour after the seconds
+        // the server's settings give (the server's push): the cell shows them sold to him; a click on
+        // it collects its coins and empties it.
+        [Fact]
+        public void TheNeighbourBuysGoodsOnSaleAndTheirCoinsAreCollected()
+        {
+            var coins = Toolbox.AdminData.ResourceTypes.CoinsType;
+            var cell = Shop.Cells.First(c => c.State == RoadsideShopCellState.EMPTY);
+            _game.Server.Settings.NeighbourActsAfterSeconds = 1;
+            try
+            {
+                Shop.SellItem(new Requirement(Resource("Apple"), 1), 5, cell);
+                _game.RunUntil(() => cell.State == RoadsideShopCellState.SOLD, 20);
+            }
+            finally
+            {
+                _game.Server.Settings.NeighbourActsAfterSeconds = 0;
+            }
+            Assert.Equal("2", cell.BuyerId.Value);
+
+            var before = Owned(coins);
+            var view = OpenShop();
+            Click(CellView(view, cell).RewardCell.Button);
+            _game.RunUntil(() => cell.State == RoadsideShopCellState.EMPTY && Owned(coins) == before + 5, 20);
+            CloseDialogs();
+        }
+
         // G3: the advert medal dropped on a cell on sale: the cell is advertised and the next advert
         // waits out the cooldown; the cooldown bought off with crystals (speed-up button, confirmed).
         [Fact]
@@ -631,27 +658,59 @@ namespace Game.Tests
             Assert.Equal(crystalsBefore - Ceremony.CeremonyType.TollForChangeGuestsOnTable[0].Count, Owned(crystals));
         }
 
-        // G14: friends' help called on a slot of a table (where the first table was helped already,
-        // on its new guests' order): the slot shows the call.
+        // G13: a served table's tea drinking sped up from the pavilion's dialog: the consume state's
+        // boost button asks the server, whose answer ends the drinking (the next guests come).
+        [Fact]
+        public void SpeedingUpATablesTeaDrinkingEndsIt()
+        {
+            RestoredCeremony();
+            var table = Table(1);
+            (Item.FindExistingController(Ceremony) as CeremonyController).Interact(null);
+            _game.Wait(1);
+            const string player = "UI Root/DialogsParent/CeremonyDialogView(Clone)#1/PlayerView";
+            try
+            {
+                _game.Host(Start.Program.Click(player + "/_serveOrderState/_serveButton"));
+                _game.RunUntil(() => table.State == CeremonyTableState.CONSUMING && !Ceremony.IsBlocked, 20);
+                _game.Wait(1);
+                _game.Host(Start.Program.Click(player + "/_consumeState/_boostButton"));
+                _game.RunUntil(() => Table(1) != table && !Ceremony.IsBlocked, 20);
+            }
+            finally
+            {
+                CloseDialogs();
+            }
+        }
+
+        // G14: friends' help called from the ask button of a slot of a table without help (the first
+        // table gets new guests where it has help): the slot shows the call, and no slot of the table
+        // offers to ask again.
         [Fact]
         public void CallingHelpForACeremonyTableSlot()
         {
             RestoredCeremony();
-            var table = Ceremony.Tables.First();
-            if (table.Slots.Any(s => s.Helper != null))
+            var table = Table(1);
+            if (table.HaveAskingOrAskedHelp())
             {
-                Ceremony.CeremonyChangeGuestsOnTable(table.TypeId);
-                _game.RunUntil(() => Ceremony.Tables.First() != table && !Ceremony.IsBlocked, 20);
-                table = Ceremony.Tables.First();
+                Ceremony.CeremonyChangeGuestsOnTable(1);
+                _game.RunUntil(() => Table(1) != table && !Ceremony.IsBlocked, 20);
+                table = Table(1);
             }
-            var slot = table.Slots.First();
-            if (!table.HaveAskingOrAskedHelp())
+            (Item.FindExistingController(Ceremony) as CeremonyController).Interact(null);
+            _game.Wait(1);
+            const string order = "UI Root/DialogsParent/CeremonyDialogView(Clone)#1/PlayerView/_serveOrderState";
+            try
             {
-                Ceremony.CeremonyCallHelpForSlot(slot);
-                _game.RunUntil(() => slot.HelpRequested && !Ceremony.IsBlocked, 20);
-            }
+                _game.Host(Start.Program.Click(order + "/_slotHelpButtons (1)"));
+                _game.RunUntil(() => table.Slots[1].HelpRequested && !Ceremony.IsBlocked, 20);
+                _game.Wait(1);
 
-            Assert.True(Ceremony.HasSlotsWithHelpRequested());
+                Assert.False(HostLoop.FindByPath(order + "/_slotHelpButtons").activeSelf);
+            }
+            finally
+            {
+                CloseDialogs();
+            }
         }
 
         // G14: the restored pavilion's first table comes with a slot the neighbour helped; its thank
