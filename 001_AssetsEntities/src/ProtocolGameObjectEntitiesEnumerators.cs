@@ -53,8 +53,6 @@ namespace Assets.Entities
         FRIEND_INVITED = 2,        
         [ProtoEnum(Name = "FRIEND_FRIEND", Value = 3)]
         FRIEND_FRIEND = 3,        
-        [ProtoEnum(Name = "FRIEND_REQUEST_ARRIVED_BY_ACTIVE_USER", Value = 4)]
-        FRIEND_REQUEST_ARRIVED_BY_ACTIVE_USER = 4,        
 	}
     [ProtoContract(Name = "FriendFunction")]
     public enum FriendFunction

@@ -234,7 +234,7 @@ public class CommunityMemberView : MonoBehaviour
         {
             key = "Air_Temple_Community_Member_Rank_Master_Label";
         }
-        else if (role == CommunityRole.APPRENTICE) 
+        else if (role == CommunityRole.REGULAR) 
         {
             key = "Air_Temple_Community_Member_Rank_Regular_Label";
         }

@@ -88,7 +88,8 @@ namespace Game.Tests
             CloseSettings();
         }
 
-        // B6: another avatar picked in the profile's grid is set on the server's answer.
+        // B6: another avatar picked in the profile's grid is set on the server's answer, and the open
+        // dialog marks it.
         [Fact]
         public void PickingAnotherAvatarSetsItOnTheServersAnswer()
         {
@@ -103,6 +104,40 @@ namespace Game.Tests
             // The cells share one name, so the click goes to the object itself, as the host's click does.
             cell.Button.gameObject.SendMessage("OnClick");
             _game.RunUntil(() => player.AvatarName == avatars[index], 10);
+            _game.RunUntil(() =>
+            {
+                var shown = view.ProfileAvatarsGrid.GetComponentsInChildren<SettingsAvatarView>();
+                return shown.Count(x => x.IsSelectedObject.activeSelf) == 1 && shown[shown.Length - avatars.Count + index].IsSelectedObject.activeSelf;
+            }, 10);
+            CloseSettings();
+        }
+
+        // B4: the options' and the community's link buttons open the pages the settings file names.
+        [Fact]
+        public void TheSettingsLinkButtonsOpenTheirPages()
+        {
+            OpenSettings();
+            var opened = new System.Collections.Generic.List<string>();
+            System.Action<string, string, LogType> listener = (text, stack, type) =>
+            {
+                if (text.StartsWith("OpenURL: ")) opened.Add(text.Substring("OpenURL: ".Length));
+            };
+            Application.logMessageReceived += listener;
+            try
+            {
+                foreach (var button in new[] { "OptionsFAQButton", "OptionsSupportButton", "OptionsPrivacyPolicyButton", "OptionsTermOfUseButton", "CommunityTwitterButton", "CommunityFacebookButton", "CommunityInstagramButton", "CommunityYoutubeButton" })
+                {
+                    _game.Host(Start.Program.Click(Settings + "/" + button));
+                }
+            }
+            finally
+            {
+                Application.logMessageReceived -= listener;
+            }
+
+            var settings = _game.Toolbox.Settings;
+            Assert.Equal(new[] { settings.FAQUrl, settings.SupportUrl, settings.PrivacyPolicyUrl, settings.TermsOfUseUrl, settings.TwitterUrl, settings.FacebookUrl, settings.InstagramUrl, settings.YoutubeUrl }, opened);
+            Assert.All(opened, x => Assert.StartsWith("https://", x));
             CloseSettings();
         }
 
@@ -210,7 +245,8 @@ namespace Game.Tests
         }
 
         // C2: experience up to the level's amount makes the panel ask for the level up; the server's
-        // answer raises the level and shows the level-up dialog, whose confirm button gives its coins.
+        // answer raises the level and shows the level-up dialog, whose share button shares the new
+        // level (after the Facebook login) and whose confirm button gives its coins.
         [Fact]
         public void ReachingTheLevelsExperienceRaisesTheLevelOnTheServersAnswer()
         {
@@ -225,6 +261,24 @@ namespace Game.Tests
             _game.RunUntil(() => player.Level == level + 1 && Shown("UI Root/DialogsParent/LevelUpDialog(Clone)"), 10);
             var panel = HostLoop.FindByPath("UI Root/DialogsParent/LevelUpDialog(Clone)").GetComponentInChildren<LevelUpDialogPanel>();
             Assert.Equal((level + 1).ToString(), panel.LevelLabel.text);
+
+            var shared = new System.Collections.Generic.List<string>();
+            System.Action<string, string, LogType> listener = (text, stack, type) =>
+            {
+                if (text.StartsWith("Facebook: shared ")) shared.Add(text);
+            };
+            Application.logMessageReceived += listener;
+            try
+            {
+                panel.ShareButton.gameObject.SendMessage("OnClick");
+                _game.RunUntil(() => shared.Count > 0, 10);
+            }
+            finally
+            {
+                Application.logMessageReceived -= listener;
+            }
+            Assert.StartsWith("Facebook: shared http://share-host.example/share/level_up.jpg", shared.Single());
+            toolbox.AllSocialNetworksManager.FacebookManager.LogOut();
 
             var expected = coins.Count + int.Parse(panel.CoinsCountLabel.text);
             _game.Host(Start.Program.Click(HostLoop.PathOf(panel.ConfirmButton.gameObject)));
@@ -251,38 +305,42 @@ namespace Game.Tests
             CloseQuest();
         }
         // B1: the profile's Facebook button logs the player in and links the account on the server;
-        // the first link's answer gives the reward the admin data sets, a later one nothing.
+        // the first link's answer gives the reward the admin data sets and then marks the account
+        // linked with no reward offered; a later link gives nothing.
         [Fact]
         public void TheFacebookButtonLinksTheAccountAndTheFirstLinkGivesItsReward()
         {
             var toolbox = _game.Toolbox;
             var flags = toolbox.PlayerObserverData.PlayerData.Flags;
             var reward = toolbox.AdminData.PlayerDataType.RewardForAutorisingInFacebook[0];
+            var facebook = toolbox.AllSocialNetworksManager.FacebookManager;
+            // A player who has never linked Facebook (an earlier share may have linked it).
+            facebook.LogOut();
+            flags.FirstTimeAuthorisedInFacebook = false;
             var before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
-            var first = !flags.FirstTimeAuthorisedInFacebook;
             var view = OpenSettings();
 
             _game.Host(Start.Program.Click(Settings + "/ProfileTabButton"));
             _game.Host(Start.Program.Click(Settings + "/ProfileFacebookButton"));
-            Assert.True(view.ProfileFacebookDoneObject.activeSelf);
-            if (first)
-            {
-                _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 10);
-            }
-            else
-            {
-                _game.Wait(1);
-                Assert.Equal(before, toolbox.RequirementsManager.CalculateOwnedCount(reward, true));
-            }
+            _game.RunUntil(() => view.ProfileFacebookDoneObject.activeSelf && toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 10);
             Assert.True(flags.FirstTimeAuthorisedInFacebook);
+            Assert.False(view.ProfileFacebookRewardObject.activeSelf);
 
-            toolbox.AllSocialNetworksManager.FacebookManager.LogOut();
+            facebook.LogOut();
             Assert.False(view.ProfileFacebookDoneObject.activeSelf);
+            // The marks follow the link's answer: once shown, the answer gave nothing.
+            _game.Host(Start.Program.Click(Settings + "/ProfileFacebookButton"));
+            _game.RunUntil(() => view.ProfileFacebookDoneObject.activeSelf, 10);
+            Assert.Equal(before + reward.Count, toolbox.RequirementsManager.CalculateOwnedCount(reward, true));
+
+            facebook.LogOut();
             CloseSettings();
         }
 
-        // B2: linking a Kongregate account that has a farm of its own asks which account to keep; the
-        // one chosen is loaded from the server, and its link then gives the first link's reward.
+        // B1, B2: the main panel's Kongregate button signs in through the SDK, which links the account;
+        // one that has a farm of its own asks which account to keep; the one chosen is loaded from the
+        // server, and its link then gives the first link's reward, after which the settings mark the
+        // account linked with no reward offered.
         [Fact]
         public void LinkingASocialAccountWithItsOwnFarmLetsThePlayerChooseOne()
         {
@@ -290,9 +348,7 @@ namespace Game.Tests
             var toolbox = _game.Toolbox;
             // The drops still flying land before the farm is loaded again.
             _game.Wait(3);
-            OpenSettings();
-            _game.Host(Start.Program.Click(Settings + "/ProfileTabButton"));
-            _game.Host(Start.Program.Click(Settings + "/ProfileKongregateButton"));
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/KongregateButton"));
             _game.RunUntil(() => Shown(dialog), 10);
             var view = HostLoop.FindByPath(dialog).GetComponent<SelectAccountDialogView>();
             Assert.Equal(toolbox.PlayerObserverData.PlayerData.Level.ToString(), view.FirstAccount.LevelLabel.text);
@@ -300,9 +356,14 @@ namespace Game.Tests
             Assert.Equal("4", view.SecondAccount.LevelLabel.text);
 
             _game.Host(Start.Program.Click(HostLoop.PathOf(view.SecondAccount.SelectButton.gameObject)));
-            _game.RunUntil(() => !Shown(dialog) && !Shown(Settings) && toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+            _game.RunUntil(() => !Shown(dialog) && toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
             _game.RunUntil(() => toolbox.PlayerObserverData.PlayerData.Flags.FirstTimeAuthorisedInKongregate, 10);
             _game.Wait(3);
+            var settings = OpenSettings();
+            _game.Host(Start.Program.Click(Settings + "/ProfileTabButton"));
+            Assert.True(settings.ProfileKongregateDoneObject.activeSelf);
+            Assert.False(settings.ProfileKongregateRewardObject.activeSelf);
+            CloseSettings();
         }
 
         // B3: a helper known by their inner id is resolved by the server (their ids of the player's

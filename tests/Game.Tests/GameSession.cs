@@ -59,6 +59,14 @@ namespace Game.Tests
             Wait(1);
             Host(Start.Program.Click(intro + "/ConfirmNameChangingButton"));
             RunUntil(() => Toolbox.Instance != null && Toolbox.Instance.ContentIsLoaded, 60);
+            // A2, B5: after the first load the name given in the intro is the player's.
+            RunUntil(() => Toolbox.Instance.PlayerObserverData.PlayerData.Nickname == PlayerData.TrimPlayerNickname(PlayerPrefsData.PlayerNickname), 20);
+        }
+
+        // The server stand-in started again on its ports, as after it was stopped (A5).
+        public void StartServerAgain()
+        {
+            Server = GameServer.Server.Start(Path.Combine(Folder, "server", "settings.json"));
         }
 
         // Runs one of the host's typed commands, a step a frame, as Start does.

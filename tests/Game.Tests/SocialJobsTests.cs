@@ -41,25 +41,27 @@ namespace Game.Tests
             _game.RunUntil(() => !Shown(FriendsDialog), 10);
         }
 
-        // J2: a search by nickname answers the players whose name holds it.
+        // J2: the suggested-friends tab's search, its field filled as the keyboard fills it, shows the
+        // card of the player whose name holds the nickname; the clear button brings the suggestions back.
         [Fact]
-        public void ASearchByNicknameFindsThePlayer()
+        public void TheFriendsDialogsSearchShowsThePlayerFoundByNickname()
         {
-            var friends = _game.Toolbox.FriendsManager;
-            List<FriendableItem_Proto> found = null;
-            System.Action<List<FriendableItem_Proto>, bool> listener = (users, _) => found = users;
-            friends.OnSetSearchResults += listener;
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/FriendsDialogButton"));
+            _game.Host(Start.Program.Click(FriendsDialog + "/TabSujestingFriends/Button"));
+            var view = HostLoop.FindByPath(FriendsDialog).GetComponent<FriendsDialogView>();
             try
             {
-                friends.SearchByNickname("gard" + (friends.LastSearchedNickname == "gard" ? "e" : string.Empty));
-                _game.RunUntil(() => found != null, 20);
+                view.OneLineSearchInput.value = "gard";
+                _game.Host(Start.Program.Click(FriendsDialog + "/OneLineSearchButtonConfirm"));
+                _game.RunUntil(() => ShownCardNames(view).SequenceEqual(new[] { "Gardener" }), 20);
+
+                _game.Host(Start.Program.Click(FriendsDialog + "/OneLineSearchButtonClear"));
+                Assert.Equal(_game.Toolbox.FriendsManager.SujestingFriends.Select(x => x.Name), ShownCardNames(view));
             }
             finally
             {
-                friends.OnSetSearchResults -= listener;
+                CloseFriendsDialog();
             }
-
-            Assert.Equal(new[] { "Gardener" }, found.Select(x => x.Name));
         }
 
         // J2: an empty nickname is not searched for.
@@ -85,16 +87,73 @@ namespace Game.Tests
             Assert.Equal(last, friends.LastSearchedNickname);
         }
 
-        // J3: an invitation sent to a suggested player marks the request as sent by the player.
+        // J3: a suggested player's invite button sends the invitation; its answer marks it sent by the
+        // player: the card offers to invite no more, and the invitations list holds the player.
         [Fact]
         public void AnInvitationMarksTheRequestAsSent()
         {
             var friends = _game.Toolbox.FriendsManager;
             _game.RunUntil(() => friends.SujestingFriends.Count > 0, 20);
             var player = friends.SujestingFriends.Last();
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/FriendsDialogButton"));
+            _game.Host(Start.Program.Click(FriendsDialog + "/TabSujestingFriends/Button"));
+            try
+            {
+                var card = HostLoop.FindByPath(FriendsDialog + "/OneLineGrid").GetComponentsInChildren<FriendsDialogFriendCardView>().Last();
+                // The cards share their names, so the click goes to the object itself, as the host's click does.
+                card.TreeButtonView.Button.gameObject.SendMessage("OnClick");
+                _game.RunUntil(() => player.Friendship == FriendableItem.FriendshipStatusType.InvitedByActiveUser, 20);
+                Assert.False(card.TreeButtonView.gameObject.activeSelf);
+                Assert.Contains(player, friends.Invitations);
+            }
+            finally
+            {
+                CloseFriendsDialog();
+            }
+        }
 
-            friends.SendInvitation(player.Id);
-            _game.RunUntil(() => player.FriendshipStatus.Type == FriendFriendshipStatusType.FRIEND_REQUEST_ARRIVED_BY_ACTIVE_USER, 20);
+        // J3: a friend's remove button asks to confirm; the confirm removes the friend on the server's
+        // answer, and the friend's card leaves the friends tab.
+        [Fact]
+        public void ConfirmingAFriendsRemovalTakesTheFriendOut()
+        {
+            var friends = _game.Toolbox.FriendsManager;
+            _game.RunUntil(() => friends.SujestingFriends.Count > 0, 20);
+            // A friend of the player's, as the friends list's answer brings one.
+            friends.GetAllFriendsServerAnswer(new List<FriendableItem_Proto>
+            {
+                new FriendableItem_Proto { Id = new UserId_Proto { Type = UserIdType.USER_INTERNAL_ID, Value = "4" }, Level = 2, Name = "Orchard", FriendshipStatus = new FriendFriendshipStatus_Proto { Type = FriendFriendshipStatusType.FRIEND_FRIEND } }
+            });
+            var friend = friends.Friends.Single();
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/FriendsDialogButton"));
+            var grid = HostLoop.FindByPath(FriendsDialog + "/TwoLinesGrid");
+            try
+            {
+                // The friends tab's one card; the cards of other tabs share its name.
+                grid.GetComponentsInChildren<FriendsDialogFriendCardView>().Single().RemoveButton.gameObject.SendMessage("OnClick");
+                Assert.True(Shown(FriendsDialog + "/SubpanelConfirmObject"));
+                _game.Host(Start.Program.Click(FriendsDialog + "/SubpanelConfirmYesButton"));
+                _game.RunUntil(() => friend.Friendship == FriendableItem.FriendshipStatusType.Unknown && grid.GetComponentsInChildren<FriendsDialogFriendCardView>().Length == 0, 20);
+                Assert.Empty(friends.Friends);
+                Assert.False(Shown(FriendsDialog + "/SubpanelObject"));
+            }
+            finally
+            {
+                CloseFriendsDialog();
+                friends.GetAllFriends();
+            }
+        }
+
+        void CloseFriendsDialog()
+        {
+            _game.Host(Start.Program.Click(FriendsDialog + "/TitleView/CloseButton"));
+            _game.RunUntil(() => !Shown(FriendsDialog), 10);
+        }
+
+        static List<string> ShownCardNames(FriendsDialogView view)
+        {
+            return view.OneLineGrid.GetComponentsInChildren<FriendsDialogFriendCardView>()
+                .Select(x => x.GetComponentInChildren<FriendAvatarView>().transform.Find("Name").GetComponent<UILabel>().text).ToList();
         }
 
         // J4: on a visited farm the like button likes its owner; the answer's count shows and the
@@ -214,6 +273,77 @@ namespace Game.Tests
             Assert.Contains(player.CurrentCommunity.Members, m => m.Id.Value == player.Id);
             Assert.DoesNotContain(player.CommunityMessages, x => x.Id == invitation.Id);
             LeaveCommunity();
+        }
+
+        // J8: the player who created a community is offered, on a visited farm, to invite its owner;
+        // the invitation goes to the server, whose answer frees the temple again.
+        [Fact]
+        public void ACommunitysCreatorInvitesTheVisitedPlayer()
+        {
+            var toolbox = _game.Toolbox;
+            var player = toolbox.PlayerObserverData.PlayerData;
+            LeaveCommunity();
+            var toll = toolbox.AdminData.GameConstant.CommunityCreateToll[0];
+            toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CoinsType).Count += toll.Count;
+            toolbox.DynamicData.AirTempleItem.TryToCreateCommunity(new CommunityItem(new CommunityItem_Proto { ClosureDegree = ClosureDegree.OPEN, Language = 10, MaxPlayersCount = toolbox.AdminData.GameConstant.CommunityMaxSize, MinLevelToJoin = 1, Title = "Orchard Row", Description = "Our farms" }));
+            _game.RunUntil(() => player.CurrentCommunity != null && !toolbox.DynamicData.AirTempleItem.IsBlocked, 20);
+
+            toolbox.VisitFriend(new FriendableItem(new FriendableItem_Proto { Id = new UserId_Proto { Type = UserIdType.USER_INTERNAL_ID, Value = "2" }, Level = 3, Name = "Neighbour" }), Toolbox.ActionType.None);
+            _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.VisitingFriendPanel != null, 60);
+            const string panel = "UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelVisitingFriend(Clone)";
+            var blocks = new List<bool>();
+            System.Action<bool> onBlock = blocks.Add;
+            var temple = toolbox.DynamicData.AirTempleItem;
+            temple.Block += onBlock;
+            try
+            {
+                _game.RunUntil(() => Shown(panel + "/_inviteToCommunityButtonParent"), 20);
+                var button = HostLoop.FindByPath(panel + "/_inviteToCommunityButtonParent").GetComponentInChildren<UIButton>();
+                _game.Host(Start.Program.Click(HostLoop.PathOf(button.gameObject)));
+                _game.RunUntil(() => blocks.SequenceEqual(new[] { true, false }), 20);
+            }
+            finally
+            {
+                temple.Block -= onBlock;
+                _game.Host(Start.Program.Click(panel + "/GoHomeButton"));
+                _game.RunUntil(() => toolbox.ContentIsLoaded && !toolbox.isFriendModeActive && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+                _game.Wait(1);
+                LeaveCommunity();
+            }
+        }
+
+        // J8: in the members list of the player's community, a regular member shows the regular rank.
+        [Fact]
+        public void ARegularMemberShowsTheRegularRank()
+        {
+            var toolbox = _game.Toolbox;
+            var temple = toolbox.DynamicData.AirTempleItem;
+            var player = toolbox.PlayerObserverData.PlayerData;
+            LeaveCommunity();
+            temple.CommunityJoin(Communities(temple.CommunityList).First(x => x.Title == "Green Valley"));
+            _game.RunUntil(() => player.CurrentCommunity != null && !temple.IsBlocked, 20);
+            if (!temple.IsRestored)
+            {
+                temple.Restore();
+                _game.RunUntil(() => temple.IsRestored, 20);
+            }
+            // As the temple's NVT opens its dialog.
+            temple.OpenMainDialog();
+            var dialog = (AirTempleDialogController)toolbox.UserInterfacesManager.FindAlreadyOpenDialog(typeof(AirTempleDialogController));
+            try
+            {
+                CommunityMemberView row = null;
+                _game.RunUntil(() => (row = HostLoop.FindByPath("UI Root/DialogsParent").GetComponentsInChildren<CommunityMemberView>()
+                    .FirstOrDefault(x => x.MemberItem != null && x.MemberItem.Id.Value == player.Id)) != null, 10);
+                Assert.Equal(CommunityRole.REGULAR, row.MemberItem.CommunityRole);
+                Assert.Equal("Air_Temple_Community_Member_Rank_Regular_Label", row.transform.Find("_rank").GetComponent<UILocalize>().key);
+            }
+            finally
+            {
+                dialog.Close();
+                _game.Wait(1);
+                LeaveCommunity();
+            }
         }
 
         List<CommunityItem> Communities(System.Action ask)

@@ -110,5 +110,29 @@ namespace Game.Tests
             _game.RunUntil(() => updated, 10);
             quests.OnUpdated -= onUpdated;
         }
+
+        // A5: with the server stopped, the lost-connection message shows and a query waits; once the
+        // server is back, the message's button connects and logs in again, and the query goes out.
+        [Fact]
+        public void TheLostConnectionMessageConnectsAgainAndTheWaitingQueryGoesOut()
+        {
+            const string message = "UI Root/DialogsParent/PopupPanelTextAndButton(Clone)";
+            var toolbox = _game.Toolbox;
+            var quests = toolbox.PlayerObserverData.QuestItems;
+            var updated = false;
+            System.Action onUpdated = () => updated = true;
+            quests.OnUpdated += onUpdated;
+
+            _game.Server.Stop();
+            _game.RunUntil(() => HostLoop.FindByPath(message) != null && !toolbox.IsAutorisedOnServer, 10);
+            quests.Fetch();
+            _game.Wait(1);
+            Assert.False(updated);
+
+            _game.StartServerAgain();
+            _game.Host(Start.Program.Click(message + "/Button"));
+            _game.RunUntil(() => toolbox.IsAutorisedOnServer && updated && HostLoop.FindByPath(message) == null, 20);
+            quests.OnUpdated -= onUpdated;
+        }
     }
 }

@@ -72,11 +72,18 @@ namespace Assets.Entities
                     return;
                 }
                 Toolbox.Instance.UserDataManager.AuthoriseInSocial(Id, true);
-                if (OnLogIn != null)
-                {
-                    OnLogIn();
-                }
             });
+        }
+
+        /// <summary>
+        /// The server linked the account.
+        /// </summary>
+        public void MakeLogIn()
+        {
+            if (OnLogIn != null)
+            {
+                OnLogIn();
+            }
         }
 
         public void LogOut()

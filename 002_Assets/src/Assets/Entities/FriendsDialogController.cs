@@ -941,6 +941,42 @@ namespace Assets.Entities
             _view.TabFriendsList.Button.onClick.Add(new EventDelegate(() => SelectTab(TabType.FriendsList)));
             _view.TabRecentHelpers.Button.onClick.Add(new EventDelegate(() => SelectTab(TabType.RecentHelpers)));
             _view.TabSujestingFriends.Button.onClick.Add(new EventDelegate(() => SelectTab(TabType.SujestingFriends)));
+
+            _view.OneLineSearchButtonConfirm.onClick.Add(new EventDelegate(() => f_manager.SearchByNickname(_view.OneLineSearchInput.value)));
+            _view.OneLineSearchButtonClear.onClick.Add(new EventDelegate(() =>
+            {
+                f_manager.LastSearchedNickname = null;
+                _view.OneLineSearchInput.value = null;
+                UpdateSearchByNicknameResults(null, false);
+            }));
+            _view.SubpanelCloseButton.onClick.Add(new EventDelegate(() => ShowSubpanel(SubpanelType.Hidden, null)));
+            _view.SubpanelInviteButton.onClick.Add(new EventDelegate(() =>
+            {
+                f_manager.SendInvitation(_friendItemToRemove.Id);
+                ShowSubpanel(SubpanelType.Hidden, null);
+            }));
+            _view.SubpanelConfirmYesButton.onClick.Add(new EventDelegate(() =>
+            {
+                f_manager.RemoveFriend(_friendItemToRemove.Id);
+                ShowSubpanel(SubpanelType.Hidden, null);
+            }));
+            _view.SubpanelFriendsLimitCancelButton.onClick.Add(new EventDelegate(() => ShowSubpanel(SubpanelType.Hidden, null)));
+
+            _view.FacebookButton.onClick.Add(new EventDelegate(Toolbox.Instance.AllSocialNetworksManager.FacebookManager.LogIn));
+            _view.KongregateButton.onClick.Add(new EventDelegate(Toolbox.Instance.AllSocialNetworksManager.KongregateManager.LogIn));
+
+            Toolbox.Instance.AllSocialNetworksManager.FacebookManager.OnLogIn += _view.FillSocials;
+            Toolbox.Instance.AllSocialNetworksManager.FacebookManager.OnLogCancel += _view.FillSocials;
+            Toolbox.Instance.AllSocialNetworksManager.FacebookManager.OnLogOut += _view.FillSocials;
+
+            Toolbox.Instance.AllSocialNetworksManager.KongregateManager.OnLogIn += _view.FillSocials;
+            Toolbox.Instance.AllSocialNetworksManager.KongregateManager.OnLogCancel += _view.FillSocials;
+            Toolbox.Instance.AllSocialNetworksManager.KongregateManager.OnLogOut += _view.FillSocials;
+
+            Toolbox.Instance.DynamicData.AirTempleItem.OnCommunityMebershipChanged += CommunityMembershipChanged;
+
+            _view.ScrollViewOneLine.onDragFinished += this.SaveOneLineScrollOffset;
+            _view.ScrollViewTwoLine.onDragFinished += this.SaveTwoLinesScrollOffset;
         }
 
         /// <summary>

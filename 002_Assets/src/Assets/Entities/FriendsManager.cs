@@ -66,7 +66,7 @@ namespace Assets.Entities
             for (int i = 0; i < items.Count; i++)
             {
                 FriendableItem item = items[i];
-                item.FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND_REQUEST_ARRIVED_BY_ACTIVE_USER;
+                item.FriendshipStatus.Type = FriendFriendshipStatusType.FRIEND_INVITED;
                 item.FriendshipStatus.Id = Toolbox.Instance.PlayerObserverData.PlayerData.AsFriendableItem().Id;
                 item.MakeUpdate();
             }

@@ -39,6 +39,7 @@ namespace Assets.Entities
 
         public void Initialise()
         {
+            API.SetEventBundleListener(HandleKongregateEvent);
             if (IsLoggedIn())
             {
                 if (OnLogIn != null)
@@ -63,17 +64,31 @@ namespace Assets.Entities
         public void LogIn()
         {
             API.Mobile.OpenKongregateWindow();
-            if (IsLoggedIn())
-            {
-                Toolbox.Instance.UserDataManager.AuthoriseInSocial(Id, true);
-                if (OnLogIn != null)
-                {
-                    OnLogIn();
-                }
-            }
-            else if (OnLogCancel != null)
+            if (!IsLoggedIn() && OnLogCancel != null)
             {
                 OnLogCancel();
+            }
+        }
+
+        /// <summary>
+        /// A player signed in to Kongregate (from any Kongregate window) is linked on the server.
+        /// </summary>
+        private void HandleKongregateEvent(string eventName, string eventBundle)
+        {
+            if (eventName == KongregateAPI.KONGREGATE_EVENT_USER_CHANGED && IsLoggedIn())
+            {
+                Toolbox.Instance.UserDataManager.AuthoriseInSocial(Id, true);
+            }
+        }
+
+        /// <summary>
+        /// The server linked the account.
+        /// </summary>
+        public void MakeLogIn()
+        {
+            if (OnLogIn != null)
+            {
+                OnLogIn();
             }
         }
 

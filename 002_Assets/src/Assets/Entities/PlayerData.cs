@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Common;
+using Message;
 
 namespace Assets.Entities
 {
@@ -19,6 +20,7 @@ namespace Assets.Entities
         private Assets.Arch.Interop.Timers.TimerListener _dailyChestGenerationTimer;
 
         public event Action<CommunityItem> OnCurrentCommunityWasSet;
+        public event Action OnAvatarWasSet;
 
         public PlayerData(PlayerDataItem_Proto proto)
         {
@@ -227,6 +229,18 @@ namespace Assets.Entities
 
         #endregion
 
+        #region Server queries
+
+        public void ChangeNicknameServerQuery(string nickname)
+        {
+            var proto = new PlayerDataMessage_Proto();
+            proto.Function = PlayerDataFunction.PLAYER_DATA_SET_USERNAME;
+            proto.Username = nickname;
+            RPCDispatcher.Instance.SendDataMessage(MessageModule.PLAYER_DATA, proto);
+        }
+
+        #endregion
+
         #region Server answers
 
         public void ChangeNicknameServerAnswer(string nickname)
@@ -238,6 +252,10 @@ namespace Assets.Entities
         public void SetAvatarServerAnswer(string avatarName)
         {
             _proto.AvatarName = avatarName;
+            if (OnAvatarWasSet != null)
+            {
+                OnAvatarWasSet();
+            }
         }
 
         public void RestorePlantCallHelpAttemptsCountServerAnswer(int restoreTime)

@@ -117,12 +117,21 @@ namespace Assets.Entities
                     _animation.MakeGongsMoving(_panel.UnblockedItemsGrid);
                 });
             }));
+            _panel.ShareButton.onClick.Add(new EventDelegate(() =>
+            {
+                Toolbox.Instance.MusicManager.AudioController.PlaySound("Click");
+                string level = Toolbox.Instance.PlayerObserverData.PlayerData.Level.ToString();
+                Toolbox.Instance.AllSocialNetworksManager.FacebookManager.API_ShareEvent(
+                    string.Format(Localization.Get("share_level_up_name"), level),
+                    string.Format(Localization.Get("share_level_up_description"), level), "http://share-host.example/share/level_up.jpg");
+            }));
         }
 
         public override void UnLinkEvents()
         {
             _panel.ConfirmButton.onClick.Clear();
             _panel.NextButton.onClick.Clear();
+            _panel.ShareButton.onClick.Clear();
             base.UnLinkEvents();
         }
 

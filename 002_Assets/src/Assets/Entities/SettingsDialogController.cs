@@ -80,6 +80,7 @@ namespace Assets.Entities
             socials.FacebookManager.OnLogOut += FillSocials;
             socials.KongregateManager.OnLogIn += FillSocials;
             socials.KongregateManager.OnLogOut += FillSocials;
+            Toolbox.Instance.PlayerObserverData.PlayerData.OnAvatarWasSet += FillAvatars;
 
             AddClick(_view.ProfileTabButton, () => SetActiveTab(Tabs.Profile));
             AddClick(_view.OptionsTabButton, () => SetActiveTab(Tabs.Options));
@@ -109,6 +110,16 @@ namespace Assets.Entities
 
             AddClick(_view.OptionsEnglishButton, () => SetLanguage(LanguageCustomSettings.NGUIValue_English));
             AddClick(_view.OptionsParametrisedLangButton, () => SetLanguage(SystemLanguageData.NGUILangValue));
+
+            var settings = Toolbox.Instance.Settings;
+            AddClick(_view.OptionsFAQButton, () => Application.OpenURL(settings.FAQUrl));
+            AddClick(_view.OptionsSupportButton, () => Application.OpenURL(settings.SupportUrl));
+            AddClick(_view.OptionsPrivacyPolicyButton, () => Application.OpenURL(settings.PrivacyPolicyUrl));
+            AddClick(_view.OptionsTermOfUseButton, () => Application.OpenURL(settings.TermsOfUseUrl));
+            AddClick(_view.CommunityTwitterButton, () => Application.OpenURL(settings.TwitterUrl));
+            AddClick(_view.CommunityFacebookButton, () => Application.OpenURL(settings.FacebookUrl));
+            AddClick(_view.CommunityInstagramButton, () => Application.OpenURL(settings.InstagramUrl));
+            AddClick(_view.CommunityYoutubeButton, () => Application.OpenURL(settings.YoutubeUrl));
         }
 
         public override void UnLinkEvents()
@@ -118,6 +129,7 @@ namespace Assets.Entities
             socials.FacebookManager.OnLogOut -= FillSocials;
             socials.KongregateManager.OnLogIn -= FillSocials;
             socials.KongregateManager.OnLogOut -= FillSocials;
+            Toolbox.Instance.PlayerObserverData.PlayerData.OnAvatarWasSet -= FillAvatars;
 
             _view.ProfileTabButton.onClick.Clear();
             _view.OptionsTabButton.onClick.Clear();
@@ -132,6 +144,14 @@ namespace Assets.Entities
             _view.OptionsSoundDragButton.Update -= HandleOnSoundSliderChanged;
             _view.OptionsEnglishButton.onClick.Clear();
             _view.OptionsParametrisedLangButton.onClick.Clear();
+            _view.OptionsFAQButton.onClick.Clear();
+            _view.OptionsSupportButton.onClick.Clear();
+            _view.OptionsPrivacyPolicyButton.onClick.Clear();
+            _view.OptionsTermOfUseButton.onClick.Clear();
+            _view.CommunityTwitterButton.onClick.Clear();
+            _view.CommunityFacebookButton.onClick.Clear();
+            _view.CommunityInstagramButton.onClick.Clear();
+            _view.CommunityYoutubeButton.onClick.Clear();
             base.UnLinkEvents();
         }
 
@@ -310,15 +330,7 @@ namespace Assets.Entities
             {
                 return;
             }
-            ChangeNicknameServerQuery(nickname);
-        }
-
-        private void ChangeNicknameServerQuery(string nickname)
-        {
-            var proto = new PlayerDataMessage_Proto();
-            proto.Function = PlayerDataFunction.PLAYER_DATA_SET_USERNAME;
-            proto.Username = nickname;
-            RPCDispatcher.Instance.SendDataMessage(MessageModule.PLAYER_DATA, proto);
+            Toolbox.Instance.PlayerObserverData.PlayerData.ChangeNicknameServerQuery(nickname);
         }
 
         private void SetAvatarServerQuery(string avatarName)

@@ -100,9 +100,21 @@ namespace Assets.Entities
             ShowMessage("server_maintenance_title", "server_maintenance_text");
         }
 
+        /// <summary>
+        /// The message's button connects again; after the login the waiting queries are sent.
+        /// </summary>
         public static void LostConnection()
         {
-            ShowMessage("lost_connection_title", "lost_connection_text");
+            UnityEngine.Debug.LogWarning("[lost_connection_title] lost_connection_text");
+            if (IsInterfaceReady)
+            {
+                new QuestionPopupPanel("lost_connection_title", "lost_connection_text", "lost_connection_button",
+                    new EventDelegate(() =>
+                    {
+                        MonoSingleton<Toolbox>.Instance.UserInterfacesManager.ClosePopupPanel();
+                        MonoSingleton<Toolbox>.Instance.OpenConnection();
+                    })).Instantiate();
+            }
         }
 
         public static void NoInternet(bool isInternetLost)

@@ -40,12 +40,20 @@ namespace Assets.Entities
         }
 
         /// <summary>
-        /// The client settings file: where the game server is.
+        /// The client settings file: where the game server is, and the pages the settings dialog opens.
         /// </summary>
-        private class ServerSettings
+        public class ServerSettings
         {
             public string ServerHost;
             public int ServerPort;
+            public string FAQUrl;
+            public string SupportUrl;
+            public string PrivacyPolicyUrl;
+            public string TermsOfUseUrl;
+            public string TwitterUrl;
+            public string FacebookUrl;
+            public string InstagramUrl;
+            public string YoutubeUrl;
         }
 
         private const string _serverSettingsAssetName = "ServerSettings";
@@ -115,7 +123,12 @@ namespace Assets.Entities
         public event Action BackButtonPressed;
         public event Action<bool> OnApplicationPaused;
 
-        private ServerSettings _serverSettings;
+        public ServerSettings Settings { get; private set; }
+
+        /// <summary>
+        /// The name given in the first launch's intro goes to the server after the first load.
+        /// </summary>
+        private bool _isIntroNicknameToSend;
 
         #endregion
 
@@ -135,7 +148,7 @@ namespace Assets.Entities
             var settingsAsset = Resources.Load<TextAsset>(_serverSettingsAssetName);
             if (settingsAsset != null)
             {
-                _serverSettings = JsonConvert.DeserializeObject<ServerSettings>(settingsAsset.text);
+                Settings = JsonConvert.DeserializeObject<ServerSettings>(settingsAsset.text);
             }
             else
             {
@@ -145,6 +158,7 @@ namespace Assets.Entities
 
         private void Start()
         {
+            _isIntroNicknameToSend = PlayerPrefsData.IsFirstLaunch;
             CreateManagers();
             LoadingProcessesManager.MakeLoadBundles();
         }
@@ -219,10 +233,7 @@ namespace Assets.Entities
 
             if (!IsAutorisedOnServer)
             {
-                if (!RPCDispatcher.Instance.IsConnected)
-                {
-                    RPCDispatcher.Instance.Start(_serverSettings.ServerHost, _serverSettings.ServerPort);
-                }
+                OpenConnection();
                 while (!IsAutorisedOnServer)
                 {
                     yield return null;
@@ -277,6 +288,11 @@ namespace Assets.Entities
             if (isNormalModeActive)
             {
                 PlayerObserverData.AfterDeployingActions();
+                if (_isIntroNicknameToSend)
+                {
+                    _isIntroNicknameToSend = false;
+                    PlayerObserverData.PlayerData.ChangeNicknameServerQuery(PlayerData.TrimPlayerNickname(PlayerPrefsData.PlayerNickname));
+                }
                 FriendsManager.InitialiseFriendsData();
                 ChatManager.TryToInit();
                 PaymentManager.Init(FindCurrencyPacks());
@@ -424,6 +440,17 @@ namespace Assets.Entities
             isBotFriendModeActive = false;
             isNormalModeActive = true;
             LoadScene(LoadersManager.LoaderType.Default);
+        }
+
+        /// <summary>
+        /// Connects to the game server named in the settings file; the server then asks for the login.
+        /// </summary>
+        public void OpenConnection()
+        {
+            if (!RPCDispatcher.Instance.IsConnected)
+            {
+                RPCDispatcher.Instance.Start(Settings.ServerHost, Settings.ServerPort);
+            }
         }
 
         /// <summary>

@@ -75,7 +75,8 @@ namespace Assets.Entities
         }
 
         /// <summary>
-        /// The first link of a social account brings the reward the admin data sets for it.
+        /// The first link of a social account brings the reward the admin data sets for it; then
+        /// the social network's manager tells that the player is logged in.
         /// </summary>
         public void AuthoriseInSocialServerAnswer(UserId_Proto socialId, bool isAuthorising)
         {
@@ -104,6 +105,15 @@ namespace Assets.Entities
                 {
                     toolbox.RequirementsManager.DropAndCollect(reward[i], Vector3.zero, false);
                 }
+            }
+
+            if (socialId.Type == UserIdType.USER_FACEBOOK_ID)
+            {
+                toolbox.AllSocialNetworksManager.FacebookManager.MakeLogIn();
+            }
+            else if (socialId.Type == UserIdType.USER_KONGREGATE_ID)
+            {
+                toolbox.AllSocialNetworksManager.KongregateManager.MakeLogIn();
             }
         }
 

@@ -120,7 +120,7 @@ namespace Assets.Entities
                 var canInvitePlayer = Toolbox.Instance.isFriendModeActive &&
                                       !Toolbox.Instance.isBotFriendModeActive &&
                                       targetPlayer.CurrentCommunity != null &&
-                                      targetPlayer.CommunityRole == CommunityRole.MASTER &&
+                                      targetPlayer.CommunityRole == CommunityRole.HEADMASTER &&
                                       !sourcePlayer.HaveInvitationFromCommunity(targetPlayer.CurrentCommunity.Id) &&
                                       !(sourcePlayer.Level < targetPlayer.CurrentCommunity.MinLevelToJoin);
                 _view.SetIfICanInvitePlayer(canInvitePlayer);

@@ -1,6 +1,8 @@
 // Stand-in for the Kongregate mobile SDK (namespace Kongregate; an online service these machines
 // lack). The player is a guest until the Kongregate window is opened, where the player signs in as
-// the one Kongregate user (1001); analytics events and purchase reports are recorded nowhere.
+// the one Kongregate user (1001) and the event listener hears that the user changed; analytics
+// events and purchase reports are recorded nowhere.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,7 +10,11 @@ namespace Kongregate
 {
     public class KongregateAPI
     {
+        public const string KONGREGATE_EVENT_USER_CHANGED = "KONGREGATE_EVENT_USER_CHANGED";
+
         private static KongregateAPI _api;
+
+        private Action<string, string> _eventListener;
 
         private KongregateAPI()
         {
@@ -36,6 +42,19 @@ namespace Kongregate
             }
 
             return _api;
+        }
+
+        public void SetEventBundleListener(Action<string, string> listener)
+        {
+            _eventListener = listener;
+        }
+
+        internal void RaiseEvent(string eventName)
+        {
+            if (_eventListener != null)
+            {
+                _eventListener(eventName, "{}");
+            }
         }
     }
 
@@ -68,7 +87,11 @@ namespace Kongregate
 
         internal void SignIn()
         {
-            _userId = 1001;
+            if (_userId != 1001)
+            {
+                _userId = 1001;
+                KongregateAPI.GetAPI().RaiseEvent(KongregateAPI.KONGREGATE_EVENT_USER_CHANGED);
+            }
         }
 
         public bool IsGuest()
