@@ -1,7 +1,7 @@
 // Stand-in for the game server: the AIR_TEMPLE community answers. The communities come from
 // Data/communities.json and the player's inbox from the player's data (Membership.Messages); a
 // community created, joined, left, edited, a member expelled or a message answered changes this
-// connection's copy.
+// connection's copy (an applicant accepted joins the player's community as a regular member).
 using System.Collections.Generic;
 using System.IO;
 using Assets.Entities;
@@ -68,6 +68,8 @@ namespace GameServer
                     break;
                 case AirTempleFunction.AIR_TEMPLE_COMMUNITY_ACCEPT_JOIN_CLOSE_COMMUNITY:
                     message.CommunityMessages = new List<CommunityMessageItem_Proto> { inboxMessage };
+                    inboxMessage.Player.CommunityRole = CommunityRole.REGULAR;
+                    _communities.Find(x => x.Members.Exists(m => m.Id.Value == _server.ReadPlayerData().PlayerDataItem.Id)).Members.Add(inboxMessage.Player);
                     break;
             }
         }

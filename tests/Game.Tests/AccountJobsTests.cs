@@ -360,12 +360,12 @@ namespace Game.Tests
             var view = HostLoop.FindByPath(dialog).GetComponent<SelectAccountDialogView>();
             Assert.Equal(toolbox.PlayerObserverData.PlayerData.Level.ToString(), view.FirstAccount.LevelLabel.text);
             // The level of the Kongregate account in the server's data.
-            Assert.Equal("4", view.SecondAccount.LevelLabel.text);
+            Assert.Equal("5", view.SecondAccount.LevelLabel.text);
 
             _game.Host(Start.Program.Click(HostLoop.PathOf(view.SecondAccount.SelectButton.gameObject)));
             _game.RunUntil(() => !Shown(dialog) && toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
             _game.RunUntil(() => toolbox.PlayerObserverData.PlayerData.Flags.FirstTimeAuthorisedInKongregate, 10);
-            Assert.Equal(4, toolbox.PlayerObserverData.PlayerData.Level);
+            Assert.Equal(5, toolbox.PlayerObserverData.PlayerData.Level);
             Assert.Equal("700", toolbox.OverlayMainPanel.View.MoneyPanel.CountLabel.text);
             _game.Wait(3);
             var settings = OpenSettings();

@@ -64,6 +64,66 @@ namespace Game.Tests
             }
         }
 
+        // J2, J3: a player found by a typed nickname is invited from the found card; the answer marks
+        // the invitation sent on that card too: it offers to invite no more.
+        [Fact]
+        public void APlayerFoundByNicknameIsInvitedFromTheFoundCard()
+        {
+            var friends = _game.Toolbox.FriendsManager;
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/FriendsDialogButton"));
+            _game.Host(Start.Program.Click(FriendsDialog + "/TabSujestingFriends/Button"));
+            var view = HostLoop.FindByPath(FriendsDialog).GetComponent<FriendsDialogView>();
+            try
+            {
+                _game.Host(Start.Program.Type(FriendsDialog + "/OneLineSearchInput", "gard"));
+                _game.Host(Start.Program.Click(FriendsDialog + "/OneLineSearchButtonConfirm"));
+                _game.RunUntil(() => ShownCardNames(view).SequenceEqual(new[] { "Gardener" }), 20);
+                var card = view.OneLineGrid.GetComponentsInChildren<FriendsDialogFriendCardView>().Single();
+                card.TreeButtonView.Button.gameObject.SendMessage("OnClick");
+                _game.RunUntil(() => !card.TreeButtonView.gameObject.activeSelf, 20);
+                Assert.Contains(friends.Invitations, x => x.Name == "Gardener");
+            }
+            finally
+            {
+                _game.Host(Start.Program.Click(FriendsDialog + "/OneLineSearchButtonClear"));
+                CloseFriendsDialog();
+                friends.GetAllInvtitations();
+                friends.GetSujestingFriends();
+                _game.RunUntil(() => friends.SujestingFriends.Exists(x => x.Name == "Gardener"), 20);
+            }
+        }
+
+        // J3: the invitations tab's card of a player who invited the player accepts the invitation:
+        // the player is a friend on the server's answer and shows in the friends tab.
+        [Fact]
+        public void AnInvitationIsAcceptedFromTheInvitationsTab()
+        {
+            var friends = _game.Toolbox.FriendsManager;
+            _game.RunUntil(() => friends.Invitations.Exists(x => x.Name == "Beekeeper"), 20);
+            var inviter = friends.Invitations.Single(x => x.Name == "Beekeeper");
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/FriendsDialogButton"));
+            _game.Host(Start.Program.Click(FriendsDialog + "/TabInvitations/Button"));
+            var grid = HostLoop.FindByPath(FriendsDialog + "/TwoLinesGrid");
+            try
+            {
+                var card = grid.GetComponentsInChildren<FriendsDialogFriendCardView>().Single(x => x.GetComponentInChildren<FriendAvatarView>().transform.Find("Name").GetComponent<UILabel>().text == "Beekeeper");
+                // The cards share their names, so the click goes to the object itself, as the host's click does.
+                card.TreeButtonView.Button.gameObject.SendMessage("OnClick");
+                _game.RunUntil(() => inviter.Friendship == FriendableItem.FriendshipStatusType.Friend, 20);
+                Assert.Contains(inviter, friends.Friends);
+                Assert.DoesNotContain(inviter, friends.Invitations);
+                _game.Host(Start.Program.Click(FriendsDialog + "/TabFriendsList/Button"));
+                Assert.Contains(grid.GetComponentsInChildren<FriendsDialogFriendCardView>(), x => x.GetComponentInChildren<FriendAvatarView>().transform.Find("Name").GetComponent<UILabel>().text == "Beekeeper");
+            }
+            finally
+            {
+                CloseFriendsDialog();
+                friends.GetAllFriends();
+                friends.GetAllInvtitations();
+                _game.RunUntil(() => friends.Invitations.Exists(x => x.Name == "Beekeeper") && !friends.Friends.Exists(x => x.Name == "Beekeeper"), 20);
+            }
+        }
+
         // J2: an empty nickname is not searched for.
         [Fact]
         public void AnEmptyNicknameIsNotSearched()
@@ -71,7 +131,7 @@ namespace Game.Tests
             var friends = _game.Toolbox.FriendsManager;
             var last = friends.LastSearchedNickname;
             var answered = false;
-            System.Action<List<FriendableItem_Proto>, bool> listener = (users, _) => answered = true;
+            System.Action<List<FriendableItem>, bool> listener = (users, _) => answered = true;
             friends.OnSetSearchResults += listener;
             try
             {
@@ -335,6 +395,54 @@ namespace Game.Tests
                 CommunityMemberView row = null;
                 _game.RunUntil(() => (row = HostLoop.FindByPath("UI Root/DialogsParent").GetComponentsInChildren<CommunityMemberView>()
                     .FirstOrDefault(x => x.MemberItem != null && x.MemberItem.Id.Value == player.Id)) != null, 10);
+                Assert.Equal(CommunityRole.REGULAR, row.MemberItem.CommunityRole);
+                Assert.Equal("Air_Temple_Community_Member_Rank_Regular_Label", row.transform.Find("_rank").GetComponent<UILocalize>().key);
+            }
+            finally
+            {
+                dialog.Close();
+                _game.Wait(1);
+                LeaveCommunity();
+            }
+        }
+
+        // J8: the head of a community accepts an applicant from the inbox; the community's page then
+        // lists the applicant as a regular member.
+        [Fact]
+        public void TheHeadAcceptsAnApplicantWhoJoinsAsARegularMember()
+        {
+            var toolbox = _game.Toolbox;
+            var temple = toolbox.DynamicData.AirTempleItem;
+            var player = toolbox.PlayerObserverData.PlayerData;
+            LeaveCommunity();
+            var toll = toolbox.AdminData.GameConstant.CommunityCreateToll[0];
+            toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CoinsType).Count += toll.Count;
+            temple.TryToCreateCommunity(new CommunityItem(new CommunityItem_Proto { ClosureDegree = ClosureDegree.OPEN, Language = 10, MaxPlayersCount = toolbox.AdminData.GameConstant.CommunityMaxSize, MinLevelToJoin = 1, Title = "Bee Meadow", Description = "Our farms" }));
+            _game.RunUntil(() => player.CurrentCommunity != null && !temple.IsBlocked, 20);
+            if (!temple.IsRestored)
+            {
+                temple.Restore();
+                _game.RunUntil(() => temple.IsRestored, 20);
+            }
+            // As the temple's NVT opens its dialog.
+            temple.OpenMainDialog();
+            var dialog = (AirTempleDialogController)toolbox.UserInterfacesManager.FindAlreadyOpenDialog(typeof(AirTempleDialogController));
+            var parent = HostLoop.FindByPath("UI Root/DialogsParent");
+            try
+            {
+                var tabs = parent.GetComponentInChildren<AirTempleDialogView>().transform;
+                _game.Host(Start.Program.Click(HostLoop.PathOf(tabs.Find("_communityInboxTab").gameObject)));
+                CommunityMessageRequestStateView request = null;
+                _game.RunUntil(() => (request = parent.GetComponentsInChildren<CommunityMessageRequestStateView>()
+                    .FirstOrDefault(x => x.MessageItem != null && x.MessageItem.MessageType == CommunityMessageType.PLAYER_JOIN_REQUEST)) != null, 10);
+                var applicant = request.MessageItem.Player.Name;
+                request.transform.Find("_accept").gameObject.SendMessage("OnClick");
+                _game.RunUntil(() => !temple.IsBlocked && !player.CommunityMessages.Exists(x => x.MessageType == CommunityMessageType.PLAYER_JOIN_REQUEST), 10);
+
+                _game.Host(Start.Program.Click(HostLoop.PathOf(tabs.Find("_communityCreateEditViewMineTab").gameObject)));
+                CommunityMemberView row = null;
+                _game.RunUntil(() => (row = parent.GetComponentsInChildren<CommunityMemberView>()
+                    .FirstOrDefault(x => x.MemberItem != null && x.MemberItem.Name == applicant)) != null && !temple.IsBlocked, 10);
                 Assert.Equal(CommunityRole.REGULAR, row.MemberItem.CommunityRole);
                 Assert.Equal("Air_Temple_Community_Member_Rank_Regular_Label", row.transform.Find("_rank").GetComponent<UILocalize>().key);
             }

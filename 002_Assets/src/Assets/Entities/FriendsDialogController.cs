@@ -790,7 +790,7 @@ namespace Assets.Entities
         /// </summary>
         /// <param name="foundUsersData">Найденные пользователи.</param>
         /// <param name="showSearchResults">Отображать ли результаты поиска.</param>
-        private void UpdateSearchByNicknameResults(List<FriendableItem_Proto> foundUsersData, bool showSearchResults)
+        private void UpdateSearchByNicknameResults(List<FriendableItem> foundUsersData, bool showSearchResults)
         {
             _hasSearchByNicknameResults = showSearchResults;
 
@@ -804,7 +804,7 @@ namespace Assets.Entities
             {
                 for (int i = 0; i < foundUsersData.Count; i++)
                 {
-                    InstantiateCardInSearchByNicknameResultsList(new FriendableItem(foundUsersData[i]), i);
+                    InstantiateCardInSearchByNicknameResultsList(foundUsersData[i], i);
                 }
             }
 

@@ -9,6 +9,7 @@ namespace Assets.Entities
     public class FriendsManager
     {
         public string LastSearchedNickname;
+        private List<FriendableItem> _foundByNickname = new List<FriendableItem>();
 
         public event Action<FriendableItem, FriendableItem> OnUpdateFriendsList;
         public event Action<FriendableItem, FriendableItem> OnUpdateInvitationsList;
@@ -439,13 +440,14 @@ namespace Assets.Entities
         }
         public void SearchByNicknameServerAnswer(List<FriendableItem_Proto> foundUsers)
         {
+            _foundByNickname = foundUsers.ConvertAll(x => new FriendableItem(x));
             if (OnSetSearchResults != null)
             {
-                OnSetSearchResults(foundUsers, true);
+                OnSetSearchResults(_foundByNickname, true);
             }
         }
 
-        public event Action<List<FriendableItem_Proto>, bool> OnSetSearchResults;
+        public event Action<List<FriendableItem>, bool> OnSetSearchResults;
 
         //Server query triggers
         public void InvitationHasBeenSent(FriendableItem_Proto invitationOwnerData)
@@ -566,6 +568,9 @@ namespace Assets.Entities
             if (serachedItems.Count > 0) { items.AddRange(serachedItems); }
 
             serachedItems = SujestingFriends.FindAll(x => x.Id.IsEqual(friendId));
+            if (serachedItems.Count > 0) { items.AddRange(serachedItems); }
+
+            serachedItems = _foundByNickname.FindAll(x => x.Id.IsEqual(friendId));
             if (serachedItems.Count > 0) { items.AddRange(serachedItems); }
 
             return items;
