@@ -59,6 +59,8 @@ namespace Game.Tests
             Wait(1);
             Host(Start.Program.Click(intro + "/ConfirmNameChangingButton"));
             RunUntil(() => Toolbox.Instance != null && Toolbox.Instance.ContentIsLoaded, 60);
+            // The loading screen, which takes every touch while it is shown, goes.
+            RunUntil(() => HostLoop.FindByPath("DefaultLoaderScreen(Clone)") == null || !HostLoop.FindByPath("DefaultLoaderScreen(Clone)").activeInHierarchy, 10);
         }
 
         // Runs one of the host's typed commands, a step a frame, as Start does.

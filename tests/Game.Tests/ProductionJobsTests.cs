@@ -47,16 +47,39 @@ namespace Game.Tests
             _game.RunUntil(() => mill.ProduciblesQueue.Count == queued + 1 && mill.ProduciblesQueue.Last().ProducibleItem.StartTime > 0 && !mill.IsBoostingBlocked, 20);
         }
 
-        // E1: a recipe dropped into a free queue cell spends its ingredients and starts on the server's time.
+        // E1: the mill touched opens its dialog; a recipe dragged into a free queue cell (a touch of
+        // the dialog, not of the field behind it) spends its ingredients and starts on the server's time.
         [Fact]
         public void StartingAManufactureSpendsTheIngredientsAndQueuesTheProduct()
         {
+            const string dialog = "UI Root/DialogsParent/_ProductionDialog(Clone)";
             var mill = Mill();
-            var flour = Flour(mill);
+            var queued = mill.ProduciblesQueue.Count;
+            var go = Assets.Arch.Mvc.Item.FindExistingController(mill, typeof(ManufactureController)).GameObject;
+            // The view on an empty bed, as the player pans it: the dialog opens over it.
+            var bed = Assets.Arch.Mvc.Item.FindExistingController(_game.Toolbox.DynamicData.BedItems.Rows.Values.First(b => b.CurrentPlanterable == null), typeof(GrowingBedController)).GameObject;
+            var camera = Camera.main.transform;
+            var view = camera.position;
+            camera.position = new UnityEngine.Vector3(bed.transform.position.x, bed.transform.position.y, view.z);
+            _game.Host(Start.Program.Tap(HostLoop.PathOf(go)));
+            _game.RunUntil(() => HostLoop.FindByPath(dialog + "/RecipesGrid/00") != null, 5);
+            _game.Wait(1);
+            var flour = HostLoop.FindByPath(dialog + "/RecipesGrid/00").GetComponent<ManufactureProducibleDragDrop>().Producible;
             var ingredient = flour.RequieringResources[0];
             var before = Owned(ingredient);
-
-            StartAndConfirm(mill, flour);
+            try
+            {
+                _game.Host(Start.Program.Drag(dialog + "/RecipesGrid/00", dialog + "/QueueGrid/03"));
+                _game.RunUntil(() => mill.ProduciblesQueue.Count == queued + 1 && mill.ProduciblesQueue.Last().ProducibleItem.StartTime > 0 && !mill.IsBoostingBlocked, 20);
+                Assert.True(_game.Toolbox.UserInterfacesManager.IsSpecialDialogOpened(typeof(ManufactureDialogController)));
+                Assert.Null(_game.Toolbox.UserInterfacesManager.ActiveToolbar);
+            }
+            finally
+            {
+                _game.Toolbox.UserInterfacesManager.CloseAll();
+                _game.Wait(1);
+                camera.position = view;
+            }
 
             Assert.Equal(before - ingredient.Count, Owned(ingredient));
             Assert.Equal(flour, mill.ProduciblesQueue.Last().ProducibleItem.Producible);

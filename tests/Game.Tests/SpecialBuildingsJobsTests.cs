@@ -301,10 +301,7 @@ namespace Game.Tests
             var view = dialog.LightTempleDialogView;
             _game.RunUntil(() => dialog.DialogNowActive, 5);
             var piece = view.PuzzlePiecesHolder.GetComponentsInChildren<LightTemplePuzzlePieceDetailView>().First();
-            // NGUI's drag and drop of the piece onto the puzzle, without the pointer's way (the blank
-            // dialog blocks no touch, so a typed drag's press would reach the field behind it).
-            UICamera.HostDragStart(piece.gameObject);
-            UICamera.HostDrop(view.CentralDropPanel.gameObject);
+            _game.Host(Start.Program.Drag(piece.gameObject, view.CentralDropPanel.gameObject));
             _game.RunUntil(() => puzzle.IsAllPiecesPasted, 10);
             Click(view.ViewCollectRewardsButton);
             _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 10);

@@ -272,13 +272,14 @@ namespace UnityEngine
             return null;
         }
 
-        // A blank child placeholder under go, or the component of type t on it.
+        // A blank child placeholder under go (on its layer, as a prefab's art is), or the component of type t on it.
         static object MakeChild(GameObject go, string name, Type t)
         {
             s_Made++;
             var child = new GameObject(name, true);
             child.m_IsAsset = false;
             child.HostIsPlaceholder = true;
+            child.layer = go.layer;
             child.m_Transform.m_Parent = go.m_Transform;
             go.m_Transform.m_Children.Add(child.m_Transform);
             if (!go.IsAsset) HostLoop.RegisterObject(child);

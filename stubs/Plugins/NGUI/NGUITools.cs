@@ -16,12 +16,39 @@ public static class NGUITools
             t.localRotation = Quaternion.identity;
             t.localScale = Vector3.one;
             go.layer = parent.layer;
-            // A blank prefab hung into the UI holds no collider: the colliders of a UI prefab's art are
-            // sized to its controls, not a unit square where it stands (over the field object it shows).
             GameObject root = parent.transform.root.gameObject;
-            if (go.HostIsPlaceholder && !root.HostIsPlaceholder && root.GetComponent<UIRoot>() != null) Object.DestroyImmediate(go.GetComponent<Collider2D>());
+            if (go.HostIsPlaceholder && !root.HostIsPlaceholder && root.GetComponent<UIRoot>() != null)
+            {
+                // A blank prefab hung into the UI is on the UI's layer throughout, as its art is. It holds no
+                // collider (the colliders of a UI prefab's art are sized to its controls, not a unit square
+                // where it stands, over the field object it shows), but a dialog's backdrop covers the screen,
+                // so that a touch on an open dialog is the UI's, not the field's; it holds nothing more.
+                SetLayer(go, parent.layer);
+                BoxCollider2D backdrop = go.GetComponent<BoxCollider2D>();
+                if (prefab.name.StartsWith(DialogBackdrop))
+                {
+                    backdrop.size = new Vector2(Screen.width, Screen.height);
+                    go.HostIsPlaceholder = false;
+                }
+                else
+                {
+                    Object.DestroyImmediate(backdrop);
+                }
+            }
         }
         return go;
+    }
+
+    /// What the names of a dialog's backdrop prefabs begin with.
+    const string DialogBackdrop = "BackgroundForDialog";
+
+    static void SetLayer(GameObject go, int layer)
+    {
+        go.layer = layer;
+        foreach (Transform child in go.transform)
+        {
+            SetLayer(child.gameObject, layer);
+        }
     }
 
     public static T AddChild<T>(this GameObject parent, T prefab) where T : Component

@@ -2,6 +2,7 @@
 // that can be dragged (itself, or a clone of it) and dropped. The messages OnPress, OnDragStart,
 // OnDrag and OnDragEnd drive it; on release it goes into the container under the drop surface,
 // or back where it came from (a clone is destroyed).
+using System.Reflection;
 using UnityEngine;
 
 public class UIDragDropItem : MonoBehaviour
@@ -19,6 +20,11 @@ public class UIDragDropItem : MonoBehaviour
 
     protected virtual void Start()
     {
+        // A blank item whose script takes over its clone (overrides OnClone) is one its art drags as a clone.
+        if (gameObject.HostIsPlaceholder && GetType().GetMethod("OnClone", BindingFlags.Instance | BindingFlags.NonPublic).DeclaringType != typeof(UIDragDropItem))
+        {
+            cloneOnDrag = true;
+        }
         mTrans = transform;
         UIDragScrollView[] views = GetComponents<UIDragScrollView>();
         mDragScrollView = views.Length > 0 ? views[0] : null;
