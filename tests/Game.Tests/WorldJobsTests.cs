@@ -432,8 +432,8 @@ namespace Game.Tests
             return HostLoop.FindByPath(shop).GetComponentsInChildren<ShopElementParts>().First(p => p.Title.key == title).ItemToBuy.GetComponent<ShopDragDropItem>();
         }
 
-        // The view moved onto the cell, the shop's item tapped (it is put in the middle of the view) and
-        // accepted as the moving toolbar's accept button does; the item being bought.
+        // The view moved onto the cell, the shop's item tapped (it is put in the middle of the view, and
+        // the view slides to it) and accepted with the moving toolbar's accept button; the item being bought.
         Assets.Arch.Mvc.Item BuyAt(Assets.Common.Vector3 cell, string title)
         {
             var camera = Camera.main.transform;
@@ -442,9 +442,9 @@ namespace Game.Tests
             var item = ShopItem(title);
             item.gameObject.SendMessage("OnClick");
             var bought = item.BuyingItem;
-            var mover = (MovableController)item.BuyingController;
+            _game.RunUntil(() => Shown("MovingToolbar(Clone)") != null, 10);
             _game.Wait(1);
-            mover.FinishMovingObject(new PushEventWithData(Vector2.zero, new PushEventWithData.q() { MovingShouldBeAccepted = true }));
+            ClickToolbar("MovingToolbar(Clone)", "AcceptButton");
             camera.position = view;
             return bought;
         }

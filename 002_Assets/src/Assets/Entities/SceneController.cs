@@ -102,8 +102,20 @@ namespace Assets.Entities
 
             if (Background != null)
             {
-                Background.AddComponent<BoxCollider2D>();
+                var backgroundCollider = Background.AddComponent<BoxCollider2D>();
                 Background.layer = LayerMask.NameToLayer(BackgroundCollliderLayerName);
+
+                if (item.Type.IndependentSceneObjects.Count == 0)
+                {
+                    // No background sprite gives the collider its size: it spans the buildings grid and what the
+                    // farthest camera shows beyond its edges.
+                    var farest = Camera.main.GetComponent<CameraMovementController>().FarestOrtSize;
+                    var field = new Bounds(GridUtils.CalculatePosition(item.Type.BuildingsGrid.CellCoordinates[0]), UnityEngine.Vector3.zero);
+                    foreach (var cell in item.Type.BuildingsGrid.CellCoordinates)
+                        field.Encapsulate(GridUtils.CalculatePosition(cell));
+                    backgroundCollider.offset = field.center;
+                    backgroundCollider.size = new Vector2(field.size.x + 2 * farest * Camera.main.aspect, field.size.y + 2 * farest);
+                }
             }
 
             Camera.main.transform.parent = GameObject.transform;
