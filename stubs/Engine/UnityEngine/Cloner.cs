@@ -88,6 +88,14 @@ namespace UnityEngine
     {
     }
 
+    // Marks a plug-in component that the art holds in a frame of its own (a bar with its back, a text in
+    // its bubble), which the code shows or hides as the control's parent: a blank one held in an inspector
+    // field stands in a blank frame named as the field.
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class HostPlaceholderInFrame : Attribute
+    {
+    }
+
     // Marks an abstract component type with the concrete one a blank placeholder holds in an inspector
     // field of that type (the art holds some concrete one there; the type's own stand-in names which).
     [AttributeUsage(AttributeTargets.Class)]
@@ -197,7 +205,8 @@ namespace UnityEngine
                 }
                 if (t != typeof(GameObject) && (!CanAdd(t) || s_Filling.Contains(t))) continue;
                 if (!Object.IsNull(f.GetValue(target) as Object) || s_Made >= MaxMade) continue;
-                f.SetValue(target, MakeChild(go, f.Name, t));
+                var holder = t.IsDefined(typeof(HostPlaceholderInFrame), true) ? (GameObject)MakeChild(go, f.Name, typeof(GameObject)) : go;
+                f.SetValue(target, MakeChild(holder, f.Name, t));
             }
         }
 

@@ -2,6 +2,7 @@
 // current language's text for its key into the label beside it when it starts or is enabled.
 using UnityEngine;
 
+[HostPlaceholderInFrame]
 public class UILocalize : MonoBehaviour
 {
     public string key;

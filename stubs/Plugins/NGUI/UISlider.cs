@@ -2,6 +2,7 @@
 // to 1. The text render shows the value.
 using UnityEngine;
 
+[HostPlaceholderInFrame]
 public class UISlider : MonoBehaviour
 {
     [SerializeField] private float mValue = 1f;
