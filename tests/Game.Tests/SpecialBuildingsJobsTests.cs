@@ -48,7 +48,8 @@ namespace Game.Tests
             _game.Wait(GameSession.Frame);
         }
 
-        // I15: the wheel's paid spin (the free spins are used), the server's cell, the reward collected.
+        // I15: the wheel's paid spin (the free spins are used), the server's cell, the reward collected;
+        // the dialog stays open.
         [Fact]
         public void SpinningTheWheelSpendsCrystalsAndCollectsTheCellTheServerChose()
         {
@@ -75,6 +76,7 @@ namespace Game.Tests
             Click(view.CollectRewardButton);
             _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == owned + reward.Count, 10);
             Assert.Null(wheel.CellWithReward);
+            Assert.True(dialog.GameObject.activeInHierarchy);
             dialog.Close();
             _game.RunUntil(() => IsClosed(dialog), 5);
         }

@@ -286,7 +286,7 @@ namespace Game.Tests
             Assert.Equal(CharacterState.BUSY, point.SendedCharactersForResearching.Single().Avaliability);
         }
 
-        // H7: a touch on a point whose research is done shows its rewards; collected, they drop, the point is free again and its characters come back.
+        // H7: a click on the bubble of a point whose research is done shows its rewards; collected, they drop, the point is free again and its characters come back.
         [Fact]
         public void ClaimingAResearchedLocationsRewardsDropsThemAndFreesItsCharacters()
         {
@@ -296,7 +296,8 @@ namespace Game.Tests
             var reward = point.Rewards[0];
             var before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
 
-            TouchPoint(point);
+            _game.Host(Start.Program.Click(HostLoop.PathOf(Assets.Arch.Mvc.Item.FindExistingController(point, typeof(LocationInProgressOrReadyNVT)).GameObject)));
+            _game.Wait(2);
             var dialog = toolbox.UserInterfacesManager.FindAlreadyOpenDialog(typeof(RequirementRewardWindowDialogController));
             var view = dialog.GameObject.GetComponent<RequirementRewardWindowView>();
             view.GetComponentInChildren<RequirementRewardDropBagBaseView>().Button.gameObject.SendMessage("OnClick");
