@@ -71,6 +71,8 @@ namespace Game.Tests
             RunUntil(() => Toolbox.Instance != null && Toolbox.Instance.ContentIsLoaded, 60);
             // A2, B5: after the first load the name given in the intro is the player's.
             RunUntil(() => Toolbox.Instance.PlayerObserverData.PlayerData.Nickname == PlayerData.TrimPlayerNickname(PlayerPrefsData.PlayerNickname), 20);
+            // The loading screen, which takes every touch while it is shown, goes.
+            RunUntil(() => HostLoop.FindByPath("DefaultLoaderScreen(Clone)") == null || !HostLoop.FindByPath("DefaultLoaderScreen(Clone)").activeInHierarchy, 10);
         }
 
         // The server stand-in started again on its ports, as after it was stopped (A5).

@@ -48,7 +48,8 @@ namespace Game.Tests
             _game.Wait(GameSession.Frame);
         }
 
-        // I15: the wheel's paid spin (the free spins are used), the server's cell, the reward collected.
+        // I15: the wheel's paid spin (the free spins are used), the server's cell, the reward collected;
+        // the dialog stays open.
         [Fact]
         public void SpinningTheWheelSpendsCrystalsAndCollectsTheCellTheServerChose()
         {
@@ -75,6 +76,7 @@ namespace Game.Tests
             Click(view.CollectRewardButton);
             _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == owned + reward.Count, 10);
             Assert.Null(wheel.CellWithReward);
+            Assert.True(dialog.GameObject.activeInHierarchy);
             dialog.Close();
             _game.RunUntil(() => IsClosed(dialog), 5);
         }
@@ -301,10 +303,7 @@ namespace Game.Tests
             var view = dialog.LightTempleDialogView;
             _game.RunUntil(() => dialog.DialogNowActive, 5);
             var piece = view.PuzzlePiecesHolder.GetComponentsInChildren<LightTemplePuzzlePieceDetailView>().First();
-            // NGUI's drag and drop of the piece onto the puzzle, without the pointer's way (the blank
-            // dialog blocks no touch, so a typed drag's press would reach the field behind it).
-            UICamera.HostDragStart(piece.gameObject);
-            UICamera.HostDrop(view.CentralDropPanel.gameObject);
+            _game.Host(Start.Program.Drag(piece.gameObject, view.CentralDropPanel.gameObject));
             _game.RunUntil(() => puzzle.IsAllPiecesPasted, 10);
             Click(view.ViewCollectRewardsButton);
             _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 10);

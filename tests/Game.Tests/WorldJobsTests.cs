@@ -294,7 +294,7 @@ namespace Game.Tests
             Assert.Equal(CharacterState.BUSY, point.SendedCharactersForResearching.Single().Avaliability);
         }
 
-        // H7: a touch on a point whose research is done shows its rewards; collected, they drop, the point is free again and its characters come back.
+        // H7: a click on the bubble of a point whose research is done shows its rewards; collected, they drop, the point is free again and its characters come back.
         [Fact]
         public void ClaimingAResearchedLocationsRewardsDropsThemAndFreesItsCharacters()
         {
@@ -304,7 +304,8 @@ namespace Game.Tests
             var reward = point.Rewards[0];
             var before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
 
-            TouchPoint(point);
+            _game.Host(Start.Program.Click(HostLoop.PathOf(Assets.Arch.Mvc.Item.FindExistingController(point, typeof(LocationInProgressOrReadyNVT)).GameObject)));
+            _game.Wait(2);
             var dialog = toolbox.UserInterfacesManager.FindAlreadyOpenDialog(typeof(RequirementRewardWindowDialogController));
             var view = dialog.GameObject.GetComponent<RequirementRewardWindowView>();
             view.GetComponentInChildren<RequirementRewardDropBagBaseView>().Button.gameObject.SendMessage("OnClick");
@@ -440,8 +441,8 @@ namespace Game.Tests
             return HostLoop.FindByPath(shop).GetComponentsInChildren<ShopElementParts>().First(p => p.Title.key == title).ItemToBuy.GetComponent<ShopDragDropItem>();
         }
 
-        // The view moved onto the cell, the shop's item tapped (it is put in the middle of the view) and
-        // accepted as the moving toolbar's accept button does; the item being bought.
+        // The view moved onto the cell, the shop's item tapped (it is put in the middle of the view, and
+        // the view slides to it) and accepted with the moving toolbar's accept button; the item being bought.
         Assets.Arch.Mvc.Item BuyAt(Assets.Common.Vector3 cell, string title)
         {
             var camera = Camera.main.transform;
@@ -450,9 +451,9 @@ namespace Game.Tests
             var item = ShopItem(title);
             item.gameObject.SendMessage("OnClick");
             var bought = item.BuyingItem;
-            var mover = (MovableController)item.BuyingController;
+            _game.RunUntil(() => Shown("MovingToolbar(Clone)") != null, 10);
             _game.Wait(1);
-            mover.FinishMovingObject(new PushEventWithData(Vector2.zero, new PushEventWithData.q() { MovingShouldBeAccepted = true }));
+            ClickToolbar("MovingToolbar(Clone)", "AcceptButton");
             camera.position = view;
             return bought;
         }
