@@ -396,7 +396,7 @@ namespace Game.Tests
                 _game.RunUntil(() => (row = HostLoop.FindByPath("UI Root/DialogsParent").GetComponentsInChildren<CommunityMemberView>()
                     .FirstOrDefault(x => x.MemberItem != null && x.MemberItem.Id.Value == player.Id)) != null, 10);
                 Assert.Equal(CommunityRole.REGULAR, row.MemberItem.CommunityRole);
-                Assert.Equal("Air_Temple_Community_Member_Rank_Regular_Label", row.transform.Find("_rank").GetComponent<UILocalize>().key);
+                Assert.Equal("Air_Temple_Community_Member_Rank_Regular_Label", row.transform.Find("_rank/_rank").GetComponent<UILocalize>().key);
             }
             finally
             {
@@ -444,7 +444,7 @@ namespace Game.Tests
                 _game.RunUntil(() => (row = parent.GetComponentsInChildren<CommunityMemberView>()
                     .FirstOrDefault(x => x.MemberItem != null && x.MemberItem.Name == applicant)) != null && !temple.IsBlocked, 10);
                 Assert.Equal(CommunityRole.REGULAR, row.MemberItem.CommunityRole);
-                Assert.Equal("Air_Temple_Community_Member_Rank_Regular_Label", row.transform.Find("_rank").GetComponent<UILocalize>().key);
+                Assert.Equal("Air_Temple_Community_Member_Rank_Regular_Label", row.transform.Find("_rank/_rank").GetComponent<UILocalize>().key);
             }
             finally
             {
