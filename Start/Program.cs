@@ -327,6 +327,8 @@ namespace Start
             var end = ScreenPoint(to);
             // NGUI's drag and drop: the item is taken on the press and follows the pointer a frame at a
             // time (so that what it carries touches the field's triggers on the way), then drops there.
+            // A blank one gets the drag item of its art first.
+            if (UIDragDropItem.HostTakeUp(from)) yield return null;
             HostLoop.SetPointer(start, true);
             var dragged = UICamera.HostDragStart(from);
             yield return null;

@@ -69,7 +69,8 @@ namespace Game.Tests
             Assert.Equal(before - cost, crystals.Count);
         }
 
-        // D3: the harvest toolbar's sickle on a ripe bed.
+        // D3: a ripe crop touched opens its bed's harvest toolbar; the toolbar's tool dragged onto the
+        // crop harvests it.
         [Fact]
         public void HarvestingARipeBedEmptiesItAndDropsItsCrops()
         {
@@ -77,11 +78,15 @@ namespace Game.Tests
             var bed = toolbox.DynamicData.BedItems.Rows.Values.First(b => b.CurrentPlanterable != null && b.IsReadyForCollecting);
             var crop = bed.CurrentPlanterable.PlanterableType.ProducingResources[0];
             var before = toolbox.RequirementsManager.CalculateOwnedCount(crop, true);
+            var planted = Assets.Arch.Mvc.Item.FindExistingController(bed.CurrentPlanterable, typeof(PlanterableController)).GameObject;
 
-            bed.Collect();
+            Assert.True(planted.GetComponent<Assets.Arch.Events.InputListener>().InputEvent(new Assets.Arch.Events.PushEvent(Camera.main.WorldToScreenPoint(planted.transform.position))));
+            _game.RunUntil(() => GameObject.Find("CollectHarvestToolbar(Clone)/ToolSprite") != null, 10);
+            _game.Host(Start.Program.Drag(GameObject.Find("CollectHarvestToolbar(Clone)/ToolSprite"), planted));
             _game.RunUntil(() => bed.IsEmpty, 20);
 
             Assert.Equal(before + crop.Count, toolbox.RequirementsManager.CalculateOwnedCount(crop, true));
+            Assert.Null(toolbox.UserInterfacesManager.ActiveToolbar);
         }
 
         // D3, F2: a harvest that the silo can't hold shows the storage-full dialog and keeps the crop.
@@ -184,19 +189,32 @@ namespace Game.Tests
             Assert.False(storage.IsBlocked);
         }
 
-        // D4: the fruit the player drags the secateurs over (what the tree's controller calls after
-        // dropping the fruit's resources): the last fruit moves the tree to its next state.
+        // D4: a ripe tree touched opens its harvest toolbar; its tool dragged over the fruit collects
+        // it, and the last fruit moves the tree to its next state.
         [Fact]
         public void CollectingATreesLastFruitStartsItsNextStateOnTheServersAnswer()
         {
-            var tree = _game.Toolbox.DynamicData.PlantItems.Rows.Values.First(p => p.IsReadyForCollecting && p.CurrentState == 0);
+            var toolbox = _game.Toolbox;
+            var tree = toolbox.DynamicData.PlantItems.Rows.Values.First(p => p.IsReadyForCollecting && p.CurrentState == 0);
             var state = tree.CurrentState;
+            var controller = (TreeBushController)Assets.Arch.Mvc.Item.FindExistingController(tree, typeof(TreeBushController));
+            var fruit = controller.FruitsOfCurrentSubstate[0].gameObject;
+            try
+            {
+                Assert.True(controller.GameObject.GetComponent<Assets.Arch.Events.InputListener>().InputEvent(new Assets.Arch.Events.PushEvent(Camera.main.WorldToScreenPoint(controller.GameObject.transform.position))));
+                _game.RunUntil(() => GameObject.Find("TreeBushCollectHarvestToolbar(Clone)") != null, 10);
+                _game.Host(Start.Program.Drag(GameObject.Find("TreeBushCollectHarvestToolbar(Clone)"), fruit));
+                _game.RunUntil(() => tree.CurrentState == state + 1, 20);
 
-            tree.Collect(0);
-            _game.RunUntil(() => tree.CurrentState == state + 1, 20);
-
-            Assert.True(tree.TimeToFinish > 0);
-            Assert.NotEmpty(tree.NotCollectedFruitNumbers);
+                Assert.True(tree.TimeToFinish > 0);
+                Assert.NotEmpty(tree.NotCollectedFruitNumbers);
+            }
+            finally
+            {
+                // The tree's tool leaves its toolbar open, hidden, till the next touch.
+                toolbox.UserInterfacesManager.CloseToolbar();
+                _game.Wait(1);
+            }
         }
 
         // D5: the ripening toolbar's boost button on a growing tree (a ripe one is picked first where

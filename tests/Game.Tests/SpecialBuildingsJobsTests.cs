@@ -156,8 +156,8 @@ namespace Game.Tests
         }
 
         // I4: the laboratory's craft tab: the claim assembles the amulet from its element on the server's
-        // answer; the amulet dropped on the character (what the cell's drop sends: a blank cell has no drag
-        // script) is put on, and the character's delete button takes it off again.
+        // answer; the amulet's cell dragged onto the character's craft slot puts it on, and the
+        // character's delete button takes it off again.
         [Fact]
         public void CraftingAnAmuletAndPuttingItOnAndOffACharacter()
         {
@@ -177,7 +177,8 @@ namespace Game.Tests
                 Assert.Equal(0, amulet.CraftRequirement[0].CraftType.FindItem().Count);
                 Click(OpenDialog<NewItemOpenedDialogController>().GameObject.GetComponent<NewItemOpenedView>().DoActionButton);
 
-                Assets.Arch.Events.GlobalEventDispatcher.Instance.DispatchEvent(new Assets.Arch.Events.CraftDroppedIntoEvent(amulet.Id, guard));
+                var cell = view.SpellsGrid[0].GetComponentsInChildren<CraftDragDropData>().First(d => d.CraftTypeId == amulet.Id).gameObject;
+                _game.Host(Start.Program.Drag(cell, view.CraftIcon.gameObject));
                 _game.RunUntil(() => guard.WearedCraft == amulet, 10);
                 Assert.Equal(0, amulet.FindItem().Count);
                 Assert.Equal(amulet.PrefabForUIName, view.CraftIcon.spriteName);
@@ -259,8 +260,8 @@ namespace Game.Tests
             Assert.NotNull(HostLoop.FindByPath("SceneObjectsMainParent/AirTemple(Clone)/Totem(Clone)"));
         }
 
-        // I2: the library's dialog: the tea chip dropped on the recipe (what the chip's drop sends) is
-        // placed on the server's answer; the learn button then assembles the tea and shows it as new.
+        // I2: the library's dialog: the tea chip dragged onto the recipe is placed on the server's answer;
+        // the learn button then assembles the tea and shows it as new.
         [Fact]
         public void PlacingTheRecipesChipLetsTheTeaBeLearned()
         {
@@ -273,9 +274,11 @@ namespace Game.Tests
             var dialog = LibraryDialogController.CreateDialog(library, Assets.Arch.Mvc.Item.FindExistingController(library, typeof(LibraryController)));
             dialog.Instantiate();
             _game.RunUntil(() => dialog.DialogNowActive, 5);
-            Assets.Arch.Events.GlobalEventDispatcher.Instance.DispatchEvent(new Assets.Arch.Events.TeaChipDroppedIntoEvent(chip));
+            var view = dialog.GameObject.GetComponent<LibraryDialogLabels>();
+            var cell = view.RightGrid.GetComponentsInChildren<TeaChipDragDropItemData>().First(d => d.TeaChip == chip).gameObject;
+            _game.Host(Start.Program.Drag(cell, view.CentralGrid.gameObject));
             _game.RunUntil(() => chip.OnCentralPanel, 10);
-            Click(dialog.GameObject.GetComponent<LibraryDialogLabels>().ClaimButton);
+            Click(view.ClaimButton);
             _game.RunUntil(() => tea.IsOpened, 10);
 
             Assert.NotNull(OpenDialog<NewItemOpenedDialogController>());

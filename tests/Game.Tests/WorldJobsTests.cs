@@ -268,9 +268,8 @@ namespace Game.Tests
             Assert.False(decoration.IsBlocked);
         }
 
-        // H7: a free character dragged from a location point's dialog into a research slot (the
-        // slot's container type is art the blank prefab lacks, so it is set as the art sets it); the
-        // start button spends the toll and sends the character to research on the server's time.
+        // H7: a free character dragged from a location point's dialog into a research slot; the start
+        // button spends the toll and sends the character to research on the server's time.
         [Fact]
         public void SendingACharacterToResearchStartsThePointsResearch()
         {
@@ -282,10 +281,8 @@ namespace Game.Tests
             TouchPoint(point);
             var view = UnityEngine.Object.FindObjectOfType<LocationResearchDialogView>();
             var character = view.Charaсters.GetComponentsInChildren<LocationDragDropItem>().First(d => d.enabled);
-            var slot = view.SelectedCharacters.GetComponentInChildren<LocationSelectedCharacterView>().gameObject.GetComponent<LocationCharacterDropContainer>();
-            slot.ContainerType = ContainerType.SelectedCharacterDropContainer;
-            UICamera.HostDragStart(character.gameObject);
-            UICamera.HostDrop(slot.gameObject);
+            var slot = view.SelectedCharacters.GetComponentInChildren<LocationSelectedCharacterView>().gameObject;
+            _game.Host(Start.Program.Drag(character.gameObject, slot));
             _game.RunUntil(() => point.SelectedCharacters.Count == 1, 5);
             view.StartResearch.GetComponent<BuyMissingButtonLocation>().DoActionButton.gameObject.SendMessage("OnClick");
             _game.RunUntil(() => point.State == StructureState.PRODUCING && point.StartTimeForResearch > 0 && point.ResearchTimeLeft > 0, 20);

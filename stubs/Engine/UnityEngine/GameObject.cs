@@ -21,6 +21,17 @@ namespace UnityEngine
         // The root of a placeholder's instance (Instantiate's copy): placeholder depth counts from here.
         internal bool m_HostInstanceRoot;
 
+        // The name of the blank prefab whose instance this object is part of, or null.
+        public string HostPrefabName
+        {
+            get
+            {
+                var t = m_Transform;
+                while (t != null && !t.m_GameObject.m_HostInstanceRoot) t = t.m_Parent;
+                return t == null ? null : t.m_GameObject.name.Replace("(Clone)", "");
+            }
+        }
+
         public int layer { get; set; }
         public string tag { get; set; }
         public bool isStatic { get; set; }

@@ -1,7 +1,9 @@
 // Stand-in for NGUI's UIDragDropItem (the NGUI plug-in is a host these machines lack): a control
 // that can be dragged (itself, or a clone of it) and dropped. The messages OnPress, OnDragStart,
 // OnDrag and OnDragEnd drive it; on release it goes into the container under the drop surface,
-// or back where it came from (a clone is destroyed).
+// or back where it came from (a clone is destroyed). A blank object holds the drag item its art would
+// when the host's touch takes it up (HostTakeUp).
+using System;
 using System.Reflection;
 using UnityEngine;
 
@@ -173,7 +175,7 @@ public class UIDragDropItem : MonoBehaviour
             NGUITools.Destroy(gameObject);
             return;
         }
-        UIDragDropContainer container = surface != null ? NGUITools.FindInParents<UIDragDropContainer>(surface) : null;
+        UIDragDropContainer container = surface != null ? NGUITools.FindInParents<UIDragDropContainer>(surface) ?? UIDragDropContainer.HostArtAt(surface) : null;
         if (container != null)
         {
             Transform target = container.reparentTarget != null ? container.reparentTarget : container.transform;
@@ -195,5 +197,53 @@ public class UIDragDropItem : MonoBehaviour
 
     protected virtual void OnClone(GameObject original)
     {
+    }
+
+    /// The host's touch takes up a blank object that holds no drag item: it gets the game's drag item
+    /// its art holds, named after the data it carries (a script named `TeaChipDragDropItemData` for
+    /// `TeaChipDragDrop`) or else after the code that names its prefab (`GrowingBedCollectDragDropItem`
+    /// on the blank of `CollectHarvestToolbar`, which `GrowingBedCollectHarvestController` loads). Such
+    /// a tool stays in its prefab, which is kept for its next showing while the script destroys what it
+    /// drags, and a script that starts its own drag does so to clone itself: those are dragged as clones.
+    /// Returns whether it got one (it starts on the next frame).
+    public static bool HostTakeUp(GameObject go)
+    {
+        if (!go.HostIsPlaceholder || go.GetComponents<UIDragDropItem>().Length > 0)
+        {
+            return false;
+        }
+        Type art = null;
+        bool clone = false;
+        foreach (Type t in HostArt.Scripts(typeof(UIDragDropItem)))
+        {
+            foreach (MonoBehaviour data in go.GetComponents<MonoBehaviour>())
+            {
+                if (data.GetType().BaseType == typeof(MonoBehaviour) && HostArt.NamedAfter(data.GetType().Name, t.Name))
+                {
+                    art = t;
+                    clone = t.GetMethod("StartDragging").DeclaringType != typeof(UIDragDropItem);
+                }
+            }
+        }
+        if (art == null)
+        {
+            foreach (Type t in HostArt.Scripts(typeof(UIDragDropItem)))
+            {
+                int kind = t.Name.IndexOf("DragDrop");
+                foreach (Type code in HostArt.CodeNaming(go.HostPrefabName))
+                {
+                    if (kind > 0 && HostArt.NamedAfter(code.Name, t.Name.Substring(0, kind)) && (art == null || t.Name.Length > art.Name.Length))
+                    {
+                        art = t;
+                        clone = true;
+                    }
+                }
+            }
+        }
+        if (art != null)
+        {
+            ((UIDragDropItem)go.AddComponent(art)).cloneOnDrag = clone;
+        }
+        return art != null;
     }
 }

@@ -103,7 +103,7 @@ namespace Assets.Arch.Mvc
             PlaySound(_closeInterfaceSoundName);
             UnLinkEvents();
             ClearToolbar();
-            Hide(item);
+            base.Hide(item);
             base.Destroy(item);
         }
     }
