@@ -82,11 +82,14 @@ namespace Game.Tests
 
             Assert.True(planted.GetComponent<Assets.Arch.Events.InputListener>().InputEvent(new Assets.Arch.Events.PushEvent(Camera.main.WorldToScreenPoint(planted.transform.position))));
             _game.RunUntil(() => GameObject.Find("CollectHarvestToolbar(Clone)/ToolSprite") != null, 10);
-            _game.Host(Start.Program.Drag(GameObject.Find("CollectHarvestToolbar(Clone)/ToolSprite"), planted));
+            var tool = GameObject.Find("CollectHarvestToolbar(Clone)/ToolSprite");
+            _game.Host(Start.Program.Drag(tool, planted));
             _game.RunUntil(() => bed.IsEmpty, 20);
 
             Assert.Equal(before + crop.Count, toolbox.RequirementsManager.CalculateOwnedCount(crop, true));
+            // The toolbar is closed, its tool kept for the next opening.
             Assert.Null(toolbox.UserInterfacesManager.ActiveToolbar);
+            Assert.True(tool.activeSelf);
         }
 
         // D3, F2: a harvest that the silo can't hold shows the storage-full dialog and keeps the crop.
