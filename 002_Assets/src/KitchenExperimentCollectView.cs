@@ -47,7 +47,7 @@ public class KitchenExperimentCollectView : MonoBehaviour
             foreach (var requirement in rewards)
             {
                 if (requirement.ResourceType.GenesisType == ResourceSubtypes.RESOURCE_PREFABS_RESOURCE || 
-                    requirement.ResourceType.GenesisType == ResourceSubtypes.COOKING_DISH_UNDEFINED_RESOURCE)
+                    requirement.ResourceType.GenesisType == ResourceSubtypes.KITCHEN_DISH)
                 {
                     dishRequirement = requirement;
                     break;

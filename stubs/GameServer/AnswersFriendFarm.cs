@@ -1,6 +1,7 @@
 // Stand-in for the game server: a friend's farm (the farm of every friend and bot visited: the
 // player's farm under the neighbour's id and name, its stall restored with the merchant's order and
-// help called on a slot, its tea pavilion restored with its first table and help asked on a slot) and
+// help called on a slot, its tea pavilion restored with its first table and help asked on a slot, its
+// kitchen with help called on a card's cell) and
 // the help the player gives there: the friend's stall slot or pavilion table slot helped comes back
 // with the player as its helper.
 using System.Collections.Generic;
@@ -40,6 +41,7 @@ namespace GameServer
             farm.CeremonyItem.State = StructureState.COMPLETE;
             farm.CeremonyItem.Tables = new List<CeremonyTableItem_Proto> { table };
             farm.CeremonyItem.LastTimeHelpWasAsked = 1700000000;
+            CallHelpInFriendsKitchen(farm.KitchenItem);
             return farm;
         }
 

@@ -547,6 +547,7 @@ namespace GameServer
             {
                 farm.PlayerDataItem.GarbageGenerator.ForEach(x => x.TimeOfLastGenerate = _garbageTime);
             }
+            ServePlayersKitchen(farm);
             ServeChosenAccount(farm);
             return farm;
         }

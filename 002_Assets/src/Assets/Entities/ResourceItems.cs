@@ -86,7 +86,7 @@ namespace Assets.Entities
                     (isEmptyIncluded || item.Count > 0) &&
                     (isClosedIncluded || item.ResourceType.IsOpened()))
                 {
-                    result.Add(item);
+                    result.Add(item.Clone());
                 }
             }
             return result;
