@@ -273,6 +273,11 @@ namespace GameServer
                 case UserFunction.USER_GET_FRIEND_DYNAMIC_DATA:
                     {
                         message.DynamicData = message.Function == UserFunction.USER_GET_FRIEND_DYNAMIC_DATA ? ReadFriendData() : ReadPlayerFarm();
+                        if (message.Function != UserFunction.USER_GET_FRIEND_DYNAMIC_DATA)
+                        {
+                            // The farm served holds the data file's products: the places handed out count from them again.
+                            _heldProducts.Clear();
+                        }
                         StartBotTimers(message.DynamicData.PlayerDataItem);
                         message.DynamicData.BuyCurrencyOffers.ForEach(x => x.StartTimeStamp = x.StartTimeStamp == 0 ? Now() : x.StartTimeStamp);
                         break;

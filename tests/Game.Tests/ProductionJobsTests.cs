@@ -317,58 +317,158 @@ namespace Game.Tests
             Assert.Equal(crystals - cost, Crystals());
         }
 
-        // Kitchen jobs E8-E13, through the kitchen's methods that its dialog's buttons call (the
-        // dialog's grids are prefab slots that a blank placeholder lacks).
+        // Kitchen jobs E8-E13, through the kitchen dialog's buttons: the kitchen touched on the field,
+        // the resources clicked in the dialog's bottom lists, the desk's, cards' and bonus's buttons.
+        const string KitchenDialog = "UI Root/DialogsParent/Kitchen(Clone)";
+        const string Desk = KitchenDialog + "/_experimentView";
+        const string Cards = KitchenDialog + "/_recipOfTheDayView/_cardsView";
+
         KitchenItem Kitchen()
         {
             return _game.Toolbox.DynamicData.KitchenItem;
         }
 
-        // The resources of the stage's recipe of that type id, pasted on the experimental desk.
+        static bool Shown(string path)
+        {
+            var go = HostLoop.FindByPath(path);
+            return go != null && go.activeInHierarchy;
+        }
+
+        // The resources of the stage's recipe of that type id.
         List<ResourceType> RecipeResources(int recipeTypeId)
         {
             return _game.Toolbox.AdminData.KitchenRecipeTypes.Rows[recipeTypeId].CellTypes.Select(c => c.Toll.ResourceType).ToList();
         }
 
-        // Cooks the recipe's resources on the experimental desk, as the desk's cook button does.
-        void CookExperiment(KitchenItem kitchen, int recipeTypeId)
+        // A click in the kitchen dialog, run until the kitchen's server answer came.
+        void ClickKitchen(string path)
         {
-            kitchen.ExperimentMakeDish(RecipeResources(recipeTypeId));
-            _game.RunUntil(() => kitchen.TimeLeftToCookOnExperimentalDesk > 0 && !kitchen.IsDialogControllerBlocked, 20);
+            _game.Host(Start.Program.Click(path));
+            _game.RunUntil(() => !Kitchen().IsDialogControllerBlocked, 20);
         }
 
-        // E8: the resources pasted on the experimental desk are spent and cook on the server's time.
+        // A cost button's click, then its confirmation's.
+        void ClickConfirmed(string path)
+        {
+            _game.Host(Start.Program.Click(path + "/_button"));
+            ClickKitchen(path + "/_button");
+        }
+
+        // The kitchen touched on the field opens its dialog, whose right tab shows the experimental desk;
+        // the new stage's message, where it shows, is read with its button.
+        void OpenKitchen()
+        {
+            _game.Host(Start.Program.Tap("SceneObjectsMainParent/Kitchen(Clone)"));
+            _game.RunUntil(() => Shown(KitchenDialog + "/_rightHeaderButton"), 5);
+            _game.Host(Start.Program.Click(KitchenDialog + "/_rightHeaderButton"));
+            _game.RunUntil(() => Shown(Desk), 5);
+            if (Shown(Desk + "/_newSeasonView"))
+            {
+                ClickKitchen(Desk + "/_newSeasonView/_okButton");
+            }
+        }
+
+        void CloseKitchen()
+        {
+            _game.Toolbox.UserInterfacesManager.CloseAll();
+            _game.Wait(1);
+        }
+
+        // The recipe's resources clicked in the dialog's bottom lists: pasted on the desk.
+        void PasteOnTheDesk(int recipeTypeId)
+        {
+            foreach (var resource in RecipeResources(recipeTypeId))
+            {
+                var element = HostLoop.FindByPath(KitchenDialog + "/_elementsGrid").GetComponentsInChildren<KitchenElementListElementView>().FirstOrDefault(e => e.ResourceItem.ResourceType.Equals(resource));
+                var ingredient = HostLoop.FindByPath(KitchenDialog + "/_ingredientsGrid").GetComponentsInChildren<KitchenIngredientListElementView>().FirstOrDefault(e => e.ResourceItem.ResourceType.Equals(resource));
+                var cell = element != null ? element.transform : ingredient.transform;
+                _game.Host(Start.Program.Click(HostLoop.PathOf(cell.Find("_button").gameObject)));
+            }
+        }
+
+        void CookOnTheDesk()
+        {
+            ClickKitchen(Desk + "/_prepareView/_cookButton");
+            _game.RunUntil(() => Kitchen().TimeLeftToCookOnExperimentalDesk > 0 && Shown(Desk + "/_recoveryPanel"), 20);
+        }
+
+        void SpeedUpTheDesk()
+        {
+            ClickConfirmed(Desk + "/_recoveryPanel/_speedUpButton");
+            _game.RunUntil(() => Kitchen().ExperimentalDishToClaim != null && Shown(Desk + "/_collectView"), 20);
+        }
+
+        // The desk made free as the player does: a dish cooking sped up, a dish cooked claimed.
+        void FreeTheDesk()
+        {
+            if (Shown(Desk + "/_recoveryPanel"))
+            {
+                SpeedUpTheDesk();
+            }
+            if (Shown(Desk + "/_collectView"))
+            {
+                ClickKitchen(Desk + "/_collectView/_cookButton");
+            }
+        }
+
+        static string Card(int index)
+        {
+            return Cards + "/_recipeCards" + (index == 0 ? "" : " (" + index + ")");
+        }
+
+        // The recipes of the day's tab; a card of the day cooked for its ingredients, sped up for
+        // crystals and collected with its buttons.
+        void OpenRecipesOfTheDay()
+        {
+            _game.Host(Start.Program.Click(KitchenDialog + "/_centralHeaderButton"));
+            _game.RunUntil(() => Shown(Cards), 5);
+        }
+
+        void CookAndSpeedUpACard(int index)
+        {
+            ClickKitchen(Card(index) + "/_recipeStateView/_cookButton");
+            _game.RunUntil(() => Shown(Card(index) + "/_prepareStateView"), 5);
+            ClickConfirmed(Card(index) + "/_prepareStateView/_boostButton");
+            _game.RunUntil(() => Shown(Card(index) + "/_doneStateView"), 5);
+        }
+
+        // E8: the stage's recipe pasted from the bottom lists leaves the storage as it was; cooked, it
+        // spends the resources and starts the desk on the server's time.
         [Fact]
         public void CookingAnExperimentSpendsThePastedResourcesAndStartsTheDesk()
         {
             var kitchen = Kitchen();
-            if (kitchen.ExperimentalDishToClaim != null || kitchen.TimeLeftToCookOnExperimentalDesk > 0)
+            OpenKitchen();
+            try
             {
-                kitchen.BoostExperimentRestoring();
-                _game.RunUntil(() => kitchen.ExperimentalDishToClaim != null && !kitchen.IsDialogControllerBlocked, 20);
-                kitchen.KitchenExperimentalClaimDish();
-                _game.RunUntil(() => kitchen.ExperimentalDishToClaim == null && !kitchen.IsDialogControllerBlocked, 20);
+                FreeTheDesk();
+                var pepper = new Requirement(RecipeResources(2)[1], 1);
+                var owned = Owned(pepper);
+
+                PasteOnTheDesk(2);
+                Assert.Equal(owned, Owned(pepper));
+                CookOnTheDesk();
+
+                Assert.Equal(owned - 1, Owned(pepper));
+                Assert.Equal(3, kitchen.PastedExperimentalCellsToBeCooked.Count);
+                Assert.True(kitchen.ElementAndResourceButtonsAtExpKitchenShouldBeBlocked);
             }
-            var rice = RecipeResources(2)[1];
-            var owned = Owned(new Requirement(rice, 1));
-
-            CookExperiment(kitchen, 2);
-
-            Assert.Equal(owned - 1, Owned(new Requirement(rice, 1)));
-            Assert.Equal(3, kitchen.PastedExperimentalCellsToBeCooked.Count);
-            Assert.True(kitchen.ElementAndResourceButtonsAtExpKitchenShouldBeBlocked);
+            finally
+            {
+                CloseKitchen();
+            }
         }
 
-        // E8, without a pasted ingredient in the storage: the not-enough-resources dialog, and the
-        // desk stays as it was.
+        // E8, without a pasted ingredient in the storage (the method the desk's cook button calls):
+        // the not-enough-resources dialog, and the desk stays as it was.
         [Fact]
         public void CookingAnExperimentWithoutTheIngredientsShowsTheNotEnoughDialog()
         {
             var kitchen = Kitchen();
-            var rice = _game.Toolbox.PlayerObserverData.ResourceItems.Find(RecipeResources(2)[1]);
-            var owned = rice.Count;
+            var pepper = _game.Toolbox.PlayerObserverData.ResourceItems.Find(RecipeResources(2)[1]);
+            var owned = pepper.Count;
             var cells = kitchen.PastedExperimentalCellsToBeCooked;
-            rice.Count = 0;
+            pepper.Count = 0;
             try
             {
                 kitchen.ExperimentMakeDish(RecipeResources(2));
@@ -380,159 +480,245 @@ namespace Game.Tests
             }
             finally
             {
-                rice.Count = owned;
-                _game.Toolbox.UserInterfacesManager.CloseAll();
-                _game.Wait(1);
+                pepper.Count = owned;
+                CloseKitchen();
             }
         }
 
-        // E10: an advert takes the kitchen type's reward time off the cooking; the speed-up button
-        // spends crystals, and the server hands the dish the pasted resources make.
+        // E10: the desk's advert button takes the kitchen type's reward time off the cooking; its
+        // speed-up button spends crystals, and the collect view shows the dish the pasted resources make.
         [Fact]
         public void SpeedingUpAnExperimentByAnAdvertAndByCrystalsBringsTheDish()
         {
             var kitchen = Kitchen();
-            if (kitchen.TimeLeftToCookOnExperimentalDesk <= 0)
+            OpenKitchen();
+            try
             {
-                if (kitchen.ExperimentalDishToClaim != null)
+                if (!Shown(Desk + "/_recoveryPanel"))
                 {
-                    kitchen.KitchenExperimentalClaimDish();
-                    _game.RunUntil(() => kitchen.ExperimentalDishToClaim == null && !kitchen.IsDialogControllerBlocked, 20);
+                    FreeTheDesk();
+                    PasteOnTheDesk(2);
+                    CookOnTheDesk();
                 }
-                CookExperiment(kitchen, 2);
+                var left = kitchen.TimeLeftToCookOnExperimentalDesk;
+
+                _game.Host(Start.Program.Click(Desk + "/_recoveryPanel/_adsWatchButton"));
+                _game.RunUntil(() => kitchen.TimeLeftToCookOnExperimentalDesk <= left - kitchen.KitchenType.RewardTimeWathingAdsExperimental + 1 && !kitchen.IsDialogControllerBlocked, 20);
+                var crystals = Crystals();
+                SpeedUpTheDesk();
+
+                Assert.True(Crystals() < crystals);
+                Assert.Equal(_game.Toolbox.AdminData.KitchenRecipeTypes.Rows[2].Reward[0].ResourceType, kitchen.ExperimentalDishToClaim.ResourceType);
             }
-            var left = kitchen.TimeLeftToCookOnExperimentalDesk;
-
-            _game.Toolbox.ADsManager.ShowADs(ADsManager.PlaceType.KitchenBoostExperimentalOrderRestoring);
-            _game.RunUntil(() => kitchen.TimeLeftToCookOnExperimentalDesk <= left - kitchen.KitchenType.RewardTimeWathingAdsExperimental + 1 && !kitchen.IsDialogControllerBlocked, 20);
-            var crystals = Crystals();
-            kitchen.BoostExperimentRestoring();
-            _game.RunUntil(() => kitchen.ExperimentalDishToClaim != null && !kitchen.IsDialogControllerBlocked, 20);
-
-            Assert.True(Crystals() < crystals);
-            _game.RunUntil(() => kitchen.TimeLeftToCookOnExperimentalDesk == 0, 3);
-            Assert.Equal(_game.Toolbox.AdminData.KitchenRecipeTypes.Rows[2].Reward[0].ResourceType, kitchen.ExperimentalDishToClaim.ResourceType);
+            finally
+            {
+                CloseKitchen();
+            }
         }
 
-        // E9: the cooked dish claimed opens its recipe in the book; the new stage's message, read,
-        // is marked read.
+        // E9: the dish claimed with the collect view's button opens its recipe in the book and frees
+        // the desk; a new stage's message on the desk, read with its button, is marked read.
         [Fact]
         public void ClaimingTheDishOpensItsRecipeAndTheStageMessageIsMarkedRead()
         {
             var kitchen = Kitchen();
-            if (kitchen.ExperimentalDishToClaim == null)
+            OpenKitchen();
+            try
             {
-                if (kitchen.TimeLeftToCookOnExperimentalDesk <= 0)
+                if (!Shown(Desk + "/_collectView"))
                 {
-                    CookExperiment(kitchen, 2);
+                    if (!Shown(Desk + "/_recoveryPanel"))
+                    {
+                        PasteOnTheDesk(2);
+                        CookOnTheDesk();
+                    }
+                    SpeedUpTheDesk();
                 }
-                kitchen.BoostExperimentRestoring();
-                _game.RunUntil(() => kitchen.ExperimentalDishToClaim != null && !kitchen.IsDialogControllerBlocked, 20);
+
+                ClickKitchen(Desk + "/_collectView/_cookButton");
+                Assert.Contains(2, kitchen.OpenedRecipeTypeIds);
+                Assert.Null(kitchen.PastedExperimentalCellsToBeCooked);
+                Assert.False(Shown(Desk + "/_collectView"));
+
+                kitchen.CurrentStageItem.PlayerHaveReadNewStageText = false;
+                kitchen.MakeUpdate();
+                ClickKitchen(Desk + "/_newSeasonView/_okButton");
+                Assert.True(kitchen.CurrentStageItem.PlayerHaveReadNewStageText);
+                Assert.False(Shown(Desk + "/_newSeasonView"));
             }
-
-            kitchen.KitchenExperimentalClaimDish();
-            _game.RunUntil(() => kitchen.ExperimentalDishToClaim == null && !kitchen.IsDialogControllerBlocked, 20);
-            Assert.Contains(2, kitchen.OpenedRecipeTypeIds);
-            Assert.Null(kitchen.PastedExperimentalCellsToBeCooked);
-
-            kitchen.CurrentStageItem.PlayerHaveReadNewStageText = false;
-            kitchen.CloseStageMessageWindow();
-            _game.RunUntil(() => kitchen.CurrentStageItem.PlayerHaveReadNewStageText && !kitchen.IsDialogControllerBlocked, 20);
+            finally
+            {
+                CloseKitchen();
+            }
         }
 
-        // E11: a recipe of the day cooked for its ingredients, sped up for crystals and collected:
-        // a new card takes its place and the bonus quest gains its stars.
+        // E11: a card of the day cooked for its ingredients, sped up for crystals and collected with
+        // its buttons: a new card takes its place and the bonus quest gains its stars.
         [Fact]
         public void CookingSpeedingUpAndCollectingARecipeOfTheDayGivesANewCard()
         {
             var kitchen = Kitchen();
-            var card = kitchen.RecipeOfTheDayItems.First(r => r.State == StructureState.COMPLETE && r.CellItems.Any(c => c.Helper == null));
-            var ingredient = card.KitchenRecipeType.GetCellTypeByNumber(card.CellItems.First(c => c.Helper == null).Number).Toll;
-            var owned = Owned(ingredient);
+            OpenKitchen();
+            try
+            {
+                OpenRecipesOfTheDay();
+                var index = kitchen.RecipeOfTheDayItems.FindIndex(r => r.State == StructureState.LOCKED && r.CellItems.Any(c => c.Helper == null));
+                var card = kitchen.RecipeOfTheDayItems[index];
+                var ingredient = card.KitchenRecipeType.GetCellTypeByNumber(card.CellItems.First(c => c.Helper == null).Number).Toll;
+                var owned = Owned(ingredient);
+                var crystals = Crystals();
 
-            kitchen.MakeRecipeOfTheDay(card.Id);
-            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.Any(r => r.Id == card.Id && r.State == StructureState.PRODUCING) && !kitchen.IsDialogControllerBlocked, 20);
-            Assert.Equal(owned - ingredient.Count, Owned(ingredient));
-            card = kitchen.RecipeOfTheDayItems.First(r => r.Id == card.Id);
-            var crystals = Crystals();
-            kitchen.BoostRecipeOfTheDayCooking(card);
-            _game.RunUntil(() => card.State == StructureState.PRODUCED && !kitchen.IsDialogControllerBlocked, 20);
-            Assert.True(Crystals() < crystals);
-            var points = kitchen.BonusQuest.Points;
-            var collected = 0;
-            Action<Requirement> onCollected = r => collected++;
-            kitchen.OnRecipeOfTheDayCollected += onCollected;
-            kitchen.CollectRecipeOfTheDay(card.Id);
-            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.All(r => r.Id != card.Id) && !kitchen.IsDialogControllerBlocked, 20);
-            kitchen.OnRecipeOfTheDayCollected -= onCollected;
+                CookAndSpeedUpACard(index);
+                Assert.Equal(owned - ingredient.Count, Owned(ingredient));
+                Assert.True(Crystals() < crystals);
+                var points = kitchen.BonusQuest.Points;
+                var collected = 0;
+                Action<Requirement> onCollected = r => collected++;
+                kitchen.OnRecipeOfTheDayCollected += onCollected;
+                ClickKitchen(Card(index) + "/_doneStateView/_collectButton");
+                kitchen.OnRecipeOfTheDayCollected -= onCollected;
 
-            Assert.Equal(card.KitchenRecipeType.Reward.Count, collected);
-            Assert.True(kitchen.BonusQuest.Points > points || points == kitchen.BonusQuest.KitchenBonusQuestType.TotalPoints);
+                Assert.DoesNotContain(kitchen.RecipeOfTheDayItems, r => r.Id == card.Id);
+                Assert.True(Shown(Card(index) + "/_recipeStateView"));
+                Assert.Equal(card.KitchenRecipeType.Reward.Count, collected);
+                Assert.True(kitchen.BonusQuest.Points > points || points == kitchen.BonusQuest.KitchenBonusQuestType.TotalPoints);
+            }
+            finally
+            {
+                CloseKitchen();
+            }
         }
 
-        // E11: a card removed for its cost gives way to a new one; the daily refresh deals new cards.
+        // E11: a card removed with its reset button and the removal window's button, for its cost,
+        // gives way to a new one; the daily refresh (what the dialog does when the daily timer ends)
+        // deals new cards.
         [Fact]
         public void RemovingARecipeCardAndTheDailyRefreshDealNewCards()
         {
             var kitchen = Kitchen();
-            var card = kitchen.RecipeOfTheDayItems[0];
-            var cost = kitchen.KitchenType.RemovingCardCost;
-            var owned = Owned(cost);
+            OpenKitchen();
+            try
+            {
+                OpenRecipesOfTheDay();
+                var index = kitchen.RecipeOfTheDayItems.FindIndex(r => r.State == StructureState.LOCKED);
+                var card = kitchen.RecipeOfTheDayItems[index];
+                var cost = kitchen.KitchenType.RemovingCardCost;
+                var owned = Owned(cost);
 
-            kitchen.RemoveRecipeOfTheDayCard(card.Id);
-            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.All(r => r.Id != card.Id) && !kitchen.IsDialogControllerBlocked, 20);
-            Assert.Equal(owned - cost.Count, Owned(cost));
+                _game.Host(Start.Program.Click(Card(index) + "/_recipeStateView/_resetButton"));
+                ClickKitchen(KitchenDialog + "/_recipOfTheDayView/_deleteView/_removeButton/_button");
+                Assert.DoesNotContain(kitchen.RecipeOfTheDayItems, r => r.Id == card.Id);
+                Assert.Equal(owned - cost.Count, Owned(cost));
 
-            var cards = kitchen.RecipeOfTheDayItems.Select(r => r.Id).ToList();
-            kitchen.RefreshRecipeOfTheDay();
-            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.All(r => !cards.Contains(r.Id)) && !kitchen.IsDialogControllerBlocked, 20);
-            Assert.True(kitchen.TimeLeftToRefresh > kitchen.KitchenType.TimeForRefresh - 60);
+                var cards = kitchen.RecipeOfTheDayItems.Select(r => r.Id).ToList();
+                kitchen.RefreshRecipeOfTheDay();
+                _game.RunUntil(() => kitchen.RecipeOfTheDayItems.All(r => !cards.Contains(r.Id)) && !kitchen.IsDialogControllerBlocked, 20);
+                Assert.True(kitchen.TimeLeftToRefresh > kitchen.KitchenType.TimeForRefresh - 60);
+            }
+            finally
+            {
+                CloseKitchen();
+            }
         }
 
-        // E12: the bonus quest collected hands out its reward and a new quest starts from nothing.
+        // E12: the bonus quest, its stars gathered from cards collected, collected with its reward
+        // button hands out its reward, and a new quest starts from nothing.
         [Fact]
         public void CollectingTheBonusQuestGivesItsRewardAndANewQuest()
         {
             var kitchen = Kitchen();
-            var quest = kitchen.BonusQuest;
-            var rewards = 0;
-            Action<Requirement> onCollected = r => rewards++;
-            kitchen.OnBonusQuestCollected += onCollected;
+            OpenKitchen();
+            try
+            {
+                OpenRecipesOfTheDay();
+                while (kitchen.BonusQuest.Points < kitchen.BonusQuest.KitchenBonusQuestType.TotalPoints)
+                {
+                    var index = kitchen.RecipeOfTheDayItems.FindIndex(r => r.State != StructureState.PRODUCING);
+                    if (kitchen.RecipeOfTheDayItems[index].State == StructureState.LOCKED)
+                    {
+                        CookAndSpeedUpACard(index);
+                    }
+                    ClickKitchen(Card(index) + "/_doneStateView/_collectButton");
+                }
+                var quest = kitchen.BonusQuest;
+                var rewards = 0;
+                Action<Requirement> onCollected = r => rewards++;
+                kitchen.OnBonusQuestCollected += onCollected;
 
-            kitchen.CollectBonusQuest();
-            _game.RunUntil(() => kitchen.BonusQuest != quest && !kitchen.IsDialogControllerBlocked, 20);
-            kitchen.OnBonusQuestCollected -= onCollected;
+                ClickKitchen(KitchenDialog + "/_recipOfTheDayView/_bonusView/_rewardButton");
+                kitchen.OnBonusQuestCollected -= onCollected;
 
-            Assert.Equal(quest.Reward.Count, rewards);
-            Assert.Equal(0, kitchen.BonusQuest.Points);
+                Assert.NotSame(quest, kitchen.BonusQuest);
+                Assert.Equal(quest.Reward.Count, rewards);
+                Assert.Equal(0, kitchen.BonusQuest.Points);
+                Assert.Equal("0/" + quest.KitchenBonusQuestType.TotalPoints, HostLoop.FindByPath(KitchenDialog + "/_recipOfTheDayView/_bonusView/_questProgressLabelState").GetComponent<UILabel>().text);
+            }
+            finally
+            {
+                CloseKitchen();
+            }
         }
 
-        // E13: friends called to help on a cell; an ingredient given to a friend's recipe (its cost
-        // spent, the help reward handed out, the giver in the cell); the helper thanked.
+        // E13: help called on a card's cell with its button; the neighbour puts the ingredient in it
+        // and is thanked with the cell's thank button. At a friend's kitchen, the give button of the
+        // card that asks help spends the ingredient, hands out the help reward and puts the player
+        // in the cell.
         [Fact]
         public void CallingGivingAndThankingForHelpOnARecipeOfTheDay()
         {
+            var toolbox = _game.Toolbox;
             var kitchen = Kitchen();
-            var card = kitchen.RecipeOfTheDayItems.First(r => r.CellItems.Count(c => c.Helper == null && !c.CalledForHelp) >= 2);
-            var called = card.CellItems.First(c => c.Helper == null && !c.CalledForHelp).Number;
-            kitchen.CallHelpRecipeOfTheDay(card.Id, called);
-            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.First(r => r.Id == card.Id).CellItems.First(c => c.Number == called).CalledForHelp && !kitchen.IsDialogControllerBlocked, 20);
+            OpenKitchen();
+            _game.Server.Settings.NeighbourActsAfterSeconds = 1;
+            try
+            {
+                OpenRecipesOfTheDay();
+                var index = kitchen.RecipeOfTheDayItems.FindIndex(r => r.State == StructureState.LOCKED && !r.CalledForHelp && r.IngredientCells.Any(c => c.Helper == null));
+                var card = kitchen.RecipeOfTheDayItems[index];
+                var number = card.IngredientCells.First(c => c.Helper == null).Number;
+                var cellView = HostLoop.PathOf(HostLoop.FindByPath(Card(index) + "/_recipeStateView/_ingredientGrid").GetComponentsInChildren<KitchenCardIngredientGridCellView>()[card.IngredientCells.FindIndex(c => c.Number == number)].gameObject);
 
-            card = kitchen.RecipeOfTheDayItems.First(r => r.Id == card.Id);
-            var given = card.CellItems.First(c => c.Helper == null && c.Number != called).Number;
-            var toll = card.KitchenRecipeType.GetCellTypeByNumber(given).Toll;
-            var owned = Owned(toll);
-            var rewards = 0;
-            Action<Requirement, int> onReward = (r, i) => rewards++;
-            kitchen.OnFriendRewardCollected += onReward;
-            kitchen.GiveIngredientToFriend(card.Id, given);
-            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.First(r => r.Id == card.Id).CellItems.First(c => c.Number == given).Helper != null && !kitchen.IsDialogControllerBlocked, 20);
-            kitchen.OnFriendRewardCollected -= onReward;
-            Assert.Equal(owned - toll.Count, Owned(toll));
-            Assert.Equal(card.RewardForHelp.Count, rewards);
+                ClickKitchen(cellView + "/_helpButton");
+                Assert.True(kitchen.RecipeOfTheDayItems[index].CellItems.First(c => c.Number == number).CalledForHelp);
+                _game.RunUntil(() => kitchen.RecipeOfTheDayItems[index].CellItems.First(c => c.Number == number).Helper != null && Shown(cellView + "/_thankButton"), 20);
+                ClickKitchen(cellView + "/_thankButton");
+                Assert.True(kitchen.RecipeOfTheDayItems[index].CellItems.First(c => c.Number == number).ThankedForHelp);
+            }
+            finally
+            {
+                _game.Server.Settings.NeighbourActsAfterSeconds = 0;
+                CloseKitchen();
+            }
 
-            kitchen.ThankRecipeOfTheDay(card.Id, given);
-            _game.RunUntil(() => kitchen.RecipeOfTheDayItems.First(r => r.Id == card.Id).CellItems.First(c => c.Number == given).ThankedForHelp && !kitchen.IsDialogControllerBlocked, 20);
+            toolbox.VisitFriend(new FriendableItem(new FriendableItem_Proto { Id = new UserId_Proto { Type = UserIdType.USER_INTERNAL_ID, Value = "2" }, Level = 3, Name = "Neighbour" }), Toolbox.ActionType.None);
+            _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.isFriendModeActive && Kitchen() != kitchen && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.VisitingFriendPanel != null, 60);
+            var friends = Kitchen();
+            try
+            {
+                _game.Host(Start.Program.Tap("SceneObjectsMainParent/Kitchen(Clone)"));
+                _game.RunUntil(() => Shown(KitchenDialog + "/_kitchenFriendView"), 5);
+                _game.Wait(1);
+                var card = friends.RecipeOfTheDayItems.First(r => r.CalledForHelp);
+                var cell = card.CellItems.First(c => c.CalledForHelp);
+                var toll = card.KitchenRecipeType.GetCellTypeByNumber(cell.Number).Toll;
+                var owned = Owned(toll);
+                var rewards = 0;
+                Action<Requirement, int> onReward = (r, i) => rewards++;
+                friends.OnFriendRewardCollected += onReward;
+
+                ClickKitchen(KitchenDialog + "/_kitchenFriendView/_recipeCardsGrid/KitchenFriendCardView/_giveButton");
+                friends.OnFriendRewardCollected -= onReward;
+
+                Assert.Equal(owned - toll.Count, Owned(toll));
+                Assert.Equal(card.RewardForHelp.Count, rewards);
+                Assert.Equal(toolbox.PlayerObserverData.PlayerData.Id, friends.RecipeOfTheDayItems.First(r => r.Id == card.Id).CellItems.First(c => c.Number == cell.Number).Helper.Id.Value);
+            }
+            finally
+            {
+                CloseKitchen();
+                toolbox.GoHome();
+                _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.isNormalModeActive && Kitchen() != friends && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+            }
         }
     }
 }

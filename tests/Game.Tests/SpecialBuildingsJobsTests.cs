@@ -362,7 +362,7 @@ namespace Game.Tests
         {
             var altar = _game.Toolbox.DynamicData.AltarItem;
             var view = OpenAltarDialog(altar).GameObject.GetComponent<AltarDialogView>();
-            var keys = view.MovingSubmenu.SelectedResource;
+            var keys = _game.Toolbox.PlayerObserverData.ResourceItems.Find(view.MovingSubmenu.SelectedResource.ResourceType);
             var owned = keys.Count;
             try
             {
@@ -383,7 +383,7 @@ namespace Game.Tests
         {
             var altar = _game.Toolbox.DynamicData.AltarItem;
             var view = OpenAltarDialog(altar).GameObject.GetComponent<AltarDialogView>();
-            var keys = view.MovingSubmenu.SelectedResource;
+            var keys = _game.Toolbox.PlayerObserverData.ResourceItems.Find(view.MovingSubmenu.SelectedResource.ResourceType);
             var owned = keys.Count;
             var energy = altar.OwnProgressCapacityPercents;
             keys.Count = 0;

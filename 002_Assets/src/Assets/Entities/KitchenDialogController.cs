@@ -49,6 +49,7 @@ namespace Assets.Entities
             if (Toolbox.Instance.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(KitchenDialogController)))
             {
                 dialog = Toolbox.Instance.UserInterfacesManager.FindAlreadyOpenDialog(typeof(KitchenDialogController)) as KitchenDialogController;
+                dialog.Item = new KitchenDialogItem(item);
             }
             else
             {
