@@ -140,6 +140,10 @@ namespace GameServer
             {
                 _kitchen = _server.ReadPlayerData().KitchenItem;
             }
+            if (_kitchen == null)
+            {
+                return null;
+            }
             KitchenType_Proto type = _server.AdminData.KitchenType;
             int now = Now();
             if (type.TimeForRefresh > 0 && _kitchen.StartTimeForRefresh + type.TimeForRefresh <= now)
@@ -174,6 +178,10 @@ namespace GameServer
         /// </summary>
         private static void CallHelpInFriendsKitchen(KitchenItem_Proto kitchen)
         {
+            if (kitchen == null || kitchen.RecipesOfDay.Count == 0)
+            {
+                return;
+            }
             KitchenRecipeItem_Proto recipe = kitchen.RecipesOfDay[0];
             recipe.State = StructureState.LOCKED;
             recipe.CellItems.ForEach(x => x.Helper = null);
