@@ -159,7 +159,8 @@ namespace Game.Tests
             }
         }
 
-        // F1: the barn's dialog (what a tap on the barn opens) and its upgrade button.
+        // F1: a tap on a built storage opens its dialog; its upgrade button spends the toll and
+        // raises its level.
         [Fact]
         public void UpgradingAStorageSpendsItsTollAndRaisesItsLevelOnTheServersAnswer()
         {
@@ -168,28 +169,43 @@ namespace Game.Tests
             var toll = storage.ResourceStorageType.ResourcesForUpgrade[0];
             var tool = toolbox.PlayerObserverData.ResourceItems.Find(toll.ResourceType);
             var before = tool.Count;
+            const string button = "UI Root/DialogsParent/BarnStock_Dialog(Clone)/UpgradeButton";
 
-            storage.OpenMainDialog();
-            _game.Wait(1);
-            _game.Host(Start.Program.Click("UI Root/DialogsParent/BarnStock_Dialog(Clone)/UpgradeButton"));
+            var go = Assets.Arch.Mvc.Item.FindExistingController(storage, typeof(BarnStockController)).GameObject;
+            TapObject(go, "");
+            _game.RunUntil(() => HostLoop.FindByPath(button) != null && HostLoop.FindByPath(button).activeInHierarchy, 10);
+            _game.Host(Start.Program.Click(button));
             _game.RunUntil(() => storage.Level == 2, 20);
 
             Assert.Equal(before - (1 + toll.Count), tool.Count);
             Assert.False(storage.IsBlocked);
-            var dialog = HostLoop.FindByPath("UI Root/DialogsParent/BarnStock_Dialog(Clone)");
-            _game.RunUntil(() => !dialog.activeInHierarchy, 5);
+            // The dialog gives way to the congratulation with the new capacity, which a tap closes.
+            const string popup = "UI Root/DialogsParent/PopupPanelInformation(Clone)";
+            _game.RunUntil(() => HostLoop.FindByPath(popup) != null && HostLoop.FindByPath(popup).activeInHierarchy, 10);
+            Assert.False(HostLoop.FindByPath("UI Root/DialogsParent/BarnStock_Dialog(Clone)").activeInHierarchy);
+            Assert.Equal(storage.CurrentLevelCapasity.ToString(), HostLoop.FindByPath(popup + "/Value").GetComponent<UILabel>().text);
+            TapObject(go, "");
+            _game.RunUntil(() => HostLoop.FindByPath(popup) == null || !HostLoop.FindByPath(popup).activeInHierarchy, 5);
         }
 
-        // F1: the restore toolbar's button on a storage not yet built.
+        // F1: a tap on a storage not yet built opens its restore toolbar; its button restores it:
+        // its first level, then its reward.
         [Fact]
         public void RestoringAStorageBuildsItsFirstLevelOnTheServersAnswer()
         {
-            var storage = _game.Toolbox.PlayerObserverData.ResourceStorageItems.Rows.Values.First(s => s.Level == 0);
+            var toolbox = _game.Toolbox;
+            var storage = toolbox.PlayerObserverData.ResourceStorageItems.Rows.Values.First(s => s.Level == 0);
+            var reward = storage.ResourceStorageType.RewardForRestore[0];
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
+            const string button = "UI Root/DialogsParent/BasicActionToolbar(Clone)/Button";
 
-            storage.Restore();
+            TapObject(Assets.Arch.Mvc.Item.FindExistingController(storage, typeof(BarnStockController)).GameObject, "");
+            _game.RunUntil(() => HostLoop.FindByPath(button) != null && HostLoop.FindByPath(button).activeInHierarchy, 10);
+            _game.Host(Start.Program.Click(button));
             _game.RunUntil(() => storage.Level == 1, 20);
 
             Assert.False(storage.IsBlocked);
+            _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 10);
         }
 
         // D4: a ripe tree touched opens its harvest toolbar; its tool dragged over the fruit collects
@@ -447,11 +463,10 @@ namespace Game.Tests
             Assert.False(crone.activeSelf);
         }
 
-        // The view moved onto the tree (as the player pans it), then the tree (or what is below it,
-        // by its path as tree shows it: the n-th tree of that name) tapped.
-        void TapTree(PlantItem tree, string below)
+        // The view moved onto the object (as the player pans it), then the object (or what is below
+        // it) tapped by its path as tree shows it: the n-th active object of that name.
+        void TapObject(GameObject go, string below)
         {
-            var go = Assets.Arch.Mvc.Item.FindExistingController(tree, typeof(TreeBushController)).GameObject;
             var camera = Camera.main.transform;
             camera.position = new UnityEngine.Vector3(go.transform.position.x + 1, go.transform.position.y + 1, camera.position.z);
             var parent = go.transform.parent;
@@ -461,6 +476,11 @@ namespace Game.Tests
                 if (parent.GetChild(i).name == go.name && parent.GetChild(i).gameObject.activeSelf) n++;
             }
             _game.Host(Start.Program.Tap(HostLoop.PathOf(go) + "#" + n + below));
+        }
+
+        void TapTree(PlantItem tree, string below)
+        {
+            TapObject(Assets.Arch.Mvc.Item.FindExistingController(tree, typeof(TreeBushController)).GameObject, below);
         }
 
         // A tap on the tree opens its toolbar; the toolbar's button clicked.

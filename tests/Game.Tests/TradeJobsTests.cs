@@ -438,9 +438,18 @@ namespace Game.Tests
 
         StallDialogView OpenStall()
         {
-            (Item.FindExistingController(Stall) as StallController).Interact(null);
+            _game.Host(Start.Program.Tap("SceneObjectsMainParent/Stall(Clone)"));
             _game.Wait(0.5f);
             return Object.FindObjectOfType<StallDialogView>();
+        }
+
+        // A slot's cell on a shelf of the stall's dialog (the player's view or a friend's) clicked.
+        void ClickSlot(StallDialogView view, string side, StallSlot slot)
+        {
+            var lines = new[] { Stall.Order.Line1, Stall.Order.Line2, Stall.Order.Line3 };
+            var shelf = System.Array.FindIndex(lines, l => l.Any(s => s.Id == slot.Id));
+            var cell = lines[shelf].FindIndex(s => s.Id == slot.Id);
+            Click(view.transform.Find(side + "/_shelves" + (shelf == 0 ? "" : " (" + shelf + ")") + "/_grid/StallMainGridElementView" + (cell == 0 ? "" : " (" + cell + ")")));
         }
 
         // G9: the stall restored: its toll paid, the restoring sped up for crystals, then a tap on
@@ -472,18 +481,16 @@ namespace Game.Tests
             CloseDialogs();
         }
 
-        // The stall's dialog with the load window of a slot open, as a click on the slot opens it.
+        // The stall's dialog with the load window of a slot that a click on its cell opens.
         StallDialogLoadCallHelpView OpenSlot(StallSlot slot)
         {
             var view = Object.FindObjectOfType<StallDialogView>() ?? OpenStall();
-            var load = view.GetComponentInChildren<StallDialogLoadCallHelpView>(true);
-            load.gameObject.SetActive(true);
-            load.SetView(slot);
-            return load;
+            ClickSlot(view, "_playerView", slot);
+            return view.GetComponentInChildren<StallDialogLoadCallHelpView>();
         }
 
         // G10: a slot loaded with the goods it asks for: they are spent, its reward comes; help
-        // called on another slot marks it; a thank-you letter to the friend that loaded a slot.
+        // called on another slot marks it; a click on the slot a friend loaded thanks him.
         [Fact]
         public void LoadingAStallSlotCallingHelpAndThankingTheHelper()
         {
@@ -505,7 +512,7 @@ namespace Game.Tests
             }
 
             var helped = Stall.Order.GetSlot(2);
-            Stall.StallSendThanksLetter(helped);
+            ClickSlot(Object.FindObjectOfType<StallDialogView>(), "_playerView", helped);
             Assert.True(helped.ThankLetterSended);
             CloseDialogs();
         }
@@ -764,8 +771,8 @@ namespace Game.Tests
         }
 
         // G10: visiting a friend whose stall slot calls for help, a tap on the stall opens its dialog;
-        // from the slot's help window (a click on the slot, art the blank prefab lacks, opens it) the
-        // help given: the goods spent, the slot loaded by the player.
+        // from the slot's help window (a click on the slot opens it) the help given: the goods spent,
+        // the slot loaded by the player.
         [Fact]
         public void HelpingAFriendsStallSlotLoadsItWithThePlayersGoods()
         {
@@ -777,9 +784,8 @@ namespace Game.Tests
                 _game.Host(Start.Program.Tap("SceneObjectsMainParent/Stall(Clone)"));
                 _game.Wait(1);
                 var view = Object.FindObjectOfType<StallDialogView>();
-                var help = view.GetComponentInChildren<StallDialogProvideHelpView>(true);
-                help.gameObject.SetActive(true);
-                help.SetView(slot);
+                ClickSlot(view, "_friendView", slot);
+                var help = view.GetComponentInChildren<StallDialogProvideHelpView>();
 
                 Click(help.transform.Find("_load"));
                 _game.RunUntil(() => Stall.Order.Line3[0].IsLoaded && !Stall.IsBlocked, 20);
