@@ -439,6 +439,7 @@ namespace Game.Tests
         StallDialogView OpenStall()
         {
             _game.Host(Start.Program.Tap("SceneObjectsMainParent/Stall(Clone)"));
+            _game.RunUntil(() => Object.FindObjectOfType<StallDialogView>() != null, 5);
             _game.Wait(0.5f);
             return Object.FindObjectOfType<StallDialogView>();
         }
@@ -473,7 +474,7 @@ namespace Game.Tests
             Stall.BoostRestoring();
             _game.RunUntil(() => Stall.TimeToFinishRestore <= 0 && !Stall.IsBlocked, 20);
             Assert.Equal(crystalsBefore - cost, Owned(crystals));
-            OpenStall();
+            _game.Host(Start.Program.Tap("SceneObjectsMainParent/Stall(Clone)"));
             _game.RunUntil(() => Stall.State == StructureState.COMPLETE && !Stall.IsBlocked, 20);
 
             Assert.Equal(4, Stall.Order.Line1.Count + Stall.Order.Line2.Count + Stall.Order.Line3.Count);
