@@ -1,6 +1,6 @@
 // Stand-in for the game server: the QUEST answers. The session keeps the player's quests as its answers
-// change them: a quest watched, a task's resources given, a quest claimed, and a task whose target the
-// session saw done (a zone opened, a temple restored); a fetch answers them as they stand.
+// change them: a quest watched, a task's resources given, a quest claimed (it leaves them), and a task whose
+// target the session saw done (a zone opened, a temple restored); a fetch answers them as they stand.
 using System.Collections.Generic;
 using System.Reflection;
 using Assets.Entities;
@@ -39,7 +39,7 @@ namespace GameServer
                     Done(quest.Tasks.Find(x => x.Id == message.TaskId));
                     break;
                 case QuestFunction.QUEST_COMPLETE_QUEST:
-                    quest.IsCompleted = true;
+                    quests.Remove(quest);
                     break;
             }
         }
@@ -62,6 +62,7 @@ namespace GameServer
         {
             task.CanCollectReward = true;
             task.IsCompleted = true;
+            task.ProgressDone = task.Count;
         }
     }
 }
