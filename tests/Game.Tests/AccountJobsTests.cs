@@ -182,7 +182,7 @@ namespace Game.Tests
 
         // C5, C7: a quest's icon on the main panel marks it watched and opens its dialog; the claim
         // button of a quest whose tasks are done drops its reward and closes the dialog; the quests
-        // fetched after the claim keep it claimed.
+        // fetched after the claim leave it out.
         [Fact]
         public void ClaimingADoneQuestDropsItsReward()
         {
@@ -202,6 +202,7 @@ namespace Game.Tests
 
             Assert.Equal(before + reward.Count, toolbox.RequirementsManager.CalculateOwnedCount(reward, true));
             Assert.True(quest.IsCompleted);
+            Assert.DoesNotContain(quest.Id, toolbox.PlayerObserverData.QuestItems.Rows.Keys);
         }
 
         QuestItem OpenQuestWithPayTask(System.Func<int, int, bool> tollAgainstOwned)

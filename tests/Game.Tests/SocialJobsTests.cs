@@ -172,6 +172,26 @@ namespace Game.Tests
             }
         }
 
+        // J3: an invitation the player sent, rejected as the visiting panel's friend button does for a
+        // player the player invited (no card offers it): on the server's answer the player is a
+        // stranger again and leaves the invitations.
+        [Fact]
+        public void RejectingASentInvitationMakesThePlayerAStrangerAgain()
+        {
+            var friends = _game.Toolbox.FriendsManager;
+            _game.RunUntil(() => friends.SujestingFriends.Count > 0, 20);
+            var player = friends.SujestingFriends.First();
+            if (player.Friendship != FriendableItem.FriendshipStatusType.InvitedByActiveUser)
+            {
+                friends.SendInvitation(player.Id);
+                _game.RunUntil(() => player.Friendship == FriendableItem.FriendshipStatusType.InvitedByActiveUser, 20);
+            }
+
+            friends.RejectInvitation(player.Id);
+            _game.RunUntil(() => player.Friendship == FriendableItem.FriendshipStatusType.Unknown, 20);
+            Assert.DoesNotContain(player, friends.Invitations);
+        }
+
         // J3: a friend's remove button asks to confirm; the confirm removes the friend on the server's
         // answer, and the friend's card leaves the friends tab.
         [Fact]
