@@ -127,7 +127,7 @@ namespace Game.Tests
             }
         }
 
-        // H11: a long press on a decoration opens the moving toolbar; its hide button puts the decoration into the storage.
+        // H11: a long press on a decoration opens the moving toolbar; its hide button puts the decoration into the storage, and the next tap on the field (the barn) opens what it touches.
         [Fact]
         public void HidingADecorationPutsItIntoTheStorage()
         {
@@ -140,8 +140,11 @@ namespace Game.Tests
                 _game.RunUntil(() => Shown("MovingToolbar(Clone)") != null, 10);
                 ClickToolbar("MovingToolbar(Clone)", "HideButton");
                 _game.Wait(1);
+                _game.Host(Start.Program.Tap("SceneObjectsMainParent/Barn(Clone)"));
+                _game.Wait(1);
 
                 Assert.True(decoration.IsHidedInStorage);
+                Assert.NotNull(Shown("BarnStock_Dialog(Clone)"));
             }
             finally
             {

@@ -282,6 +282,9 @@ namespace Assets.Arch.Events
 					_pushStartTime = -1f;
 					_pushStartTimeForSmall = -1f;
 					_pushStarted = false;
+					_swipe = false;
+					_longPushStarted = false;
+					_smallPushStarted = false;
 
 					return new HiddenEndPushEvent (Input.GetTouch(0).position);
                 }
