@@ -289,7 +289,8 @@ namespace Game.Tests
             Assert.True(Crystals() < crystals);
         }
 
-        // E7: the ready tea collected from its cloud goes into the storage.
+        // E7: the tea house tapped with ready tea: the tea is collected into the storage and its bubble
+        // hides; the next tap opens the brewing toolbar.
         [Fact]
         public void CollectingReadyTeaAddsItToTheStorage()
         {
@@ -297,9 +298,19 @@ namespace Game.Tests
             var ready = house.CompletedTeas.Count;
             var product = house.CompletedTeas[0].TeaProducingItem.TeaType.ProducingTea.ProducingResources[0];
             var owned = Owned(product);
+            var controller = Assets.Arch.Mvc.Item.FindExistingController(house, typeof(TeaHouseController));
+            var teaHouse = controller.GameObject;
+            var bubble = ((TeaHouseProducedNVTController)typeof(TeaHouseController).GetField("_producedNVTController", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(controller)).GameObject;
+            Assert.Same(teaHouse, HostLoop.FindByPath(HostLoop.PathOf(teaHouse)));
 
-            house.CollectProduced();
+            _game.Host(Start.Program.Tap(HostLoop.PathOf(teaHouse)));
             _game.RunUntil(() => house.CompletedTeas.Count == ready - 1 && Owned(product) == owned + product.Count, 20);
+            _game.RunUntil(() => !bubble.activeInHierarchy, 10);
+
+            _game.Host(Start.Program.Tap(HostLoop.PathOf(teaHouse)));
+            _game.RunUntil(() => HostLoop.FindByPath("UI Root/DialogsParent/TeaHouseToolbar(Clone)") != null, 10);
+            _game.Toolbox.UserInterfacesManager.CloseToolbar();
+            _game.Wait(1);
         }
 
         // E7: one more brewing cell bought for crystals.

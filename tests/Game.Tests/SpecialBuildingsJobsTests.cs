@@ -48,37 +48,67 @@ namespace Game.Tests
             _game.Wait(GameSession.Frame);
         }
 
-        // I15: the wheel's paid spin (the free spins are used), the server's cell, the reward collected;
-        // the dialog stays open.
+        // I15: the wheel's pedestal tapped: its first visit's talk, whose goal opens the wheel's dialog;
+        // the free spin the wheel came with, then a spin for crystals while no free one is left; each
+        // time the server's cell collected (a resource, a star's jackpot coins or an arrow's free spin).
         [Fact]
-        public void SpinningTheWheelSpendsCrystalsAndCollectsTheCellTheServerChose()
+        public void SpinningTheWheelCollectsTheCellTheServerChose()
         {
             var toolbox = _game.Toolbox;
             var wheel = toolbox.DynamicData.WheelOfFortuneItem;
-            toolbox.PlayerObserverData.PlayerData.Flags.FirstTimeVisitedFortuneWheel = true;
-            _game.RunUntil(() => wheel.IsWheelAwaliable && !wheel.IsBlocked, 20);
-            var crystals = toolbox.AdminData.ResourceTypes.CrystallsType;
-            var before = toolbox.RequirementsManager.CalculateOwnedCount(new Requirement(crystals, 1), true);
-            var cost = wheel.CountOfRollAttemtsUsed + 1;
+            const string talk = "UI Root/DialogsParent/CharacterTalkDialog(Clone)";
+            _game.RunUntil(() => wheel.IsWheelAwaliable && !wheel.IsBlocked && wheel.CountOfFreeSpins > 0, 20);
 
-            wheel.OpenDialog();
+            _game.Host(Start.Program.Tap("SceneObjectsMainParent/WheelOfFortune(Clone)/PedestalAnimator"));
+            _game.RunUntil(() => HostLoop.FindByPath(talk + "/NextButton") != null, 10);
+            _game.Host(Start.Program.Click(talk + "/NextButton"));
+            _game.Wait(1);
+            _game.Host(Start.Program.Click(talk + "/NextButton"));
+            _game.RunUntil(() => HostLoop.FindByPath(talk + "/GoalButton") != null, 10);
+            _game.Wait(1);
+            _game.Host(Start.Program.Click(talk + "/GoalButton"));
+            _game.RunUntil(() => OpenDialog<WheelOfFortuneDialogController>() != null && OpenDialog<WheelOfFortuneDialogController>().DialogNowActive, 10);
             var dialog = OpenDialog<WheelOfFortuneDialogController>();
-            Assert.NotNull(dialog);
             var view = dialog.GameObject.GetComponent<WheelOfFortuneDialogView>();
-            _game.RunUntil(() => dialog.DialogNowActive, 5);
-            Click(view.RotateForPaymentButton);
-            Click(view.RotateForPaymentAcceptButton);
-            _game.RunUntil(() => view.CollectRewardButton.gameObject.activeInHierarchy, 20);
 
-            var reward = wheel.CellWithReward.Reward;
-            var owned = toolbox.RequirementsManager.CalculateOwnedCount(reward, true);
-            Assert.Equal(before - cost, toolbox.RequirementsManager.CalculateOwnedCount(new Requirement(crystals, 1), true));
-            Click(view.CollectRewardButton);
-            _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == owned + reward.Count, 10);
-            Assert.Null(wheel.CellWithReward);
+            SpinAndCollect(view, 0);
+            while (wheel.CountOfFreeSpins > 0)
+            {
+                SpinAndCollect(view, 0);
+            }
+            EnsureCrystals(wheel.CountOfRollAttemtsUsed + 1);
+            Click(view.RotateForPaymentButton);
+            SpinAndCollect(view, wheel.CountOfRollAttemtsUsed + 1);
+
             Assert.True(dialog.GameObject.activeInHierarchy);
-            dialog.Close();
-            _game.RunUntil(() => IsClosed(dialog), 5);
+            toolbox.UserInterfacesManager.CloseAll();
+            _game.Wait(1);
+            CloseDialogs();
+        }
+
+        // A spin of the wheel's dialog (free, or the paid one accepted) for the crystals given; the cell
+        // the server chose, once the wheel stops, collected.
+        void SpinAndCollect(WheelOfFortuneDialogView view, int cost)
+        {
+            var toolbox = _game.Toolbox;
+            var wheel = toolbox.DynamicData.WheelOfFortuneItem;
+            var crystals = new Requirement(toolbox.AdminData.ResourceTypes.CrystallsType, 1);
+            var before = toolbox.RequirementsManager.CalculateOwnedCount(crystals, true);
+            var spin = cost > 0 ? view.RotateForPaymentAcceptButton : view.RotateForFreeButton;
+            _game.RunUntil(() => spin.gameObject.activeInHierarchy, 10);
+            Click(spin);
+            _game.RunUntil(() => view.CollectRewardButton.gameObject.activeInHierarchy, 20);
+            Assert.Equal(before - cost, toolbox.RequirementsManager.CalculateOwnedCount(crystals, true));
+
+            var cell = wheel.CellWithReward;
+            var gain = cell.CellType.Subtype == WheelOfFortuneCellSubtype.WHEEL_OF_FORTUNE_CELL_REQUIREMENT ? cell.Reward
+                : cell.CellType.Subtype == WheelOfFortuneCellSubtype.WHEEL_OF_FORTUNE_CELL_STAR ? new Requirement(toolbox.AdminData.ResourceTypes.CoinsType, wheel.GetCountOfMoneyForStar(System.Math.Min(wheel.CountOfStars + 1, 3)))
+                : null;
+            var owned = gain != null ? toolbox.RequirementsManager.CalculateOwnedCount(gain, true) : 0;
+            var spins = wheel.CountOfFreeSpins;
+            Click(view.CollectRewardButton);
+            _game.RunUntil(() => gain != null ? toolbox.RequirementsManager.CalculateOwnedCount(gain, true) == owned + gain.Count : wheel.CountOfFreeSpins == spins + 1, 10);
+            Assert.Null(wheel.CellWithReward);
         }
 
         // I17: a friend's gift letter collected from the mailbox's dialog leaves the mailbox.
@@ -536,8 +566,9 @@ namespace Game.Tests
             Assert.Equal(_game.Server.OtherPlayers.Count, leaderboard.Planks[LeaderboardSortType.FRIEND_LIKE_SCORE].Count);
         }
 
-        // I16: the wheel's arrival sped up by an ad (the type's skip time earlier) and for crystals
-        // (due now): the server's time taken, and a new wheel comes.
+        // I16: the wait dialog of a wheel that has left (what a tap on it opens; a stay lasts two
+        // minutes): an ad watched brings its arrival the type's skip time earlier, and the speed-up
+        // confirmed for crystals brings a new wheel now.
         [Fact]
         public void SpeedingUpTheWheelsArrivalBringsANewWheel()
         {
@@ -549,24 +580,30 @@ namespace Game.Tests
             try
             {
                 _game.RunUntil(() => !wheel.IsBlocked, 10);
+                WheelOfFortuneWaitDialogController.CreateDialog(wheel).Instantiate();
+                var dialog = OpenDialog<WheelOfFortuneWaitDialogController>();
+                var view = dialog.GameObject.GetComponent<WheelOfFortuneWaitDialogView>();
                 var start = wheel.StartTimeBetweenUse;
-                toolbox.ADsManager.ShowADs(ADsManager.PlaceType.WheelOfFortuneBoostArrive);
+                Click(view.WatchAdsButton);
                 _game.RunUntil(() => wheel.StartTimeBetweenUse != start && !wheel.IsBlocked, 10);
-                Assert.True(wheel.StartTimeBetweenUse < start);
+                Assert.Equal(start - _game.Server.AdminData.WheelOfFortuneType.TimeToSkipAfterAds, wheel.StartTimeBetweenUse);
 
                 var crystals = new Requirement(toolbox.AdminData.ResourceTypes.CrystallsType, 1);
                 var cost = toolbox.AdminData.GameConstant.CalculateBoostCost(wheel.TimeBeforeNextFreeUsage);
                 EnsureCrystals(cost);
                 var before = toolbox.RequirementsManager.CalculateOwnedCount(crystals, true);
                 arrived = 0;
-                wheel.BoostArrival();
+                Click(Field<UIButton>(view.BoostButton, "_button"));
+                Click(Field<UIButton>(view.BoostButton, "_button"));
                 _game.RunUntil(() => arrived == 1 && !wheel.IsBlocked, 10);
                 Assert.True(wheel.TimeBeforeNextFreeUsage <= 0);
                 Assert.Equal(before - cost, toolbox.RequirementsManager.CalculateOwnedCount(crystals, true));
+                _game.RunUntil(() => IsClosed(dialog), 5);
             }
             finally
             {
                 wheel.WheelIsArrived -= onArrived;
+                CloseDialogs();
             }
         }
     }
