@@ -237,10 +237,6 @@ public class RPCDispatcher
             _lastSentQueryId++;
             _pendingQueriesPool.Remove(id);
         }
-        else if (_socket == null)
-        {
-            SystemInformationController.LostConnection();
-        }
     }
 
     private void ParsingServerMessage(Message_Proto data)

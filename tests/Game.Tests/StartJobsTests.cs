@@ -112,9 +112,8 @@ namespace Game.Tests
             Assert.True(clock.Elapsed.TotalSeconds >= 2);
         }
 
-        // A5: with the server stopped, the lost-connection message shows; closed by another touch, it
-        // comes back when a query has to wait; once the server is back, the message's button connects
-        // and logs in again, and the query goes out.
+        // A5: with the server stopped, the lost-connection message shows and a query waits; once the
+        // server is back, the message's button connects and logs in again, and the query goes out.
         [Fact]
         public void TheLostConnectionMessageConnectsAgainAndTheWaitingQueryGoesOut()
         {
@@ -127,10 +126,8 @@ namespace Game.Tests
 
             _game.Server.Stop();
             _game.RunUntil(() => HostLoop.FindByPath(message) != null && !toolbox.IsAutorisedOnServer, 10);
-            _game.Host(Start.Program.Tap("SceneObjectsMainParent/tf_altar_scene(Clone)"));
-            _game.RunUntil(() => HostLoop.FindByPath(message) == null, 5);
             quests.Fetch();
-            _game.RunUntil(() => HostLoop.FindByPath(message) != null, 5);
+            _game.Wait(1);
             Assert.False(updated);
 
             _game.StartServerAgain();
