@@ -31,7 +31,7 @@ namespace Game.Tests
             var target = Assets.Arch.Mvc.Item.FindExistingController(bed, typeof(GrowingBedController)).GameObject;
             Assert.True(target.GetComponent<Assets.Arch.Events.InputListener>().InputEvent(new Assets.Arch.Events.PushEvent(Camera.main.WorldToScreenPoint(target.transform.position))));
             _game.Wait(1);
-            _game.Host(Start.Program.Drag(GameObject.Find("GrowingBed_PlantingToolbar(Clone)/PlantingGrid/a0000"), target));
+            _game.Host(Start.Program.Drag(GameObject.Find("GrowingBed_PlantingToolbar(Clone)/PlantingGrid/ScrollView/PlantingGrid/a0000"), target));
             _game.RunUntil(() => bed.StartTime > 0, 20);
 
             Assert.NotNull(bed.CurrentPlanterable);

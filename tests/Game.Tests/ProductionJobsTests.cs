@@ -62,14 +62,14 @@ namespace Game.Tests
             var view = camera.position;
             camera.position = new UnityEngine.Vector3(bed.transform.position.x, bed.transform.position.y, view.z);
             _game.Host(Start.Program.Tap(HostLoop.PathOf(go)));
-            _game.RunUntil(() => HostLoop.FindByPath(dialog + "/RecipesGrid/00") != null, 5);
+            _game.RunUntil(() => HostLoop.FindByPath(dialog + "/RecipesGrid/ScrollView/RecipesGrid/00") != null, 5);
             _game.Wait(1);
-            var flour = HostLoop.FindByPath(dialog + "/RecipesGrid/00").GetComponent<ManufactureProducibleDragDrop>().Producible;
+            var flour = HostLoop.FindByPath(dialog + "/RecipesGrid/ScrollView/RecipesGrid/00").GetComponent<ManufactureProducibleDragDrop>().Producible;
             var ingredient = flour.RequieringResources[0];
             var before = Owned(ingredient);
             try
             {
-                _game.Host(Start.Program.Drag(dialog + "/RecipesGrid/00", dialog + "/QueueGrid/03"));
+                _game.Host(Start.Program.Drag(dialog + "/RecipesGrid/ScrollView/RecipesGrid/00", dialog + "/QueueGrid/ScrollView/QueueGrid/03"));
                 _game.RunUntil(() => mill.ProduciblesQueue.Count == queued + 1 && mill.ProduciblesQueue.Last().ProducibleItem.StartTime > 0 && !mill.IsBoostingBlocked, 20);
                 Assert.True(_game.Toolbox.UserInterfacesManager.IsSpecialDialogOpened(typeof(ManufactureDialogController)));
                 Assert.Null(_game.Toolbox.UserInterfacesManager.ActiveToolbar);

@@ -13,7 +13,7 @@ namespace Game.Tests
     public class ShopJobsTests
     {
         const string BuyCurrencyDialog = "UI Root/DialogsParent/BuyCurrencyDialog(Clone)";
-        const string FirstPack = BuyCurrencyDialog + "/CrystallsGrid/0000";
+        const string FirstPack = BuyCurrencyDialog + "/CrystallsGrid/ScrollView/CrystallsGrid/0000";
         const string SpecialOfferDialog = "UI Root/DialogsParent/SpecialOfferDialog(Clone)";
         const string HudOffer = "UI Root/MainPanel(Clone)/BuyOfferPanel/OfferViews";
 

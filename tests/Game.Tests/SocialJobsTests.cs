@@ -34,7 +34,7 @@ namespace Game.Tests
             _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/FriendsDialogButton"));
             _game.Host(Start.Program.Click(FriendsDialog + "/TabSujestingFriends/Button"));
 
-            var card = HostLoop.FindByPath(FriendsDialog + "/OneLineGrid").GetChildren()[0];
+            var card = HostLoop.FindByPath(FriendsDialog + "/OneLineGrid/ScrollView/OneLineGrid").GetChildren()[0];
             Assert.True(card.activeSelf);
             Assert.Equal(friends.SujestingFriends[0].Name, card.GetComponentInChildren<FriendAvatarView>().transform.Find("Name").GetComponent<UILabel>().text);
             _game.Host(Start.Program.Click(FriendsDialog + "/TitleView/CloseButton"));

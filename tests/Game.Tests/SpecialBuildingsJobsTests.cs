@@ -282,12 +282,11 @@ namespace Game.Tests
             _game.RunUntil(() => tea.IsOpened, 10);
 
             Assert.NotNull(OpenDialog<NewItemOpenedDialogController>());
-            // The learned tea hides the right panel, the recipe grid's parent's parent: with the
-            // placeholder's grid right under the dialog, that is the dialogs' parent, shown again here.
-            var dialogsParent = dialog.GameObject.transform.parent.gameObject;
+            // The learned tea hides the right panel (the recipe grid's page) and nothing else.
+            Assert.False(view.RightGrid.transform.parent.parent.gameObject.activeSelf);
+            Assert.True(dialog.GameObject.activeInHierarchy);
             toolbox.UserInterfacesManager.CloseAll();
             _game.RunUntil(() => IsClosed(dialog), 5);
-            dialogsParent.SetActive(true);
         }
 
         // I6: the light temple's puzzle dialog: the piece dragged onto the puzzle is pasted on the

@@ -80,9 +80,10 @@ namespace UnityEngine
     {
     }
 
-    // Marks a plug-in component that a tab's page lays out (a grid): an element of an art-filled array
-    // of it stands in a scroll view in a page of its own, so its parent's parent is that page. A blank
-    // one holds the children the art lays out in it (Placeholders.GridChildren).
+    // Marks a plug-in component that a page lays out (a grid): one held in an inspector field, or an
+    // element of an art-filled array of it, stands in a scroll view in a page of its own, so its
+    // parent's parent is that page. A blank one holds the children the art lays out in it
+    // (Placeholders.GridChildren).
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class HostPlaceholderInPage : Attribute
     {
@@ -197,7 +198,7 @@ namespace UnityEngine
                     for (var i = 0; i < ArrayLength; i++)
                     {
                         var name = DuplicateName(f.Name, i);
-                        var parent = e.IsDefined(typeof(HostPlaceholderInPage), true) ? (GameObject)MakeChild((GameObject)MakeChild(go, name, typeof(GameObject)), "ScrollView", typeof(GameObject)) : go;
+                        var parent = e.IsDefined(typeof(HostPlaceholderInPage), true) ? Page(go, name) : go;
                         array.SetValue(MakeChild(parent, name, e), i);
                     }
                     f.SetValue(target, array);
@@ -205,9 +206,15 @@ namespace UnityEngine
                 }
                 if (t != typeof(GameObject) && (!CanAdd(t) || s_Filling.Contains(t))) continue;
                 if (!Object.IsNull(f.GetValue(target) as Object) || s_Made >= MaxMade) continue;
-                var holder = t.IsDefined(typeof(HostPlaceholderInFrame), true) ? (GameObject)MakeChild(go, f.Name, typeof(GameObject)) : go;
+                var holder = t.IsDefined(typeof(HostPlaceholderInFrame), true) ? (GameObject)MakeChild(go, f.Name, typeof(GameObject)) : t.IsDefined(typeof(HostPlaceholderInPage), true) ? Page(go, f.Name) : go;
                 f.SetValue(target, MakeChild(holder, f.Name, t));
             }
+        }
+
+        // The page a grid stands in, in a scroll view, named as the grid: its parent's parent.
+        static GameObject Page(GameObject go, string name)
+        {
+            return (GameObject)MakeChild((GameObject)MakeChild(go, name, typeof(GameObject)), "ScrollView", typeof(GameObject));
         }
 
         // The name the editor gives the i-th copy of an object: "Tabs", "Tabs (1)" ...
