@@ -1,6 +1,7 @@
 // Stand-in for the game server: the QUEST answers. The session keeps the player's quests as its answers
-// change them: a quest watched, a task's resources given, a quest claimed, and a task whose target the
-// session saw done (a zone opened, a temple restored); a fetch answers them as they stand.
+// change them: a quest watched, a task's resources given, a quest claimed (it leaves the player's quests),
+// and a task whose target the session saw done (a zone opened, a temple restored); a fetch answers them
+// as they stand.
 using System.Collections.Generic;
 using System.Reflection;
 using Assets.Entities;
@@ -39,7 +40,7 @@ namespace GameServer
                     Done(quest.Tasks.Find(x => x.Id == message.TaskId));
                     break;
                 case QuestFunction.QUEST_COMPLETE_QUEST:
-                    quest.IsCompleted = true;
+                    quests.Remove(quest);
                     break;
             }
         }

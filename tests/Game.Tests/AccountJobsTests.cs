@@ -213,7 +213,7 @@ namespace Game.Tests
             toolbox.OverlayMainPanel.QuestPanel.HandleOnCharIconClicked(quest);
             // The kept dialog drops the task views of the quest shown before at the frame's end.
             _game.Wait(0.1f);
-            _game.RunUntil(() => Shown(QuestDialog) && HostLoop.FindByPath(QuestDialog + "/TasksGrid").transform.childCount == 1, 10);
+            _game.RunUntil(() => Shown(QuestDialog) && HostLoop.FindByPath(QuestDialog + "/TasksGrid/ScrollView/TasksGrid").transform.childCount == 1, 10);
             return quest;
         }
 
@@ -233,7 +233,7 @@ namespace Game.Tests
             var task = quest.GetActualTasks()[0];
             var before = toolbox.RequirementsManager.CalculateOwnedCount(task.Toll, true);
 
-            _game.Host(Start.Program.Click(QuestDialog + "/TasksGrid/TaskPrefab(Clone)/_giveResourcesButton"));
+            _game.Host(Start.Program.Click(QuestDialog + "/TasksGrid/ScrollView/TasksGrid/TaskPrefab(Clone)/_giveResourcesButton"));
             _game.RunUntil(() => task.IsCompleted, 10);
 
             Assert.Equal(before - task.Toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(task.Toll, true));
@@ -246,7 +246,7 @@ namespace Game.Tests
         {
             OpenQuestWithPayTask((toll, owned) => toll > owned);
 
-            Assert.False(Shown(QuestDialog + "/TasksGrid/TaskPrefab(Clone)/_giveResourcesButton"));
+            Assert.False(Shown(QuestDialog + "/TasksGrid/ScrollView/TasksGrid/TaskPrefab(Clone)/_giveResourcesButton"));
             CloseQuest();
         }
 
@@ -403,7 +403,8 @@ namespace Game.Tests
         // C1: an action of the player's stage, confirmed by the server (as the zone's opening answer
         // confirms it), moves the player to the sequence's next stage, an action of another stage asks
         // nothing; a stage that only tells something shows its talk (the tea's intro with its dialog)
-        // and moves on when the talk's next button closes it; the last stage leaves the tutorial.
+        // and moves on when the talk's next button closes it; the roadside sale made as the player
+        // makes it moves on to the last stage, which leaves the tutorial.
         [Fact]
         public void TheTutorialsStagesAreConfirmedUpToItsEnd()
         {
@@ -411,6 +412,9 @@ namespace Game.Tests
             var tutorial = _game.Toolbox.TutorialManager;
             var player = _game.Toolbox.PlayerObserverData.PlayerData;
             var done = player.TutorialStage;
+            var shop = _game.Toolbox.DynamicData.RoadsideShopItem;
+            RoadsideShopDialogView view = null;
+            RoadsideShopCellItem cell = null;
             Assert.True(tutorial.IsTutorialComplete);
             System.Action<TutorialStageName, TutorialStageName> confirmed = (stage, next) =>
             {
@@ -439,7 +443,20 @@ namespace Game.Tests
                 told(TutorialStageName.Tutorial_LibraryRestore);
                 Assert.False(Shown("UI Root/DialogsParent/TutorialTeaIntro_2(Clone)"));
 
-                confirmed(TutorialStageName.Tutorial_RoadsideshopSellItem, TutorialStageName.Tutorial_ThereIsTheMarket);
+                // The sale as the player makes it: the silo's first goods put on sale in an empty cell.
+                player.TutorialStage = (int)TutorialStageName.Tutorial_RoadsideshopSellItem;
+                (Assets.Arch.Mvc.Item.FindExistingController(shop) as RoadsideShopController).Interact(null);
+                _game.Wait(0.5f);
+                view = Object.FindObjectOfType<RoadsideShopDialogView>();
+                cell = shop.Cells.First(c => c.State == RoadsideShopCellState.EMPTY);
+                view.ResourceGrid.GetComponentsInChildren<RoadsideShopCellView>().First(c => c.GetComponent<RoadsideShopCellDropContainer>().CellItem == cell).EmptyCell.Button.gameObject.SendMessage("OnClick");
+                view.PopUpPanel.SiloGrid.GetComponentInChildren<BarnStockGridItem>().gameObject.SendMessage("OnClick");
+                if (view.PopUpPanel.SalePanel.AdvertSwitcher.GetState())
+                {
+                    view.PopUpPanel.SalePanel.AdvertSwitcher.transform.Find("_tumblerButton").gameObject.SendMessage("OnClick");
+                }
+                view.PopUpPanel.SalePanel.SendButton.gameObject.SendMessage("OnClick");
+                _game.RunUntil(() => player.TutorialStageData.Id == TutorialStageName.Tutorial_ThereIsTheMarket, 10);
                 told(TutorialStageName.Tutorial_TutorialComplete);
                 _game.RunUntil(() => !Shown(talk), 10);
                 Assert.False(tutorial.IsTutorialStageNow);
@@ -447,6 +464,15 @@ namespace Game.Tests
             finally
             {
                 player.TutorialStage = done;
+                if (cell != null && cell.State == RoadsideShopCellState.FULL)
+                {
+                    // The goods taken back, so the cell is empty again for the trade jobs.
+                    view.ResourceGrid.GetComponentsInChildren<RoadsideShopCellView>().First(c => c.GetComponent<RoadsideShopCellDropContainer>().CellItem == cell).FullCell.Button.gameObject.SendMessage("OnClick");
+                    view.SettingsPanel.CleanButton.gameObject.SendMessage("OnClick");
+                    _game.RunUntil(() => cell.State == RoadsideShopCellState.EMPTY && !cell.IsBlocked, 20);
+                }
+                _game.Toolbox.UserInterfacesManager.CloseAll();
+                _game.Wait(1);
             }
         }
 
