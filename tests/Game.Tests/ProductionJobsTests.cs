@@ -717,7 +717,7 @@ namespace Game.Tests
                 Action<Requirement, int> onReward = (r, i) => rewards++;
                 friends.OnFriendRewardCollected += onReward;
 
-                ClickKitchen(KitchenDialog + "/_kitchenFriendView/_recipeCardsGrid/KitchenFriendCardView/_giveButton");
+                ClickKitchen(KitchenDialog + "/_kitchenFriendView/_recipeCardsGrid/ScrollView/_recipeCardsGrid/KitchenFriendCardView/_giveButton");
                 friends.OnFriendRewardCollected -= onReward;
 
                 Assert.Equal(owned - toll.Count, Owned(toll));

@@ -450,7 +450,7 @@ namespace Game.Tests
             var lines = new[] { Stall.Order.Line1, Stall.Order.Line2, Stall.Order.Line3 };
             var shelf = System.Array.FindIndex(lines, l => l.Any(s => s.Id == slot.Id));
             var cell = lines[shelf].FindIndex(s => s.Id == slot.Id);
-            Click(view.transform.Find(side + "/_shelves" + (shelf == 0 ? "" : " (" + shelf + ")") + "/_grid/StallMainGridElementView" + (cell == 0 ? "" : " (" + cell + ")")));
+            Click(view.transform.Find(side + "/_shelves" + (shelf == 0 ? "" : " (" + shelf + ")") + "/_grid/ScrollView/_grid/StallMainGridElementView" + (cell == 0 ? "" : " (" + cell + ")")));
         }
 
         // G9: the stall restored: its toll paid, the restoring sped up for crystals, then a tap on
