@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Assets.Entities;
 using UnityEngine;
@@ -16,6 +15,9 @@ namespace Game.Tests
         const string FirstPack = BuyCurrencyDialog + "/CrystallsGrid/ScrollView/CrystallsGrid/0000";
         const string SpecialOfferDialog = "UI Root/DialogsParent/SpecialOfferDialog(Clone)";
         const string HudOffer = "UI Root/MainPanel(Clone)/BuyOfferPanel/OfferViews";
+        const string CustomizeDialog = "UI Root/DialogsParent/LightTempleDialog(Clone)";
+        const string Element = CustomizeDialog + "/ElementsGrid/ScrollView/ElementsGrid/ElementButtonPrefab(Clone)";
+        const string BuyElement = CustomizeDialog + "/BuyWidget/_buyButtonForCrystals/_button";
 
         readonly GameSession _game;
 
@@ -66,44 +68,50 @@ namespace Game.Tests
             _game.RunUntil(() => !Shown(BuyCurrencyDialog), 10);
         }
 
-        // K1: the outfit being viewed, saved as the dialog's save button does: the server's answer
-        // dresses the character in it.
+        // K1-K3: a restored light temple's tap opens the customise dialog. The character's new hat,
+        // selected, is marked viewed, bought for crystals and the outfit saved; the shirt, locked by
+        // level, offers its unlock instead of its purchase, is unlocked for coins and bought; the full
+        // set's reward is collected. The farm as the server holds it is loaded again after.
         [Fact]
-        public void ASavedOutfitDressesTheCharacter()
-        {
-            var character = _game.Toolbox.DynamicData.CharacterItems.Rows.Values.First();
-            var element = _game.Toolbox.AdminData.CustomizeManagerType.GetSetElementsForCharacter(character.CharacterType.Id).First();
-
-            _game.Toolbox.PlayerObserverData.CustomizeManagerItem.SaveOutfit(character.Id, new List<SetElementType> { element });
-            _game.RunUntil(() => character.GetEquippedSetElements().Contains(element), 20);
-        }
-
-        // K3: a new set element selected in the dialog is marked viewed on the server's answer.
-        [Fact]
-        public void ANewSetElementIsMarkedViewed()
-        {
-            var customize = _game.Toolbox.PlayerObserverData.CustomizeManagerItem;
-            var element = customize.RowsSetElementItems.Values.First();
-            element.Reviewed = false;
-
-            customize.ViewNewSetElement(element);
-            _game.RunUntil(() => element.Reviewed, 20);
-        }
-
-        // K3: a set whose elements are all the player's: its reward collected, as the dialog's collect
-        // button does, is marked received on the server's answer and shown in the reward window. The
-        // farm as the server holds it is loaded again after.
-        [Fact]
-        public void CollectingAFullSetsRewardShowsItsRewardWindow()
+        public void TheLightTemplesCustomiseDialogDressesACharacterAndCollectsAFullSetsReward()
         {
             var toolbox = _game.Toolbox;
+            var temple = toolbox.DynamicData.LightTempleItem;
             var customize = toolbox.PlayerObserverData.CustomizeManagerItem;
-            var set = customize.RowsSetItems.Values.First(x => !x.RewardForSetReceived);
-            set.CustomizeSetType.SetElements.ForEach(x => customize.GetSetElementItem(x).Receive());
+            var character = toolbox.DynamicData.CharacterItems.FindCharacter(1);
+            var set = customize.GetSetsForCharacter(character)[0];
+            var hat = customize.GetSetElementItem(set.CustomizeSetType.SetElements[0]);
+            var shirt = customize.GetSetElementItem(set.CustomizeSetType.SetElements[1]);
+            var since = _game.LogCount;
             try
             {
-                customize.CollectReward(set);
-                _game.RunUntil(() => customize.RowsSetItems[set.CustomizeSetType.Id].RewardForSetReceived, 20);
+                if (!temple.IsRestored)
+                {
+                    temple.Restore();
+                    _game.RunUntil(() => temple.IsRestored && !temple.IsBlocked, 20);
+                }
+                _game.Host(Start.Program.Tap("SceneObjectsMainParent/LightTemple(Clone)"));
+                _game.RunUntil(() => Shown(Element), 10);
+                Assert.True(toolbox.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(CustomizeDialogController)));
+
+                Click(CustomizeDialog + "/CharactersGrid/ScrollView/CharactersGrid/CharacterButtonPrefab(Clone)", Element);
+                _game.RunUntil(() => hat.Reviewed, 10);
+                Click(BuyElement, BuyElement);
+                _game.RunUntil(() => hat.Received && Shown(CustomizeDialog + "/SaveOutfitButton"), 10);
+                Click(CustomizeDialog + "/SaveOutfitButton");
+                _game.RunUntil(() => _game.Logged(x => x == "OUTFIT SAVED", since), 10);
+                Assert.Contains(hat.SetElementType, character.GetEquippedSetElements());
+
+                var coins = Owned(shirt.SetElementType.UnlockPrice);
+                Click(Element + "#2");
+                Assert.False(Shown(BuyElement));
+                Click(CustomizeDialog + "/UnlockWidget/_unlockButton/_button", CustomizeDialog + "/UnlockWidget/_unlockButton/_button");
+                _game.RunUntil(() => shirt.Unlocked && Shown(BuyElement), 10);
+                Assert.Equal(coins - shirt.SetElementType.UnlockPrice.Count, Owned(shirt.SetElementType.UnlockPrice));
+                Click(BuyElement, BuyElement);
+                _game.RunUntil(() => shirt.Received && Shown(CustomizeDialog + "/CollectRewardButton"), 10);
+                Click(CustomizeDialog + "/CollectRewardButton");
+                _game.RunUntil(() => customize.RowsSetItems[set.CustomizeSetType.Id].RewardForSetReceived, 10);
                 Assert.True(toolbox.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(RequirementRewardWindowDialogController)));
             }
             finally
@@ -125,27 +133,6 @@ namespace Game.Tests
 
             _game.Toolbox.ADsManager.ShowADs(ADsManager.PlaceType.AltarMinigameRestoreMinigameEnergy);
             _game.RunUntil(() => altar.OwnProgressCapacityPercents == before + altar.Type.AdvertisimentEnergyReward, 20);
-        }
-
-        // K2: a locked set element unlocked for coins, then bought for crystals, as the dialog's
-        // unlock and buy buttons do: the prices are spent and the server's answers hand it over.
-        [Fact]
-        public void ASetElementIsUnlockedAndBought()
-        {
-            var customize = _game.Toolbox.PlayerObserverData.CustomizeManagerItem;
-            var element = customize.RowsSetElementItems.Values.First(x => !x.Unlocked);
-            var unlockPrice = element.SetElementType.UnlockPrice;
-            var purchasePrice = element.SetElementType.PurchasePrice;
-            var coins = Owned(unlockPrice);
-            var crystals = Owned(purchasePrice);
-
-            customize.UnlockSetElement(element);
-            _game.RunUntil(() => element.Unlocked, 20);
-            customize.BuySetElement(element);
-            _game.RunUntil(() => element.Received, 20);
-
-            Assert.Equal(coins - unlockPrice.Count, Owned(unlockPrice));
-            Assert.Equal(crystals - purchasePrice.Count, Owned(purchasePrice));
         }
 
         // K2, without the crystals: the not-enough-resources dialog, and nothing is bought.
@@ -265,6 +252,14 @@ namespace Game.Tests
             _game.RunUntil(() => Shown(FirstPack), 10);
             var title = HostLoop.FindByPath(FirstPack).GetComponent<BuyCurrencySlotView>().MainTitle.GetComponent<UILabel>().text;
             return _game.Toolbox.AdminData.BuyCurrencyTypes.Rows.Values.First(x => x.Name == title).Rewards[0];
+        }
+
+        void Click(params string[] paths)
+        {
+            foreach (var path in paths)
+            {
+                _game.Host(Start.Program.Click(path));
+            }
         }
 
         static float Flash(string hudPanel)

@@ -266,8 +266,8 @@ namespace Game.Tests
             Assert.NotNull(HostLoop.FindByPath("SceneObjectsMainParent/Totem(Clone)"));
         }
 
-        // I5: the light temple restored from its restore toolbar; touched then, it opens its puzzle
-        // dialog (I6).
+        // I5: the light temple restored from its restore toolbar; touched then, it opens its customise
+        // dialog (K1).
         [Fact]
         public void RestoringTheLightTempleSpendsItsTollAndRestoresIt()
         {
@@ -277,7 +277,7 @@ namespace Game.Tests
 
             _game.Host(Start.Program.Tap("SceneObjectsMainParent/LightTemple(Clone)"));
             _game.Wait(1);
-            Assert.NotNull(OpenDialog<LightTempleDialogController>());
+            Assert.NotNull(OpenDialog<CustomizeDialogController>());
             CloseDialogs();
         }
 

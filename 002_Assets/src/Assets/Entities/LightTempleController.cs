@@ -162,7 +162,7 @@ namespace Assets.Entities
 
             if (temple.IsRestored)
             {
-              LightTempleDialogController dialog = LightTempleDialogController.CreateDialog(temple, this);
+              CustomizeDialogController dialog = CustomizeDialogController.CreateDialog(temple, this);
               dialog.Instantiate();
             }
             else
