@@ -245,13 +245,18 @@ namespace Game.Tests
             CloseDialogs();
         }
 
-        // G7: an order the stock can't fill is refused with the not-enough-resources dialog.
+        // G7: the dialog opened again (it showed another order before) lists the selected order's
+        // requirements only; an order the stock can't fill is refused with the not-enough-resources dialog.
         [Fact]
         public void CompletingAnOrderWithoutItsGoodsShowsTheNotEnoughResourcesDialog()
         {
             var cell = OrderCell("Flour");
             var order = cell.Order;
+            OpenOrders(OrderCell("Carrot"));
+            CloseDialogs();
             var view = OpenOrders(cell);
+            Assert.Equal(order.TollToComplete.Select(t => Owned(t.ResourceType) + "/" + t.Count),
+                view.RequirementGrid.GetComponentsInChildren<OrderRequirementView>().Select(r => r.Amount.text));
 
             Click(view.AcceptButton);
 
@@ -454,7 +459,7 @@ namespace Game.Tests
         }
 
         // G9: the stall restored: its toll paid, the restoring sped up for crystals, then a tap on
-        // it finishes the restoring and the merchant's first order comes.
+        // it finishes the restoring: its reward is given and the merchant's first order comes.
         [Fact]
         public void RestoringTheStallBringsTheMerchantsFirstOrder()
         {
@@ -474,8 +479,10 @@ namespace Game.Tests
             Stall.BoostRestoring();
             _game.RunUntil(() => Stall.TimeToFinishRestore <= 0 && !Stall.IsBlocked, 20);
             Assert.Equal(crystalsBefore - cost, Owned(crystals));
+            var reward = Stall.StallType.RewardForRestore[0];
+            var rewardBefore = Owned(reward.ResourceType);
             _game.Host(Start.Program.Tap("SceneObjectsMainParent/Stall(Clone)"));
-            _game.RunUntil(() => Stall.State == StructureState.COMPLETE && !Stall.IsBlocked, 20);
+            _game.RunUntil(() => Stall.State == StructureState.COMPLETE && !Stall.IsBlocked && Owned(reward.ResourceType) == rewardBefore + reward.Count, 20);
 
             Assert.Equal(4, Stall.Order.Line1.Count + Stall.Order.Line2.Count + Stall.Order.Line3.Count);
             Assert.True(Stall.Order.MerchantIsAvailable);
@@ -572,7 +579,7 @@ namespace Game.Tests
         }
 
         // G12: the tea pavilion restored: its toll paid, the restoring sped up for crystals, then a
-        // tap on it finishes the restoring and its first table comes.
+        // tap on it finishes the restoring: its reward is given and its first table comes.
         [Fact]
         public void RestoringTheTeaPavilionBringsItsFirstTable()
         {
@@ -592,8 +599,10 @@ namespace Game.Tests
             Ceremony.BoostRestoring();
             _game.RunUntil(() => Ceremony.TimeToFinishRestore <= 0 && !Ceremony.IsBlocked, 20);
             Assert.Equal(crystalsBefore - cost, Owned(crystals));
+            var reward = Ceremony.CeremonyType.RewardForRestore[0];
+            var rewardBefore = Owned(reward.ResourceType);
             (Item.FindExistingController(Ceremony) as CeremonyController).Interact(null);
-            _game.RunUntil(() => Ceremony.State == StructureState.COMPLETE && !Ceremony.IsBlocked, 20);
+            _game.RunUntil(() => Ceremony.State == StructureState.COMPLETE && !Ceremony.IsBlocked && Owned(reward.ResourceType) == rewardBefore + reward.Count, 20);
 
             Assert.Equal(1, Ceremony.Tables.Single().CeremonyTableType.Id);
             CloseDialogs();
@@ -621,9 +630,8 @@ namespace Game.Tests
             return Ceremony.Tables.FirstOrDefault(t => t.CeremonyTableType.Id == type);
         }
 
-        // G13: a second table opened for its toll; the first table served with the goods its guests
-        // ask for, until they are done; its reward collected from the reward window, new guests come;
-        // the guests of a table changed for crystals.
+        // G13: a second table opened for its toll; its guests changed for crystals; it is served with
+        // the goods its guests ask for, and they drink.
         [Fact]
         public void OpeningServingAndChangingGuestsOfCeremonyTables()
         {
@@ -638,41 +646,29 @@ namespace Game.Tests
                 Assert.Equal(before - Table(2).CeremonyTableType.TollForOpen[0].Count, Owned(coins));
             }
 
-            var table = Table(1);
-            var toll = table.Slots[0].Toll;
-            var goodsBefore = Owned(toll.ResourceType);
-            Ceremony.CeremonyServeTable(1);
-            _game.RunUntil(() => (table.State == CeremonyTableState.CONSUMING || table.State == CeremonyTableState.WAITING_TO_COLLECT_REWARD) && !Ceremony.IsBlocked, 20);
-            Assert.Equal(goodsBefore - toll.Count, Owned(toll.ResourceType));
-            _game.RunUntil(() => table.State == CeremonyTableState.WAITING_TO_COLLECT_REWARD, 20);
-
-            var reward = table.Reward[0];
-            var rewardBefore = Owned(reward.ResourceType);
-            Ceremony.CeremonyCollectRewardFromTable(1);
-            var dialogs = Toolbox.UserInterfacesManager.OpenedDialogs;
-            _game.RunUntil(() => dialogs.Any(d => d is RequirementRewardWindowDialogController), 20);
-            var window = dialogs.OfType<RequirementRewardWindowDialogController>().First().GameObject.GetComponent<RequirementRewardWindowView>();
-            Click(window.GetComponentInChildren<RequirementRewardDropBagBaseView>().Button);
-            _game.RunUntil(() => window.CollectRewardButton.gameObject.activeInHierarchy, 20);
-            Click(window.CollectRewardButton);
-            _game.RunUntil(() => Table(1) != table && !Ceremony.IsBlocked, 20);
-            _game.RunUntil(() => Owned(reward.ResourceType) == rewardBefore + reward.Count, 20);
-            Assert.DoesNotContain(dialogs, d => d is RequirementRewardWindowDialogController);
-
             var guests = Table(2);
             var crystalsBefore = Owned(crystals);
             Ceremony.CeremonyChangeGuestsOnTable(2);
             _game.RunUntil(() => Table(2) != guests && !Ceremony.IsBlocked, 20);
             Assert.Equal(crystalsBefore - Ceremony.CeremonyType.TollForChangeGuestsOnTable[0].Count, Owned(crystals));
+
+            var table = Table(2);
+            var toll = table.Slots[0].Toll;
+            var goodsBefore = Owned(toll.ResourceType);
+            Ceremony.CeremonyServeTable(2);
+            _game.RunUntil(() => table.State == CeremonyTableState.CONSUMING && !Ceremony.IsBlocked, 20);
+            Assert.Equal(goodsBefore - toll.Count, Owned(toll.ResourceType));
         }
 
-        // G13: a served table's tea drinking sped up from the pavilion's dialog: the consume state's
-        // boost button asks the server, whose answer ends the drinking (the next guests come).
+        // G13: a served table's tea drinking sped up for crystals from the pavilion's dialog (the
+        // consume state's boost button): the drinking is done; the collect button's reward window
+        // gives its reward, and new guests come.
         [Fact]
-        public void SpeedingUpATablesTeaDrinkingEndsIt()
+        public void SpeedingUpATablesTeaDrinkingAndCollectingItsReward()
         {
             RestoredCeremony();
             var table = Table(1);
+            var crystals = Toolbox.AdminData.ResourceTypes.CrystallsType;
             (Item.FindExistingController(Ceremony) as CeremonyController).Interact(null);
             _game.Wait(1);
             const string player = "UI Root/DialogsParent/CeremonyDialogView(Clone)#1/PlayerView";
@@ -681,8 +677,26 @@ namespace Game.Tests
                 _game.Host(Start.Program.Click(player + "/_serveOrderState/_serveButton"));
                 _game.RunUntil(() => table.State == CeremonyTableState.CONSUMING && !Ceremony.IsBlocked, 20);
                 _game.Wait(1);
+                var crystalsBefore = Owned(crystals);
+                var cost = Toolbox.AdminData.GameConstant.CalculateBoostCost(table.ConsumptionTimeLeft);
                 _game.Host(Start.Program.Click(player + "/_consumeState/_boostButton"));
-                _game.RunUntil(() => Table(1) != table && !Ceremony.IsBlocked, 20);
+                _game.RunUntil(() => Table(1).State == CeremonyTableState.WAITING_TO_COLLECT_REWARD && !Ceremony.IsBlocked, 20);
+                Assert.True(cost > 0);
+                Assert.Equal(crystalsBefore - cost, Owned(crystals));
+
+                var done = Table(1);
+                var reward = done.Reward[0];
+                var rewardBefore = Owned(reward.ResourceType);
+                _game.Wait(1);
+                _game.Host(Start.Program.Click(player + "/_collectState/_collectButton"));
+                var dialogs = Toolbox.UserInterfacesManager.OpenedDialogs;
+                _game.RunUntil(() => dialogs.Any(d => d is RequirementRewardWindowDialogController), 20);
+                var window = dialogs.OfType<RequirementRewardWindowDialogController>().First().GameObject.GetComponent<RequirementRewardWindowView>();
+                Click(window.GetComponentInChildren<RequirementRewardDropBagBaseView>().Button);
+                _game.RunUntil(() => window.CollectRewardButton.gameObject.activeInHierarchy, 20);
+                Click(window.CollectRewardButton);
+                _game.RunUntil(() => Table(1) != done && !Ceremony.IsBlocked && Owned(reward.ResourceType) == rewardBefore + reward.Count, 20);
+                Assert.DoesNotContain(dialogs, d => d is RequirementRewardWindowDialogController);
             }
             finally
             {
@@ -773,7 +787,7 @@ namespace Game.Tests
 
         // G10: visiting a friend whose stall slot calls for help, a tap on the stall opens its dialog;
         // from the slot's help window (a click on the slot opens it) the help given: the goods spent,
-        // the slot loaded by the player.
+        // the slot loaded by the player, the helper's reward (coins, merchant score) given.
         [Fact]
         public void HelpingAFriendsStallSlotLoadsItWithThePlayersGoods()
         {
@@ -782,6 +796,8 @@ namespace Game.Tests
             {
                 var slot = Stall.Order.Line3.First(s => s.HelpRequested);
                 var goodsBefore = Owned(slot.Toll.ResourceType);
+                var reward = slot.GetRewardsForFriendHelper();
+                var expected = reward.Select(r => Owned(r.ResourceType) + r.Count).ToList();
                 _game.Host(Start.Program.Tap("SceneObjectsMainParent/Stall(Clone)"));
                 _game.Wait(1);
                 var view = Object.FindObjectOfType<StallDialogView>();
@@ -789,7 +805,7 @@ namespace Game.Tests
                 var help = view.GetComponentInChildren<StallDialogProvideHelpView>();
 
                 Click(help.transform.Find("_load"));
-                _game.RunUntil(() => Stall.Order.Line3[0].IsLoaded && !Stall.IsBlocked, 20);
+                _game.RunUntil(() => Stall.Order.Line3[0].IsLoaded && !Stall.IsBlocked && reward.Select(r => Owned(r.ResourceType)).SequenceEqual(expected), 20);
 
                 Assert.Equal(Toolbox.PlayerObserverData.PlayerData.Id, Stall.Order.Line3[0].Helper);
                 Assert.Equal(goodsBefore - slot.Toll.Count, Owned(slot.Toll.ResourceType));

@@ -834,6 +834,10 @@ namespace Assets.Entities
             newTable.GuestsAreOnTable = true;
             TimerDispatcher.Instance.RemoveListener(_currentBuildingTimer);
             MakeUpdate();
+            foreach (var req in CeremonyType.RewardForRestore)
+            {
+                Toolbox.Instance.RequirementsManager.DropAndCollect(req, UnityEngine.Vector3.zero, true);
+            }
 
             Toolbox.Instance.AchievementManager.ChangeAchievementProgress
                 (

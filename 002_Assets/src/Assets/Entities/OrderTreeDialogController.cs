@@ -494,6 +494,7 @@ namespace Assets.Entities
                 this._staticHandle.Destroy();
             }
 
+            this.RemoveGridChildren(this._view.RequirementGrid);
             base.ClearDialog();
         }
 

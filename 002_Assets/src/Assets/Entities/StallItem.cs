@@ -331,6 +331,14 @@ namespace Assets.Entities
             {
                 Order.ReplaceSlotWithId(slot.Id, slot);
                 Toolbox.Instance.RequirementsManager.Spend(slot.Toll, null, null, null);
+                var rewardsForFriendHelper = slot.GetRewardsForFriendHelper();
+                if (rewardsForFriendHelper != null)
+                {
+                    foreach (Requirement reward in rewardsForFriendHelper)
+                    {
+                        Toolbox.Instance.RequirementsManager.DropAndCollect(reward, UnityEngine.Vector3.zero, true);
+                    }
+                }
             }
             else if (order != null)
             {
@@ -629,6 +637,10 @@ namespace Assets.Entities
             TimerDispatcher.Instance.RemoveListener(_currentBuildingTimer);
             ReplaceOrderAndUpdateTimers(upcomingOrder);
             MakeUpdate();
+            foreach (Requirement reward in StallType.RewardForRestore)
+            {
+                Toolbox.Instance.RequirementsManager.DropAndCollect(reward, UnityEngine.Vector3.zero, true);
+            }
             Toolbox.Instance.AchievementManager.ChangeAchievementProgress(
                         Toolbox.Instance.AchievementManager.AchievementId_RestoreThirdOrderBoard, 1);
             AnalyticManager.SendRestoreAnalytic(AnalyticEventSubtype.Restore_ThirdOrderBoard,
