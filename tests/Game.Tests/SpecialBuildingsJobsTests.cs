@@ -50,11 +50,13 @@ namespace Game.Tests
 
         // I15: the wheel's pedestal tapped: its first visit's talk, whose goal opens the wheel's dialog;
         // the free spin the wheel came with, then a spin for crystals while no free one is left; each
-        // time the server's cell collected (a resource, a star's jackpot coins or an arrow's free spin).
+        // time the server's cell collected (a resource, a star's jackpot coins or an arrow's free spin),
+        // with no exception logged.
         [Fact]
         public void SpinningTheWheelCollectsTheCellTheServerChose()
         {
             var toolbox = _game.Toolbox;
+            var since = _game.LogCount;
             var wheel = toolbox.DynamicData.WheelOfFortuneItem;
             const string talk = "UI Root/DialogsParent/CharacterTalkDialog(Clone)";
             _game.RunUntil(() => wheel.IsWheelAwaliable && !wheel.IsBlocked && wheel.CountOfFreeSpins > 0, 20);
@@ -84,6 +86,7 @@ namespace Game.Tests
             toolbox.UserInterfacesManager.CloseAll();
             _game.Wait(1);
             CloseDialogs();
+            Assert.False(_game.Logged(x => x.Contains("Exception"), since));
         }
 
         // A spin of the wheel's dialog (free, or the paid one accepted) for the crystals given; the cell

@@ -294,11 +294,12 @@ namespace Game.Tests
             Assert.Equal(CharacterState.BUSY, point.SendedCharactersForResearching.Single().Avaliability);
         }
 
-        // H7: a click on the bubble of a point whose research is done shows its rewards; collected, they drop, the point is free again and its characters come back.
+        // H7: a click on the bubble of a point whose research is done shows its rewards; collected, they drop, the point is free again and its characters come back; the reward window logs no exception.
         [Fact]
         public void ClaimingAResearchedLocationsRewardsDropsThemAndFreesItsCharacters()
         {
             var toolbox = _game.Toolbox;
+            var since = _game.LogCount;
             var point = toolbox.DynamicData.LocationPointItems.Rows[3];
             var character = point.SendedCharactersForResearching[0];
             var reward = point.Rewards[0];
@@ -315,6 +316,7 @@ namespace Game.Tests
 
             _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 20);
             Assert.Equal(CharacterState.FREE, character.Avaliability);
+            Assert.False(_game.Logged(x => x.Contains("Exception"), since));
         }
 
         // H8: the shop's decoration tab shows its decorations and filter; filtered by crystals, those bought with coins go.

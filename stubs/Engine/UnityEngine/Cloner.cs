@@ -98,7 +98,8 @@ namespace UnityEngine
     }
 
     // Marks an abstract component type with the concrete one a blank placeholder holds in an inspector
-    // field of that type (the art holds some concrete one there; the type's own stand-in names which).
+    // field of that type, or when it is asked for one (the art holds some concrete one there: a UIRect
+    // that the code fades is a widget; the type's own stand-in names which).
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class HostPlaceholderAs : Attribute
     {
@@ -127,6 +128,14 @@ namespace UnityEngine
         internal static bool CanAdd(Type t)
         {
             return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters;
+        }
+
+        // The type a placeholder holds for t: the concrete one an abstract t names (HostPlaceholderAs), else t.
+        internal static Type Held(Type t)
+        {
+            if (!t.IsAbstract || !t.IsDefined(typeof(HostPlaceholderAs), true)) return t;
+            var named = ((HostPlaceholderAs)Attribute.GetCustomAttribute(t, typeof(HostPlaceholderAs))).Type;
+            return t.IsAssignableFrom(named) ? named : t;
         }
 
         static int Depth(GameObject go)
@@ -164,7 +173,7 @@ namespace UnityEngine
                 if (f.IsNotSerialized || f.IsInitOnly) continue;
                 if (SerializedFields.IsEngineType(f.DeclaringType) && !f.IsDefined(typeof(HostPlaceholderFill), false)) continue;
                 var t = f.FieldType;
-                if (t.IsAbstract && t.IsDefined(typeof(HostPlaceholderAs), true)) t = ((HostPlaceholderAs)Attribute.GetCustomAttribute(t, typeof(HostPlaceholderAs))).Type;
+                t = Held(t);
                 // A list the prefab fills in the inspector gets ArrayLength blank elements, as an array does.
                 var list = f.GetValue(target) as IList;
                 if (list != null && t.IsGenericType && !f.IsDefined(typeof(HideInInspector), false))

@@ -200,11 +200,12 @@ namespace UnityEngine
             return null;
         }
 
-        // A placeholder object adds a component it is asked for and lacks.
+        // A placeholder object adds a component it is asked for and lacks (of an abstract kind, the
+        // concrete one the kind names).
         internal Component FindOrMakeComponent(Type type)
         {
             var c = FindComponent(type);
-            if (c == null && HostIsPlaceholder && Placeholders.CanAdd(type)) c = AddComponent(type);
+            if (c == null && HostIsPlaceholder && Placeholders.CanAdd(Placeholders.Held(type))) c = AddComponent(Placeholders.Held(type));
             return c;
         }
 

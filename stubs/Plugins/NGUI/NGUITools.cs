@@ -22,13 +22,15 @@ public static class NGUITools
                 // A blank prefab hung into the UI is on the UI's layer throughout, as its art is. It holds no
                 // collider (the colliders of a UI prefab's art are sized to its controls, not a unit square
                 // where it stands, over the field object it shows), but a dialog's backdrop covers the screen,
-                // so that a touch on an open dialog is the UI's, not the field's; it holds nothing more.
+                // so that a touch on an open dialog is the UI's, not the field's; it holds nothing more than
+                // the sprite its art is, which the code fades.
                 SetLayer(go, parent.layer);
                 BoxCollider2D backdrop = go.GetComponent<BoxCollider2D>();
                 if (prefab.name.StartsWith(DialogBackdrop))
                 {
                     backdrop.size = new Vector2(Screen.width, Screen.height);
                     go.HostIsPlaceholder = false;
+                    go.AddComponent<UISprite>();
                 }
                 else
                 {
