@@ -89,7 +89,7 @@ namespace Game.Tests
         }
 
         // B6: another avatar picked in the profile's grid is set on the server's answer, and the open
-        // dialog marks it.
+        // dialog marks it; the HUD shows it.
         [Fact]
         public void PickingAnotherAvatarSetsItOnTheServersAnswer()
         {
@@ -109,6 +109,7 @@ namespace Game.Tests
                 var shown = view.ProfileAvatarsGrid.GetComponentsInChildren<SettingsAvatarView>();
                 return shown.Count(x => x.IsSelectedObject.activeSelf) == 1 && shown[shown.Length - avatars.Count + index].IsSelectedObject.activeSelf;
             }, 10);
+            Assert.Equal(avatars[index], HostLoop.FindByPath("UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelExpirience(Clone)/Button/Avatar").GetComponent<UITexture>().mainTexture.name);
             CloseSettings();
         }
 

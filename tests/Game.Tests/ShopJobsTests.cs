@@ -226,6 +226,24 @@ namespace Game.Tests
             Assert.Equal(before + 1, Owned(crystal));
         }
 
+        // M3: the friends dialog's card of a suggested player with an avatar of his own shows it.
+        [Fact]
+        public void ASuggestedPlayersCardShowsHisOwnAvatar()
+        {
+            const string dialog = "UI Root/DialogsParent/FriendsDialog(Clone)";
+            var friends = _game.Toolbox.FriendsManager;
+            _game.RunUntil(() => friends.SujestingFriends.Exists(x => x.AvatarName != FriendableItem.AvatarInnerDefault), 20);
+            var player = friends.SujestingFriends.First(x => x.AvatarName != FriendableItem.AvatarInnerDefault);
+
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/FriendsDialogButton"));
+            _game.Host(Start.Program.Click(dialog + "/TabSujestingFriends/Button"));
+
+            var card = HostLoop.FindByPath(dialog + "/OneLineGrid").GetComponentsInChildren<FriendAvatarView>().Single(x => x.Name.text == player.Name);
+            Assert.Equal(player.AvatarName, card.Avatar.mainTexture.name);
+            _game.Host(Start.Program.Click(dialog + "/TitleView/CloseButton"));
+            _game.RunUntil(() => !Shown(dialog), 10);
+        }
+
         // M1: at the start the push service's token is registered with PlayFab.
         [Fact]
         public void ThePushTokenIsRegisteredAtTheStart()

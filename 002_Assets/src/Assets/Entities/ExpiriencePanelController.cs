@@ -32,6 +32,7 @@ namespace Assets.Entities
         public override void LinkEvents()
         {
             base.LinkEvents();
+            Toolbox.Instance.PlayerObserverData.PlayerData.OnAvatarWasSet += Update;
 
             _panel.ProfileButton.onClick.Add(new EventDelegate(() =>
             {
@@ -54,6 +55,7 @@ namespace Assets.Entities
 
         public override void UnLinkEvents()
         {
+            Toolbox.Instance.PlayerObserverData.PlayerData.OnAvatarWasSet -= Update;
             _panel.ProfileButton.onClick.Clear();
             _panel.AchievementsButton.onClick.Clear();
             base.UnLinkEvents();
