@@ -444,7 +444,8 @@ namespace Game.Tests
         }
 
         // E8: the stage's recipe pasted from the bottom lists leaves the storage as it was; cooked, it
-        // spends the resources and starts the desk on the server's time.
+        // spends the resources, which the bottom lists then show as the storage holds them, and starts
+        // the desk on the server's time.
         [Fact]
         public void CookingAnExperimentSpendsThePastedResourcesAndStartsTheDesk()
         {
@@ -461,6 +462,7 @@ namespace Game.Tests
                 CookOnTheDesk();
 
                 Assert.Equal(owned - 1, Owned(pepper));
+                Assert.Equal(owned - 1, HostLoop.FindByPath(KitchenDialog + "/_ingredientsGrid").GetComponentsInChildren<KitchenIngredientListElementView>().First(e => e.ResourceItem.ResourceType.Equals(pepper.ResourceType)).ResourceItem.Count);
                 Assert.Equal(3, kitchen.PastedExperimentalCellsToBeCooked.Count);
                 Assert.True(kitchen.ElementAndResourceButtonsAtExpKitchenShouldBeBlocked);
             }

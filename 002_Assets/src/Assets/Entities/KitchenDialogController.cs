@@ -231,8 +231,6 @@ namespace Assets.Entities
             
             if(Toolbox.Instance.isFriendModeActive == false)
             {
-                FillBottomResources(true,true);
-
                 switch (DialogState)
                 {
                     case KitchenDialogState.EXPERIMENTAL:
@@ -247,6 +245,7 @@ namespace Assets.Entities
                         break;
                 }
                 _view.SetView(DialogState, itemDescription);
+                FillBottomResources(true,true);
             }
             else
             {
