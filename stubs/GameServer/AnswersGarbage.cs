@@ -1,7 +1,8 @@
 // Stand-in for the game server: the GARBAGE answers. The ask for the garbage generated over time gets a
 // new garbage of an opened zone's garbage type, on the first of that zone's places for garbage where
-// nothing stands (refused where there is none). The garbage handed out stands in the farm the session
-// serves; a garbage whose ash is gathered goes.
+// nothing stands (refused where there is none), with the reward of the data file's garbage of that
+// type. The garbage handed out stands in the farm the session serves; a garbage whose ash is gathered
+// goes.
 using System.Collections.Generic;
 using Assets.Common;
 using Assets.Entities;
@@ -38,6 +39,11 @@ namespace GameServer
                     message.Garbage.Id = _server.NextId();
                     message.Garbage.Type = type.Garbadges[0];
                     message.Garbage.Position = place;
+                    GarbageItem_Proto ofData = _server.ReadPlayerData().GarbageItems.Find(x => x.Type == message.Garbage.Type);
+                    if (ofData != null)
+                    {
+                        message.Garbage.RewardForDestroy = ofData.RewardForDestroy;
+                    }
                     _garbage.Add(message.Garbage);
                     _garbageTime = Now();
                     return;

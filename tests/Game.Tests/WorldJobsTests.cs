@@ -205,7 +205,7 @@ namespace Game.Tests
             }
         }
 
-        // H4: when the garbage generation's time comes the server is asked, and the garbage it generated stands on a free place of the field, where a touch reaches it.
+        // H4: when the garbage generation's time comes the server is asked, and the garbage it generated stands on a free place of the field, where a touch reaches it; it carries a reward for its gathering.
         [Fact]
         public void GarbageGeneratedOverTimeStandsOnAFreePlace()
         {
@@ -214,6 +214,7 @@ namespace Game.Tests
             _game.RunUntil(() => (garbage = _game.Toolbox.DynamicData.GarbageItems.Rows.Values.FirstOrDefault(g => !given.Contains(g.Id))) != null, 20);
 
             Assert.Same(Assets.Arch.Mvc.Item.FindExistingController(garbage, typeof(GarbageController)).GameObject, Object(garbage.Position));
+            Assert.NotEmpty(garbage.RewardForDestroy);
         }
 
         // H6: a blocked location point's restore toolbar spends the toll and starts the restore; sped up and touched, the point is restored and its reward drops.
