@@ -150,7 +150,8 @@ namespace Game.Tests
         }
 
         // I18: an achievement's level reached by the progress the game's actions add: the level is
-        // marked for its reward and reported to the server (ACHIEVEMENT/COMPLETE_LEVEL).
+        // marked for its reward and reported to the server (ACHIEVEMENT/COMPLETE_LEVEL); its reward
+        // claimed, the completed popup shows.
         [Fact]
         public void ReachingAnAchievementLevelLetsItsRewardBeClaimedAndShared()
         {
@@ -172,10 +173,11 @@ namespace Game.Tests
             var dialog = OpenDialog<AchievementDialogController>();
             try
             {
-                var widget = dialog.GameObject.GetComponentsInChildren<AchievementDialogItemView>().First();
+                var widget = dialog.GameObject.GetComponentsInChildren<AchievementDialogItemView>().First(w => w.TitleLabel.GetComponent<UILocalize>().key == level.Name);
                 Click(widget.ClaimButton);
                 _game.RunUntil(() => toolbox.RequirementsManager.CalculateOwnedCount(reward, true) == before + reward.Count, 10);
                 Assert.True(achievement.Completed);
+                _game.RunUntil(() => GameObject.Find("AchievementComplete(Clone)") != null, 10);
                 Assert.True(widget.ShareButton.gameObject.activeInHierarchy);
                 Click(widget.ShareButton);
             }
