@@ -58,6 +58,10 @@ namespace GameServer
                     break;
                 case UserFunction.USER_SELECT_ONE_OF_LINKED_ACCOUNTS:
                     _chosenAccount = _linkedAccounts.Find(x => SameId(x.Id, message.UserId)) ?? _chosenAccount;
+                    if (_chosenAccount != null)
+                    {
+                        _linkedSocialTypes.Add(_chosenAccount.Id.Type);
+                    }
                     _linkedAccounts.RemoveAll(x => SameId(x.Id, message.UserId) || SameId(x.Id, message.IdOfUserToDelete));
                     break;
                 case UserFunction.USER_GET_DYNAMIC_DATA:

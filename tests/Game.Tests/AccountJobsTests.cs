@@ -346,7 +346,7 @@ namespace Game.Tests
 
         // B1, B2: the main panel's Kongregate button signs in through the SDK, which links the account;
         // one that has a farm of its own asks which account to keep; the one chosen is loaded from the
-        // server, and its link then gives the first link's reward, after which the settings mark the
+        // server holding its link, so no first link's reward comes again, and the settings mark the
         // account linked with no reward offered. A new connection (a new session of the server) brings the
         // player's own farm back.
         [Fact]
@@ -369,6 +369,8 @@ namespace Game.Tests
             Assert.Equal(5, toolbox.PlayerObserverData.PlayerData.Level);
             Assert.Equal("700", toolbox.OverlayMainPanel.View.MoneyPanel.CountLabel.text);
             _game.Wait(3);
+            // The crystals of the Kongregate account in the server's data.
+            Assert.Equal(20, toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CrystallsType).Count);
             var settings = OpenSettings();
             _game.Host(Start.Program.Click(Settings + "/ProfileTabButton"));
             Assert.True(settings.ProfileKongregateDoneObject.activeSelf);
