@@ -348,7 +348,7 @@ namespace Game.Tests
         // one that has a farm of its own asks which account to keep; the one chosen is loaded from the
         // server holding its link, so no first link's reward comes again, and the settings mark the
         // account linked with no reward offered. A new connection (a new session of the server) brings the
-        // player's own farm back.
+        // player's own farm back, where the account signed in asks again which to keep (closed here).
         [Fact]
         public void LinkingASocialAccountWithItsOwnFarmLetsThePlayerChooseOne()
         {
@@ -382,6 +382,9 @@ namespace Game.Tests
             toolbox.GoHome();
             _game.RunUntil(() => toolbox.IsAutorisedOnServer && toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
             Assert.Equal(_game.Server.ReadPlayerData().PlayerDataItem.Level, toolbox.PlayerObserverData.PlayerData.Level);
+            _game.RunUntil(() => Shown(dialog), 10);
+            toolbox.UserInterfacesManager.CloseAll();
+            _game.Wait(1);
         }
 
         // B3: a helper known by their inner id is resolved by the server (their ids of the player's
