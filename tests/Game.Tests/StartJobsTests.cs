@@ -112,8 +112,9 @@ namespace Game.Tests
             Assert.True(clock.Elapsed.TotalSeconds >= 2);
         }
 
-        // A5: with the server stopped, the lost-connection message shows and a query waits; once the
-        // server is back, the message's button connects and logs in again, and the query goes out.
+        // A5: with the server stopped, the lost-connection message shows and stays through a tap on
+        // the field, and a query waits; once the server is back, the message's button connects and
+        // logs in again, and the query goes out.
         [Fact]
         public void TheLostConnectionMessageConnectsAgainAndTheWaitingQueryGoesOut()
         {
@@ -126,6 +127,9 @@ namespace Game.Tests
 
             _game.Server.Stop();
             _game.RunUntil(() => HostLoop.FindByPath(message) != null && !toolbox.IsAutorisedOnServer, 10);
+            _game.Host(Start.Program.Tap("SceneObjectsMainParent/tf_altar_scene(Clone)"));
+            _game.Wait(1);
+            Assert.NotNull(HostLoop.FindByPath(message));
             quests.Fetch();
             _game.Wait(1);
             Assert.False(updated);

@@ -5,6 +5,7 @@
  * a popup panel once the interface managers exist, and is only logged before that.
  */
 using System;
+using Assets.Arch.Events;
 using Message;
 using UnityEngine;
 
@@ -101,16 +102,18 @@ namespace Assets.Entities
         }
 
         /// <summary>
-        /// The message's button connects again; after the login the waiting queries are sent.
+        /// The message stays until its button, which connects again; after the login the waiting queries are sent.
         /// </summary>
         public static void LostConnection()
         {
             UnityEngine.Debug.LogWarning("[lost_connection_title] lost_connection_text");
             if (IsInterfaceReady)
             {
+                MonoSingleton<Toolbox>.Instance.UserInterfacesManager.NextRegistratedUIWillBeTaskAccomplishWaiting = true;
                 new QuestionPopupPanel("lost_connection_title", "lost_connection_text", "lost_connection_button",
                     new EventDelegate(() =>
                     {
+                        GlobalEventDispatcher.Instance.DispatchEvent(new GoalAccomplishedEvent(MonoSingleton<Toolbox>.Instance.UserInterfacesManager.ActivePopupPanel));
                         MonoSingleton<Toolbox>.Instance.UserInterfacesManager.ClosePopupPanel();
                         MonoSingleton<Toolbox>.Instance.OpenConnection();
                     })).Instantiate();
