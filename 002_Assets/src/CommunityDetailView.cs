@@ -58,8 +58,6 @@ public class CommunityDetailView : MonoBehaviour
     #region MonoBehaviour overrides
     private void Awake()
     {
-        _memberPrefab = Resources.Load<GameObject>(_memberPrefabName);
-
         _joinButton.onClick.Clear();
         _joinButton.onClick.Add(new EventDelegate(HandleOnJoinClicked));
         _leaveButton.onClick.Clear();
@@ -157,6 +155,10 @@ public class CommunityDetailView : MonoBehaviour
             }
             else
             {
+                if (_memberPrefab == null)
+                {
+                    _memberPrefab = Resources.Load<GameObject>(_memberPrefabName);
+                }
                 memberView = NGUITools.AddChild(_membersGrid.gameObject, _memberPrefab).GetComponent<CommunityMemberView>();
                 _members.Add(memberView);
             }

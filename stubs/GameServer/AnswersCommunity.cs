@@ -1,7 +1,8 @@
 // Stand-in for the game server: the AIR_TEMPLE community answers. The communities come from
 // Data/communities.json and the player's inbox from the player's data (Membership.Messages); a
 // community created, joined, left, edited, a member expelled or a message answered changes this
-// connection's copy (an applicant accepted joins the player's community as a regular member).
+// connection's copy (an applicant accepted joins the player's community as a regular member). The
+// FRIEND module's community members are the members of the player's community.
 using System.Collections.Generic;
 using System.IO;
 using Assets.Entities;
@@ -14,7 +15,7 @@ namespace GameServer
         private List<CommunityItem_Proto> _communities;
         private List<CommunityMessageItem_Proto> _inbox;
 
-        private void AnswerCommunity(AirTempleMessage_Proto message)
+        private void LoadCommunities()
         {
             if (_communities == null)
             {
@@ -22,6 +23,21 @@ namespace GameServer
                 PlayerDataItem_Membership_Proto membership = _server.ReadPlayerData().PlayerDataItem.Membership;
                 _inbox = membership != null ? membership.Messages : new List<CommunityMessageItem_Proto>();
             }
+        }
+
+        /// <summary>
+        /// The members of the community that holds the player (none where no community does).
+        /// </summary>
+        private List<FriendableItem_Proto> MyCommunityMembers()
+        {
+            LoadCommunities();
+            CommunityItem_Proto mine = _communities.Find(x => x.Members.Exists(m => m.Id.Value == _server.ReadPlayerData().PlayerDataItem.Id));
+            return mine != null ? mine.Members : new List<FriendableItem_Proto>();
+        }
+
+        private void AnswerCommunity(AirTempleMessage_Proto message)
+        {
+            LoadCommunities();
 
             CommunityItem_Proto asked = message.CommunityList.Count > 0 ? message.CommunityList[0] : null;
             CommunityMessageItem_Proto inboxMessage = _inbox.Find(x => x.Id == message.MessageId);

@@ -369,8 +369,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The friends lists hold the other players by their friendship with the player; a search
-        /// finds the other players whose name holds the nickname asked for.
+        /// The friends lists hold the other players by their friendship with the player, the community
+        /// members those of the player's community; a search finds the other players whose name holds
+        /// the nickname asked for.
         /// </summary>
         private void AnswerFriend(FriendMessage_Proto message)
         {
@@ -381,6 +382,9 @@ namespace GameServer
                     break;
                 case FriendFunction.FRIEND_GET_INVITATIONS:
                     message.ListOfFriendableData = _server.OtherPlayers.FindAll(x => x.FriendshipStatus.Type == FriendFriendshipStatusType.FRIEND_INVITED);
+                    break;
+                case FriendFunction.FRIEND_GET_COMMUNITY_MEMBERS:
+                    message.ListOfFriendableData = MyCommunityMembers();
                     break;
                 case FriendFunction.FRIEND_GET_SUJESTING_FRIENDS:
                     message.ListOfFriendableData = _server.OtherPlayers.FindAll(x => x.FriendshipStatus.Type == FriendFriendshipStatusType.FRIEND_UNKNOWN);

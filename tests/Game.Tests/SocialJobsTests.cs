@@ -148,7 +148,8 @@ namespace Game.Tests
         }
 
         // J3: a suggested player's invite button sends the invitation; its answer marks it sent by the
-        // player: the card offers to invite no more, and the invitations list holds the player.
+        // player: the card offers to invite no more, and the invitations list holds the player. J2: the
+        // card, updated by the answer, holds one community icon.
         [Fact]
         public void AnInvitationMarksTheRequestAsSent()
         {
@@ -164,6 +165,7 @@ namespace Game.Tests
                 card.TreeButtonView.Button.gameObject.SendMessage("OnClick");
                 _game.RunUntil(() => player.Friendship == FriendableItem.FriendshipStatusType.InvitedByActiveUser, 20);
                 Assert.False(card.TreeButtonView.gameObject.activeSelf);
+                Assert.Single(card.GetComponentsInChildren<CommunityIconView>());
                 Assert.Contains(player, friends.Invitations);
             }
             finally
@@ -315,8 +317,9 @@ namespace Game.Tests
             LeaveCommunity();
         }
 
-        // J7: an open community is joined at once; a switch to a closed one leaves it and sends that
-        // one a request to join, which the player then waits on outside any community.
+        // J7: an open community is joined at once, and the friends dialog's community tab lists its
+        // members (J1); a switch to a closed one leaves it and sends that one a request to join, which
+        // the player then waits on outside any community.
         [Fact]
         public void JoiningAnOpenCommunityAndSwitchingToAClosedOne()
         {
@@ -328,12 +331,67 @@ namespace Game.Tests
             _game.RunUntil(() => player.CurrentCommunity != null && !temple.IsBlocked, 20);
             Assert.Equal("Green Valley", player.CurrentCommunity.Title);
             Assert.Contains(player.CurrentCommunity.Members, m => m.Id.Value == player.Id);
+            _game.RunUntil(() => _game.Toolbox.FriendsManager.CommunityMembers.Count > 0, 20);
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/FriendsDialogButton"));
+            _game.Host(Start.Program.Click(FriendsDialog + "/TabCommunity/Button"));
+            Assert.Contains(HostLoop.FindByPath(FriendsDialog + "/TwoLinesGrid").GetComponentsInChildren<FriendAvatarView>(), x => x.transform.Find("Name").GetComponent<UILabel>().text == "Neighbour");
+            CloseFriendsDialog();
 
             temple.CommunityLeaveAndJoinNew(all.First(x => x.Title == "Hill Garden"));
             _game.RunUntil(() => player.CurrentCommunity == null && !temple.IsBlocked, 20);
             var request = player.CommunityMessages.Last();
             Assert.Equal(CommunityMessageType.WE_JOIN_REQUEST, request.MessageType);
             Assert.Equal("Hill Garden", request.Community.Title);
+        }
+
+        // J7: the air temple's dialog shows the player's community; a switch to another community from
+        // an invitation of the inbox (the change confirmed) shows the community switched to, with its
+        // leave button.
+        [Fact]
+        public void ASwitchFromAnInboxInvitationShowsTheNewCommunity()
+        {
+            var toolbox = _game.Toolbox;
+            var temple = toolbox.DynamicData.AirTempleItem;
+            var player = toolbox.PlayerObserverData.PlayerData;
+            LeaveCommunity();
+            var toll = toolbox.AdminData.GameConstant.CommunityCreateToll[0];
+            toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CoinsType).Count += toll.Count;
+            temple.TryToCreateCommunity(new CommunityItem(new CommunityItem_Proto { ClosureDegree = ClosureDegree.OPEN, Language = 10, MaxPlayersCount = toolbox.AdminData.GameConstant.CommunityMaxSize, MinLevelToJoin = 1, Title = "Pond Row", Description = "Our farms" }));
+            _game.RunUntil(() => player.CurrentCommunity != null && !temple.IsBlocked, 20);
+            // An invitation to another community, as the inbox's answer brings one.
+            var invitation = new CommunityMessageItem(new CommunityMessageItem_Proto { Id = 9701, MessageType = CommunityMessageType.WE_HAVE_BEEN_INVITED }) { Community = Communities(temple.CommunityList).First(x => x.Title == "Green Valley") };
+            player.CommunityMessages.Add(invitation);
+            if (!temple.IsRestored)
+            {
+                temple.Restore();
+                _game.RunUntil(() => temple.IsRestored, 20);
+            }
+            // As the temple's NVT opens its dialog.
+            temple.OpenMainDialog();
+            var dialog = (AirTempleDialogController)toolbox.UserInterfacesManager.FindAlreadyOpenDialog(typeof(AirTempleDialogController));
+            var parent = HostLoop.FindByPath("UI Root/DialogsParent");
+            try
+            {
+                var view = parent.GetComponentInChildren<AirTempleDialogView>().transform;
+                // The page first asks for the community it shows: the player's.
+                _game.RunUntil(() => !temple.IsBlocked, 20);
+                Assert.Equal("Pond Row", view.Find("_communityDetailView/_title").GetComponent<UILabel>().text);
+                _game.Host(Start.Program.Click(HostLoop.PathOf(view.Find("_communityInboxTab").gameObject)));
+                parent.GetComponentsInChildren<CommunityMessageRequestStateView>().First(x => x.MessageItem == invitation).transform.Find("_accept").gameObject.SendMessage("OnClick");
+                _game.Host(Start.Program.Click(HostLoop.PathOf(view.Find("_communityInboxView/_changeCommunityOnApplyingIvitationWindow/_yesButton").gameObject)));
+                _game.RunUntil(() => player.CurrentCommunity != null && player.CurrentCommunity.Title == "Green Valley" && !temple.IsBlocked, 20);
+                // The page's own refresh is answered too.
+                _game.Wait(1);
+                Assert.Equal("Green Valley", view.Find("_communityDetailView/_title").GetComponent<UILabel>().text);
+                Assert.True(view.Find("_communityDetailView/_leaveButton").gameObject.activeSelf);
+            }
+            finally
+            {
+                player.CommunityMessages.Remove(invitation);
+                dialog.Close();
+                _game.Wait(1);
+                LeaveCommunity();
+            }
         }
 
         // J8: the inbox lists a community's invitation; accepting it makes the player a member of
@@ -420,6 +478,8 @@ namespace Game.Tests
             }
             finally
             {
+                // The page's own refresh is answered first.
+                _game.RunUntil(() => !temple.IsBlocked, 10);
                 dialog.Close();
                 _game.Wait(1);
                 LeaveCommunity();

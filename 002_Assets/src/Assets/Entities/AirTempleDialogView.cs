@@ -107,9 +107,9 @@ namespace Assets.Entities
                         else
                         {
                             _communityCreateEditView.gameObject.SetActive(false);
+                            _communityDetailView.SetView(community, false);
                             _communityDetailView.gameObject.SetActive(true);
                             _communitySearchView.gameObject.SetActive(false);
-                            _communityDetailView.SetView(community, false);
                         }
                     }
                     break;

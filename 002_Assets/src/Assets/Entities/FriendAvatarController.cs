@@ -149,6 +149,9 @@ namespace Assets.Entities
                 var isCommunityIconAvailable = item.CommunityIcon != null;
                 _view.NoCommunityIcon.SetActive(!isCommunityIconAvailable);
 
+                if (_communityIcon != null)
+                    NGUITools.Destroy(_communityIcon.gameObject);
+
                 if (isCommunityIconAvailable)
                     _communityIcon = item.CommunityIcon.CreateController(_view.CommunityPivot);
             }

@@ -294,6 +294,7 @@ namespace Assets.Entities
                     PlayerObserverData.PlayerData.ChangeNicknameServerQuery(PlayerData.TrimPlayerNickname(PlayerPrefsData.PlayerNickname));
                 }
                 FriendsManager.InitialiseFriendsData();
+                FriendsManager.LinkEvents();
                 ChatManager.TryToInit();
                 PaymentManager.Init(FindCurrencyPacks());
             }
@@ -418,6 +419,7 @@ namespace Assets.Entities
             }
             if (DynamicData != null)
             {
+                FriendsManager.UnlinkEvents();
                 DynamicData.Destroy();
             }
         }
