@@ -353,22 +353,11 @@ namespace Game.Tests
             var toolbox = _game.Toolbox;
             var temple = toolbox.DynamicData.AirTempleItem;
             var player = toolbox.PlayerObserverData.PlayerData;
-            LeaveCommunity();
-            var toll = toolbox.AdminData.GameConstant.CommunityCreateToll[0];
-            toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CoinsType).Count += toll.Count;
-            temple.TryToCreateCommunity(new CommunityItem(new CommunityItem_Proto { ClosureDegree = ClosureDegree.OPEN, Language = 10, MaxPlayersCount = toolbox.AdminData.GameConstant.CommunityMaxSize, MinLevelToJoin = 1, Title = "Pond Row", Description = "Our farms" }));
-            _game.RunUntil(() => player.CurrentCommunity != null && !temple.IsBlocked, 20);
+            CreateCommunity("Pond Row");
             // An invitation to another community, as the inbox's answer brings one.
             var invitation = new CommunityMessageItem(new CommunityMessageItem_Proto { Id = 9701, MessageType = CommunityMessageType.WE_HAVE_BEEN_INVITED }) { Community = Communities(temple.CommunityList).First(x => x.Title == "Green Valley") };
             player.CommunityMessages.Add(invitation);
-            if (!temple.IsRestored)
-            {
-                temple.Restore();
-                _game.RunUntil(() => temple.IsRestored, 20);
-            }
-            // As the temple's NVT opens its dialog.
-            temple.OpenMainDialog();
-            var dialog = (AirTempleDialogController)toolbox.UserInterfacesManager.FindAlreadyOpenDialog(typeof(AirTempleDialogController));
+            var dialog = OpenTempleDialog();
             var parent = HostLoop.FindByPath("UI Root/DialogsParent");
             try
             {
@@ -419,12 +408,7 @@ namespace Game.Tests
         public void ACommunitysCreatorInvitesTheVisitedPlayer()
         {
             var toolbox = _game.Toolbox;
-            var player = toolbox.PlayerObserverData.PlayerData;
-            LeaveCommunity();
-            var toll = toolbox.AdminData.GameConstant.CommunityCreateToll[0];
-            toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CoinsType).Count += toll.Count;
-            toolbox.DynamicData.AirTempleItem.TryToCreateCommunity(new CommunityItem(new CommunityItem_Proto { ClosureDegree = ClosureDegree.OPEN, Language = 10, MaxPlayersCount = toolbox.AdminData.GameConstant.CommunityMaxSize, MinLevelToJoin = 1, Title = "Orchard Row", Description = "Our farms" }));
-            _game.RunUntil(() => player.CurrentCommunity != null && !toolbox.DynamicData.AirTempleItem.IsBlocked, 20);
+            CreateCommunity("Orchard Row");
 
             toolbox.VisitFriend(new FriendableItem(new FriendableItem_Proto { Id = new UserId_Proto { Type = UserIdType.USER_INTERNAL_ID, Value = "2" }, Level = 3, Name = "Neighbour" }), Toolbox.ActionType.None);
             _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.VisitingFriendPanel != null, 60);
@@ -460,14 +444,7 @@ namespace Game.Tests
             LeaveCommunity();
             temple.CommunityJoin(Communities(temple.CommunityList).First(x => x.Title == "Green Valley"));
             _game.RunUntil(() => player.CurrentCommunity != null && !temple.IsBlocked, 20);
-            if (!temple.IsRestored)
-            {
-                temple.Restore();
-                _game.RunUntil(() => temple.IsRestored, 20);
-            }
-            // As the temple's NVT opens its dialog.
-            temple.OpenMainDialog();
-            var dialog = (AirTempleDialogController)toolbox.UserInterfacesManager.FindAlreadyOpenDialog(typeof(AirTempleDialogController));
+            var dialog = OpenTempleDialog();
             try
             {
                 CommunityMemberView row = null;
@@ -494,19 +471,8 @@ namespace Game.Tests
             var toolbox = _game.Toolbox;
             var temple = toolbox.DynamicData.AirTempleItem;
             var player = toolbox.PlayerObserverData.PlayerData;
-            LeaveCommunity();
-            var toll = toolbox.AdminData.GameConstant.CommunityCreateToll[0];
-            toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CoinsType).Count += toll.Count;
-            temple.TryToCreateCommunity(new CommunityItem(new CommunityItem_Proto { ClosureDegree = ClosureDegree.OPEN, Language = 10, MaxPlayersCount = toolbox.AdminData.GameConstant.CommunityMaxSize, MinLevelToJoin = 1, Title = "Bee Meadow", Description = "Our farms" }));
-            _game.RunUntil(() => player.CurrentCommunity != null && !temple.IsBlocked, 20);
-            if (!temple.IsRestored)
-            {
-                temple.Restore();
-                _game.RunUntil(() => temple.IsRestored, 20);
-            }
-            // As the temple's NVT opens its dialog.
-            temple.OpenMainDialog();
-            var dialog = (AirTempleDialogController)toolbox.UserInterfacesManager.FindAlreadyOpenDialog(typeof(AirTempleDialogController));
+            CreateCommunity("Bee Meadow");
+            var dialog = OpenTempleDialog();
             var parent = HostLoop.FindByPath("UI Root/DialogsParent");
             try
             {
@@ -550,6 +516,31 @@ namespace Game.Tests
                 temple.OnCommunitySearchConfirmed -= listener;
             }
             return found;
+        }
+
+        // The player's own community created, after leaving any other (its toll given first).
+        void CreateCommunity(string title)
+        {
+            var toolbox = _game.Toolbox;
+            var temple = toolbox.DynamicData.AirTempleItem;
+            LeaveCommunity();
+            var toll = toolbox.AdminData.GameConstant.CommunityCreateToll[0];
+            toolbox.PlayerObserverData.ResourceItems.Find(toolbox.AdminData.ResourceTypes.CoinsType).Count += toll.Count;
+            temple.TryToCreateCommunity(new CommunityItem(new CommunityItem_Proto { ClosureDegree = ClosureDegree.OPEN, Language = 10, MaxPlayersCount = toolbox.AdminData.GameConstant.CommunityMaxSize, MinLevelToJoin = 1, Title = title, Description = "Our farms" }));
+            _game.RunUntil(() => toolbox.PlayerObserverData.PlayerData.CurrentCommunity != null && !temple.IsBlocked, 20);
+        }
+
+        // The air temple's dialog, opened as the temple's NVT opens it (the temple restored first).
+        AirTempleDialogController OpenTempleDialog()
+        {
+            var temple = _game.Toolbox.DynamicData.AirTempleItem;
+            if (!temple.IsRestored)
+            {
+                temple.Restore();
+                _game.RunUntil(() => temple.IsRestored, 20);
+            }
+            temple.OpenMainDialog();
+            return (AirTempleDialogController)_game.Toolbox.UserInterfacesManager.FindAlreadyOpenDialog(typeof(AirTempleDialogController));
         }
 
         void LeaveCommunity()
