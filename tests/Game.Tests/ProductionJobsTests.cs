@@ -731,6 +731,7 @@ namespace Game.Tests
                 CloseKitchen();
                 toolbox.GoHome();
                 _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.isNormalModeActive && Kitchen() != friends && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+                _game.Wait(1); // the camera takes the home farm's size
             }
         }
     }

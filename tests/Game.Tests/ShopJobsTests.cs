@@ -119,6 +119,7 @@ namespace Game.Tests
                 toolbox.UserInterfacesManager.CloseAll();
                 toolbox.GoHome();
                 _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+                _game.Wait(1); // the camera takes the home farm's size
             }
         }
 

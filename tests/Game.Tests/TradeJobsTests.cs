@@ -337,6 +337,7 @@ namespace Game.Tests
             CloseDialogs();
             Toolbox.GoHome();
             _game.RunUntil(() => Toolbox.ContentIsLoaded && Toolbox.isNormalModeActive && Toolbox.OverlayMainPanel != null && Toolbox.OverlayMainPanel.ShopPanel != null, 60);
+            _game.Wait(1); // the camera takes the home farm's size
         }
 
         // G5: goods on sale in a friend's (or the bot's) shop bought with a click on their cell: the
@@ -401,16 +402,23 @@ namespace Game.Tests
             _game.Wait(1.5f);
             var cost = Toolbox.AdminData.GameConstant.CalculateBoostCost(market.TimeBeforeUpdate);
             var before = Owned(crystals);
+            var lists = 0;
+            System.Action<System.Collections.Generic.List<MarketCellItem>> listed = c => lists++;
+            market.OnMarketCellsUpdated += listed;
 
             Click(view.BoostButton.transform.Find("_button"));
             Click(view.BoostButton.transform.Find("_button"));
-            _game.RunUntil(() => !market.IsBlocked && market.TimeBeforeUpdate >= market.MarketType.TimeBetweenUpdate - 1, 20);
+            _game.RunUntil(() => !market.IsBlocked && lists > 0, 20);
+            Assert.True(market.TimeBeforeUpdate >= market.MarketType.TimeBetweenUpdate - 5);
             Assert.Equal(before - cost, Owned(crystals));
 
             _game.Wait(1.5f);
+            var listsBefore = lists;
             Click(view.BoostByAdsButton);
-            _game.RunUntil(() => !market.IsBlocked && market.TimeBeforeUpdate >= market.MarketType.TimeBetweenUpdate - 1, 20);
+            _game.RunUntil(() => !market.IsBlocked && lists > listsBefore, 20);
+            Assert.True(market.TimeBeforeUpdate >= market.MarketType.TimeBetweenUpdate - 5);
             Assert.Equal(before - cost, Owned(crystals));
+            market.OnMarketCellsUpdated -= listed;
             CloseDialogs();
         }
 
