@@ -318,6 +318,7 @@ namespace Game.Tests
 
             _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelVisitingFriend(Clone)/GoHomeButton"));
             _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+            _game.Wait(1); // the camera takes the home farm's size
         }
 
         // D7, B3: the player's tree that a friend restored shows who did it (their data from the

@@ -88,6 +88,7 @@ namespace Game.Tests
 
             _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelVisitingFriend(Clone)/GoHomeButton"));
             _game.RunUntil(() => toolbox.ContentIsLoaded && toolbox.OverlayMainPanel != null && toolbox.OverlayMainPanel.ShopPanel != null, 60);
+            _game.Wait(1); // the camera takes the home farm's size
             Assert.False(toolbox.isFriendModeActive);
             Assert.Null(toolbox.PlayerObserverData.CurrentlyVisitingFriend);
             Assert.Single(HostLoop.FindByPath("UI Root").transform.Cast<Transform>(), t => t.name == "MainPanel(Clone)");
