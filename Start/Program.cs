@@ -42,7 +42,8 @@ namespace Start
             new SceneObject { Path = "UI Root/Camera", Scripts = new[] { "UnityEngine.Camera", "UICamera" }, Layer = "NGUI", CameraSize = 1f },
             // The drag root carries a kinematic body, so that what a dragged item carries touches the field's triggers.
             new SceneObject { Path = "UI Root/UIDragDropRoot", Scripts = new[] { "UIDragDropRoot", "UnityEngine.Rigidbody2D" }, Layer = "NGUI" },
-            new SceneObject { Path = "Main Camera", Scripts = new[] { "UnityEngine.Camera", "Assets.Common.CameraScripts.CameraMovementController" }, Tag = "MainCamera", CameraSize = 5f },
+            // The field's camera stands in front of the field, as a scene's does.
+            new SceneObject { Path = "Main Camera", Scripts = new[] { "UnityEngine.Camera", "Assets.Common.CameraScripts.CameraMovementController" }, Tag = "MainCamera", CameraSize = 5f, Position = new Vector3(0, 0, -10f) },
             new SceneObject { Path = "TimerDispatcher", Scripts = new[] { "Assets.Arch.Interop.Timers.TimerDispatcher" } },
             new SceneObject { Path = "Toolbox", Scripts = new[] { "Assets.Entities.Toolbox" } },
             // The closed zones' clouds (ZoneItems looks them up by the zone type's CloudsParentName), each

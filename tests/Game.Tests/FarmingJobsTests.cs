@@ -17,7 +17,8 @@ namespace Game.Tests
             _game = game;
         }
 
-        // D1: the planting toolbar's seed dragged onto an empty bed.
+        // D1: the planting toolbar's seed dragged onto an empty bed; the bed is planted again after its
+        // harvest.
         [Fact]
         public void PlantingABedSpendsTheSeedsAndStartsItsTimerOnTheServersAnswer()
         {
@@ -36,6 +37,21 @@ namespace Game.Tests
 
             Assert.NotNull(bed.CurrentPlanterable);
             Assert.Equal(before - seed.Count, toolbox.RequirementsManager.CalculateOwnedCount(seed, true));
+
+            // Ripe, harvested and planted again, its new crop takes the tap (the harvest's effect shows
+            // over it) and opens its boost toolbar.
+            bed.BoostProduction();
+            _game.RunUntil(() => bed.IsReadyForCollecting, 20);
+            bed.Collect();
+            _game.RunUntil(() => bed.IsEmpty, 20);
+            var startTime = bed.StartTime;
+            toolbox.UserInterfacesManagerController.CurrentRecipe = seeds;
+            bed.Plant(null);
+            _game.RunUntil(() => bed.StartTime != startTime, 20);
+            TapObject(target, "");
+            _game.RunUntil(() => GameObject.Find("BasicBoostToolbar(Clone)") != null, 10);
+            toolbox.UserInterfacesManager.CloseToolbar();
+            _game.Wait(1);
         }
 
         // D2: a growing bed's crop touched opens its ripening toolbar; its boost button, confirmed,

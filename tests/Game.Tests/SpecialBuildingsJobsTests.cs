@@ -228,7 +228,7 @@ namespace Game.Tests
         }
 
         // I1: the library's restore toolbar button: the toll spent, the restoring started at the
-        // server's time.
+        // server's time; sped up, a tap finishes it, and the toll is not spent again.
         [Fact]
         public void StartingTheLibrarysRestoreSpendsTheTollAndStartsItsTimer()
         {
@@ -242,6 +242,13 @@ namespace Game.Tests
             _game.RunUntil(() => library.State == StructureState.RESTORING && !library.IsBlocked, 10);
 
             Assert.True(library.StartTimeForRestore > 0);
+            Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
+
+            library.BoostRestoring();
+            _game.RunUntil(() => library.TimeToFinishRestore <= 0 && !library.IsBlocked, 10);
+            _game.Host(Start.Program.Tap("SceneObjectsMainParent/Library(Clone)"));
+            _game.RunUntil(() => library.IsRestored && !library.IsBlocked, 10);
+
             Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
         }
 

@@ -127,12 +127,13 @@ namespace Game.Tests
             }
         }
 
-        // H11: a long press on a decoration opens the moving toolbar; its hide button puts the decoration into the storage, and the next tap on the field (the barn) opens what it touches.
+        // H11: a long press on a decoration opens the moving toolbar; its hide button puts the decoration into the storage, and the next tap on the field (the barn) opens what it touches; the shop's decoration tab gives it back.
         [Fact]
         public void HidingADecorationPutsItIntoTheStorage()
         {
             var target = HostLoop.FindByPath("SceneObjectsMainParent/tf_decor_palmtree(Clone)");
             var decoration = _game.Toolbox.PlayerObserverData.DecorationItems.Rows.Values.First(d => Object(new Assets.Common.Vector3(d.Position)) == target);
+            var shop = "UI Root/MainPanel(Clone)/ResizableMainPanel/MainPanelShop(Clone)";
 
             try
             {
@@ -145,11 +146,25 @@ namespace Game.Tests
 
                 Assert.True(decoration.IsHidedInStorage);
                 Assert.NotNull(Shown("BarnStock_Dialog(Clone)"));
+
+                // Taken back from the shop's decoration tab, it is placed on a free cell for nothing.
+                _game.Toolbox.UserInterfacesManager.CloseAll();
+                var coins = _game.Toolbox.PlayerObserverData.ResourceItems.Find(_game.Toolbox.AdminData.ResourceTypes.CoinsType);
+                var before = coins.Count;
+                ShopItem("GardenBed");
+                _game.Host(Start.Program.Click(shop + "/TabsAndContent (2)/Button"));
+                _game.Wait(1);
+                var to = FreeCell();
+                BuyAt(to, "Bench");
+                _game.RunUntil(() => !decoration.IsHidedInStorage && decoration.Position == to && !decoration.IsBlocked, 20);
+
+                Assert.Equal(before, coins.Count);
             }
             finally
             {
                 _game.Toolbox.UserInterfacesManager.CloseAll();
-                _game.Wait(1);
+                _game.Host(Start.Program.Click(shop + "/TabsAndContent/Button"));
+                ShopItem(null, false);
             }
         }
 
@@ -248,8 +263,7 @@ namespace Game.Tests
         {
             var decoration = Decoration();
             var from = new Assets.Common.Vector3(decoration.Position);
-            var zone = _game.Toolbox.DynamicData.ZoneItems.Find(1);
-            var to = Grid.CellCoordinates.First(c => zone.Contains(c) && Object(c) == null && !_game.Toolbox.DynamicData.GarbageItems.Rows.Values.Any(g => g.Position == c));
+            var to = FreeCell();
 
             Move(from, to);
             _game.RunUntil(() => decoration.Position == to && !decoration.IsBlocked, 20);
@@ -348,7 +362,7 @@ namespace Game.Tests
             ShopItem(null, false);
         }
 
-        // H9: a shop bed tapped with the view on a free cell stands there; accepted, it is bought: the cost is spent and it keeps the server's id.
+        // H9: a shop bed tapped and dragged onto a free cell stands there; accepted, it is bought: the cost is spent and it keeps the server's id.
         [Fact]
         public void BuyingABedInTheShopPlacesItWithTheServersId()
         {
@@ -376,8 +390,7 @@ namespace Game.Tests
         Requirement BuyOnAFreeCell(string title, System.Func<Assets.Arch.Mvc.Item, Assets.Common.Vector3, bool> kept)
         {
             var toolbox = _game.Toolbox;
-            var zone = toolbox.DynamicData.ZoneItems.Find(1);
-            var to = Grid.CellCoordinates.First(c => zone.Contains(c) && Object(c) == null && !toolbox.DynamicData.GarbageItems.Rows.Values.Any(g => g.Position == c));
+            var to = FreeCell();
             var cost = ShopItem(title).GetComponent<ShopItemForBuying>().BuyingShopType.Cost;
             var before = toolbox.RequirementsManager.CalculateOwnedCount(cost, true);
 
@@ -408,6 +421,13 @@ namespace Game.Tests
             Assert.Equal(before, toolbox.RequirementsManager.CalculateOwnedCount(cost, true));
             Assert.True(toolbox.OverlayMainPanel.ShopPanel.IsOpen);
             ShopItem(null, false);
+        }
+
+        // The first free cell of the first zone.
+        Assets.Common.Vector3 FreeCell()
+        {
+            var zone = _game.Toolbox.DynamicData.ZoneItems.Find(1);
+            return Grid.CellCoordinates.First(c => zone.Contains(c) && Object(c) == null && !_game.Toolbox.DynamicData.GarbageItems.Rows.Values.Any(g => g.Position == c));
         }
 
         LogicGrid Grid
@@ -444,17 +464,23 @@ namespace Game.Tests
             return HostLoop.FindByPath(shop).GetComponentsInChildren<ShopElementParts>().First(p => p.Title.key == title).ItemToBuy.GetComponent<ShopDragDropItem>();
         }
 
-        // The view moved onto the cell, the shop's item tapped (it is put in the middle of the view, and
-        // the view slides to it) and accepted with the moving toolbar's accept button; the item being bought.
+        // The view moved onto a bed, the shop's item tapped (it is put in the middle of the view, over the
+        // bed), dragged onto the cell and accepted with the moving toolbar's accept button; the item being bought.
         Assets.Arch.Mvc.Item BuyAt(Assets.Common.Vector3 cell, string title)
         {
             var camera = Camera.main.transform;
             var view = camera.position;
-            camera.position = new UnityEngine.Vector3(cell.ToWorld().x, cell.ToWorld().y, view.z);
+            var bed = new Assets.Common.Vector3(_game.Toolbox.DynamicData.BedItems.Rows.Values.First().Position).ToWorld();
+            camera.position = new UnityEngine.Vector3(bed.x, bed.y, view.z);
             var item = ShopItem(title);
             item.gameObject.SendMessage("OnClick");
             var bought = item.BuyingItem;
             _game.RunUntil(() => Shown("MovingToolbar(Clone)") != null, 10);
+            _game.Wait(1);
+            var to = new GameObject("Cell");
+            to.transform.position = cell.ToWorld();
+            _game.Host(Start.Program.Drag(Assets.Arch.Mvc.Item.FindExistingController(bought).GameObject, to));
+            UnityEngine.Object.Destroy(to);
             _game.Wait(1);
             ClickToolbar("MovingToolbar(Clone)", "AcceptButton");
             camera.position = view;

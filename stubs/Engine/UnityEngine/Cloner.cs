@@ -313,12 +313,13 @@ namespace UnityEngine
         }
 
         // A blank template object named after what was asked: not in the scene until instantiated. It
-        // holds a unit-size collider, as the missing art's would, so that a touch where it stands finds it.
+        // holds a unit-size collider, as the missing art's would, so that a touch where it stands finds it;
+        // an effect's art ("GrowingBed_CollectedEffect", "sleep_effect") is only shown and holds none.
         internal static GameObject Template(string name)
         {
             var go = new GameObject(name, true);
             go.HostIsPlaceholder = true;
-            go.AddComponent(typeof(BoxCollider2D));
+            if (!name.EndsWith("effect", StringComparison.OrdinalIgnoreCase)) go.AddComponent(typeof(BoxCollider2D));
             return go;
         }
     }

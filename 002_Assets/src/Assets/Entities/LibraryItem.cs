@@ -194,12 +194,8 @@ namespace Assets.Entities
 
         public override void Restore()
         {
-            Toolbox.Instance.RequirementsManager.Spend(LibraryRoomType.TollForRestore, null, 
-                () =>
-                {
-                    MakeBlock(true);
-                    CompleteRestoreServerQuery();
-                }, Restore);
+            MakeBlock(true);
+            CompleteRestoreServerQuery();
             Toolbox.Instance.UserInterfacesManager.StopAllDraggingProcesses();
         }
 
