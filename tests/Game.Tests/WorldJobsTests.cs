@@ -151,7 +151,8 @@ namespace Game.Tests
                 _game.Toolbox.UserInterfacesManager.CloseAll();
                 var coins = _game.Toolbox.PlayerObserverData.ResourceItems.Find(_game.Toolbox.AdminData.ResourceTypes.CoinsType);
                 var before = coins.Count;
-                ShopItem("GardenBed");
+                _game.Host(Start.Program.Click(shop + "/Button"));
+                _game.Wait(2);
                 _game.Host(Start.Program.Click(shop + "/TabsAndContent (2)/Button"));
                 _game.Wait(1);
                 var to = FreeCell();
