@@ -41,7 +41,9 @@ public class InfiniteAchievementScrollView : InfiniteScrollView
 
     protected override bool FillWidget(int indexOfWidgetToFill)
     {
-        int modOfIndex = indexOfWidgetToFill < 0 ? AchievementElements.Count - indexOfWidgetToFill : indexOfWidgetToFill;
+        int modOfIndex = indexOfWidgetToFill < 0
+            ? (AchievementElements.Count > 0 ? ((indexOfWidgetToFill % AchievementElements.Count) + AchievementElements.Count) % AchievementElements.Count : 0)
+            : indexOfWidgetToFill;
         bool isFilled = AchievementElements.Count > modOfIndex;
 
         if (isFilled)
