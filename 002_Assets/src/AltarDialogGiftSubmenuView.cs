@@ -58,7 +58,7 @@ public class AltarDialogGiftSubmenuView : MonoBehaviour
             var altar = Toolbox.Instance.DynamicData.AltarItem;
 
             //! Button enabling fucntionality for Energy 
-            var energy = (SelectedResource != null) ? (float) (altar.GetEnergyFromResource(SelectedResource.ResourceType) * value) : 0;
+            var energy = (SelectedResource != null) ? (float) (altar.GetEnergyFromResource(SelectedResource.ResourceType) * resultValue) : 0;
             var newOwnEnergyLevel = altar.OwnProgressCapacityPercents + energy;
             var isFullCapacityAchieved = altar.OwnProgressCapacityPercents >= AltarType.MaxEnergyValue;
             if (isFullCapacityAchieved)
