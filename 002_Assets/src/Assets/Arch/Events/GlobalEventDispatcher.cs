@@ -118,7 +118,9 @@ namespace Assets.Arch.Events
 		{
 			if (_handlers.ContainsKey(eventType))
 			{
-				_handlers[eventType].Remove(eventHandler);
+				List<Action<Event>> remaining = new List<Action<Event>>(_handlers[eventType]);
+				remaining.Remove(eventHandler);
+				_handlers[eventType] = remaining;
 			}
 		}
 
