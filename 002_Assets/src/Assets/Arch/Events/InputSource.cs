@@ -138,6 +138,8 @@ namespace Assets.Arch.Events
 				if (IsEventsAvaliable(InputSourceEvent.LongPush)) {
 					longPushEvent = GetLongPush();
 				}
+			} else {
+				_swipe = false;
 			}
 			
 			if (IsEventsAvaliable(InputSourceEvent.HiddenPush)) {
