@@ -34,7 +34,7 @@ namespace Assets.Arch.Events
 		{
 			float time = Time.time;
 
-			if (time - _lastClickTime >= _timeBetweenClicks)
+			if (time - _lastClickTime >= _timeBetweenClicks || time - _lastPushTime <= _timeBetweenDoublePush)
 			{
 				if (Input.GetMouseButtonUp(0)
 					&& time < _pushStartTime + _longPushTime

@@ -40,7 +40,7 @@ namespace Assets.Arch.Events
 		{
 			float time = Time.time;
 
-			if ( time - _lastClickTime >= _timeBetweenClicks && Input.touchCount == 1) {
+			if ( (time - _lastClickTime >= _timeBetweenClicks || time - _lastPushTime <= _timeBetweenDoublePush) && Input.touchCount == 1) {
 				if (Input.GetTouch(0).phase == TouchPhase.Ended
 					|| Input.GetTouch(0).phase == TouchPhase.Canceled)
 				{
