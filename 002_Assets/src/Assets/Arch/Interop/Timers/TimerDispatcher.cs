@@ -28,7 +28,20 @@ namespace Assets.Arch.Interop.Timers
             {
                 if (time > 0)
                 {
-                    listener = new TimerListener(time, action);
+                    listener = new TimerListener(time, () =>
+                    {
+                        try
+                        {
+                            action();
+                        }
+                        finally
+                        {
+                            lock (_listeners)
+                            {
+                                _listeners.Remove(listener);
+                            }
+                        }
+                    });
                     listener.Start();
                     lock (_listeners)
                     {
