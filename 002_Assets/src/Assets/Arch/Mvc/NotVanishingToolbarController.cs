@@ -44,6 +44,7 @@ namespace Assets.Arch.Mvc
             if (_isNVTShouldBeShownOnFriendScene && _hasBeenInstanced)
             {
                 UnLinkEvents();
+                Toolbox.Instance.CameraMovementController.OnCameraViewZoneChanged -= RecalculateNVTPosition;
                 GlobalEventDispatcher.Instance.RemoveEventListener<PositionChangingEvent>(RecalculateNVTPosition);
                 GlobalEventDispatcher.Instance.RemoveEventListener<SizeChangingEvent>(RecalculateNVTPosition);
                 NGUITools.Destroy(GameObject);
