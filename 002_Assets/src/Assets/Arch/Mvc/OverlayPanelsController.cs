@@ -65,14 +65,17 @@ namespace Assets.Arch.Mvc
         {
             base.LinkEvents();
 
-            Toolbox.Instance.BackButtonPressed += () =>
+            Toolbox.Instance.BackButtonPressed -= OnBackButtonPressed;
+            Toolbox.Instance.BackButtonPressed += OnBackButtonPressed;
+        }
+
+        private void OnBackButtonPressed()
+        {
+            if (!CanNotBeClosedRegularWay && !IsAlwaysOpens && !IsInOpeningProcess &&
+                !Toolbox.Instance.UserInterfacesManagerController.IsBlocked)
             {
-                if (!CanNotBeClosedRegularWay && !IsAlwaysOpens && !IsInOpeningProcess &&
-                    !Toolbox.Instance.UserInterfacesManagerController.IsBlocked)
-                {
-                    ClosePanel();
-                }
-            };
+                ClosePanel();
+            }
         }
 
         public void LinkButtonToPanel()
@@ -270,6 +273,7 @@ namespace Assets.Arch.Mvc
         public override void Destroy(Item item = null)
         {
             UnLinkEvents();
+            Toolbox.Instance.BackButtonPressed -= OnBackButtonPressed;
 
             if (GameObject != null)
             {
