@@ -290,11 +290,11 @@ namespace Assets.Common.CameraScripts {
 				finalSize = Math.Min(finalSize, FarestOrtSize);
 
 				bool haveToReturnToBoundsNow = false;
+				Camera.orthographicSize = finalSize;
 				if(!_backgroundBounds.Contains(UnityCameraExt.BoundsOnScale(Camera, finalSize))) {
 					TweakingFromBorders();
 					haveToReturnToBoundsNow = true;
 				}
-				Camera.orthographicSize = finalSize;
 
 				var cameraZoomingToNear = Math.Max(finalSize, _nearestOrtSizeWithOffset) == finalSize;
 				var cameraZoomingToFar = Math.Min(finalSize, _farestOrtSizeWithOffset) == finalSize;
@@ -302,7 +302,7 @@ namespace Assets.Common.CameraScripts {
 				if(!cameraZoomingToNear) {
 					StartCameraTweakingSizeChange(_nearestOrtSizeWithOffset, haveToReturnToBoundsNow);
 				}else if(!cameraZoomingToFar) {
-					StartCameraTweakingSizeChange(FarestOrtSize, haveToReturnToBoundsNow);
+					StartCameraTweakingSizeChange(_farestOrtSizeWithOffset, haveToReturnToBoundsNow);
 				}
 				if(Toolbox.Instance.ContentIsLoaded) {
 					Toolbox.Instance.UserInterfacesManager.CloseAll();
@@ -365,12 +365,9 @@ namespace Assets.Common.CameraScripts {
 							.OnComplete(() => {
 								OnCameraViewZoneChanged?.Invoke(null);
 								SetEventState(CameraEvent.Tweaking, false);
+								callback?.Invoke();
 							})
 							.SetId("MovingTweaking");
-
-						if(callback != null) {
-							_cameraMovingSequence.OnComplete(new TweenCallback(callback));
-						}
 					}
 				}
 				else {
@@ -383,7 +380,7 @@ namespace Assets.Common.CameraScripts {
 
 		public void StartCameraTweakingSizeChange(float finalTweakingOrtSize, bool completePreviousTweaking = false, float time = -1f) {
 			if(IsEventsAvaliable(CameraEvent.Tweaking)) {
-				if(finalTweakingOrtSize > _minTweakingSizeChange) {
+				if(Math.Abs(finalTweakingOrtSize - Camera.orthographicSize) > _minTweakingSizeChange) {
 					StopCameraAnimations(completePreviousTweaking);
 					SetEventState(CameraEvent.Tweaking, true);
 					_cameraMovingSequence = DOTween.To(
