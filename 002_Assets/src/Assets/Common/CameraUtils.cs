@@ -98,9 +98,10 @@ namespace Assets.Common
                 (DOTween.To(() => Toolbox.Instance.UserInterfacesManagerController.MainCamera.transform.position,
                             (UnityEngine.Vector3 newPosition) => {
                                 var camera = Toolbox.Instance.UserInterfacesManagerController.MainCamera;
+                                var oldPosition = camera.transform.position;
                                 camera.transform.position = newPosition;
                                 GlobalEventDispatcher.Instance.DispatchEvent(
-                                    new PositionChangingEvent(camera.transform.position, newPosition));
+                                    new PositionChangingEvent(oldPosition, newPosition));
                                 Toolbox.Instance.OSPSystem.Update();
 
                             }, moveTo, reqTime)
@@ -136,11 +137,11 @@ namespace Assets.Common
             {
                 beforeMovingAction();
             }
-           var moveToTween = ZoomToThisObjectAndShowDialog(movingObject, delta, callbackAction, timeForMove, zoom);
-            if (_currentMoveTween != null && _currentMoveToObject != movingObject)
+            if (_currentMoveTween != null)
             {
                 ClearMoveTo();
             }
+           var moveToTween = ZoomToThisObjectAndShowDialog(movingObject, delta, callbackAction, timeForMove, zoom);
             _currentMoveTween = moveToTween;
             _currentMoveToObject = movingObject;
         }
@@ -154,8 +155,8 @@ namespace Assets.Common
 
             Toolbox.Instance.CameraMovementController.StopCameraAnimations(false);
 
-            var moveToTween = ZoomToThisObjectAndDoAction(positionToMoveto, delta, callbackAction, timeForMove, zoom);
             ClearMoveTo();
+            var moveToTween = ZoomToThisObjectAndDoAction(positionToMoveto, delta, callbackAction, timeForMove, zoom);
             _currentMoveTween = moveToTween;
             _currentMoveToObject = null;
         }
