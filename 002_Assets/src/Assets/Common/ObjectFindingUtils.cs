@@ -106,7 +106,9 @@ namespace Assets.Common
                             // then resolved to that hit's listener owner.
                             if (newTransformCandidate.position.y < transformCandidate.position.y)
                             {
-                                transformCandidate = GetClosestTransformWithInputListener(newTransformCandidate);
+                                var resolvedCandidate = GetClosestTransformWithInputListener(newTransformCandidate);
+                                if (resolvedCandidate != null)
+                                    transformCandidate = resolvedCandidate;
                             }
                         }
                     }
