@@ -114,7 +114,7 @@ namespace Assets.Entities
                     Level = item.ClaimedLevel,
                     Progress = item.Progress,
                     TimeOfLastUpdate = 0,
-                    ObservedLevels = item.ObservedLevels
+                    ObservedLevels = item.ObservedLevels == null ? null : item.ObservedLevels.ToList()
                 });
             }
 
