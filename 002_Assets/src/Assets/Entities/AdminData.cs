@@ -205,17 +205,35 @@ namespace Assets.Entities
 				{
 					string jsonString = null;
 
-					var request = UnityWebRequest.Get(adminDataInformation.UrlForDownload);
-					request.downloadHandler = new DownloadHandlerBuffer();
-					request.SetRequestHeader("X-Auth-Token", adminDataInformation.Tocken);
-					yield return request.SendWebRequest();
-					jsonString = request.downloadHandler.text;
+					using (var request = UnityWebRequest.Get(adminDataInformation.UrlForDownload))
+					{
+						request.downloadHandler = new DownloadHandlerBuffer();
+						request.SetRequestHeader("X-Auth-Token", adminDataInformation.Tocken);
+						yield return request.SendWebRequest();
+						if (string.IsNullOrEmpty(request.error))
+						{
+							jsonString = request.downloadHandler.text;
 
-					WriteToCache(jsonString);
-					_cachedUnverifiedProto = FromJSON(jsonString);
+							WriteToCache(jsonString);
+							_cachedUnverifiedProto = FromJSON(jsonString);
+						}
+						else
+						{
+							SystemInformationController.Error(Message.MessageModule.USER, UserError.USER_VALIDATE_ERROR, 
+								"Admin data download failed");
+						}
+					}
 				}
 
-				Toolbox.Instance.AdminData = new AdminData(_cachedUnverifiedProto);
+				if (_cachedUnverifiedProto != null)
+				{
+					Toolbox.Instance.AdminData = new AdminData(_cachedUnverifiedProto);
+				}
+				else
+				{
+					SystemInformationController.Error(Message.MessageModule.USER, UserError.USER_VALIDATE_ERROR, 
+						"Admin data missing");
+				}
 				_cachedUnverifiedProto = null;
 			}
 			else
