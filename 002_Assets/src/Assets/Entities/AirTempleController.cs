@@ -86,6 +86,10 @@ namespace Assets.Entities
         public override void UnLinkEvents()
         {
             Toolbox.Instance.PlayerObserverData.PlayerData.OnCurrentCommunityWasSet -= HandleOnCurrentCommunityWasSet;
+            if (_inputListener != null)
+            {
+                _inputListener.RemoveListener<PushEvent>(Interact);
+            }
             var item = Item as AirTempleItem;
             item.OnUpdate -= Update;
             item.OpenMainDialogEv -= OpenMainDialogOrCollectTotem;
