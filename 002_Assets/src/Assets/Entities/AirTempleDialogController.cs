@@ -477,8 +477,10 @@ namespace Assets.Entities
  
             }
 
-            _currentTab = TAB.SEARCH;
-            _view.SetView(_currentTab, null, false, communities);
+            if (_currentTab == TAB.SEARCH)
+            {
+                _view.SetView(_currentTab, null, false, communities);
+            }
         }
 
         private void HandleOnCommunityClicked(CommunityItem community)
