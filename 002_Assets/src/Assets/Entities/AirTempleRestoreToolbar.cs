@@ -79,7 +79,6 @@ namespace Assets.Entities
                 {
                     GlobalEventDispatcher.Instance.DispatchEvent(new GoalAccomplishedEvent(this));
                 }
-                GlobalEventDispatcher.Instance.DispatchEvent(new GoalAccomplishedEvent(this));
                 Toolbox.Instance.MusicManager.AudioController.PlaySound("Sound_of_grade");
                 Toolbox.Instance.UserInterfacesManager.CloseToolbar();
             }));
