@@ -99,7 +99,7 @@ namespace Assets.Entities
                 {
                     if (altarItem.State == Assets.Common.StructureState.DESTROYED)
                     {
-                        var hasToolbarOpen = MonoSingleton<Toolbox>.Instance.UserInterfacesManager.ToolbarNotOpenedNow(typeof(LaboratoryRestoreToolbar), this, false);
+                        var hasToolbarOpen = MonoSingleton<Toolbox>.Instance.UserInterfacesManager.ToolbarNotOpenedNow(typeof(AltarRestoreToolbar), this, false);
                         if (hasToolbarOpen)
                         {
                             MonoSingleton<Toolbox>.Instance.UserInterfacesManager.CloseToolbar(false);
