@@ -196,10 +196,10 @@ namespace Assets.Entities
         {
             DataPreload();
 
-            UpdateStartGamePart();
             FillGiftsTabGrid();
             FillStartGamePanel();
             FillStaticTarsi();
+            UpdateStartGamePart();
             FillPopupSubpanels();
             SetStartMode();
             FillSubpanels();
@@ -300,7 +300,7 @@ namespace Assets.Entities
             var item = (Item as TempleDialogItem).TempleItem as AltarItem;
 
             _view.EndGameSubpanel.SetActive(item.HasStartedGame && (item.IsEnergyEnoughToOpenMinigameCell == false));
-            if (item.HasStartedGame == false && (item.IsEnergyEnoughToOpenMinigameCell == false))
+            if (item.HasStartedGame && (item.IsEnergyEnoughToOpenMinigameCell == false))
             {
                 _finishGameCharacterController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Sad], null);
             }
