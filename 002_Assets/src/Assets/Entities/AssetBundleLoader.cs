@@ -242,6 +242,7 @@ namespace Assets.Entities
 
 					var headerKey = "Content-Length";
 					var hKey = headRequest.GetResponseHeader(headerKey);
+					headRequest.Dispose();
 					if (!string.IsNullOrEmpty(hKey))
 					{
 						_sizeOfRequestedBundles += System.Convert.ToInt64(hKey);
