@@ -100,7 +100,7 @@ namespace Assets.Entities
             if (spawnData != null)
             {
                 RenderTexture = new RenderTexture(spawnData.RendererTextureWidth,
-                    (int)(spawnData.RendererTextureWidth * _rendererView.Camera.aspect), 24);
+                    (int)(spawnData.RendererTextureWidth / _rendererView.Camera.aspect), 24);
                 RenderTexture.Create();
                 _rendererView.Camera.targetTexture = RenderTexture;
             }
