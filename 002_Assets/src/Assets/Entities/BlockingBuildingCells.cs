@@ -12,6 +12,7 @@ namespace Assets.Entities
         public List<Vector3> Cells { get{ return _realCells;} 
             set{ 
                 _realCells = value;
+                _protoCells.Clear();
                 for(int i = 0; i < value.Count; i++)
                 {
                     _protoCells.Add(new Vector3_Proto(){X = value[i].X, Y = value[i].Y});
