@@ -65,7 +65,7 @@ namespace Assets.Entities
         }
         public override int GetHashCode()
         {
-            return (int)Influence * (int)Value;
+            return (int)Influence;
         }
     }
 }
