@@ -431,6 +431,7 @@ namespace Assets.Entities
                             BuyCurrencyDialogItem item = Item as BuyCurrencyDialogItem;
                             item.ActiveMode = BuyCurrencyDialogItem.Mode.Crystals;
                             Update();
+                            SetMode(item.ActiveMode);
                         }
                     };
                     slotView.BackgroundButton.onClick.Clear();
