@@ -79,9 +79,10 @@ namespace Assets.Entities
 						_mainInputListener.RemoveAllListeners ();
 
 						CeremonyItem ceremonyItem = Item as CeremonyItem;
+						MonoSingleton<Toolbox>.Instance.DynamicData.ZoneItems.OnUpdateZones -= ShowNVTPoints;
 						ceremonyItem.Update -= Update;
-						ceremonyItem.OnBuildingStateChanged -= ShowNVTPoints;
-						ceremonyItem.OnBuildingStateChanged -= ShowTimerNVT;
+						ceremonyItem.Update -= ShowNVTPoints;
+						ceremonyItem.Update -= ShowTimerNVT;
 
 						ceremonyItem.BlockPlaceableController -= BlockPlaceableController;
 						ItemMoved -= ThisThingMoved;
