@@ -71,7 +71,7 @@ namespace Assets.Entities
             _view.Button.onClick.Add(new EventDelegate(delegate
             {
                 MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Click");
-                if (MonoSingleton<Toolbox>.Instance.TutorialManager.IsTutorialStageNow)
+                if (MonoSingleton<Toolbox>.Instance.TutorialManager.IsTutorialStageNow && _recoveryHandle == null)
                 {
                     Arch.Events.GlobalEventDispatcher.Instance.DispatchEvent(new Arch.Events.GoalAccomplishedEvent(this));
                 }
