@@ -35,6 +35,7 @@ namespace Assets.Entities
 			}
 
 			ConsumptionStartTime = proto.ConsumingStartedTime;
+			ConsumingDuration = proto.ConsumingDuration;
 			State = proto.State;
 
 			Guests = new List<CharacterItem>();
@@ -255,7 +256,7 @@ namespace Assets.Entities
 				foreach (CeremonyTableTollSlot slot in Slots)
 					slotsHash ^= slot.GetHashCode();
 			}
-			return Id.GetHashCode() ^ slotsHash;
+			return Id.GetHashCode();
 		}
 
 		public int GetSpecialCeremonyStateSwitchHash()
