@@ -78,7 +78,8 @@ namespace Assets.Entities
 
                     for (int i = 0; i < viewingElements.Count; i++)
                     {
-                        if (_equippedSetElements[viewingElements[i].ElementType].Id != viewingElements[i].Id)
+                        SetElementType equippedElement;
+                        if (!_equippedSetElements.TryGetValue(viewingElements[i].ElementType, out equippedElement) || equippedElement.Id != viewingElements[i].Id)
                         {
                             return true;
                         }
@@ -200,7 +201,7 @@ namespace Assets.Entities
 
         public CharacterItem(CharacterType type) : this(new CharacterItem_Proto()
         {
-            Id = Toolbox.Instance.DynamicData.CharacterItems.Rows.Count > 0 ? Toolbox.Instance.DynamicData.CharacterItems.Rows.Keys.Max() : 1,
+            Id = Toolbox.Instance.DynamicData.CharacterItems.Rows.Count > 0 ? Toolbox.Instance.DynamicData.CharacterItems.Rows.Keys.Max() + 1 : 1,
             Craft = -1,
             State = CharacterState.FREE,
             Type = type.Id
@@ -455,7 +456,7 @@ namespace Assets.Entities
 
                 for (int i = 0; i < style.Sets.Count; i++)
                 {
-                    if (style.Sets[i].CharacterTypeId == Id)
+                    if (style.Sets[i].CharacterTypeId == CharacterType.Id)
                     {
                         for (int j = 0; j < style.Sets[i].SetElements.Count; j++)
                         {
@@ -560,7 +561,11 @@ namespace Assets.Entities
         public void PlayAnimation(CharacterEmotion emotion, Action callback = null)
         {
             var _animationAction = CharacterType.BasicAnimation;
-            CharacterType.AnimationEmotions.TryGetValue(emotion, out _animationAction);
+            string _emotionAction;
+            if (CharacterType.AnimationEmotions.TryGetValue(emotion, out _emotionAction))
+            {
+                _animationAction = _emotionAction;
+            }
 
             if (MakeControllerPlayAnimation != null)
             {
@@ -572,7 +577,11 @@ namespace Assets.Entities
         public void PlayAnimation(CharacterCommonAnimationType animation, Action callback = null)
         {
             string _animationAction = CharacterType.BasicAnimation;
-            CharacterType.CommonAnimationActions.TryGetValue(animation, out _animationAction);
+            string _commonAction;
+            if (CharacterType.CommonAnimationActions.TryGetValue(animation, out _commonAction))
+            {
+                _animationAction = _commonAction;
+            }
 
             string[] animationEffects = null;
             CharacterType.AdditionalAnimationEffects.TryGetValue(animation, out animationEffects);
