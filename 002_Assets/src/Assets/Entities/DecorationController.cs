@@ -49,6 +49,7 @@ namespace Assets.Entities
         {
             DecorationItem decorationItem = this.Item as DecorationItem; 
             decorationItem.Update -= this.Update;
+            decorationItem.Block -= this.BlockPlaceableController;
             base.Destroy(item);
         }
 
