@@ -197,7 +197,7 @@ namespace Assets.Entities
                 }
 
                 Vector3 distance = (parameters.CurrentPosition - item.Position).Abs();
-                if (!(distance.X <= parameters.RadiousToUpdate.x || distance.X == 0 && distance.Y <= parameters.RadiousToUpdate.y || distance.Y == 0)) continue;
+                if (!((distance.X <= parameters.RadiousToUpdate.x || distance.X == 0) && (distance.Y <= parameters.RadiousToUpdate.y || distance.Y == 0))) continue;
 
 
 
