@@ -32,7 +32,7 @@ namespace Assets.Entities
         {
             _progressView = GameObject.GetComponent<LoaderProgressView>();
 
-            if (_animatedLoaderController == null)
+            if (_animatedLoaderController == null && _progressView != null && _progressView.AnimatedLoaderPivot != null)
             {
                 _animatedLoaderController = new LoaderAnimatedProgressBarController(_progressView.AnimatedLoaderPivot.gameObject);
                 _animatedLoaderController.Instantiate();
