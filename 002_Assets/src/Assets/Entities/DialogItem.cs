@@ -80,7 +80,8 @@ namespace Assets.Entities
 
         public virtual void Update()
         {
-            ItemUpdating();
+            if (ItemUpdating != null)
+                ItemUpdating();
         }
         #endregion
     }
