@@ -64,6 +64,7 @@ namespace Assets.Entities
         }
 
         private CommunityIconView _communityIcon;
+        private readonly HashSet<UIWidget> _depthAdjustedWidgets = new HashSet<UIWidget>();
 
         public FriendAvatarController(FriendableItem item, GameObject parent, SettingsData settings) : base(item)
         {
@@ -183,7 +184,8 @@ namespace Assets.Entities
                 var widgets = GameObject.GetComponentsInChildren<UIWidget>();
                 for (int i = 0; i < widgets.Length; i++)
                 {
-                    widgets[i].depth += _settings.MinimalSorting;
+                    if (_depthAdjustedWidgets.Add(widgets[i]))
+                        widgets[i].depth += _settings.MinimalSorting;
                 }
             }
         }
@@ -195,7 +197,8 @@ namespace Assets.Entities
             var item = Item as FriendableItem; // Item updating event
             item.OnUpdate.Remove(Fill);
 
-            _view.Button.onClick.Clear();
+            if (_view.Button != null)
+                _view.Button.onClick.Clear();
         }
 
         public override void Destroy(Arch.Mvc.Item item = null)
