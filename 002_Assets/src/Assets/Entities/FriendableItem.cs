@@ -128,6 +128,7 @@ namespace Assets.Entities
         #endregion
         public FriendableItem(FriendableItem_Proto proto)
         {
+            FriendshipStatus = proto.FriendshipStatus;
             Id = proto.Id;
             Level = proto.Level;
             Name = proto.Name;
@@ -136,7 +137,6 @@ namespace Assets.Entities
             CommunityIcon = new CommunityIconItem(proto.CommunityIcon);
             CommunityRole = proto.CommunityRole;
             LastActivity = proto.LastActivity;
-            FriendshipStatus = proto.FriendshipStatus;
             MaskedByType = Id.Type;
             OnUpdate = new List<Action>();
             ReloadAvatar();
@@ -150,6 +150,8 @@ namespace Assets.Entities
             NeedsHelp = itemToCopy.NeedsHelp;
             AvatarName = itemToCopy.AvatarName;
             CommunityIcon = itemToCopy.CommunityIcon;
+            CommunityRole = itemToCopy.CommunityRole;
+            LastActivity = itemToCopy.LastActivity;
             FriendshipStatus = itemToCopy.FriendshipStatus;
             MaskedByType = itemToCopy.MaskedByType;
 
