@@ -268,6 +268,7 @@ namespace Assets.Entities
                 {
                     FriendableItem item = new FriendableItem(communityMembers[i]);
                     CommunityMembers.Add(item);
+                    MakeUpdateCommunityMembersList(item, null);
                     UpdateAllLists(item);
                 }
             }
