@@ -245,7 +245,7 @@ namespace Assets.Entities
 
         public void ShowTickenNameInput(bool isInputActiveMode)
         {
-            _inputNameObject.SetActive(true);
+            _inputNameObject.SetActive(isInputActiveMode);
         }
 
         public void FillFlyingToLoaderAnimation(Action onIntroCompleteCallback)
