@@ -136,7 +136,10 @@ namespace Assets.Entities
             if (GameObject != null)
             {
                 Color color = shouldBeBlocked ? UnityColorExt.BlockedColor : Color.white;
-                _inputListener.IsBlocked = shouldBeBlocked;
+                if (_inputListener != null)
+                {
+                    _inputListener.IsBlocked = shouldBeBlocked;
+                }
                 Renderer[] _renderer = GameObject.GetComponentsInChildren<Renderer>();
                 foreach (var r in _renderer)
                 {
