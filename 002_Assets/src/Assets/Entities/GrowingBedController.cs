@@ -14,6 +14,7 @@ namespace Assets.Entities
 		private BedView _view = null;
 
 		private GameObject _effectsReadyState = null;
+		private GameObject _readyToCollect = null;
 		private GameObject _prefabReadyToCollect = null;
 		private GameObject _prefabJustCollected = null;
 
@@ -91,7 +92,12 @@ namespace Assets.Entities
 
 					if (bedItem.CurrentState == PlanterableState.Ripe)
 					{
+						if (_readyToCollect != null)
+						{
+							GameObject.Destroy(_readyToCollect);
+						}
 						GameObject readyToCollect = GameObject.Instantiate(_prefabReadyToCollect) as GameObject;
+						_readyToCollect = readyToCollect;
 						readyToCollect.transform.parent = _plantedRecipeController.GameObject.transform;
 						readyToCollect.transform.localPosition = new Vector3(0.0f, 0.0f, -0.2f);
 						Renderer plantedThingRenderer = _plantedRecipeController.GameObject.GetComponentInChildren<Renderer>();
@@ -293,6 +299,7 @@ namespace Assets.Entities
 				}
 
 				GameObject.Destroy(_plantedRecipeController.GameObject);
+				_plantedRecipeController = null;
 
 				//Drawing effect
 
