@@ -61,7 +61,7 @@ namespace Assets.Entities
                 for (int i = 0; i < CellItems.Count; i++)
                 {
 
-                    for (int j = 0; j < KitchenRecipeType.CellTypes.Count; j++)
+                    for (int j = 0; KitchenRecipeType != null && j < KitchenRecipeType.CellTypes.Count; j++)
                     {
                         if (CellItems[i].Number == KitchenRecipeType.CellTypes[j].Number)
                         {
