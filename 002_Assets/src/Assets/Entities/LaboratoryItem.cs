@@ -135,10 +135,10 @@ namespace Assets.Entities
 			MonoSingleton<Toolbox>.Instance.RequirementsManager.Add (new Requirement (new Requirement_Proto () { Type = RequirementType.CRAFT, Element = craftTypeId, Count = count }));
 
 			CraftType craftType = null;
-			if (OnCraftAssembled != null && 
-				MonoSingleton<Toolbox>.Instance.AdminData.CraftTypes.Rows.TryGetValue (craftTypeId, out craftType))
+			if (MonoSingleton<Toolbox>.Instance.AdminData.CraftTypes.Rows.TryGetValue (craftTypeId, out craftType))
 			{
-				OnCraftAssembled (MonoSingleton<Toolbox>.Instance.PlayerObserverData.CraftItems.Find(craftType));
+				if (OnCraftAssembled != null)
+					OnCraftAssembled (MonoSingleton<Toolbox>.Instance.PlayerObserverData.CraftItems.Find(craftType));
 
 				MonoSingleton<Toolbox>.Instance.AchievementManager.ChangeAchievementProgress(MonoSingleton<Toolbox>.Instance.AchievementManager.AchievementId_CreateCraftItem, count);
 
