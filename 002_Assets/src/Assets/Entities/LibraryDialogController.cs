@@ -393,7 +393,10 @@ namespace Assets.Entities
         private void ChangeCurrentTea(TeaItem teaItem, GameObject newCurrentButton)
         {
             _currentTea = teaItem;
-            Toolbox.Instance.UserInterfacesManagerController.ChangeSpriteForButton(_currentTeaButton.GetComponentInChildren<UIButton>(), _spriteInactiveTeaRecipe);
+            if (_currentTeaButton != null)
+            {
+                Toolbox.Instance.UserInterfacesManagerController.ChangeSpriteForButton(_currentTeaButton.GetComponentInChildren<UIButton>(), _spriteInactiveTeaRecipe);
+            }
             _currentTeaButton = newCurrentButton;
             Toolbox.Instance.UserInterfacesManagerController.ChangeSpriteForButton(_currentTeaButton.GetComponentInChildren<UIButton>(), _spriteActiveTeaRecipe);
             FillRightPanel(_currentTea);
@@ -469,7 +472,7 @@ namespace Assets.Entities
             }
             RemoveGridChildren(_view.CentralGrid);  
             var localPosition = _view.CentralGrid.transform.parent.localPosition;
-            localPosition = new Vector3(_view.RightGrid.transform.parent.localPosition.x, 0f);
+            localPosition = new Vector3(_view.CentralGrid.transform.parent.localPosition.x, 0f);
             _view.CentralGrid.transform.parent.localPosition = localPosition;
             var chips = currentTea.TeaType.TeaChips;
             for (var index = 0; index < chips.Count; index++)
