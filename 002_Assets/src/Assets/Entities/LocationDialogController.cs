@@ -86,7 +86,9 @@ namespace Assets.Entities
             if (Toolbox.Instance.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(LocationDialogController)))
             {
                 dialog = Toolbox.Instance.UserInterfacesManager.FindAlreadyOpenDialog(typeof(LocationDialogController)) as LocationDialogController;
-                (dialog.Item as LocationDialogItem).LocationPointItem = item.LocationPointItem;
+                var dialogItem = dialog.Item as LocationDialogItem;
+                dialogItem.LocationPointItem.OnLocationBlocked -= dialog.Block;
+                dialogItem.LocationPointItem = item.LocationPointItem;
             }
             else
             {
@@ -245,6 +247,7 @@ namespace Assets.Entities
             if (_shopButtonTouchHandle != null)
             {
                 _shopButtonTouchHandle.Destroy();
+                _shopButtonTouchHandle = null;
             }
 
             base.ClearDialog();
@@ -465,6 +468,7 @@ namespace Assets.Entities
                     thereCanBeOnlyOneDraggingCharacterData.CharacterController.GameObject.transform.position = characterView.CharacterPivotPoint.position;
                     thereCanBeOnlyOneDraggingCharacterData.CharacterController.GameObject.GetComponent<Collider2D>().enabled = false;
                     characterView.UnselectButton.gameObject.SetActive(true);
+                    characterView.UnselectButton.onClick.Clear();
                     characterView.UnselectButton.onClick.Add(new EventDelegate(() =>
                     {
                         Toolbox.Instance.MusicManager.AudioController.PlaySound("Click");
@@ -479,6 +483,10 @@ namespace Assets.Entities
                 if (Toolbox.Instance.TutorialManager.IsTutorialStageNow)
                 {
                     DestroyHandle();
+                    if (_shopButtonTouchHandle != null)
+                    {
+                        _shopButtonTouchHandle.Destroy();
+                    }
                     _shopButtonTouchHandle = new TouchingHandleStatic(0.2f, TouchingHandleStatic.HandOrientation.RightBottom, 1f);
                     _shopButtonTouchHandle.Instantiate();
                     _shopButtonTouchHandle.GameObject.transform.parent = _startResearchButtonScript.DoActionButton.transform;
