@@ -184,7 +184,8 @@ namespace Assets.Entities
 				_inProgressOrReadyNVT.Block(shouldBeBlocked);
 			if (_freeToResearchNVT != null)
 				_freeToResearchNVT.Block(shouldBeBlocked);
-			_mainInputListener.IsBlocked = shouldBeBlocked;
+			if (_mainInputListener != null)
+				_mainInputListener.IsBlocked = shouldBeBlocked;
 		}
 
 		private void Interact(InputEvent obj)
@@ -327,7 +328,8 @@ namespace Assets.Entities
 		public override void UnLinkEvents()
 		{
 			var item = Item as LocationPointItem;
-			_mainInputListener.RemoveAllListeners();
+			if (_mainInputListener != null)
+				_mainInputListener.RemoveAllListeners();
 			item.Update -= Update;
 			item.OpenPointDialog -= OpenMainDialog;
 			item.PointRestored -= PointRestored;
