@@ -79,6 +79,8 @@ namespace Assets.Entities
             {
                 Letters[i].IsRewiewed = true;
             }
+
+            MakeUpdate();
         }
 
         public void InteractLetterServerAnswer(long letterId)
