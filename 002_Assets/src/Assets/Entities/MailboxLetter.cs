@@ -92,8 +92,8 @@ namespace Assets.Entities
             clone.Subtype = Subtype;
             clone.Title = Title;
             clone.Coloration = Coloration;
-            clone.AdditionalTitleData = AdditionalTitleData;
-            clone.AdditionalDescriptionData = AdditionalDescriptionData;
+            clone.AdditionalTitleData = new List<string>(AdditionalTitleData);
+            clone.AdditionalDescriptionData = new List<string>(AdditionalDescriptionData);
             clone.Reward = new List<Requirement>();
             for (int i = 0; i < Reward.Count; i++)
             {
