@@ -13,6 +13,8 @@ namespace Assets.Entities
             if (mailboxType == null)
             {
                 SystemInformationController.Debug("No mailboxType in Admin.json");
+                Shape = new List<Vector3>();
+                return;
             }
             Name = mailboxType.Name;
             PrefabForSceneName = mailboxType.PrefabForScene;
