@@ -44,6 +44,8 @@ namespace Assets.Entities
 
         bool isAlreadyFinishedBuild = false;
 
+        private static bool _heartPacksCounterLinked;
+
         public ManufactureController(ManufactureItem item, Controller parent) : base(item, parent)
         {
             Prefab = AssetBundleLoader.GetAsset<GameObject>(item.ManufactureType.PrefabForSceneName);
@@ -127,6 +129,9 @@ namespace Assets.Entities
             ItemMoved += ThisThingMoved;
             manufactureItem.BlockPlaceableController += BlockPlaceableController;
             
+            if (!_heartPacksCounterLinked)
+            {
+            _heartPacksCounterLinked = true;
             ManufactureItem.OnItemCollected += delegate(List<Requirement> requirements) {
                 var heartPacksFromManufacture = 0;
                                 
@@ -147,6 +152,7 @@ namespace Assets.Entities
 				}
 			};
             
+            }
             base.LinkEvents();
         }
 
@@ -614,6 +620,8 @@ namespace Assets.Entities
 
             var manufactureItem = Item as ManufactureItem;
             manufactureItem.OnCollectProducedItem -= DropBoostedReward;
+            manufactureItem.OnUpdate -= UpdateAnimation;
+            manufactureItem.BlockPlaceableController -= BlockPlaceableController;
             OnItemToBeBought -= ThisThingBuyed;
             ItemMoved -= ThisThingMoved;
         }
@@ -633,7 +641,7 @@ namespace Assets.Entities
                 _producedNVTController.Destroy();
             }
 
-            base.Destroy();
+            base.Destroy(item);
         }
     }
 }
