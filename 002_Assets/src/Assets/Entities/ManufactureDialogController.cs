@@ -69,7 +69,12 @@ namespace Assets.Entities
 			if (MonoSingleton<Toolbox>.Instance.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(ManufactureDialogController)))
 			{
 				dialogController = MonoSingleton<Toolbox>.Instance.UserInterfacesManager.FindAlreadyOpenDialog(typeof(ManufactureDialogController)) as ManufactureDialogController;
+				bool isOpened = MonoSingleton<Toolbox>.Instance.UserInterfacesManager.OpenedDialogs.Contains(dialogController);
+				if (isOpened)
+					dialogController.UnLinkEvents();
 				(dialogController.Item as ProductionDialogItem).ManufactureItem = item;
+				if (isOpened)
+					dialogController.LinkEvents();
 			}
 			else
 			{
@@ -402,14 +407,14 @@ namespace Assets.Entities
 
 					if (hasCost)
 					{
-						queueViewInstanced.BuyCurrencyIcon.SetSprite(_item.ManufactureType.IncreaseCostOfReadyCell.GetPrefabForUIName());
+						queueViewInstanced.BuyCurrencyIcon.SetSprite(_item.ManufactureType.IncreaseCostOfCell.GetPrefabForUIName());
 						queueViewInstanced.BuyCount.text = cellCost.ToString("N0");
 					}
 					queueViewInstanced.GlowEffect.color = _queueGlowBuyCellColor;
 					queueViewInstanced.Button.onClick.Add(new EventDelegate(delegate
 					{
 						MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Click");
-						ShowBuyConfiramtionPanel(true, true, new Requirement(_item.ManufactureType.IncreaseCostOfReadyCell.ResourceType, cellCost));
+						ShowBuyConfiramtionPanel(true, true, new Requirement(_item.ManufactureType.IncreaseCostOfCell.ResourceType, cellCost));
 					}));
 
 					BlockBuyingNewProducingCell(_item.IsBuyingNewProducingCellBlocked);
@@ -668,10 +673,10 @@ namespace Assets.Entities
 		{
 			for (int i = 0; i < boostedProducible.ProducingResources.Count; i++)
 			{
-				bool buyCellPlaceExists = _item.ProducingCellsCount < _item.ManufactureType.MaxProducingCellsCount;
+				bool buyCellPlaceExists = _item.ReadyCellsCount < _item.ManufactureType.MaxReadyCellsCount;
 				Vector3 dropItemFinalPos = cellIndexToCollect < 0 || cellIndexToCollect >= _readyViewsInstanced.Count ?
 					_view.CurrentProducingIcon.transform.position :
-					_readyViewsInstanced[_readyViewsInstanced.Count - _item.CompletedProducibles.Count + cellIndexToCollect + (buyCellPlaceExists ? 0 : -1)].transform.position;
+					_readyViewsInstanced[_item.ReadyCellsCount + (buyCellPlaceExists ? 1 : 0) - _item.CompletedProducibles.Count + cellIndexToCollect].transform.position;
 
 				MonoSingleton<Toolbox>.Instance.RequirementsManager.DropAndCollect(boostedProducible.ProducingResources[i], dropItemFinalPos);
 			}
