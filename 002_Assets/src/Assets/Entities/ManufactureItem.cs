@@ -514,6 +514,7 @@ namespace Assets.Entities
             if (needCalculateProducingTimer && HasEmptyReadyCells)
             {
                 MoveAllProduciblesToSelectedTime(newStartTime);
+                CalculateProducingTimer();
             }
             MakeBuyingNewReadyCellBlocked(false);
             MakeOnUpdate();
@@ -747,13 +748,13 @@ namespace Assets.Entities
             }
             CompletedProducibles.RemoveAt(indexInCompletedProducibles);
             // When the last ready item is gone, the building's position leaves the OSPSystem,
-            // which CompleteCurrentProduction adds it to. If items remain and the slots were full
-            // before, the queue is re-timed from newStartTime and its timer restarted.
+            // which CompleteCurrentProduction adds it to. If the slots were full before, the
+            // queue is re-timed from newStartTime and its timer restarted.
             if (CompletedProducibles.Count == 0)
             {
                 MonoSingleton<Toolbox>.Instance.OSPSystem.RemovePosition(Position);
             }
-            else if (needCalculateProducingTimer && HasEmptyReadyCells)
+            if (needCalculateProducingTimer && HasEmptyReadyCells)
             {
                 MoveAllProduciblesToSelectedTime(newStartTime);
                 CalculateProducingTimer();
@@ -854,7 +855,7 @@ namespace Assets.Entities
         {
             // Measured from the old StartTimeForBuild before it is overwritten, so the analytics
             // see how much time the boost skipped.
-            int allTimeOfConstruction = TimeUtils.CalculateTimeToFinish(StartTimeForBuild, ManufactureType.TimeForRestore);
+            int allTimeOfConstruction = TimeUtils.CalculateTimeToFinish(StartTimeForBuild, ManufactureType.BuildTime);
             StartTimeForBuild = newStartTime;
             // Only BuildingBuilded is raised here. State stays unchanged until
             // FinishBuildingServerAnswer.
