@@ -46,7 +46,15 @@ namespace Assets.Entities
             if (Toolbox.Instance.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(MarketDialogController)))
             {
                 result = Toolbox.Instance.UserInterfacesManager.FindAlreadyOpenDialog(typeof(MarketDialogController)) as MarketDialogController;
+                bool isOpened = Toolbox.Instance.UserInterfacesManager.OpenedDialogs.Contains(result);
+                if (isOpened)
+                    result.UnLinkEvents();
                 (result.Item as MarketDialogItem).MarketItem = item.MarketItem;
+                if (isOpened)
+                {
+                    result.LinkEvents();
+                    result.HandleOnTimerIntervalElapsed();
+                }
             }
             else
                 result = new MarketDialogController(item);
@@ -136,6 +144,8 @@ namespace Assets.Entities
 
             if (nothingToShow)
             {
+                if (_emptyMarketCharacterController != null)
+                    _emptyMarketCharacterController.Destroy(null);
                 _emptyMarketCharacterController = Toolbox.Instance.DynamicData.CharacterItems.FindCharacter(1).CreateDialogController(this, false, CharacterRenderToTexture.PivotType.Legs, false);
                 _emptyMarketCharacterController.Instantiate();
                 _emptyMarketCharacterController.PlayAnimation(CharacterType.AnimationEmotions[CharacterEmotion.Greeting], null);
@@ -204,6 +214,8 @@ namespace Assets.Entities
                 itemData.ListUpdate();
             }
 
+            if (_timer != null)
+                TimerDispatcher.Instance.RemoveListener(_timer);
             _timer = TimerDispatcher.Instance.AddListner(1d, HandleOnTimerIntervalElapsed);
         }
 
