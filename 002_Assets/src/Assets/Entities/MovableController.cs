@@ -623,7 +623,7 @@ namespace Assets.Entities
                             int amount = shopItem.BuyingShopType.CountExistingShopElements();
 
                             bool isAnyBorderForNewItems = t.AmountOfAwaliableOnThisLevel < 0 ||
-                                t.AmountOfAwaliableOnThisLevel < amount;
+                                amount < t.AmountOfAwaliableOnThisLevel;
 
                             shouldContinueBuying &= isAnyBorderForNewItems;
                         }
@@ -702,11 +702,11 @@ namespace Assets.Entities
                 _gridTilesParent = new GameObject("Grid Tiles Parent").transform;
             }
 
-            _gridTilesParent.GetComponentsInChildren(true, _gridTiles);
             if (_gridTiles == null)
             {
                 _gridTiles = new List<Transform>();
             }
+            _gridTilesParent.GetComponentsInChildren(true, _gridTiles);
 
             _gridTiles.Remove(_gridTilesParent);
 
