@@ -30,7 +30,13 @@ namespace Assets.Entities
             if (Toolbox.Instance.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(NewItemOpenedDialogController)))
             {
                 result = Toolbox.Instance.UserInterfacesManager.FindAlreadyOpenDialog(typeof(NewItemOpenedDialogController)) as NewItemOpenedDialogController;
+                bool isOpened = Toolbox.Instance.UserInterfacesManager.OpenedDialogs.Contains(result);
+                var previousViewData = (result.Item as NewItemOpenedItem).ViewData;
+                if (isOpened)
+                    result.AddCloseCallback(() => { previousViewData.FinishAction(); });
                 (result.Item as NewItemOpenedItem).ViewData = item.ViewData;
+                if (isOpened)
+                    result.FillDialog();
             }
             else
             {
@@ -114,6 +120,8 @@ namespace Assets.Entities
         /// </summary>
         public void AddButtonInBackground()
         {
+            if (_background.GetComponent<UIButton>() != null)
+                return;
             var button = _background.AddComponent<UIButton>();
             button.onClick.Add(new EventDelegate(() => { Close(); }));
         }
