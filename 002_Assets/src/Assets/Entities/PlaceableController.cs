@@ -150,6 +150,11 @@ namespace Assets.Entities
             // Events are unlinked before the object is destroyed and before the base teardown
             // runs.
             UnLinkEvents();
+            if (_ghostAnimation != null)
+            {
+                _ghostAnimation.Kill();
+                _ghostAnimation = null;
+            }
             if (GameObject != null)
             {
                 Object.Destroy(GameObject);
