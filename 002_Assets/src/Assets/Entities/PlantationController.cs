@@ -225,7 +225,7 @@ namespace Assets.Entities
                 (plantation.CurrentState == StructureState.PRODUCING && plantation.TimeToFinishGrowing > 0) ||
                 Toolbox.Instance.TutorialManager.IsTutorialStageNow)
             {
-                if (Toolbox.Instance.UserInterfacesManager.ToolbarNotOpenedNow(typeof(TreeBushRipeningAndBoostController), this))
+                if (Toolbox.Instance.UserInterfacesManager.ToolbarNotOpenedNow(typeof(PlantationRipeningAndBoostController), this))
                 {
                     Toolbox.Instance.UserInterfacesManager.CloseToolbar();
 
