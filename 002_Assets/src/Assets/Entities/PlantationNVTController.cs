@@ -44,7 +44,7 @@ namespace Assets.Entities
             base.InstantiateController();
             GameObject = NGUITools.AddChild(MonoSingleton<Toolbox>.Instance.UserInterfacesManagerController.ParentForNVT, Prefab);
             RecalculateNVTPosition(null);
-            _allAnimators = GameObject.GetComponentsInChildren<Animator>(true);
+            GetAnimators();
             var currentItem = (PlantationItem) Item;
             _freeNVTCells = currentItem.CronesLeft.Count;
             _view = GameObject.GetComponent<NotVanishingToolbarCollectableParentView>();
