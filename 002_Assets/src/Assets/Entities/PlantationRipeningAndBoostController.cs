@@ -63,7 +63,6 @@ namespace Assets.Entities
                 if (MonoSingleton<Toolbox>.Instance.TutorialManager.IsTutorialStageNow || _view.Button.IsConfirmationActive)
                 {
                     _view.Button.IsConfirmationActive = false;
-                    MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound("Click");
                     var currentItem = (PlantationItem)Item;
                     if (currentItem.CurrentState == StructureState.PRODUCING)
                     {
