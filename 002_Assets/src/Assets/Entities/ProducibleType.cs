@@ -26,9 +26,9 @@ namespace Assets.Entities {
 
                     if (Toolbox.Instance.TutorialManager.IsTutorialStageNow) {
                         var starchId = TutorialManager.SpecialBuildingsData[TutorialManager.SpecialData.ManufacturedProducibleStarch].Id;
-                        if (x.Id == starchId) {
+                        if (x.Id == starchId && y.Id != starchId) {
                             result = -1;
-                        } else if (y.Id == starchId) {
+                        } else if (y.Id == starchId && x.Id != starchId) {
                             result = 1;
                         }
                     }
