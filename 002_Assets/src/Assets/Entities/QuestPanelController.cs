@@ -81,8 +81,8 @@ namespace Assets.Entities
             
             if (Toolbox.Instance.OverlayMainPanel.ShopPanel != null)
             {
-                Toolbox.Instance.OverlayMainPanel.ShopPanel.WasOpened += () => ClosePanel();
-                Toolbox.Instance.OverlayMainPanel.ShopPanel.WasClosed += () => OpenPanel();
+                Toolbox.Instance.OverlayMainPanel.ShopPanel.WasOpened += HandleOnShopPanelOpened;
+                Toolbox.Instance.OverlayMainPanel.ShopPanel.WasClosed += HandleOnShopPanelClosed;
             }
 
         }
@@ -108,6 +108,12 @@ namespace Assets.Entities
             QuestItem.OnQuestWatched -= HandleOnQuestWatched;
             QuestItem.BlockDialog -= HandleOnQuestBlocked;
             QuestTask.OnTaskViewMustBeUpdated -= HandleOnTaskChanged;
+
+            if (Toolbox.Instance.OverlayMainPanel.ShopPanel != null)
+            {
+                Toolbox.Instance.OverlayMainPanel.ShopPanel.WasOpened -= HandleOnShopPanelOpened;
+                Toolbox.Instance.OverlayMainPanel.ShopPanel.WasClosed -= HandleOnShopPanelClosed;
+            }
 
             base.UnLinkEvents();
         }
@@ -247,6 +253,22 @@ namespace Assets.Entities
         private void UnblockPanel()
         {
             _panelIsBlocked = false;
+        }
+
+        /// <summary>
+        /// Hides the quest panel when the shop panel is opened.
+        /// </summary>
+        private void HandleOnShopPanelOpened()
+        {
+            ClosePanel();
+        }
+
+        /// <summary>
+        /// Reveals the quest panel when the shop panel is closed.
+        /// </summary>
+        private void HandleOnShopPanelClosed()
+        {
+            OpenPanel();
         }
 
 
