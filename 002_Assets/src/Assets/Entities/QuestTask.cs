@@ -175,6 +175,7 @@ namespace Assets.Entities
 
             reqMan.Spend(Toll, null, () =>
             {
+                _afterCollectRewardAction = null;
                 CanCollectReward = true;
                 UpdateView();
             });
@@ -651,12 +652,7 @@ namespace Assets.Entities
                 return;
             }
 
-            ProgressDone++;
-            if (ProgressDone >= Toll.Count)
-            {
-                CanCollectReward = true;
-            }
-            UpdateView();
+            UpdateIfHaveDecorTaskCanBeCollected();
         }
 
         private void HandleOnCharacterOpened(CharacterItem character)
