@@ -126,7 +126,10 @@ namespace Assets.Entities
 
         public Requirement Clone()
         {
-            return new Requirement(Type, Element, Count);
+            var clone = new Requirement(Type, Element, Count);
+            if (RangeAtLevels != null)
+                clone.RangeAtLevels = new List<RangeAtLevel_Proto>(RangeAtLevels);
+            return clone;
         }
 
         public Requirement_Proto ToProto()
