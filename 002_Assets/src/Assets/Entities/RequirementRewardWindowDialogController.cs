@@ -262,6 +262,11 @@ namespace Assets.Entities
             base.ClearDialog();
 
             Block(false);
+            if (_updateTimer != null)
+            {
+                TimerDispatcher.Instance.RemoveListener(_updateTimer);
+                _updateTimer = null;
+            }
             NGUITools.Destroy(_dropBagObject.gameObject);
             while (_rewardViews.Count > 0)
             {
