@@ -325,7 +325,7 @@ namespace Assets.Entities
                 AddToDroppingQueue(requirement);
 
                 RequirementDropController dropController = CreateDroppingController(position, isPositionRelativeToMainCamera);
-                dropController.Fill(requirement.GetPrefabForUIName(), (requirement.Count < 0 ? "-" : "+") + requirement.Count);
+                dropController.Fill(requirement.GetPrefabForUIName(), (requirement.Count < 0 ? "-" : "+") + Math.Abs(requirement.Count));
 
                 GameObject target = null;
                 if (requirement.Type == RequirementType.RESOURCE)
