@@ -45,7 +45,7 @@ namespace Assets.Entities
 
 			_tooltipView.Image.SetSprite(_imageName);
 
-			if (_imageName == null)
+			if (string.IsNullOrEmpty(_imageName))
 			{
 				int heightDelta = _tooltipView.Image.height;
 				UIPanel rect = GameObject.GetComponent<UIPanel>();
