@@ -54,7 +54,7 @@ namespace Assets.Entities
 
 		public override bool Equals(object obj)
 		{
-			return obj == null ? false : Id == ((ResourceType)obj).Id;
+			return obj is ResourceType && Id == ((ResourceType)obj).Id;
 		}
 
 		public override int GetHashCode()
