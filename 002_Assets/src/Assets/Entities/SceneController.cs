@@ -291,7 +291,7 @@ namespace Assets.Entities
             {
                 Renderer curRenderer = renderers[i];
                 curRenderer.sortingOrder += _baseSortingOrder - TiledSortingOrder(center) - minimumFoundSortingOrder;
-                if (greatestOrder < -curRenderer.sortingOrder)
+                if (greatestOrder < curRenderer.sortingOrder)
                     greatestOrder = curRenderer.sortingOrder;
             }
 
@@ -334,7 +334,7 @@ namespace Assets.Entities
 
         float GetZBySortingOrder(int sortingOrder)
         {
-            return -(sortingOrder + _maxSortingOrder) / 4294967296f;
+            return -((long)sortingOrder + _maxSortingOrder) / 4294967296f;
         }
 
         const float _farMaxBorder = 1f;
@@ -512,7 +512,10 @@ namespace Assets.Entities
                         break;
                 }
 
+                int countBeforeSearch = controllersList.Count;
                 GetBuildingsControllers(child, ref controllersList, typesOfControllerToSelect, finishSearchAfterFirstOccurance);
+                if (finishSearchAfterFirstOccurance && controllersList.Count > countBeforeSearch)
+                    break;
             }
         }
     }
