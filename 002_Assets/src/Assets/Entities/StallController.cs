@@ -123,7 +123,10 @@ namespace Assets.Entities
 			_inputListener.RemoveAllListeners();
 			_inputListenerShip.RemoveAllListeners();
 			StallItem stallItem = Item as StallItem;
+			Toolbox.Instance.DynamicData.ZoneItems.OnUpdateZones -= ShowNVTPoints;
 			stallItem.Update -= Update;
+			stallItem.Update -= ShowNVTPoints;
+			stallItem.Update -= ShowTimerNVT;
 			stallItem.BlockPlaceableController -= BlockPlaceableController;
 			stallItem.OnMakeShipGOActive -= HandleOnMakeShipGOActive;
 			stallItem.OnMakeShipLanded -= HandleOnMakeShipLanded;
