@@ -309,7 +309,10 @@ namespace Assets.Entities
         {
             StallSlot slot = Order.GetSlot(slotIdHelpWasRequested);
             if (slot == null)
+            {
+                MakeBlock(false);
                 return;
+            }
             slot.HelpRequested = true;
             MakeBlock(false);
             MakeUpdate();
@@ -371,7 +374,10 @@ namespace Assets.Entities
         {
             StallSlot slot = Order.GetSlot(slotId);
             if (slot == null)
+            {
+                MakeBlock(false);
                 return;
+            }
             slot.IsLoaded = true;
             Toolbox.Instance.RequirementsManager.Spend(slot.Toll, null, null, null);
             foreach (Requirement reward in slot.Reward)
