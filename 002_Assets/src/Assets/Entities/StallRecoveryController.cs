@@ -73,7 +73,7 @@ namespace Assets.Entities
             _view.Button.onClick.Add(new EventDelegate(() =>
             {
                 Toolbox.Instance.MusicManager.AudioController.PlaySound("Click");
-                if (Toolbox.Instance.TutorialManager.IsTutorialStageNow)
+                if (Toolbox.Instance.TutorialManager.IsTutorialStageNow && _recoveryHandle == null)
                 {
                     GlobalEventDispatcher.Instance.DispatchEvent(new GoalAccomplishedEvent(this));
                 }
