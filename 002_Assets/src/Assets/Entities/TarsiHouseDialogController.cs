@@ -285,7 +285,10 @@ namespace Assets.Entities
                 currentSlotView.OpenButton.onClick.Clear();
                 currentSlotView.BoostButton.onClick.Clear();
 
-                currentSlotView.Chest.Button.onClick.Clear();
+                if (currentSlotView.Chest != null)
+                {
+                    currentSlotView.Chest.Button.onClick.Clear();
+                }
             }
 
             _view.CloseButton.onClick.Clear();
