@@ -246,7 +246,7 @@ namespace Assets.Entities
                 new System.Collections.Generic.KeyValuePair<string, object>(AnalyticEventParamNames.subtype.ToString(),
                     null),
                 new System.Collections.Generic.KeyValuePair<string, object>(AnalyticEventParamNames.item_id.ToString(),
-                    chestType.Id),
+                    chestType != null ? (object)chestType.Id : null),
                 new System.Collections.Generic.KeyValuePair<string, object>(AnalyticEventParamNames.time_left.ToString(), 0),
                 new System.Collections.Generic.KeyValuePair<string, object>(AnalyticEventParamNames.hard_currency_change.ToString(),
                     deltaHC),
@@ -323,9 +323,9 @@ namespace Assets.Entities
 
         public void MakeBlock(bool willBeBlocked)
         {
+            IsBlocked = willBeBlocked;
             if (Block != null)
             {
-                IsBlocked = willBeBlocked;
                 Block(willBeBlocked);
             }
         }
