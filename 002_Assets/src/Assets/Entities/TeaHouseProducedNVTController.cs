@@ -287,6 +287,9 @@ namespace Assets.Entities {
 
         public override void UnLinkEvents() {
             base.UnLinkEvents();
+            var teaHouseItem = (TeaHouseItem) Item;
+            teaHouseItem.CollectComletedProducible -= CollectProducedThing;
+            teaHouseItem.BlockCollectingProcess -= Block;
             _view.Button.onClick.Clear();
         }
     }
