@@ -69,7 +69,7 @@ namespace Assets.Entities
             {
                 Toolbox.Instance.MusicManager.AudioController.PlaySound("Click");
 
-                if (Toolbox.Instance.TutorialManager.IsTutorialStageNow)
+                if (Toolbox.Instance.TutorialManager.IsTutorialStageNow && _recoveryHandle == null)
                 {
                     GlobalEventDispatcher.Instance.DispatchEvent(new GoalAccomplishedEvent(this));
                 }
@@ -89,6 +89,7 @@ namespace Assets.Entities
             if (_recoveryHandle != null)
             {
                 _recoveryHandle.Destroy();
+                _recoveryHandle = null;
             }
 
             base.ClearToolbar();
