@@ -142,6 +142,9 @@ namespace Assets.Entities
 			teaHouseItem.ProducingBoosted -= CollectProduced;
 
 			teaHouseItem.FillTutorialHandleInMainToolbar -= FillTutorialHandle;
+            teaHouseItem.BlockBuyingNewCell -= BlockBuyingNewCell;
+            teaHouseItem.BlockBoostButton -= BlockBoostButton;
+            teaHouseItem.BlockProducingCell -= BlockProducingCell;
 
 			GlobalEventDispatcher.Instance.RemoveEventListeners<TeaHouseDroppedIntoEvent>();
 
@@ -471,12 +474,11 @@ namespace Assets.Entities
 			TeaHouseItem teaHouseItem = (TeaHouseItem)Item;
             string timeToFinishString = TimeUtils.FormatTime(teaHouseItem.TimeToFinishProduce, 2, true, " ");
 
-            _view.BoostPanel.SetActive(
-                teaHouseItem.CurrentProducingTea != null &&
-                teaHouseItem.CurrentProducingTea.TeaProducingItem.TimeToFinish > _maySpeedUpTimeLimit);
-
             if (_view != null)
             {
+                _view.BoostPanel.SetActive(
+                    teaHouseItem.CurrentProducingTea != null &&
+                    teaHouseItem.CurrentProducingTea.TeaProducingItem.TimeToFinish > _maySpeedUpTimeLimit);
                 _view.BoostTimeLeftLabel.text = timeToFinishString;
                 _view.BoostButton.Cost = Toolbox.Instance.TutorialManager.IsTutorialStageNow ? 0 : Toolbox.Instance.AdminData.GameConstant.CalculateBoostCost(teaHouseItem.TimeToFinishProduce);
             }
