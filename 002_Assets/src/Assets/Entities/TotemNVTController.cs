@@ -44,6 +44,7 @@ namespace Assets.Entities
 		public override void UnLinkEvents()
 		{
 			base.UnLinkEvents();
+			_item.Collect -= CollectAnimation;
 			_view.Button.onClick.Clear();
 		}
 	}
