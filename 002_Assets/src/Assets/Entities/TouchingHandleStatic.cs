@@ -107,6 +107,12 @@ namespace Assets.Entities
 
         public override void Destroy(Item item = null)
 		{
+			if (_sequence != null)
+			{
+				_sequence.Kill();
+				_sequence = null;
+			}
+
 			if (GameObject != null)
 			{
 				DoTweenAlpha alpha = GameObject.GetComponentInChildren<DoTweenAlpha>();
