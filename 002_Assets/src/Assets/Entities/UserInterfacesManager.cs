@@ -452,12 +452,13 @@ namespace Assets.Entities
         public void RegistrateToolbar(ToolbarController toolbar)
         {
             if ((ToolbarNotOpenedNow(toolbar.GetType(), toolbar.Parent, toolbar.CanBeOpenedAboveDialog) && ActiveToolbar == null) ||
-                (ActiveToolbar != null && ActiveToolbar.GetType() != toolbar.GetType()))
+                (ActiveToolbar != null && ActiveToolbar.GetType() != toolbar.GetType() &&
+                 ToolbarNotOpenedNow(toolbar.GetType(), toolbar.Parent, toolbar.CanBeOpenedAboveDialog)))
             {
                 CloseToolbar();
                 ClosePopupPanel();
 
-                if (OpenedDialogs.Count == 0 || toolbar.CanBeOpenedAboveDialog)
+                if (ActiveToolbar == null && (OpenedDialogs.Count == 0 || toolbar.CanBeOpenedAboveDialog))
                 {
                     ActiveToolbar = toolbar;
 
@@ -595,6 +596,8 @@ namespace Assets.Entities
             if (!IsBlockedByDialog)
             {
                 ClosePopupPanel(() => { popupPanel.Show(); });
+                if (ActivePopupPanel != null)
+                    return;
                 ActivePopupPanel = popupPanel;
                 HasSomeInterfaceOpened(true);
 
