@@ -102,8 +102,11 @@ namespace Assets.Entities
       {
          if (willBeBlocked)
          {
-            HardBlockingDialog = BlockingHardDialogController.CreateDialog(new DialogItem(false, DialogItem.Background.GeneralBlack), this);
-            HardBlockingDialog.Instantiate();
+            if (HardBlockingDialog == null)
+            {
+               HardBlockingDialog = BlockingHardDialogController.CreateDialog(new DialogItem(false, DialogItem.Background.GeneralBlack), this);
+               HardBlockingDialog.Instantiate();
+            }
          }
          else
          {
@@ -119,8 +122,11 @@ namespace Assets.Entities
       {
          if (willBeBlocked)
          {
-            SoftBlockingDialog = BlockingSoftDialogController.CreateDialog(new DialogItem(false, DialogItem.Background.GeneralBlack), this);
-            SoftBlockingDialog.Instantiate();
+            if (SoftBlockingDialog == null)
+            {
+               SoftBlockingDialog = BlockingSoftDialogController.CreateDialog(new DialogItem(false, DialogItem.Background.GeneralBlack), this);
+               SoftBlockingDialog.Instantiate();
+            }
          }
          else
          {
