@@ -76,7 +76,7 @@ namespace Assets.Entities
                 }
 
             }
-            return new WheelOfFortuneCellItem_Proto { Id = id, Type = Id, RewardForSelect = reward.ToProto() };
+            return new WheelOfFortuneCellItem_Proto { Id = id, Type = Id, RewardForSelect = reward != null ? reward.ToProto() : null };
         }
     }
 }
