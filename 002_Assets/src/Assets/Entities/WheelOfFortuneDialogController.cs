@@ -388,6 +388,7 @@ namespace Assets.Entities
             item.ForceClosingDialog -= (Item as DialogItem).Close;
 
             item.RewardSelected -= RewardSelectedSoWeCanRotateNow;
+            item.Block -= Block;
             _view.CollectRewardButton.onClick.Clear();
             _view.RotateForPaymentButton.onClick.Clear();
             _view.RotateForPaymentAcceptButton.onClick.Clear();
@@ -408,6 +409,12 @@ namespace Assets.Entities
         {
             if (_wheelRotatingSequence != null && _rotatingNow)
                 _wheelRotatingSequence.Kill(true);
+
+            if (_rewardCellEffectBlinkSequence != null)
+            {
+                _rewardCellEffectBlinkSequence.Kill();
+                _rewardCellEffectBlinkSequence = null;
+            }
 
             WheelOfFortuneItem item = (Item as WheelOfFortuneDialogItem).WheelOfFotuneItem;
             if (item.CellWithReward != null)
