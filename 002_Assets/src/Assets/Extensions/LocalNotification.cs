@@ -75,6 +75,8 @@ namespace Assets.Extensions
         public static void Clear()
         {
             Singleton<ISN_LocalNotificationsController>.Instance.CancelAllLocalNotifications();
+            AN_NotificationManager.UnscheduleAll();
+            AN_NotificationManager.CancelAll();
             Singleton<ISN_LocalNotificationsController>.Instance.ApplicationIconBadgeNumber(0);
         }
 

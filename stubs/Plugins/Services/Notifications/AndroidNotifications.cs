@@ -75,6 +75,16 @@ namespace SA.Android.App
         {
             UnityEngine.Debug.Log("[Notification] Schedule " + request.Identifier + " in " + request.Trigger.Delay.TotalSeconds + " s: " + request.Content.ContentTitle + ": " + request.Content.ContentText);
         }
+
+        public static void UnscheduleAll()
+        {
+            UnityEngine.Debug.Log("[Notification] Unschedule all");
+        }
+
+        public static void CancelAll()
+        {
+            UnityEngine.Debug.Log("[Notification] Cancel all shown");
+        }
     }
 
     public class AN_NotificationChannel
