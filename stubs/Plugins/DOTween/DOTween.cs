@@ -47,6 +47,12 @@ namespace DG.Tweening
             return count;
         }
 
+        /// Whether a running tween has targetOrId as its id or target.
+        public static bool IsTweening(object targetOrId)
+        {
+            return Matching(targetOrId).Exists(t => t.isPlaying && !t.completed);
+        }
+
         public static int Pause(object targetOrId)
         {
             int count = 0;

@@ -64,8 +64,9 @@ namespace Assets.GUIUtils {
             Tweener tweener = null;
             if (FromTransform != null)
             {
-				if( _currentState != State.MovedBackward )
+				if( _currentState != State.MovedBackward || DOTween.IsTweening(transform) )
 				{
+					transform.DOKill();
 					tweener = transform.DOMove(FromTransform.position, AnimationTime).SetEase(easing);
     		        MonoSingleton<Toolbox>.Instance.MusicManager.AudioController.PlaySound(string.Empty);
     		    }
