@@ -113,7 +113,7 @@ namespace Assets.GUIUtils
         /// </summary>
         private void LateUpdate()
         {
-            if (_widgets != null)
+            if (_widgets != null && _widgets.Length > 0)
             {
                 UpdateMovedPhysicalStructure();
             }
@@ -144,11 +144,11 @@ namespace Assets.GUIUtils
             {
                 _widgets = new GameObject[RealCountOfWidgets];
                 bool ableToFill = true;
-                int realCountUsing = 0;
+                int realCountUsing = -1;
                 for (int i = 0; i < RealCountOfWidgets && ableToFill; ++i)
                 {
                     _widgets[i] = NGUITools.AddChild(gameObject, _widgetPrefab);
-                    _widgets[i].transform.localPosition = -SizeOfWidget * i;
+                    _widgets[i].transform.localPosition = -_widgetSizeAsVectorUsingOrientation * i;
 
                     ableToFill = FillWidget(i);
                     if (ableToFill)
@@ -165,10 +165,11 @@ namespace Assets.GUIUtils
                 {
                     for (int j = 0; j <= realCountUsing; ++j)
                     {
-                        _widgets[j].transform.localPosition = -SizeOfWidget * j;
+                        _widgets[j].transform.localPosition = -_widgetSizeAsVectorUsingOrientation * j;
                     }
 
                     RealCountOfWidgets = realCountUsing + 1;
+                    Array.Resize(ref _widgets, RealCountOfWidgets);
                 }
             }
             else
@@ -235,7 +236,7 @@ namespace Assets.GUIUtils
                         {
                             _widgetsOffset = GetModuleOfOffset(_widgetsOffset -= 1);
                             topWidget.transform.localPosition = widgetToMove.transform.localPosition + _widgetSizeAsVectorUsingOrientation.ToVector3();
-                            FillWidget(CurrentContentIndex);
+                            FillWidget(_lastContentIndex + j - 1);
                         }
                     }
 
@@ -254,7 +255,7 @@ namespace Assets.GUIUtils
                     {
                         _widgetsOffset = GetModuleOfOffset(_widgetsOffset += 1);
                         widgetToMove.transform.localPosition = botWidget.transform.localPosition - _widgetSizeAsVectorUsingOrientation.ToVector3();
-                        FillWidget(CurrentContentIndex + RealCountOfWidgets - 1);
+                        FillWidget(_lastContentIndex + j + RealCountOfWidgets);
                     }
                 }
 
