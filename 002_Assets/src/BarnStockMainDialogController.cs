@@ -259,7 +259,7 @@ public class BarnStockMainDialogController : DialogController {
         var notEnoughResources = new List<Requirement>();
         for (var index = 0; index < resourceStorageItem.ResourceStorageType.ResourcesForUpgrade.Count; index++) {
             var requirement = resourceStorageItem.ResourceStorageType.ResourcesForUpgrade[index];
-            var itemLevel = resourceStorageItem.Level + 1;
+            var itemLevel = resourceStorageItem.Level + requirement.Count;
             var localResult =
                 Toolbox.Instance.RequirementsManager.Has(new Requirement(requirement.ResourceType, itemLevel));
             result &= localResult;
@@ -287,6 +287,8 @@ public class BarnStockMainDialogController : DialogController {
     {
         _upgradeStarted = true;
 
+        var spentCount = 0;
+        var requirementsCount = resourceStorageItem.ResourceStorageType.ResourcesForUpgrade.Count;
         for (var index = 0; index < resourceStorageItem.ResourceStorageType.ResourcesForUpgrade.Count; index++)
         {
             var requirement = resourceStorageItem.ResourceStorageType.ResourcesForUpgrade[index];
@@ -294,6 +296,10 @@ public class BarnStockMainDialogController : DialogController {
                 new Requirement(requirement.ResourceType, resourceStorageItem.Level + requirement.Count), null,
                 () =>
                 {
+                    if (++spentCount < requirementsCount)
+                    {
+                        return;
+                    }
                     if (Upgrade != null)
                     {
                         Upgrade();
