@@ -179,6 +179,10 @@ public class CeremonyDialogPlayerView : MonoBehaviour
                 _serveOrderState.gameObject.SetActive(false);
                 _tableNotAvailableState.gameObject.SetActive(false);
                 _waitState.SetActive(true);
+                if (needDoAnimation)
+                {
+                    UnblockArrowsButtons();
+                }
                 break;
         }
 
