@@ -10,7 +10,7 @@ public class CollectInHUDAnimationView : MonoBehaviour
 
     private void MinimizeScale(float minimumValue)
     {
-        transform.localScale = Vector3.one;
+        transform.localScale = Vector3.one * minimumValue;
         FlashWidget.transform.localScale = Vector3.one;
         FlashWidget.alpha = 0f;
     }
