@@ -307,7 +307,8 @@ public class CommunityDialogCreateEditView : MonoBehaviour
 
 	private void HandleOnApplyButtonClicked()
 	{
-		if (OnApplyButtonClicked != null)
+		int minLevel;
+		if (OnApplyButtonClicked != null && int.TryParse(_minLevelInput.value, out minLevel))
 		{
 			OnApplyButtonClicked(this.CreateCommunityFromDialogInputs());
 		}
