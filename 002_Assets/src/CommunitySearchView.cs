@@ -72,6 +72,7 @@ public class CommunitySearchView : MonoBehaviour
                 {
                     var languageGO = NGUITools.AddChild(_grid.gameObject, CommunitySearchElementViewPrefab);
                     language = languageGO.GetComponent<CommunitySearchElementView>();
+                    _elems.Add(language);
                 }
 
                 language.gameObject.SetActive(true);
