@@ -42,6 +42,12 @@ public class DoTweenAlpha : MonoBehaviour
 
 	private void Fade(bool isFadeIn, Action actionCallback = null)
 	{
+		if( _tweener != null )
+		{
+			_tweener.Kill();
+			_tweener = null;
+		}
+
 		int newAlpha = isFadeIn ? 1 : 0;
 
 		FindPanel();
