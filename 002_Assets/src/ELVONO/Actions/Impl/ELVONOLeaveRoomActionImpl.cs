@@ -1,7 +1,7 @@
 /*
  * Models a room action for a user leaving a room, reading the departed user's id and nickname
  * after the base fields. Create is the only way to get an instance, and it returns the object
- * already initialised. ToJson returns exactly what the base class produces.
+ * already initialised. ToJson adds the departed user's id and nickname to what the base class produces.
  */
 using ELVONO.FIZZJSON;
 using ELVONO.Utils;
@@ -56,6 +56,8 @@ namespace ELVONO.Actions.Impl
         public override JSONClass ToJson()
         {
             JSONClass json = base.ToJson();
+            json.Add(KEY_LEFT_USER_ID, this.LeftUserId);
+            json.Add(KEY_LEFT_USER_NICK, this.LeftUserNick);
             return json;
         }
         
