@@ -42,7 +42,9 @@ namespace ELVONO.Actions.Impl
         public override JSONClass ToJson()
         {
 			JSONClass json = base.ToJson();
-            json.Add(KEY_USER_PROFILE, this.UserProfile.ToJson());
+            if(this.UserProfile != null){
+                json.Add(KEY_USER_PROFILE, this.UserProfile.ToJson());
+            }
 			return json;
         }
     }
