@@ -299,8 +299,8 @@ namespace ELVONO.Bridge.Android
 		/// Sends removeElvonoObjectReference once per queued entry, then empties the list, all under
 		/// _lock so an id added during the flush can neither be cleared unsent nor change the list
 		/// mid-loop. Example: a queue of "a","b","a" makes three native calls, two of them for "a".
-		/// If any call throws, Clear is skipped, so every entry stays queued, including ids already
-		/// sent, and all of them go out again on the next tick.
+		/// If a call throws, it is logged and the flush goes on with the next id, so the list is
+		/// still emptied and no id goes out again on the next tick.
 		/// </summary>
 		private void DisposeObjectIds ()
 		{
@@ -308,7 +308,11 @@ namespace ELVONO.Bridge.Android
 
 				try {
 					foreach (string objectId in _disposibleObjectIdsList) {
-						m_elvonoSDKJavaObject.Call ("removeElvonoObjectReference", objectId);
+						try {
+							m_elvonoSDKJavaObject.Call ("removeElvonoObjectReference", objectId);
+						} catch (Exception e) {
+							ELVONOLogger.E (e);
+						}
 					}
 					_disposibleObjectIdsList.Clear ();
 				} catch (Exception e) {
