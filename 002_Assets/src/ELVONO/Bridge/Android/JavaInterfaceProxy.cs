@@ -28,7 +28,14 @@ namespace ELVONO.Bridge.Android
             else
             {
                 comparingWho=this;
-                equalResult = other.Call<bool>("equals",other);
+                try
+                {
+                    equalResult = other.Call<bool>("equals",this);
+                }
+                finally
+                {
+                    comparingWho = null;
+                }
             }
             return equalResult;
         }
