@@ -69,20 +69,23 @@ namespace ELVONO.Bridge
         internal static void HandleSearchRequestAck(string str1, string str2,
             Dictionary<string, Action<IFIZZSearchRequest, ELVONOError>> ackDict)
         {
-            ELVONOError e;
-            ELVONOObject model;
-            ELVONOBridge.ParseResult(str1, str2, typeof(Requests.Impl.ELVONOSearchRequestImpl), out model, out e);
-            var req = (IFIZZSearchRequest)model;
-            Action<IFIZZSearchRequest, ELVONOError> ack = null;
-            if (ackDict.ContainsKey(model.ObjectId))
+            ELVONOMainThreadExecutor.Queue(() =>
             {
-                ack = ackDict[model.ObjectId];
-                ackDict.Remove(model.ObjectId);
-            }
-            if (ack != null)
-            {
-                ack(req, e);
-            }
+                ELVONOError e;
+                ELVONOObject model;
+                ELVONOBridge.ParseResult(str1, str2, typeof(Requests.Impl.ELVONOSearchRequestImpl), out model, out e);
+                var req = (IFIZZSearchRequest)model;
+                Action<IFIZZSearchRequest, ELVONOError> ack = null;
+                if (ackDict.ContainsKey(model.ObjectId))
+                {
+                    ack = ackDict[model.ObjectId];
+                    ackDict.Remove(model.ObjectId);
+                }
+                if (ack != null)
+                {
+                    ack(req, e);
+                }
+            });
         }
 
         internal static void HandleJoinRoomRequestAck(string str1, string str2,
