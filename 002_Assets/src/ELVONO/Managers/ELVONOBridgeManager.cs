@@ -531,7 +531,7 @@ namespace ELVONO.Managers
         // Join Room
         public static void CreateJoinRoomRequest(string roomId, out IFIZZJoinRoomRequest request)
         {
-            var jsonStr = ELVONOBridge.Instance.CreateJoinRoomRequest(roomId, roomId);
+            var jsonStr = ELVONOBridge.Instance.CreateJoinRoomRequest(roomId);
             var json = FIZZJSONParser.MakeJSONClass(jsonStr);
             request = ELVONOJoinRoomRequestImpl.Create(json);
         }
