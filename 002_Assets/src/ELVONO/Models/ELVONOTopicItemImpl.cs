@@ -54,18 +54,24 @@ namespace ELVONO.Models
             {
                 titles = new Dictionary<string, string>();
                 JSONClass _titles = FIZZJSONParser.GetJSONClass(dict, USER_TOPIC_ITEM_TITLE_KEY, ClassName);
-                IEnumerable<string> titlekeys = _titles.Keys;
-                foreach (string key in titlekeys)
+                if (_titles != null)
                 {
-                    titles.Add(key, (string)_titles[key]);
+                    IEnumerable<string> titlekeys = _titles.Keys;
+                    foreach (string key in titlekeys)
+                    {
+                        titles.Add(key, (string)_titles[key]);
+                    }
                 }
 
                 descriptions = new Dictionary<string, string>();
                 JSONClass _descs = FIZZJSONParser.GetJSONClass(dict, USER_TOPIC_ITEM_DESCRIPTION_KEY, ClassName);
-                IEnumerable<string> keys = _descs.Keys;
-                foreach (string key in keys)
+                if (_descs != null)
                 {
-                    descriptions.Add(key, (string)_descs[key]);
+                    IEnumerable<string> keys = _descs.Keys;
+                    foreach (string key in keys)
+                    {
+                        descriptions.Add(key, (string)_descs[key]);
+                    }
                 }
 
                 customData = FIZZJSONParser.GetString(dict, USER_TOPIC_ITEM_CUSTOM_DATA_KEY, ClassName);
