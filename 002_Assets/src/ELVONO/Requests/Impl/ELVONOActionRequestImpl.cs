@@ -46,7 +46,10 @@ namespace ELVONO.Requests.Impl
         {
             JSONClass dict = base.ToJson();
 
-            dict.Add(KEY_ACTION_MODEL, ((ELVONOActionImpl)Action).ToJson());
+            if (Action != null)
+            {
+                dict.Add(KEY_ACTION_MODEL, ((ELVONOActionImpl)Action).ToJson());
+            }
 
             return dict;
         }
