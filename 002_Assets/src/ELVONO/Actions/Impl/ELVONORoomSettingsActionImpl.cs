@@ -129,9 +129,8 @@ namespace ELVONO.Actions.Impl
             json.Add(KEY_USER_LIMIT, this.UserLimit);
             json.Add(KEY_PASSWORD_UPDATED, (JSONNode)(new JSONData(this.PasswordUpdated)));
             json.Add(KEY_NAME, this.Name);
-            // The avatar is written as a string value: its JSON object converted to a string, or
-            // an empty string when there is no avatar.
-            json.Add(KEY_AVATAR, this.Avatar != null ? (string)(JSONNode)this.Avatar.ToJson(): string.Empty);
+            // The avatar is written as its JSON object, or an empty string when there is no avatar.
+            json.Add(KEY_AVATAR, this.Avatar != null ? (JSONNode)this.Avatar.ToJson(): (JSONNode)string.Empty);
 			return json;
         }
     }

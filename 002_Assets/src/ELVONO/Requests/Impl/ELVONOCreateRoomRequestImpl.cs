@@ -121,7 +121,7 @@ namespace ELVONO.Requests.Impl
             dict.Add(KEY_PASSWORD, Password);
             dict.Add(KEY_IS_PASSWORD, new JSONData(IsPassword));
             dict.Add(KEY_SETTINGS, new JSONData((int)Settings));
-            dict.Add(KEY_AVATAR, Avatar != null ? (string)(JSONNode)Avatar.ToJson() : string.Empty);
+            dict.Add(KEY_AVATAR, Avatar != null ? (JSONNode)Avatar.ToJson() : (JSONNode)string.Empty);
             dict.Add(KEY_MEMBER_IDS, FIZZJSONParser.ConvertStringListToJsonArray(MemberIds));
             dict.Add(KEY_USER_LIMIT, new JSONData(UserLimit));
             dict.Add(KEY_ROOM_ID, RoomId);
