@@ -63,7 +63,7 @@ namespace ELVONO.Requests.Impl
         {
             JSONClass dict = base.ToJson();
 
-            dict.Add(KEY_ERROR, Error != null ? (string)(JSONNode)Error.ToJson() : string.Empty);
+            dict.Add(KEY_ERROR, Error != null ? (JSONNode)Error.ToJson() : (JSONNode)string.Empty);
 
 
             return dict;
