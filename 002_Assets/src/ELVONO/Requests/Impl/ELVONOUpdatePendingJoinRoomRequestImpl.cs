@@ -42,7 +42,10 @@ namespace ELVONO.Requests.Impl
         public override JSONClass ToJson()
         {
             JSONClass dict = base.ToJson();
-            dict.Add(KEY_PENDING_JOIN_ROOM_REQUEST, PendingJoinRoomRequest.ToJson());
+            if (PendingJoinRoomRequest != null)
+            {
+                dict.Add(KEY_PENDING_JOIN_ROOM_REQUEST, PendingJoinRoomRequest.ToJson());
+            }
             return dict;
         }
     }
