@@ -102,6 +102,11 @@ namespace ELVONO.UI.Components
             // For example, with isThumb true only AvatarThumbUrl is used, and the text after its
             // last '/' is looked up in the download directory.
             string url = isThumb ? avatarInfo.AvatarThumbUrl : avatarInfo.AvatarUrl;
+            if (string.IsNullOrEmpty(url))
+            {
+                Reset ();
+                return;
+            }
 
             string filename = url.Substring(url.LastIndexOf('/') + 1);
             string filePath = Path.Combine(Utils.GetDownloadDirectoryPath(), filename);
@@ -129,7 +134,7 @@ namespace ELVONO.UI.Components
         /// <returns>Image component responsible for the border</returns>
         public Image GetBorderImage()
         {
-            return backgroundImage;
+            return borderImage;
         }
 
         /// <summary>
@@ -269,6 +274,7 @@ namespace ELVONO.UI.Components
             if (_loadCoroutine != null)
             {
                 StopCoroutine (_loadCoroutine);
+                _loadOnEnable = true;
             }
         }
 
