@@ -371,7 +371,7 @@ namespace ELVONO.UI.Components
 		{
 			if (data.Type == ELVONORoomType.RoomTypePrivateRoom)
 			{
-				CheckRelationShipSettings();
+				CheckRoomSettings();
 			}
 		}
 
