@@ -301,7 +301,7 @@ namespace ELVONO.UI.Components
 
         /// <summary>
         /// Does nothing for an empty id or a missing action menu. Otherwise it offers a single
-        /// Remove action. That action destroys the cell and drops the id from both memberCells and
+        /// Remove action. Unless a request is pending, that action destroys the cell and drops the id from both memberCells and
         /// groupMembers, which keeps the two in step. The ContainsKey check skips ids that have no
         /// cell.
         /// </summary>
@@ -314,7 +314,7 @@ namespace ELVONO.UI.Components
                 if (FIZZUISDK.Instance.ActionMenu != null)
                 {
                     FIZZUISDK.Instance.ActionMenu.Show(string.Empty, optionsList, delegate (UIActionMenuItemModel action) {
-                        if (action.id.Equals("MemberAction_Remove")){
+                        if (action.id.Equals("MemberAction_Remove") && !isCreateInProgress){
                             if(memberCells.ContainsKey(userId)){
                                 var cell = memberCells[userId];
                                 UnityEngine.Object.Destroy(cell.gameObject);
