@@ -113,6 +113,7 @@ namespace ELVONO.UI.Components
     /// </summary>
     private void Reset()
     {
+      this.userProfile = null;
       this.avatar.Reset();
       this.nickLabel.text = Registry.localization.GetText("General_Loading");
       this.roleLabel.text = string.Empty;
