@@ -105,7 +105,7 @@ namespace ELVONO.UI.Components
 
         void OnDoneButtonPressed()
         {
-            if (isButtonPressed)
+            if (isButtonPressed || data == null)
             {
                 return;
             }
