@@ -474,6 +474,9 @@ namespace ELVONO.UI.Components
             catch (Exception err)
             {
                 Debug.Log(err.Message);
+                limitSettingsInput.SetText(data.UserLimit.ToString());
+                limitSettingsInput.SetErrorMessage(string.Format(Registry.localization.GetText("General_LimitRangeMsg"),
+                    data.MembersList.Count, FIZZSDKWrapper.GetAppMeta().RoomUserLimit));
             }
         }
 
