@@ -309,7 +309,7 @@ namespace ELVONO.UI.Components
         private void OnRoomActive(ELVONORoom room)
         {
             // show/update invite messages for groups
-            if (room.Type == ELVONOEnum.ELVONORoomType.RoomTypeUserRoom)
+            if (room.Type == ELVONOEnum.ELVONORoomType.RoomTypeUserRoom && selectedItemModel != null)
             {
 
                 bool updateRoomView = false;
@@ -340,7 +340,7 @@ namespace ELVONO.UI.Components
         private void OnRoomJoined(ELVONORoom room)
         {
             // add joined groups to data set
-            if (room.Type == ELVONOEnum.ELVONORoomType.RoomTypeUserRoom)
+            if (room.Type == ELVONOEnum.ELVONORoomType.RoomTypeUserRoom && selectedItemModel != null)
             {
                 bool updateRoomView = false;
                 if (selectedItemModel.data.Equals(KEY_GROUP_ALL))
@@ -369,7 +369,7 @@ namespace ELVONO.UI.Components
         private void OnRoomCreated(ELVONORoom room)
         {
             // add created groups to data set
-            if (room.Type == ELVONOEnum.ELVONORoomType.RoomTypeUserRoom)
+            if (room.Type == ELVONOEnum.ELVONORoomType.RoomTypeUserRoom && selectedItemModel != null)
             {
                 bool updateRoomView = false;
                 if (selectedItemModel.data.Equals(KEY_GROUP_ALL))
