@@ -47,6 +47,10 @@ namespace ELVONO.UI.Components
 
         private void Reset()
         {
+            if (_options == null) {
+                return;
+            }
+
             foreach (var option in _options) {
                 Destroy (option);
             }
