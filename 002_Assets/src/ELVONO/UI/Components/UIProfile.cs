@@ -89,6 +89,10 @@ namespace ELVONO.UI.Components {
         // comes from profile button in profile view
         public void ShowProfile (string profileId) {
             this.profileId = profileId;
+            this.profile = null;
+            ResetUI ();
+            nickText.text = string.Empty;
+            moodText.text = string.Empty;
             Popup ();
             Invoke ("EnableOverlayImage", 0.25f);
         }
@@ -431,7 +435,9 @@ namespace ELVONO.UI.Components {
             }
         }
         void OnRelationshipsChanged(List<ELVONORelationshipListChange> response){
-            SetupButtons();
+            if (profile != null) {
+                SetupButtons();
+            }
             _relationshipInProgress = false;
         }
 
