@@ -76,6 +76,7 @@ namespace ELVONO.UI.Components {
         {
 			if (actionButtonLabel == null) { return; }
 
+			actionButton.gameObject.SetActive(true);
 			ELVONORoom room = null;
 			switch (_room.RoomSettings)
 			{
@@ -171,6 +172,7 @@ namespace ELVONO.UI.Components {
 			switch (_room.RoomSettings)
 			{
 				case ELVONORoomPrivacySetting.RoomPrivacySettingPublic:
+				case ELVONORoomPrivacySetting.RoomPrivacySettingPrivateClosed:
 					actionButtonLabel.text = Registry.localization.GetText("Group_ActionJoined");
 					actionButton.interactable = false;
 					break;
