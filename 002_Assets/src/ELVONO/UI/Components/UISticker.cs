@@ -96,7 +96,7 @@ namespace ELVONO.UI.Components
 
             ELVONOResourceDownloader.OnCompleteDownload -= OnCompleteDownload;
 
-            loadOnEnable = false;
+            loadOnEnable = !isLoaded && sticker != null;
             // The spinner is hidden here because a stopped coroutine never reaches its own
             // HideSpinner.
             spinner.HideSpinner ();
@@ -135,9 +135,9 @@ namespace ELVONO.UI.Components
             isPriority = priority;
             sticker = data;
 
-            LoadSticker();
-
             isLoaded = false;
+
+            LoadSticker();
         }
 
         #endregion
@@ -182,6 +182,7 @@ namespace ELVONO.UI.Components
                 ELVONOResourceDownloader.Download (sticker.StickerId, url, shouldSave: true, numberOfAttemps: 1, downloadWithPriority: isPriority);
                 spinner.ShowSpinner ();
             } else if (isActiveAndEnabled && isDownloaded) {
+                StopCoroutines ();
                 loadCoroutine = LoadImage (filePath, filename);
                 StartCoroutine (loadCoroutine);
             } else if(!isActiveAndEnabled && isDownloaded) {
@@ -237,11 +238,12 @@ namespace ELVONO.UI.Components
             spinner.ShowSpinner ();
             yield return www;
 
+            spinner.HideSpinner ();
+
             // isLoaded becomes true only on a read without error, so a failed read leaves the
             // sticker open to a later load.
             if (www.isDone && string.IsNullOrEmpty(www.error))
             {
-                spinner.HideSpinner ();
                 SetStickerAlpha (1f);
 
                 www.LoadImageIntoTexture (stickerTexture);
