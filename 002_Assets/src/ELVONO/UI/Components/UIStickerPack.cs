@@ -40,6 +40,11 @@ namespace ELVONO.UI.Components
         /// </summary>
         private Texture2D stickerPackTexture;
 
+        /// <summary>
+        /// Running load of the pack image from disk
+        /// </summary>
+        private Coroutine loadImageCoroutine;
+
         #region Unity Lifecycle
 
         private void OnEnable()
@@ -56,6 +61,15 @@ namespace ELVONO.UI.Components
             ELVONOResourceDownloader.OnCompleteDownload -= OnCompleteDownload;
 
             spinner.HideSpinner ();
+        }
+
+        private void OnDestroy()
+        {
+            if (stickerPackTexture != null)
+            {
+                Destroy (stickerPackTexture);
+                stickerPackTexture = null;
+            }
         }
 
         #endregion
@@ -131,10 +145,15 @@ namespace ELVONO.UI.Components
             // Check if it was already downloaded
             bool isDownloaded = File.Exists (filePath);
 
+            if (loadImageCoroutine != null) {
+                StopCoroutine (loadImageCoroutine);
+                loadImageCoroutine = null;
+            }
+
             if (isDownloaded) {
                 // The coroutine is started on this component, so this path requires the component
                 // to be active.
-                StartCoroutine (LoadImage (filePath));
+                loadImageCoroutine = StartCoroutine (LoadImage (filePath));
             } else {
                 spinner.ShowSpinner ();
                 // Requested with a single attempt and without priority.
@@ -159,9 +178,9 @@ namespace ELVONO.UI.Components
 
                 www.LoadImageIntoTexture (stickerPackTexture);
                 packImage.texture = stickerPackTexture;
-
-                spinner.HideSpinner ();
             }
+
+            spinner.HideSpinner ();
 
             www.Dispose();
             www = null;
