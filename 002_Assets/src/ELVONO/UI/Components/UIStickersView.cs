@@ -87,6 +87,7 @@ namespace ELVONO.UI.Components
         /// fetches cannot fill the grid at once.
         /// </summary>
         private bool isLoadingStickers;
+        private int stickerRequestId;
 
         protected override void Awake() 
         {
@@ -135,6 +136,8 @@ namespace ELVONO.UI.Components
             // Clearing the selection lets OnPackClicked accept the first pack again when LoadPacks
             // auto-selects it on the next Show.
             selectedPack = null;
+            isLoadingStickers = false;
+            stickerRequestId++;
             onClose.Invoke();
             gameObject.SetActive(false);
         }
@@ -217,6 +220,8 @@ namespace ELVONO.UI.Components
                 float stickerSize = (FIZZUISDK.Instance.CanvasScaler.CurrentResolution.x - safeAreaInsetsInCurrentResolution - 90.0f) / STICKER_GRID_COLUMNS_LANDSCAPE;
                 stickersGridLayout.cellSize = Vector2.one * stickerSize;
             }
+
+            AdjustBlockerSize();
         }
 
         private void LoadPacks()
@@ -258,14 +263,19 @@ namespace ELVONO.UI.Components
 
         private void LoadStickers(IFIZZStickerPackItem pack)
         {
-            // The flag is set before the request and cleared inside the callback on both the
-            // success and the error path; on error the grid stays empty.
+            // The flag is set before the request and cleared inside the current request's callback
+            // on both the success and the error path; on error the grid stays empty.
             isLoadingStickers = true;
+            int requestId = ++stickerRequestId;
 
             ReturnAllStickerToPool();
 
             FIZZSDKWrapper.FetchStickers(pack.ItemId, delegate(List<IFIZZSticker> stickers, ELVONOError error)
             {
+                if (requestId != stickerRequestId)
+                {
+                    return;
+                }
 
                 if (error == null)
                 {
@@ -412,8 +422,8 @@ namespace ELVONO.UI.Components
         private void AdjustBlockerSize()
         {
             // The blocker's bottom edge is raised above the panel: 448 + 70 = 518 units in
-            // portrait, 386 + 70 = 456 in landscape. It is computed only in Show, from height as
-            // it is at that moment.
+            // portrait, 386 + 70 = 456 in landscape. It is computed in Show and on each layout
+            // update, from height as it is at that moment.
             touchBlocker.rectTransform.offsetMin = Vector2.up * (height + 70);
         }
 
