@@ -212,7 +212,7 @@ namespace ELVONO.UI.Components
 			int inputLimit = inputField.characterLimit;
 			// In InputField a limit of 0 means unlimited, so no counter is shown; for example, a
 			// limit of 20 with 7 characters shows 13.
-			if (isCharacterLimitDisaplayEnabled && IsInteractable && inputLimit != 0) {
+			if (isCharacterLimitDisaplayEnabled && IsInteractable && inputLimit != 0 && limitText != null) {
 				int characterCount = inputField.text.Length;
 				limitText.text = (inputLimit - characterCount).ToString();
 			}
