@@ -310,7 +310,10 @@ namespace ELVONO.UI.Components
                             Registry.localization.GetText("ELVONOErrorCode_ErrorCodeNoAck"));
                     }
 
-                    autoTranslationToggleButton.isOn = false;
+                    autoTranslationToggleButton.onValueChanged.RemoveListener(OnAutoTranslationValueChanged);
+                    autoTranslationToggleButton.isOn = !autoTranslate;
+                    if (isActiveAndEnabled)
+                        autoTranslationToggleButton.onValueChanged.AddListener(OnAutoTranslationValueChanged);
                 }
             });
         }
