@@ -18,9 +18,11 @@ namespace ELVONO.UI.Config
         {
             if (json != null)
             {
-                Utils.ParseKey(json, "font", out this.font, this.GetType().Name);
+                if (json["font"] != null)
+                    Utils.ParseKey(json, "font", out this.font, this.GetType().Name);
 
-                Utils.ParseKey(json, "fontSize", out this.fontSize, this.GetType().Name);
+                if (json["fontSize"] != null)
+                    Utils.ParseKey(json, "fontSize", out this.fontSize, this.GetType().Name);
 
                 color = Utils.ParseColorFromJson(json, "color");
             }
