@@ -44,8 +44,7 @@ public class FadeInOutDialog : MonoBehaviour {
         {
             var sequence = AnimateHideWindow(transform);
             MonoSingleton<Toolbox>.Instance.UserInterfacesManager.ChangeActiveUIAnimation(sequence);
-            if (callback != null)
-                _callback = callback;
+            _callback = callback;
         }
     }
 
