@@ -350,6 +350,7 @@ public class InfiniteShopScrollView : InfiniteScrollView
 			set
 			{
 				_allItems = value.ToList();
+				_needToRecreateSelectedItems = true;
 			}
 		}
 
