@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using Assets.Entities;
 using DG.Tweening;
 using UnityEngine;
@@ -20,6 +21,7 @@ public class InsertInNGUI : MonoBehaviour
 
     private UIPanel _parentPanel;
     private Material _mMat;
+    private readonly List<Material> _createdMaterials = new List<Material>();
     private Renderer[] _renderers;
 
     private int _renderQueue = 3000;
@@ -68,8 +70,9 @@ public class InsertInNGUI : MonoBehaviour
                 Renderer localRenderer = _renderers[i];
                 localRenderer.gameObject.layer = LayerMask.NameToLayer("NGUI");
                 _mMat = new Material(localRenderer.materials[0]);
+                _createdMaterials.Add(_mMat);
 
-                if (localRenderer != null && _mMat.renderQueue != _renderQueue)
+                if (localRenderer != null && _mMat.renderQueue != _renderQueue + offset)
                 {
                     _mMat.renderQueue = _renderQueue + offset;
                     localRenderer.material = _mMat;
@@ -174,7 +177,8 @@ public class InsertInNGUI : MonoBehaviour
             {
                 Renderer localRenderer = _renderers[i];
 
-                animSequence.Join(DOTween.To(() => localRenderer.material.color, x => localRenderer.material.color = x,
+                animSequence.Join(DOTween.To(() => localRenderer != null ? localRenderer.material.color : Color.white,
+                    x => { if (localRenderer != null) localRenderer.material.color = x; },
                     new Color(1.0f, 1.0f, 1.0f, 1.0f), 0.5f));
             }
         }
@@ -209,7 +213,7 @@ public class InsertInNGUI : MonoBehaviour
                     float x = rendererTransform.localPosition.x * (1f / scaleToAchive);
                     float y = rendererTransform.localPosition.y * (1f / scaleToAchive);
 
-                    rendererTransform.localPosition = new Vector3(x, y, rendererTransform.position.z);
+                    rendererTransform.localPosition = new Vector3(x, y, rendererTransform.localPosition.z);
                 }
 
                 Destroy(_renderers[i]);
@@ -225,9 +229,13 @@ public class InsertInNGUI : MonoBehaviour
 
     private void OnDestroy()
     {
-        if (_mMat != null)
+        foreach (Material createdMaterial in _createdMaterials)
         {
-            Destroy(_mMat);   
+            if (createdMaterial != null)
+            {
+                Destroy(createdMaterial);
+            }
         }
+        _createdMaterials.Clear();
     }
 }
