@@ -69,6 +69,9 @@ public class KitchenBonusView : MonoBehaviour
 
         if (complete)
         {
+            _shineStarGameObject.transform.DOKill();
+            _rewardButton.transform.DOKill();
+            _rewardButton.transform.localScale = Vector3.one;
             _rewardButton.transform.DOScale(1.2f, 2).SetLoops(-1, LoopType.Yoyo);
             _shineStarGameObject.transform.DORotate(new Vector3(0, 0, 360), 10, RotateMode.FastBeyond360)
                 .SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
