@@ -206,7 +206,10 @@ public class KitchenCardRecipeStateView : MonoBehaviour
 		this._resetButton.EnableButton(!shouldBeBlocked, true);
 
 		if (this._cookButtonEnable && shouldBeBlocked)
+		{
 			this.SetStateCookButton(!this._cookButtonEnable, false);
+			this._cookButtonEnable = true;
+		}
 		else if (this._cookButtonEnable && !shouldBeBlocked)
 			this.SetStateCookButton(this._cookButtonEnable, true);
 		else if (!this._cookButtonEnable && shouldBeBlocked)
