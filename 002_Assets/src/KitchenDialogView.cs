@@ -124,6 +124,9 @@ public class KitchenDialogView : DialogView
         _centralHeaderButton.onClick.Add(new EventDelegate(() => HandleOnCenterButtonClicked(true)));
         _rightHeaderButton.onClick.Clear();
         _rightHeaderButton.onClick.Add(new EventDelegate(() => HandleOnRightButtonClicked(true)));
+        SetSingleButtonDelegate(_leftHeaderButton.onClick, ref _onPlaySoundOnButtonClickDelegate, HandleOnPlaySoundOnButtonClick);
+        SetSingleButtonDelegate(_centralHeaderButton.onClick, ref _onPlaySoundOnButtonClickDelegate, HandleOnPlaySoundOnButtonClick);
+        SetSingleButtonDelegate(_rightHeaderButton.onClick, ref _onPlaySoundOnButtonClickDelegate, HandleOnPlaySoundOnButtonClick);
     }
 
     void OnDisable()
@@ -242,7 +245,7 @@ public class KitchenDialogView : DialogView
             _ingredients = new List<KitchenIngredientListElementView>(); _ingredientsGrid.GetComponentsInChildren(true, _ingredients);
         }
 
-        for (int i = 0; i < _ingredients.Count || indgredients != null && i < indgredients.Count; i++)
+        for (int i = 0; i < _ingredients.Count; i++)
         {
             var ingred = _ingredients[i];
             bool shouldBeVisiable = indgredients != null && i < indgredients.Count;
