@@ -152,6 +152,7 @@ public class KitchenFriendCardView : MonoBehaviour
     if (_giveButtonEnable && shouldBeBlocked)
     {
       SetStateGiveButton(!_giveButtonEnable, false);
+      _giveButtonEnable = true;
     }
     else if (_giveButtonEnable && !shouldBeBlocked)
     {
