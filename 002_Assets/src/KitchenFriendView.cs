@@ -68,7 +68,7 @@ public class KitchenFriendView : MonoBehaviour
       _ingredientsGrid.GetComponentsInChildren(true, _ingredients);
     }
 
-    for (int i = 0; i < _ingredients.Count || (indgredients != null && i < indgredients.Count); i++)
+    for (int i = 0; i < _ingredients.Count; i++)
     {
       KitchenIngredientListElementView viewElement = _ingredients[i];      
       bool show = (indgredients != null && i < indgredients.Count);
