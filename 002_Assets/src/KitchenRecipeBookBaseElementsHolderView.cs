@@ -25,6 +25,10 @@ public class KitchenRecipeBookBaseElementsHolderView : MonoBehaviour
             List<KitchenRecipeType> toReturn = new List<KitchenRecipeType>();
             foreach (KitchenRecipeElementView element in _elements)
             {
+                if (!element.gameObject.activeSelf)
+                {
+                    continue;
+                }
                 toReturn.Add(element.CurrentRecipeType);
             }
             return toReturn;
