@@ -98,7 +98,7 @@ public class LightTempleDialogView : MonoBehaviour
 
 	private bool GetClick(out Vector3 pos)
 	{
-		bool press = UnityEngine.Input.touchCount > 0;
+		bool press = UnityEngine.Input.touchCount > 0 && UnityEngine.Input.touches[0].phase == TouchPhase.Began;
 		if (press)
 		{
 			pos = UnityEngine.Input.touches[0].position;
