@@ -34,7 +34,7 @@ public class LoaderTextAnimationView : MonoBehaviour
     {
         if (_label != null && CurrentIndex >= 0)
         {
-            _timer += Time.fixedDeltaTime;
+            _timer += Time.unscaledDeltaTime;
             _label.text = Localization.Get(MainTextPart) + " " + Phrases[CurrentIndex];
         }
     }
