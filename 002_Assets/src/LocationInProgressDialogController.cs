@@ -18,7 +18,7 @@ public class LocationInProgressDialogController : DialogController
 	private GameObject _panelObject;
 	private LocationBubleNVTView _bubleView;
 	private CharacterBaseController _characterController;
-	private int _currentCharacterNumber;
+	private int _currentCharacterNumber = -1;
 	private TimerListener _characterExchangeTimer;
 	private int _characterChangeTime = 7;
 
@@ -39,7 +39,12 @@ public class LocationInProgressDialogController : DialogController
 		if (Toolbox.Instance.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(LocationInProgressDialogController)))
 		{
 			dialogController = (LocationInProgressDialogController)Toolbox.Instance.UserInterfacesManager.FindAlreadyOpenDialog(typeof(LocationInProgressDialogController));
+			bool isOpened = Toolbox.Instance.UserInterfacesManager.IsSpecialDialogOpened(typeof(LocationInProgressDialogController));
+			if (isOpened)
+				dialogController.UnLinkEvents();
 			((LocationDialogItem) dialogController.Item).LocationPointItem = item.LocationPointItem;
+			if (isOpened)
+				dialogController.LinkEvents();
 		}
 		else
 		{
