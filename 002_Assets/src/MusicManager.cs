@@ -48,6 +48,7 @@ public class MusicManager
         if (_sceneSoundConnection == null)
         {
             SystemInformationController.Debug("Sounds not loaded yet, but you tried to select some", false);
+            return result;
         }
         switch (music)
         {
