@@ -96,6 +96,11 @@ public abstract class PopupPanelController : UserInterfaceController
         }
         else
         {
+            if (callback != null)
+            {
+                callback();
+            }
+
             Destroy();
         }
     }
