@@ -65,6 +65,14 @@ public class QuestHUDElement : MonoBehaviour
         _cloud.gameObject.SetActive(false);
     }
 
+    private void OnDestroy()
+    {
+        if (_quest != null)
+        {
+            _quest.OnQuestCompleted -= HandleOnQuestCompleted;
+        }
+    }
+
     private void UpdateView(bool allCharViesHaveNullQuests)
     {
         if (_quest == null)
@@ -100,6 +108,11 @@ public class QuestHUDElement : MonoBehaviour
                     break;
                 }
             }
+        }
+
+        if (_quest != null)
+        {
+            _quest.OnQuestCompleted -= HandleOnQuestCompleted;
         }
 
         _quest = quest;
