@@ -31,6 +31,7 @@ public class QuestHUDElementCloudObjectView : MonoBehaviour
 
         var seq = DOTween.Sequence();
         seq.Append(DOTween.ToAlpha(() => _sprite.color, (val) => { _sprite.color = val; }, 1f, TimeToAppear));
+        seq.SetTarget(gameObject);
         seq.Play();
     }
 
@@ -45,6 +46,7 @@ public class QuestHUDElementCloudObjectView : MonoBehaviour
         var seq = DOTween.Sequence();
         seq.Append(DOTween.ToAlpha(() => _sprite.color, (val) => { _sprite.color = val; }, 0f, timeToHide))
             .AppendCallback(() => { gameObject.SetActive(false); });
+        seq.SetTarget(gameObject);
 
         seq.Play();
     }
