@@ -19,6 +19,9 @@ public class RequirementRewardGridView : MonoBehaviour
     [SerializeField] private UISprite _rightSprite;
 
     private Sequence _showingAnimation;
+    private bool _isInitialized;
+    private int _baseCentralDepth;
+    private Vector3 _iconLocalPos;
 
     private const float _showAnimationTime = 0.3f;
    
@@ -36,7 +39,13 @@ public class RequirementRewardGridView : MonoBehaviour
         }
 
         _showingAnimation = DOTween.Sequence();
-        _centralSprite.depth -= index;
+        if (!_isInitialized)
+        {
+            _isInitialized = true;
+            _baseCentralDepth = _centralSprite.depth;
+            _iconLocalPos = Icon.transform.localPosition;
+        }
+        _centralSprite.depth = _baseCentralDepth - index;
         
         _leftSprite.fillAmount = 0.0f;
         _centralSprite.fillAmount = 0.0f;
@@ -58,10 +67,10 @@ public class RequirementRewardGridView : MonoBehaviour
         
         _showingAnimation.Append(Icon.transform.DOScale(1.0f, _showAnimationTime));
 
-        Vector3 targetPos = Icon.transform.position;
+        Vector3 targetPos = _iconLocalPos;
         Icon.transform.position = bagPosition;
         
-        _showingAnimation.Join(Icon.transform.DOJump(targetPos, 10f, 1, _showAnimationTime).OnComplete(PlaySoundDrop));
+        _showingAnimation.Join(Icon.transform.DOLocalJump(targetPos, 10f, 1, _showAnimationTime).OnComplete(PlaySoundDrop));
         
         _showingAnimation.Append(CountObject.transform.DOScale(1.0f, _showAnimationTime));
     }

@@ -74,6 +74,14 @@ namespace DG.Tweening
             return s;
         }
 
+        public static Sequence DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
+        {
+            Sequence s = DOTween.Sequence();
+            s.Append(DOLocalMove(target, endValue, duration, snapping));
+            s.target = target;
+            return s;
+        }
+
         public static TweenerCore<Vector3, Vector3, NoOptions> DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear,
             PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
         {
