@@ -51,6 +51,7 @@ public class RequirementRewardWindowPresentBoxView : RequirementRewardDropBagBas
 
 	private void RotateOpenEffect()
 	{
+		DOTween.Kill("OpenEffectRotateTween", false);
 		Tween tween = this._openEffect.transform.DORotate(new Vector3(0f, 0f, 360f), 6f, RotateMode.FastBeyond360).SetLoops<Tweener>(-1, LoopType.Restart).SetEase<Tweener>(Ease.Linear).SetId<Tweener>("OpenEffectRotateTween");
 	}
 
