@@ -63,6 +63,8 @@ public class RequirementRewardWindowView : MonoBehaviour
 
 	public void ResetSetting(UISprite blackoutSprite)
 	{
+		DOTween.Kill("BackgroundScale", false);
+		DOTween.Kill("BackgroundAlpha", false);
 		this.PressOnChestLabel.alpha = 0f;
 		this.BackgroundCircle.alpha = 0f;
 		this.BackgroundCircle.transform.localScale = Vector3.one;
