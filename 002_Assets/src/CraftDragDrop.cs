@@ -88,7 +88,7 @@ public class CraftDragDrop : CommonUIDragDrop
     {
         base.OnDragDropRelease(surface);
 
-        CraftDragDropContainer craftDragDropContainer = surface.GetComponentInChildren<CraftDragDropContainer>();
+        CraftDragDropContainer craftDragDropContainer = surface == null ? null : surface.GetComponentInChildren<CraftDragDropContainer>();
 
         if (craftDragDropContainer != null)
         {

@@ -31,7 +31,9 @@ public class RoadsideShopAdvMedalDragDrop : CommonUIDragDrop
     {
         base.OnDragDropRelease(surface);
 
-        RoadsideShopCellView roadsideShopCell = surface.GetComponentInParent<RoadsideShopCellView>();
+        RoadsideShopCellView roadsideShopCell = surface == null
+                                                    ? null
+                                                    : surface.GetComponentInParent<RoadsideShopCellView>();
         
         RoadsideShopCellDropContainer roadsideShopDropContainer = roadsideShopCell == null
                                                                       ? null
