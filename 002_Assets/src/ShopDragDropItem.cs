@@ -250,7 +250,7 @@ public class ShopDragDropItem : CommonUIDragDrop
 					{
 						SystemInformationController.Debug("Controller has NO collider. What are you want to drag?!");
 					}
-					Vector3 centerInWorldCoordinates = colider.transform.TransformVector(colider.bounds.center);
+					Vector3 centerInWorldCoordinates = colider.bounds.center;
 
 					//на сколько нужно сместится до курсора. Считается, что тапнули по центру обьекта
 					Vector3 shift = mover.Prefab.transform.position - centerInWorldCoordinates;
