@@ -33,17 +33,19 @@ public class StallView : MonoBehaviour
 	{
 		if (_stallAnimator.gameObject.activeInHierarchy)
 		{
+			_stallAnimator.enabled = true;
 			_stallAnimator.Play(stateName);
 		}
 	}
 
 	public void StopAnimations()
 	{
-		_stallAnimator.StopPlayback();
+		_stallAnimator.enabled = false;
 	}
 
 	public void UpdateView(StallItem item)
 	{
+		_stallAnimator.enabled = true;
 		if (item != null && item.Order != null && item.Order.MerchantIsAvailable)
 		{
 			_stallAnimator.Play("work");
