@@ -67,6 +67,7 @@ public class TotemController : PlaceableController
 	{
 		var totemItem = Item as TotemItem;
 		totemItem.StateChanged -= ChangeState;
+		totemItem.Block -= BlockPlaceableController;
 		base.Destroy(item);
 	}
 

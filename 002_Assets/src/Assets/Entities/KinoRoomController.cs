@@ -43,6 +43,14 @@ namespace Assets.Entities
             kinoRoomItem.Block += BlockPlaceableController;
         }
 
+        public override void UnLinkEvents()
+        {
+            base.UnLinkEvents();
+
+            KinoRoomItem kinoRoomItem = Item as KinoRoomItem;
+            kinoRoomItem.Block -= BlockPlaceableController;
+        }
+
         public override void Interact(InputEvent e)
         {
             base.Interact(e);

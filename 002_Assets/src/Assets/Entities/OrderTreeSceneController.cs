@@ -60,6 +60,14 @@ namespace Assets.Entities
             }
         }
 
+        public override void UnLinkEvents()
+        {
+            base.UnLinkEvents();
+
+            var itemForRealize = this.Item as OrderTreeItem;
+            itemForRealize.Block -= BlockPlaceableController;
+        }
+
         public override bool Instantiate()
         {
             var isInitialized = base.Instantiate();
