@@ -19,7 +19,7 @@ namespace UnityEngine
 
         public static Color RGBtoBW(this Color color)
         {
-            var value = 0.229f * color.r + 0.587f * color.g + 0.114f * color.b;
+            var value = 0.299f * color.r + 0.587f * color.g + 0.114f * color.b;
             return new Color(value, value, value, color.a);
         }
 
