@@ -202,6 +202,7 @@ public class WheelOfFortuneSceneController : PlaceableController, Assets.Arch.In
 
   private void FollowBalooon ()
   {
+    this._followBaloonTimer = null;
     WheelOfFortuneItem item = this.Item as WheelOfFortuneItem;
     Assets.Common.CameraUtils.MoveToObject(this.GameObject, Vector3.zero, () => {
       Assets.Common.CameraUtils.FollowObject(this._view.BaloonAnimator.gameObject, Vector3.zero, item.TimeBeforeNextFreeUsage, 0.2f);
@@ -360,6 +361,12 @@ public class WheelOfFortuneSceneController : PlaceableController, Assets.Arch.In
     if (this._followBaloonTimer != null) {
       MonoSingleton<TimerDispatcher>.Instance.RemoveListener(this._followBaloonTimer);
     }
+    if (this._flyingSequence != null) {
+      this._flyingSequence.Kill();
+      this._flyingSequence = null;
+    }
+    WheelOfFortuneItem.UpdateSceneController -= this.SetBaloonState;
+    WheelOfFortuneItem.ForceOpeningDialog -= this.Interact;
     Toolbox.Instance.ADsManager.OnRewardedVideoAdStartedEvent -= WheelOfFortuneItem.AdsWatchStarted;
     Toolbox.Instance.ADsManager.OnRewardedVideoAdEndedEvent -= WheelOfFortuneItem.AdsWatchedEnded;
   }
