@@ -344,6 +344,32 @@ namespace Game.Tests
             Assert.Equal("Hill Garden", request.Community.Title);
         }
 
+        // J1, J7: an open community joined while the friends dialog is open: the members that the
+        // server's answer brings show on the dialog's community tab.
+        [Fact]
+        public void ACommunityJoinedWhileTheFriendsDialogIsOpenShowsItsMembersOnItsTab()
+        {
+            var temple = _game.Toolbox.DynamicData.AirTempleItem;
+            var player = _game.Toolbox.PlayerObserverData.PlayerData;
+            var friends = _game.Toolbox.FriendsManager;
+            LeaveCommunity();
+            var all = Communities(temple.CommunityList);
+            var before = friends.CommunityMembers.ToList();
+            _game.Host(Start.Program.Click("UI Root/MainPanel(Clone)/FriendsDialogButton"));
+            try
+            {
+                temple.CommunityJoin(all.First(x => x.Title == "Green Valley"));
+                _game.RunUntil(() => player.CurrentCommunity != null && !temple.IsBlocked && friends.CommunityMembers.Any(m => !before.Any(b => ReferenceEquals(b, m))), 20);
+                _game.Host(Start.Program.Click(FriendsDialog + "/TabCommunity/Button"));
+                Assert.Contains(HostLoop.FindByPath(FriendsDialog + "/TwoLinesGrid").GetComponentsInChildren<FriendAvatarView>(), x => x.transform.Find("Name").GetComponent<UILabel>().text == "Neighbour");
+            }
+            finally
+            {
+                CloseFriendsDialog();
+                LeaveCommunity();
+            }
+        }
+
         // J7: the air temple's dialog shows the player's community; a switch to another community from
         // an invitation of the inbox (the change confirmed) shows the community switched to, with its
         // leave button.
