@@ -615,6 +615,36 @@ namespace Game.Tests
             }
         }
 
+        // J10: a user limit typed in the group's settings that is no number is refused as an
+        // out-of-range one: the field shows the range message and the room's limit again.
+        [Fact]
+        public void AUserLimitThatIsNoNumberShowsTheRangeMessage()
+        {
+            var chat = OpenChat(false);
+            try
+            {
+                var room = CreateGroup("Limit");
+                _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Messages"));
+                _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Groups"));
+                _game.Wait(0.3f);
+                var title = chat.GetComponentsInChildren<Text>().First(t => t.text == room.Name && t.transform.parent.name == "GroupCellView(Clone)");
+                _game.Host(Start.Program.Click(HostLoop.PathOf(title.transform.parent.gameObject)));
+                _game.Wait(0.5f);
+                _game.Host(Start.Program.Click(ChatPath + "/groupChatView/settingsButton"));
+                _game.Wait(0.5f);
+                const string limit = ChatPath + "/groupSettingsView/limitSettingsInput";
+                _game.Host(Start.Program.Type(limit + "/inputField", "ten"));
+                _game.Wait(0.3f);
+                Assert.True(Shown(limit + "/messageText"));
+                Assert.Equal("General_LimitRangeMsg", HostLoop.FindByPath(limit + "/messageText").GetComponent<Text>().text);
+                Assert.Equal(room.UserLimit.ToString(), HostLoop.FindByPath(limit + "/inputField").GetComponent<InputField>().text);
+            }
+            finally
+            {
+                CloseChat();
+            }
+        }
+
         // J11: a room picked in the groups list opens its chat; a typed message is sent and shown.
         [Fact]
         public void AMessageSentInAGroupChatIsShown()
