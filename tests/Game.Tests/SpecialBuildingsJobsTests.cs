@@ -443,6 +443,27 @@ namespace Game.Tests
             }
         }
 
+        // I9, with no keys at all: the gifts panel shows no keys and no energy for them.
+        [Fact]
+        public void TheGiftsPanelShowsNoEnergyForNoKeys()
+        {
+            var altar = _game.Toolbox.DynamicData.AltarItem;
+            var keys = _game.Toolbox.PlayerObserverData.ResourceItems.Rows.Values.First(r => r.ResourceType.GenesisType == ResourceSubtypes.KEYS_RESOURCE);
+            var owned = keys.Count;
+            keys.Count = 0;
+            try
+            {
+                var view = OpenAltarDialog(altar).GameObject.GetComponent<AltarDialogView>();
+                Assert.Equal("0", view.MovingSubmenu.CountOfItemsLabel.text);
+                Assert.Equal("0", view.MovingSubmenu.EnergyCountLabel.text);
+            }
+            finally
+            {
+                keys.Count = owned;
+                CloseDialogs();
+            }
+        }
+
         // I10: the minigame started on the server's field; a step opens a cell for energy; an obstacle
         // removed for its requirement; the step onto a chest finishes the game, the chest to Tarsi.
         [Fact]
