@@ -1,3 +1,8 @@
+/*
+ * Base style for every chat bubble: a background image, message text and time text. Subclass
+ * constructors restyle these inherited fields. Each subclass override calls this loader first, so
+ * the three shared keys are applied before the subclass's own keys from the same JSON object.
+ */
 using ELVONO.FIZZJSON;
 using UnityEngine;
 
@@ -24,22 +29,25 @@ namespace ELVONO.UI.Config
 
         public virtual void LoadConfigration(JSONClass jsonClass)
         {
+            // A null object leaves the current styles as they are.
             if (jsonClass != null)
             {
-
+                // background
                 if (jsonClass.HasKey("backgroundImageConfig"))
                 {
-                    backgroundImageConfig.LoadConfigration(jsonClass["backgroundImageConfig"].AsObject);
+                    this.backgroundImageConfig.LoadConfigration(jsonClass["backgroundImageConfig"].AsObject);
                 }
 
+                // message label
                 if (jsonClass.HasKey("messageLabelConfig"))
                 {
-                    messageLabelConfig.LoadConfigration(jsonClass["messageLabelConfig"].AsObject);
+                    this.messageLabelConfig.LoadConfigration(jsonClass["messageLabelConfig"].AsObject);
                 }
 
+                // time label
                 if (jsonClass.HasKey("timeLabelConfig"))
                 {
-                    timeLabelConfig.LoadConfigration(jsonClass["timeLabelConfig"].AsObject);
+                    this.timeLabelConfig.LoadConfigration(jsonClass["timeLabelConfig"].AsObject);
                 }
             }
         }
