@@ -69,7 +69,7 @@ namespace Assets.Entities
 			if (MonoSingleton<Toolbox>.Instance.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(ManufactureDialogController)))
 			{
 				dialogController = MonoSingleton<Toolbox>.Instance.UserInterfacesManager.FindAlreadyOpenDialog(typeof(ManufactureDialogController)) as ManufactureDialogController;
-				bool isOpened = MonoSingleton<Toolbox>.Instance.UserInterfacesManager.OpenedDialogs.Contains(dialogController);
+				bool isOpened = MonoSingleton<Toolbox>.Instance.UserInterfacesManager.IsSpecialDialogOpened(typeof(ManufactureDialogController));
 				if (isOpened)
 					dialogController.UnLinkEvents();
 				(dialogController.Item as ProductionDialogItem).ManufactureItem = item;

@@ -46,7 +46,7 @@ namespace Assets.Entities
             if (Toolbox.Instance.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(MarketDialogController)))
             {
                 result = Toolbox.Instance.UserInterfacesManager.FindAlreadyOpenDialog(typeof(MarketDialogController)) as MarketDialogController;
-                bool isOpened = Toolbox.Instance.UserInterfacesManager.OpenedDialogs.Contains(result);
+                bool isOpened = Toolbox.Instance.UserInterfacesManager.IsSpecialDialogOpened(typeof(MarketDialogController));
                 if (isOpened)
                     result.UnLinkEvents();
                 (result.Item as MarketDialogItem).MarketItem = item.MarketItem;

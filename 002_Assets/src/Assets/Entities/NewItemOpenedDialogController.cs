@@ -30,7 +30,7 @@ namespace Assets.Entities
             if (Toolbox.Instance.UserInterfacesManager.IsAlreadyOpenSelectedDialog(typeof(NewItemOpenedDialogController)))
             {
                 result = Toolbox.Instance.UserInterfacesManager.FindAlreadyOpenDialog(typeof(NewItemOpenedDialogController)) as NewItemOpenedDialogController;
-                bool isOpened = Toolbox.Instance.UserInterfacesManager.OpenedDialogs.Contains(result);
+                bool isOpened = Toolbox.Instance.UserInterfacesManager.IsSpecialDialogOpened(typeof(NewItemOpenedDialogController));
                 var previousViewData = (result.Item as NewItemOpenedItem).ViewData;
                 if (isOpened)
                     result.AddCloseCallback(() => { previousViewData.FinishAction(); });
