@@ -623,13 +623,7 @@ namespace Game.Tests
             var chat = OpenChat(false);
             try
             {
-                var room = CreateGroup("Limit");
-                _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Messages"));
-                _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Groups"));
-                _game.Wait(0.3f);
-                var title = chat.GetComponentsInChildren<Text>().First(t => t.text == room.Name && t.transform.parent.name == "GroupCellView(Clone)");
-                _game.Host(Start.Program.Click(HostLoop.PathOf(title.transform.parent.gameObject)));
-                _game.Wait(0.5f);
+                var room = OpenGroupChat(chat, "Limit");
                 _game.Host(Start.Program.Click(ChatPath + "/groupChatView/settingsButton"));
                 _game.Wait(0.5f);
                 const string limit = ChatPath + "/groupSettingsView/limitSettingsInput";
@@ -652,13 +646,7 @@ namespace Game.Tests
             var chat = OpenChat(false);
             try
             {
-                var room = CreateGroup("Talk");
-                _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Messages"));
-                _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Groups"));
-                _game.Wait(0.3f);
-                var title = chat.GetComponentsInChildren<Text>().First(t => t.text == room.Name && t.transform.parent.name == "GroupCellView(Clone)");
-                _game.Host(Start.Program.Click(HostLoop.PathOf(title.transform.parent.gameObject)));
-                _game.Wait(0.5f);
+                OpenGroupChat(chat, "Talk");
                 HostLoop.FindByPath(ChatPath + "/groupChatView/chatView/inputField").GetComponent<InputField>().text = "Hello farmers";
                 _game.Host(Start.Program.Click(ChatPath + "/groupChatView/chatView/sendButton"));
                 _game.Wait(0.5f);
@@ -771,6 +759,19 @@ namespace Game.Tests
             _game.Host(Start.Program.Click(ChatPath + "/groupCreateView/createButton"));
             _game.Wait(0.5f);
             return FIZZSDKWrapper.GetRooms().Single(r => r.Name == name);
+        }
+
+        // A group created by the form, then opened from the groups list: its room.
+        ELVONORoom OpenGroupChat(FIZZUISDK chat, string name)
+        {
+            var room = CreateGroup(name);
+            _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Messages"));
+            _game.Host(Start.Program.Click(ChatPath + "/mainTabBar/Groups"));
+            _game.Wait(0.3f);
+            var title = chat.GetComponentsInChildren<Text>().First(t => t.text == room.Name && t.transform.parent.name == "GroupCellView(Clone)");
+            _game.Host(Start.Program.Click(HostLoop.PathOf(title.transform.parent.gameObject)));
+            _game.Wait(0.5f);
+            return room;
         }
 
         // Raises the level through the game's level-ups until the chat starts, then opens it by the
