@@ -252,9 +252,10 @@ namespace Game.Tests
             Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
         }
 
-        // The ruined temple's NVT (item.OpenMainDialog) opens its restore toolbar; its button spends
-        // the toll, and the server's answer restores the temple and raises its totem.
-        void RestoreThroughToolbar(TempleItem temple, System.Func<bool> restored, Requirement toll)
+        // The ruined temple's NVT (item.OpenMainDialog) opens its restore toolbar (showing the
+        // restore time, where one is given); its button spends the toll, and the server's answer
+        // restores the temple and raises its totem.
+        void RestoreThroughToolbar(TempleItem temple, System.Func<bool> restored, Requirement toll, string restoreTime = null)
         {
             var toolbox = _game.Toolbox;
             Assert.False(restored());
@@ -262,6 +263,8 @@ namespace Game.Tests
 
             temple.OpenMainDialog();
             _game.RunUntil(() => toolbox.UserInterfacesManager.ActiveToolbar != null, 5);
+            if (restoreTime != null)
+                Assert.Equal(restoreTime, toolbox.UserInterfacesManager.ActiveToolbar.GameObject.GetComponent<BasicActionToolbarView>().TimerLabel.text);
             Click(toolbox.UserInterfacesManager.ActiveToolbar.GameObject.transform.Find("Button"));
             _game.RunUntil(() => restored() && !temple.IsBlocked, 10);
 
@@ -269,12 +272,13 @@ namespace Game.Tests
             Assert.Null(toolbox.UserInterfacesManager.ActiveToolbar);
         }
 
-        // I3: the laboratory restored from its restore toolbar.
+        // I3: the laboratory restored from its restore toolbar, which shows the admin data's
+        // restore time (60 s).
         [Fact]
         public void RestoringTheLaboratorySpendsItsTollAndRestoresIt()
         {
             var laboratory = _game.Toolbox.DynamicData.LaboratoryItem;
-            RestoreThroughToolbar(laboratory, () => laboratory.IsRestored, laboratory.LaboratoryType.TollForRestore[0]);
+            RestoreThroughToolbar(laboratory, () => laboratory.IsRestored, laboratory.LaboratoryType.TollForRestore[0], TimeUtils.FormatTime(60));
             Assert.NotNull(HostLoop.FindByPath("SceneObjectsMainParent/Totem(Clone)"));
         }
 

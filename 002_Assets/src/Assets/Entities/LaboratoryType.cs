@@ -31,6 +31,7 @@ namespace Assets.Entities
 			}
 			Id = laboratoryType.Id;
 			LevelAvaliable = laboratoryType.LevelForAvaliable;
+			RecoveryTime = laboratoryType.TimeForRestore;
 			Name = laboratoryType.Name;
 			PrefabForSceneName = laboratoryType.PrefabForScene;
 			PrefabForUIName = laboratoryType.PrefabForUI;
