@@ -108,6 +108,21 @@ namespace Game.Tests
             Assert.True(tool.activeSelf);
         }
 
+        // D3: an egg tree's harvest (the gathered resources that a bed acting as it yields) counts
+        // towards the eggs achievement.
+        [Fact]
+        public void AnEggTreesHarvestCountsTowardsTheEggsAchievement()
+        {
+            var manager = _game.Toolbox.AchievementManager;
+            var gathered = _game.Toolbox.AdminData.ResourceTypes.Rows.Values.First(r => r.GenesisType == ResourceSubtypes.GATHERABLE_RESOURCE);
+            var achievement = _game.Toolbox.PlayerObserverData.AchievementItems.Rows.Values.First(a => a.AchievementType.Id == manager.AchievementId_CollectEggsBed.AdminTypeId);
+            var before = achievement.Progress;
+
+            manager.CollectFromBed(BedSubtype.EGG_TREE_ACT_LIKE_BED, new System.Collections.Generic.List<Requirement> { new Requirement(gathered, 2) });
+
+            Assert.Equal(before + 2, achievement.Progress);
+        }
+
         // D3, F2: a harvest that the silo can't hold shows the storage-full dialog and keeps the crop.
         [Fact]
         public void HarvestingIntoAFullSiloShowsTheStorageFullDialog()

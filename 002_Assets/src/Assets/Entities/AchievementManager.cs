@@ -300,7 +300,7 @@ namespace Assets.Entities
 					Requirement r = resourcesToCollect[i];
 					if(r.Type == RequirementType.RESOURCE)
 					{
-						if(r.ResourceType.GenesisType == ResourceSubtypes.PLANTERABLE_RESOURCE || r.ResourceType.GenesisType == ResourceSubtypes.PLANTERABLE_RESOURCE)
+						if(r.ResourceType.GenesisType == ResourceSubtypes.PLANTERABLE_RESOURCE || r.ResourceType.GenesisType == ResourceSubtypes.GATHERABLE_RESOURCE)
 							count += r.Count;
 					}
 				}
