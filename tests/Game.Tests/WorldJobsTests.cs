@@ -190,6 +190,9 @@ namespace Game.Tests
 
             Assert.Equal(before - toll.Count, toolbox.RequirementsManager.CalculateOwnedCount(toll, true));
             Assert.False(HostLoop.FindByPath("ZonesParent/Zone3").activeInHierarchy);
+            // Its clouds fade out.
+            var clouds = HostLoop.FindByPath("ZonesParent/Zone3/Clouds").GetComponent<SpriteRenderer>();
+            _game.RunUntil(() => clouds.color.a == 0f, 5);
             _game.RunUntil(() => GameObject.Find("UnlockZone(Clone)") == null, 5);
             Assert.Null(GameObject.Find("UnlockZone(Clone)"));
             // C6: the quest task of opening a zone is done, and the quests fetched after it keep it done.

@@ -285,12 +285,12 @@ namespace Assets.Entities
 
         private void HideBlockingPart()
         {
-            HidePart(_mainParentSprites);
+            HidePart(_unavailableObjectSprites);
         }
 
         private void HideMainPart()
         {
-            HidePart(_unavailableObjectSprites);
+            HidePart(_mainParentSprites);
         }
 
         private void HidePart(SpriteRenderer[] renderers)
@@ -301,6 +301,7 @@ namespace Assets.Entities
             }
             _openSequence=DOTween.Sequence();
 
+            if (renderers != null)
             for (int i = 0; i < renderers.Length; i++)
             {
                 var rend = renderers[i];
