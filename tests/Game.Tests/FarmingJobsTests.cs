@@ -267,6 +267,20 @@ namespace Game.Tests
             }
         }
 
+        // D4: a ripe tree updated again (as a fruit collected while others are left on it updates it)
+        // shows one ready effect.
+        [Fact]
+        public void ARipeTreeUpdatedAgainShowsOneReadyEffect()
+        {
+            var tree = _game.Toolbox.DynamicData.PlantItems.Rows.Values.First(p => p.IsReadyForCollecting);
+            var controller = Assets.Arch.Mvc.Item.FindExistingController(tree, typeof(TreeBushController));
+
+            controller.Update();
+            _game.Wait(GameSession.Frame);
+
+            Assert.Equal(1, controller.GameObject.GetComponentsInChildren<Transform>().Count(t => t.name == "Plant_ReadyToCollect(Clone)"));
+        }
+
         // D5: the ripening toolbar's boost button on a growing tree (a ripe one is picked first where
         // none grows).
         [Fact]

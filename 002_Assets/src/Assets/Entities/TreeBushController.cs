@@ -407,6 +407,10 @@ namespace Assets.Entities
 
 				if (item.GrowingSubstate == 2)
 				{
+					if (_effectReadyState != null)
+					{
+						GameObject.Destroy(_effectReadyState);
+					}
 					_effectReadyState = GameObject.Instantiate(_prefabReadyToCollect);
 					_effectReadyState.transform.parent = GameObject.transform;
 					_effectReadyState.transform.localPosition = new UnityEngine.Vector3(0, 0, -0.1f);
