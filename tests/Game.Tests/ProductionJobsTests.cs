@@ -158,6 +158,39 @@ namespace Game.Tests
             }
         }
 
+        // E3: at the tutorial's collect stage a hand points at the mill's ready bubble over a soft
+        // block; the bubble clicked, the hand goes and the block is lifted.
+        [Fact]
+        public void ClickingTheMillsReadyBubbleInTheTutorialTakesTheHandAndBlockAway()
+        {
+            var player = _game.Toolbox.PlayerObserverData.PlayerData;
+            var done = player.TutorialStage;
+            var mill = Mill();
+            var bubble = Assets.Arch.Mvc.Item.FindExistingController(mill, typeof(ManufactureProducedNVTController)).GameObject;
+            var interfaces = _game.Toolbox.UserInterfacesManagerController;
+            System.Func<bool> hand = () => bubble.GetComponentsInChildren<Transform>(true).Any(t => t.name == "HandleTouchingHand(Clone)");
+            try
+            {
+                player.TutorialStage = (int)TutorialStageName.Tutorial_ManufactureCollect;
+                ((ManufactureController)Assets.Arch.Mvc.Item.FindExistingController(mill, typeof(ManufactureController))).FillTutorialNVT();
+                Assert.NotNull(interfaces.SoftBlockingDialog);
+                Assert.True(hand());
+
+                EventDelegate.Execute(bubble.GetComponent<NotVanishingToolbarCollectableParentView>().Button.onClick);
+                _game.Wait(1);
+
+                Assert.Null(interfaces.SoftBlockingDialog);
+                Assert.False(hand());
+            }
+            finally
+            {
+                player.TutorialStage = done;
+                interfaces.BlockSoft(false);
+                _game.Toolbox.UserInterfacesManager.CloseAll();
+                _game.Wait(1);
+            }
+        }
+
         // E4: the buy-cell panel's confirm button buys one more queue cell and one more ready cell.
         [Fact]
         public void BuyingExtraCellsAddsAQueueCellAndAReadyCell()

@@ -55,6 +55,7 @@ namespace Assets.Entities
             item.OnUpdate += Fill;
             _view.Button.onClick.Add(new EventDelegate(() =>
             {
+                DestroyTouchTutorialHandle();
                 (Parent as ManufactureController).Interact(null);
             }));
         }
