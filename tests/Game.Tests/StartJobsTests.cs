@@ -37,6 +37,21 @@ namespace Game.Tests
             Assert.False(PlayerPrefsData.IsFirstLaunch);
         }
 
+        // A2: the bundles' loader, once destroyed (as the next loader destroys it), no longer sets its
+        // progress bar.
+        [Fact]
+        public void ADestroyedBundlesLoaderStopsShowingItsProgress()
+        {
+            var loader = new BundleLoaderController();
+            var bar = loader.GameObject.GetComponent<DefaultLoaderView>().CommonProgressBar;
+            loader.Destroy();
+            bar.value = 0.5f;
+
+            _game.Wait(2);
+
+            Assert.Equal(0.5f, bar.value);
+        }
+
         // A3, A4: connected to the server named in the settings, and logged in by the device.
         [Fact]
         public void TheClientIsConnectedAndAuthorised()

@@ -47,5 +47,11 @@ namespace Assets.Entities
         {
 
         }
+
+        public override void Destroy()
+        {
+            MonoSingleton<TimerDispatcher>.Instance.RemoveListener(_progressUpdateTimer);
+            base.Destroy();
+        }
     }
 }
