@@ -342,7 +342,6 @@ public class InfiniteShopScrollView : InfiniteScrollView
 				if (_needToRecreateSelectedItems)
 				{
 					_lastUsedList = _allItems.FindAll(e => (((e.LinkedFilters & Filter.All) == Filter.All) || ((ActiveFilters & Filter.All) == Filter.All) || ((e.LinkedFilters & ActiveFilters) == ActiveFilters))).ToList();
-					_lastUsedList.Sort();
 				}
 				_needToRecreateSelectedItems = false;
 				return _lastUsedList.ToArray();
@@ -350,6 +349,7 @@ public class InfiniteShopScrollView : InfiniteScrollView
 			set
 			{
 				_allItems = value.ToList();
+				_allItems.Sort();
 				_needToRecreateSelectedItems = true;
 			}
 		}
@@ -357,6 +357,7 @@ public class InfiniteShopScrollView : InfiniteScrollView
 		public void Add(ShopDataStruct newItem)
 		{
 			_allItems.Add(newItem);
+			_allItems.Sort();
 			_needToRecreateSelectedItems = true;
 		}
 

@@ -367,6 +367,36 @@ namespace Game.Tests
             ShopItem(null, false);
         }
 
+        // H8: the shop's first filling puts the tutorial's mill first on the manufactures' tab, even
+        // when another kind there sorts before it.
+        [Fact]
+        public void TheShopsFirstFillingPutsTheMillFirstOnTheManufacturesTab()
+        {
+            var shop = _game.Toolbox.OverlayMainPanel.ShopPanel.ShopStructureScrollData;
+            var mill = shop.ShopElements[1].Items.Single();
+            var other = shop.ShopElements.Values.SelectMany(t => t.Items).First(e => e.CompareTo(mill) < 0);
+            var tab = new InfiniteShopScrollView.ShopScrollViewTab(InfiniteShopScrollView.Filter.All);
+            tab.Add(other);
+            tab.Add(mill);
+            var fresh = new GameObject("Shop");
+            fresh.AddComponent<UIPanel>();
+            fresh.AddComponent<UIScrollView>();
+            var scroll = fresh.AddComponent<InfiniteShopScrollView>();
+            scroll.ShopElements = new System.Collections.Generic.Dictionary<int, InfiniteShopScrollView.ShopScrollViewTab> { { 1, tab } };
+            scroll.CurrentTab = 1;
+            try
+            {
+                scroll.Init();
+
+                Assert.Same(mill, tab.Items[0]);
+                Assert.Equal("Mill", fresh.GetComponentsInChildren<ShopElementParts>().First().Title.key);
+            }
+            finally
+            {
+                UnityEngine.Object.Destroy(fresh);
+            }
+        }
+
         // H9: a shop bed tapped and dragged onto a free cell stands there; accepted, it is bought: the cost is spent and it keeps the server's id.
         [Fact]
         public void BuyingABedInTheShopPlacesItWithTheServersId()
