@@ -265,6 +265,22 @@ namespace Game.Tests
             CloseDialogs();
         }
 
+        // G7: a requirement of the order selected after the board opened, pressed, shows one tooltip.
+        [Fact]
+        public void PressingARequirementShowsOneTooltip()
+        {
+            var view = OpenOrders(OrderCell("Flour"));
+            var requirement = view.RequirementGrid.GetComponentsInChildren<TooltipParentObject>().First();
+            var tooltips = Object.FindObjectsOfType<TooltipView>().Length;
+
+            requirement.gameObject.SendMessage("OnPress", true);
+            _game.Wait(0.2f);
+
+            Assert.Equal(tooltips + 1, Object.FindObjectsOfType<TooltipView>().Length);
+            requirement.gameObject.SendMessage("OnPress", false);
+            CloseDialogs();
+        }
+
         // G8: an order turned down in the confirmation popup: a new order waits out the cooldown.
         [Fact]
         public void RejectingAnOrderReplacesItAndStartsTheCooldown()
@@ -281,6 +297,28 @@ namespace Game.Tests
             Assert.True(cell.IsRejected);
             Assert.True(view.RejectedOrderStateView.activeSelf);
             CloseDialogs();
+        }
+
+        // G8: the board closed while a turned-down order is selected, then its cooldown ended: no
+        // exception logged.
+        [Fact]
+        public void ACooldownEndedAfterTheBoardClosedLogsNoException()
+        {
+            var cell = Toolbox.DynamicData.OrderCellItems.Rows[3];
+            if (!cell.IsRejected)
+            {
+                cell.Reject();
+                _game.RunUntil(() => cell.IsRejected && !cell.IsBlocked, 20);
+            }
+            OpenOrders(cell);
+            CloseDialogs();
+            var since = _game.LogCount;
+
+            cell.BoostRestoring();
+            _game.RunUntil(() => !cell.IsRejected && !cell.IsBlocked, 20);
+            _game.Wait(2);
+
+            Assert.False(_game.Logged(x => x.Contains("Exception"), since));
         }
 
         // G8: the cooldown of a turned-down order bought off with crystals (boost button, confirmed).

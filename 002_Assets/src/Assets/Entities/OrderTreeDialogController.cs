@@ -259,6 +259,7 @@ namespace Assets.Entities
                     }
 
                     tooltip.DataForFilling = requirement.ResourceType;
+                    tooltip.TooltipVisibility -= this.ShowHideTooltip;
                     tooltip.TooltipVisibility += this.ShowHideTooltip;
                 }
 
@@ -494,6 +495,7 @@ namespace Assets.Entities
                 this._staticHandle.Destroy();
             }
 
+            TimerDispatcher.Instance.RemoveListener(this._selectedRejectedOrderUpdateTimer);
             this.RemoveGridChildren(this._view.RequirementGrid);
             base.ClearDialog();
         }
