@@ -51,7 +51,7 @@ namespace Game.Tests
         // I15: the wheel's pedestal tapped: its first visit's talk, whose goal opens the wheel's dialog;
         // the free spin the wheel came with, then a spin for crystals while no free one is left; each
         // time the server's cell collected (a resource, a star's jackpot coins or an arrow's free spin),
-        // with no exception logged.
+        // with no exception logged; the dialog closed, its leaving timer no longer counts down.
         [Fact]
         public void SpinningTheWheelCollectsTheCellTheServerChose()
         {
@@ -86,6 +86,9 @@ namespace Game.Tests
             toolbox.UserInterfacesManager.CloseAll();
             _game.Wait(1);
             CloseDialogs();
+            view.TimeToLeaveLabel.text = "";
+            _game.Wait(2);
+            Assert.Equal("", view.TimeToLeaveLabel.text);
             Assert.False(_game.Logged(x => x.Contains("Exception"), since));
         }
 

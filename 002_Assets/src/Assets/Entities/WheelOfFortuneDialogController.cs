@@ -416,6 +416,7 @@ namespace Assets.Entities
                 _rewardCellEffectBlinkSequence = null;
             }
 
+            TimerDispatcher.Instance.RemoveListener(_leavingTimerUpdate);
             WheelOfFortuneItem item = (Item as WheelOfFortuneDialogItem).WheelOfFotuneItem;
             if (item.CellWithReward != null)
                 CollectReward();
@@ -620,6 +621,7 @@ namespace Assets.Entities
         private void ShowHideLeavingTimer()
         {
             WheelOfFortuneItem item = (Item as WheelOfFortuneDialogItem).WheelOfFotuneItem;
+            TimerDispatcher.Instance.RemoveListener(_leavingTimerUpdate);
             if (item.TimeBeforeNextFreeUsage > 0 && item.Type.TimeBetweenUse - item.TimeBeforeNextFreeUsage <= item.Type.TimeStayAfterUse)
             {
                 _view.Timer.SetActive(true);
