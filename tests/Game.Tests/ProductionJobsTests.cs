@@ -346,6 +346,42 @@ namespace Game.Tests
             _game.Wait(1);
         }
 
+        // A tea brewed as the toolbar's drop brews it, its brewing time then over as its timer ends it.
+        void BrewTeaToItsEnd(TeaHouseItem house)
+        {
+            var queued = house.TeasQueue.Count;
+            house.StartProducing(_game.Toolbox.AdminData.TeaTypes.Rows.Values.First());
+            _game.RunUntil(() => house.TeasQueue.Count == queued + 1 && house.TeasQueue.Last().TeaProducingItem.StartTime > 0, 20);
+            house.CompleteCurrentProduction();
+        }
+
+        // E7: a tea brewed to its end shows the bubble, whose button collects the ready teas; the
+        // last one collected, the next tap opens the brewing toolbar (under which one more tea brewed
+        // to its end is left ready, as the farm held one).
+        [Fact]
+        public void CollectingTheLastReadyTeaLetsTheNextTapOpenTheToolbar()
+        {
+            var house = _game.Toolbox.DynamicData.TeaHouseItems.Rows.Values.First(t => t.CurrentState >= StructureState.COMPLETE && t.HasEmptyCells);
+            var controller = Assets.Arch.Mvc.Item.FindExistingController(house, typeof(TeaHouseController));
+            var bubble = ((TeaHouseProducedNVTController)typeof(TeaHouseController).GetField("_producedNVTController", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(controller)).GameObject;
+            BrewTeaToItsEnd(house);
+            _game.RunUntil(() => bubble.activeInHierarchy, 10);
+
+            while (house.CompletedTeas.Count > 0)
+            {
+                var ready = house.CompletedTeas.Count;
+                bubble.GetComponent<NotVanishingToolbarCollectableParentView>().Button.gameObject.SendMessage("OnClick");
+                _game.RunUntil(() => house.CompletedTeas.Count == ready - 1 && !house.IsCollectingBlocked, 20);
+            }
+            _game.RunUntil(() => !bubble.activeInHierarchy, 10);
+
+            _game.Host(Start.Program.Tap(HostLoop.PathOf(controller.GameObject)));
+            _game.RunUntil(() => HostLoop.FindByPath("UI Root/DialogsParent/TeaHouseToolbar(Clone)") != null, 10);
+            BrewTeaToItsEnd(house);
+            _game.Toolbox.UserInterfacesManager.CloseToolbar();
+            _game.Wait(1);
+        }
+
         // E7: one more brewing cell bought for crystals.
         [Fact]
         public void BuyingATeaCellAddsABrewingCell()

@@ -269,7 +269,7 @@ namespace Assets.Entities
 
 			CurrentState = StructureState.PRODUCING;
 
-			if (OnBeginProduceItem != null)
+			if (OnBeginProduceItem != null && currentTeaIndex >= 0)
 				OnBeginProduceItem(TeasQueue[currentTeaIndex].TeaProducingItem.TeaType.ProducingTea.ProducingResources);
 
 			MakeToolbarUpdate();
@@ -399,7 +399,7 @@ namespace Assets.Entities
 		public void CollectServerAnswer()
 		{
 			ProducibleType collectedTea = CompletedTeas[0].TeaProducingItem.TeaType.ProducingTea;
-			if (CompletedTeas.Count == 0)
+			if (CompletedTeas.Count == 1)
 				CurrentState = StructureState.COMPLETE;
 			int HCD = 0;
 			int SCD = 0;
