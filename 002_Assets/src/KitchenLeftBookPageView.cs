@@ -85,8 +85,8 @@ public class KitchenLeftBookPageView : MonoBehaviour
     if (mediumRecipes.Count > 0)
     {
       l += Mathf.CeilToInt(mediumRecipes.Count / 3f);
-      mediumPageCount = l;
     }
+    mediumPageCount = l;
 
     if (hardRecipes.Count > 0)
     {
@@ -109,12 +109,12 @@ public class KitchenLeftBookPageView : MonoBehaviour
       }
       holder.gameObject.SetActive(true);
       int titleType = -1;
-      if (i == 0)
+      if (i == 0 && easyRecipes.Count > 0)
       {
         n = 0;
         titleType = (int)OrderSubtype.ORDER_EASY;
       }
-      else if (i == easyPageCount)
+      else if (i == easyPageCount && mediumRecipes.Count > 0)
       {
         n = 0;
         titleType = (int)OrderSubtype.ORDER_MIDDLE;
