@@ -302,11 +302,11 @@ namespace Assets.Entities
             _openSequence=DOTween.Sequence();
 
             if (renderers != null)
-            for (int i = 0; i < renderers.Length; i++)
-            {
-                var rend = renderers[i];
-                _openSequence.Join(rend.DOColor(new Color(1f,1f,1f,0f),2.5f));
-            }
+                for (int i = 0; i < renderers.Length; i++)
+                {
+                    var rend = renderers[i];
+                    _openSequence.Join(rend.DOColor(new Color(1f,1f,1f,0f),2.5f));
+                }
 
             TweenCallback callback = () =>
             {
